@@ -1,0 +1,470 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace WelroNix {
+  // standard tree column
+  [Description("Tree Column")]
+  public class nxTreeColumn : nxTextColumn, InxTreeColumn {
+    private ImageList FImageList;
+    public nxTreeColumn() {
+      InplaceEdit = new nxTextBox();
+    }
+
+    public nxTreeColumn(String headerText)
+      : this() {
+      Header.Text = headerText;
+    }
+
+    public override nxColumnStyle ColumnStyle {
+      get {
+        return nxColumnStyle.Text;
+      }
+    }
+
+    public ImageList ImageList {
+      get {
+        return FImageList;
+      }
+
+      set {
+        FImageList = value;
+      }
+    }
+
+    private bool FShowLines = true;
+    [Description("Show/Hide tree lines in cells")]
+    [Category("Specific")]
+    [DefaultValue(true)]
+    public bool ShowLines {
+      get {
+        return FShowLines;
+      }
+
+      set {
+        FShowLines = value;
+      }
+    }
+
+    public override InxColumnView CreateView() {
+      return new nxTreeColumnView();
+    }
+
+    public override void ReadXmlAsAttribute(XmlReader reader) {
+      // bool.Parse throws when the attribute is absent or is not "True"/"False", so files must be
+      // written by WriteXmlAsAttribute.
+      FShowLines = bool.Parse(reader.GetAttribute("ShowLines"));
+    }
+
+    public override void ReadXmlAsElement(XmlReader reader) {
+      if (reader.Name == "ImageList") {
+        // Passed by ref so the grid can replace the column's image list with the one it reads.
+        this.Grid.ReadImageList(reader, ref this.FImageList);
+      }
+    }
+
+    public override void WriteXmlAsAttribute(XmlWriter writer) {
+      writer.WriteAttributeString("ShowLines", FShowLines.ToString());
+    }
+
+    public override void WriteXmlAsElement(XmlWriter writer) {
+      // Written even when no image list is set; ReadXmlAsElement acts only on an element named
+      // "ImageList".
+      this.Grid.WriteImageList(writer, "ImageList", FImageList, false);
+    }
+  } // nxTreeColumn
+
+  // standard tree column view
+  public class nxTreeColumnView : nxColumnView, InxColumnInteractive, InxInteractive {
+    public nxTreeColumnView()
+      : base() {
+    }
+
+    public virtual void OnKeyDown(KeyEventArgs e) {
+    } // OnKeyDown
+
+    public virtual void OnKeyPress(KeyPressEventArgs e) {
+    } // OnKeyPress
+
+    public override void OnMouseDown(MouseEventArgs e) {
+    } // OnMouseDown
+
+    public virtual void OnMouseMove(MouseEventArgs e) {
+    } // OnMouseMove
+
+    protected override void OnNCPaint(PaintEventArgs e) {
+    } // OnNCPaint
+
+    protected override void OnPaintContent(PaintEventArgs e, Color foreColor) {
+    } // OnPaintContent
+
+    protected virtual void PaintLines(PaintEventArgs e, Rectangle cr, nxGridRow paintingRow) {
+    } // PaintLines
+
+    public override Size GetBestSize(Graphics graphics) {
+      return new Size(0, 0);
+    }
+
+    public override Point GetHintOffset(Graphics g) {
+      return new Point(0, 0);
+    }
+
+    protected Rectangle ButtonRectangle {
+      get {
+        return Rectangle.Empty;
+      }
+    }
+
+    public override Rectangle EditRectangle {
+      get {
+        return Rectangle.Empty;
+      }
+    }
+
+    protected ImageList ImageList {
+      get {
+        // Column must implement InxTreeColumn or this cast throws.
+        return ((InxTreeColumn)Column).ImageList;
+      }
+    }
+
+    protected bool ShowLines {
+      get {
+        return ((InxTreeColumn)Column).ShowLines;
+      }
+    }
+
+    protected Rectangle TextRectangle {
+      get {
+        // Text starts 26 pixels in when the column shows an image, either always or only while
+        // this column holds the current cell and the grid is focused; otherwise a 2 pixel margin
+        // is kept.
+        if (Column is InxImageColumn && (((InxImageColumn)Column).ShowImage == nxShowImage.Always || this.Grid.CurrentCell.X == this.Index && this.Grid.Focused)) {
+          return new Rectangle(Left + 26, Top, Width - 26, Height);
+        } else {
+          return new Rectangle(Left + 2, Top, Width - 2, Height);
+        }
+      }
+    }
+
+
+  } // nxTreeColumnView
+
+  public class nxReportGridView : nxRowGridView {
+
+    public nxReportGridView()
+      : base() {
+    }
+
+    public override Size PageSize {
+      get {
+        // With a visible horizontal scroll bar, the page loses the bar's height but never shrinks
+        // below the clipping area.
+        if (HScrollBar != null && HScrollBar.Visible)
+          return new Size(Math.Max(ClientRectangle.Width, HorzClippingRectangle.Width), Math.Max(ClientRectangle.Height - HScrollBar.Height, VertClippingHeight));
+        else
+          return base.PageSize;
+      }
+    }
+
+    public override Size ScrollMax {
+      get {
+        // With LastRowHeight 20 the range is (2, 40), growing to (2, 60) once rows outnumber the
+        // visible ones.
+        var Result = new Size(2, 2 * LastRowHeight);
+        if (RowCount > VisibleRowCount)
+          Result.Height += LastRowHeight;
+        return Result;
+      }
+    }
+
+    public override Rectangle HorzClippingRectangle {
+      get {
+        return base.HorzClippingRectangle;
+      }
+    }
+
+    public override Rectangle GetCellRectangle(Int32 X, Int32 Y) {
+      return base.GetCellRectangle(X, Y);
+    } // GetCellRectangle
+
+    public override nxUserColumn GetColumnAt(Point location) {
+      return base.GetColumnAt(location);
+    } // GetColumnAt
+
+    public override int GetHorzScrollOffset(int fromPos, int toPos) {
+      return base.GetHorzScrollOffset(fromPos, toPos);
+    }
+
+    public override Int32 GetRowAt(Point location) {
+      return base.GetRowAt(location);
+    }
+
+    /// <summary>
+    /// Returns the painted row whose span holds location.Y and which may be resized, or null.
+    /// </summary>
+    protected nxGridRow GetRowSizeGripAtPos(Point location) {
+      // no rows
+      if (RowCount == 0)
+        return null;
+
+      // Scanning starts at the first painted row and ends at the bottom of the columns area or at
+      // the last row.
+      var I = TopPaintRow;
+      var Row = Rows[I];
+      var Top = GetRowTop(I) + ColumnsRectangle.Top;
+
+      while (Top < ColumnsRectangle.Bottom) {
+        // Resizing Enable allows resizing even on rows that are not Resizable; Default defers to
+        // the view's RowResizing flag.
+        if (location.Y >= Top && location.Y <= Top + Row.Height && (Row.Resizable && (Row.Resizing == nxRowResizing.Default && RowResizing || Row.Resizing == nxRowResizing.Enable)) || !Row.Resizable && (Row.Resizing == nxRowResizing.Enable))
+          return Row;
+
+        if (++I >= RowCount)
+          break;
+        Row = Rows[I];
+        Top += Row.Height;
+      }
+
+      return null;
+    }
+
+    public override Int32 GetRowTop(Int32 index) {
+      return base.GetRowTop(index);
+    }
+
+    public override Boolean IsCellClipped(Int32 x, Int32 y) {
+      return base.IsCellClipped(x, y);
+    } // IsCellClipped
+
+    public override Boolean IsColumnClipped(Int32 index) {
+      return base.IsColumnClipped(index);
+    } // IsColumnClipped
+
+    private Point FResizingLocation;
+    private nxGridRow FResizingReadyRow = null;
+    private nxGridRow FResizingRow = null;
+    /// <summary>
+    /// The drag anchor is taken from the row under the grip found during the last indicator mouse
+    /// move.
+    /// </summary>
+    protected override void OnIndicatorMouseDown(MouseEventArgs e) {
+      if (ResizingReadyRow != null) {
+        ResizingRow = ResizingReadyRow;
+        // The anchor is kept relative to the row so later moves measure the drag distance.
+        FResizingLocation = new Point(ResizingRow.Left + e.X, ResizingRow.Top + e.Y);
+      }
+      base.OnIndicatorMouseDown(e);
+    }
+
+    protected override void OnIndicatorMouseLeave(EventArgs e) {
+      base.OnIndicatorMouseLeave(e);
+    } // OnIndicatorMouseLeave
+
+    protected override void OnIndicatorMouseMove(MouseEventArgs e) {
+      if (RowResizing) {
+        // Only the vertical position matters when looking for a grip, so X is passed as 0.
+        ResizingReadyRow = GetRowSizeGripAtPos(new Point(0, e.Y));
+        // The split cursor marks a grip; leaving one restores the default cursor.
+        this.Cursor = ResizingReadyRow != null ? System.Windows.Forms.Cursors.HSplit : System.Windows.Forms.Cursors.Default;
+      }
+      base.OnIndicatorMouseMove(e);
+    }
+
+    public override void OnMouseMove(MouseEventArgs e) {
+      base.OnMouseMove(e);
+
+      // Live feedback only; the height is committed on mouse up.
+      if (ResizingRow != null) {
+        OnResizingRow(e);
+        this.Cursor = System.Windows.Forms.Cursors.HSplit;
+
+      }
+    } // OnMouseMove
+
+    public override void OnMouseUp(MouseEventArgs e) {
+      if (ResizingRow != null) {
+        // The final height never drops below the row's minimum: height 20 dragged from Y 100 to
+        // 115 gives 35; dragged to 80 with minimum 10 gives 10.
+        ResizingRow.Height = Math.Max(ResizingRow.GetMinHeight(), ResizingRow.Height + e.Y - FResizingLocation.Y);
+        // Clearing the row ends the drag so later moves stop resizing.
+        ResizingRow = null;
+      }
+      base.OnMouseUp(e);
+    }
+
+    protected virtual void OnResizingRow(MouseEventArgs e) {
+      // Dragging below the anchor grows the row by the distance: height 20, anchor 100, mouse at
+      // 105 gives 25. Above it, the height is measured from the minimum height instead.
+      var NewHeight = e.Y >= FResizingLocation.Y ? ResizingRow.Height + e.Y - FResizingLocation.Y : ResizingRow.GetMinHeight() - FResizingLocation.Y + e.Y;
+      // The anchor is moved so the next move is measured from here, kept at least ResizingRange
+      // away when the height would fall below the minimum.
+      FResizingLocation = new Point(e.X, Math.Max(ResizingRow.GetMinHeight() - NewHeight, ResizingRow.ResizingRange) + e.Y);
+      ((InxCustomRow)ResizingRow).SetResizing(NewHeight);
+    }
+
+    public override void RefreshItem(Int32 index) {
+      base.RefreshItem(index);
+    }
+
+    public override void RefreshRow(Int32 fromPos, Int32 toPos) {
+      base.RefreshRow(fromPos, toPos);
+    } // RefreshRow
+
+    public override void RefreshRow(Int32 index, Boolean includeGrid) {
+      base.RefreshRow(index, includeGrid);
+    } // RefreshRow
+
+    public override void RefreshRow(Int32 index) {
+      base.RefreshRow(index);
+    } // RefreshRow
+
+    protected nxGridRow ResizingReadyRow {
+      get {
+        return FResizingReadyRow;
+      }
+
+      set {
+        FResizingReadyRow = value;
+      }
+    }
+
+    protected nxGridRow ResizingRow {
+      get {
+        return FResizingRow;
+      }
+
+      set {
+        FResizingRow = value;
+      }
+    }
+
+    private bool FRowResizing = false;
+    /// <summary>
+    /// RowResizing is off by default, so rows with Resizing Default cannot be dragged until it is
+    /// turned on.
+    /// </summary>
+    [DefaultValue(false)]
+    public bool RowResizing {
+      get {
+        return FRowResizing;
+      }
+
+      set {
+        FRowResizing = value;
+      }
+    }
+
+    public override void ScrollToColumn(Int32 index) {
+      base.ScrollToColumn(index);
+    } // ScrollToColumn
+  } // nxReportGridView
+
+  public class nxColumnEventArgs : EventArgs {
+
+    public nxColumnEventArgs(Int32 X) {
+      this.X = X;
+    }
+
+    // public properties
+
+    public Int32 X { get; private set; }
+  }
+
+  public class nxCellEventArgs : nxColumnEventArgs {
+
+    public nxCellEventArgs(Int32 X, Int32 Y)
+      : base(X) {
+      this.Y = Y;
+    }
+
+    // public properties
+    public Int32 Y { get; private set; }
+  }
+
+  public class nxCellColorEventArgs : nxCellEventArgs {
+
+    public nxCellColorEventArgs(Int32 X, Int32 Y, Color backColor, Color foreColor, nxCellPaintState state)
+      : base(X, Y) {
+      this.BackColor = backColor;
+      this.ForeColor = foreColor;
+      this.State = state;
+    }
+
+    public nxCellColorEventArgs(Int32 X, Int32 Y)
+      : base(X, Y) {
+    }
+
+    // public properties
+    public Color BackColor { get; set; }
+    public Color ForeColor { get; set; }
+    public nxCellPaintState State { get; set; }
+  }
+
+  public class nxCellPaintEventArgs : nxCellEventArgs {
+
+    public nxCellPaintEventArgs(Int32 X, Int32 Y, Rectangle r, nxCellPaintState state)
+      : base(X, Y) {
+      Rectangle = r;
+      this.State = state;
+    }
+
+    // public methods
+    public Boolean IsEditing() {
+      // State is a flag set; each test checks one bit regardless of the others.
+      return (State & nxCellPaintState.Editing) == nxCellPaintState.Editing;
+    } // IsEditing
+
+    public Boolean IsEmpty() {
+      return (State & nxCellPaintState.Empty) == nxCellPaintState.Empty;
+    } // IsEmpty
+
+    public Boolean IsFirst() {
+      return (State & nxCellPaintState.First) == nxCellPaintState.First;
+    } // IsFirst
+
+    public Boolean IsFocused() {
+      return (State & nxCellPaintState.Focused) == nxCellPaintState.Focused;
+    } // IsFocused
+
+    public Boolean IsHot() {
+      return (State & nxCellPaintState.Hot) == nxCellPaintState.Hot;
+    } // IsHot
+
+    public Boolean IsPressed() {
+      return (State & nxCellPaintState.Pressed) == nxCellPaintState.Pressed;
+    } // IsPressed
+
+    public Boolean IsSelected() {
+      return (State & nxCellPaintState.Selected) == nxCellPaintState.Selected;
+    } // IsSelected
+
+    // public properties
+    public Rectangle Rectangle { get; set; }
+    public nxCellPaintState State { get; set; }
+  }
+
+  public class nxCellValueEventArgs : nxCellEventArgs {
+
+    public nxCellValueEventArgs(Int32 X, Int32 Y, Object Value)
+      : base(X, Y) {
+      this.Value = Value;
+    }
+
+    // public properties
+    public Object Value { get; set; }
+  }
+
+  public class nxRowEventArgs : EventArgs {
+
+    public nxRowEventArgs(Int32 Y) {
+      this.Y = Y;
+    }
+
+    // public properties
+    public Int32 Y { get; private set; }
+  }
+}

@@ -1,0 +1,968 @@
+namespace WelroNix
+{
+	using System;
+	using System.Windows.Forms;
+using System.Collections.Generic;
+
+	/// <summary>
+	/// Keeps two orders: the base List, in storage order, and PositionList, in display order.
+	/// Navigation and hit testing use PositionList.
+	/// </summary>
+	public class nxColumns : nxCollection<nxUserColumn, InxGridControl>
+	{
+    private InxColumn FSearchingColumn;
+    /// <summary>
+    /// Must hold the same columns as the base list. Add, Clear and OnRemoveComplete keep it in
+    /// step, but Insert does not add to it.
+    /// </summary>
+    private List<nxUserColumn> PositionList;
+		
+		public nxColumns(InxGridControl Owner) : base(Owner)
+		{
+      PositionList = new List<nxUserColumn>();
+		}
+
+    new public nxUserColumn this[int index]
+    {
+      get
+      {
+        try
+        {
+          return (nxUserColumn)base[index];
+        }
+        catch
+        {
+          throw;
+        }
+      }
+      set
+      {
+        try
+        {
+          base[index] = value;
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+    
+    new public int Insert(int index, nxUserColumn Column)
+    {
+      try
+      {
+				return base.Insert(index, (nxUserColumn)Column);
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+		new public int Add(nxUserColumn Column)
+		{
+			try
+			{
+        // Added to PositionList before the base add, so a column rejected by the base still stays
+        // in the display order.
+        PositionList.Add(Column);
+				return base.Add(Column);
+			}
+			catch
+			{
+				throw;
+			}
+		}
+		
+		protected override void OnInsertComplete(int index, Object value)
+		{
+			try
+			{
+				base.OnInsertComplete(index, value);
+				AttachEvent((nxUserColumn)value);
+        // For inserts, the second value passed is the column ID rather than a position.
+        DoColumnsChange(ColumnsChangeKind.Inserted, index, ((nxUserColumn)value).ID);
+			}
+			catch
+			{
+				throw;
+			}
+		}
+
+    private ColumnChangedEvent FOnColumnChanged;
+    
+    private ColumnsChangedEvent FOnColumnsChanged;
+
+    private ColumnWidthChangedEvent FOnColumnWidthChanged;
+    
+    /// <summary>
+    /// Returns the first column in storage order with a sort order set. SetSorted keeps at most one
+    /// column like that.
+    /// </summary>
+    public nxUserColumn SortedColumn
+    {
+			get
+			{
+				try
+				{
+					foreach	(nxUserColumn Column in this)
+					{
+						if (Column.SortOrder != SortOrder.None)
+						{
+							return Column;
+						}
+					}
+					return null;
+				}
+				catch
+				{
+					throw;
+				}
+			}
+    }
+
+		protected void AttachEvent(nxUserColumn Column)
+		{
+			try
+			{
+				// Only visibility is subscribed to, and the handler is never detached when a
+				// column is removed.
+				Column.OnVisibleChanged += new EventHandler(DoColumnVisibleChanged);
+			}
+			catch
+			{
+				throw;
+			}
+		}
+
+		protected void ColumnFilteringChange(object sender, EventArgs e)
+		{
+			try
+			{
+				Owner.DoColumnDataChanged((nxUserColumn)sender);
+			}
+			catch
+			{
+				throw;
+			}
+		}
+
+		protected void DoColumnVisibleChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				nxUserColumn Column = (nxUserColumn)sender;
+				// Passes the column ID as the first value and -1 as the second.
+				DoColumnsChange(Column.Visible ? ColumnsChangeKind.Enabled : ColumnsChangeKind.Disabled, Column.ID, -1);
+			}
+			catch
+			{
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// curIndex and newIndex are storage indexes. Each one's Position value also picks the slot
+		/// in PositionList, so Positions must match PositionList indexes.
+		/// </summary>
+		internal void ChangeIndex(int curIndex, int newIndex)
+		{
+			try
+			{
+				int oldPosition = ((nxUserColumn)List[curIndex]).Position;
+				int newPosition = ((nxUserColumn)List[newIndex]).Position;
+				if (Owner.HeaderRowEnabled)
+				{
+					nxUserColumn curColumn = (nxUserColumn)List[curIndex];
+					List.RemoveAt(curIndex);
+					List.Insert(newIndex, curColumn);
+					PositionList.RemoveAt(oldPosition);
+					PositionList.Insert(newPosition, curColumn);
+				}
+				else
+				{
+					nxUserColumn curColumn = (nxUserColumn)List[curIndex];
+					List.RemoveAt(curIndex);
+					List.Insert(newIndex, curColumn);
+					PositionList.RemoveAt(oldPosition);
+					PositionList.Insert(newPosition, curColumn);
+				}
+        Owner.DoColumnDrawLayoutsChanged();
+				// Unlike other notifications, the Owner is not told when there are no subscribers.
+				if (FOnColumnsChanged != null)
+				{
+					DoColumnsChange(ColumnsChangeKind.Repositioned, oldPosition, newPosition);
+				}
+			}
+			catch
+			{
+				throw;
+			}
+		}
+		
+    public InxColumn SearchingColumn
+		{
+			get
+			{
+				try
+				{
+					return FSearchingColumn;
+				}
+				catch
+				{
+					throw;
+				}
+			}
+			set
+			{
+				try
+				{
+					FSearchingColumn = value;
+				}
+				catch
+				{
+					throw;
+				}
+			}
+		}
+		
+    /// <summary>
+    /// Scans display order from the right for a column that is both visible and allowed. Returns
+    /// null if there is none.
+    /// </summary>
+    public nxUserColumn LastEnabled
+    {
+      get
+      {
+        try
+        {
+          for (int Index = PositionList.Count - 1; Index >= 0; Index--)
+          {
+            nxUserColumn Column = (nxUserColumn)PositionList[Index];
+            if (Column.Visible && Column.Allow)
+            {
+              return Column;
+            }
+          }
+          return null;
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+    
+    public nxUserColumn FirstEnabled
+    {
+      get
+      {
+        try
+        {
+          for (int Index = 0; Index < PositionList.Count; Index++)
+          {
+            nxUserColumn Column = (nxUserColumn)PositionList[Index];
+            if (Column.Visible && Column.Allow)
+            {
+              return Column;
+            }
+          }
+          return null;
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+
+    /// <summary>
+    /// Relies on Column.Position being its current index in PositionList. Returns null once past
+    /// the last allowed visible column.
+    /// </summary>
+    public nxUserColumn GetNextColumn(nxUserColumn Column)
+    {
+      try
+      {
+				int curPosition = Column.Position;
+        for (int Index = curPosition + 1; Index < PositionList.Count; Index++)
+        {
+          nxUserColumn oColumn = (nxUserColumn)PositionList[Index];
+          if (oColumn.Visible && oColumn.Allow)
+          {
+            return oColumn;
+          }
+        }
+        return null;
+      }
+      catch
+      {
+        throw;
+      }
+    }
+    
+    public nxUserColumn GetPrevColumn(nxUserColumn Column)
+    {
+      try
+      {
+				int curPosition = Column.Position;
+        for (int Index = curPosition - 1; Index >= 0; Index--)
+        {
+          nxUserColumn oColumn = (nxUserColumn)PositionList[Index];
+          if (oColumn.Visible && oColumn.Allow)
+          {
+            return oColumn;
+          }
+        }
+        return null;
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    /// <summary>
+    /// Columns that are not allowed cannot be moved. After the move every Position is renumbered
+    /// 0..n-1, so Position values stay equal to PositionList indexes.
+    /// </summary>
+    internal void ChangePosition(int CurPosition, int NewPosition)
+		{
+			try
+			{
+				nxUserColumn curColumn = (nxUserColumn)PositionList[CurPosition];
+        if (curColumn.Allow)
+        {
+          PositionList.RemoveAt(CurPosition);
+          PositionList.Insert(NewPosition, curColumn);
+          Owner.DoColumnDrawLayoutsChanged();
+          for (int Index = 0; Index < PositionList.Count; Index++)
+          {
+            nxUserColumn Column = (nxUserColumn)PositionList[Index];
+            Column.Position = Index;
+          }
+          DoColumnsChange(ColumnsChangeKind.Repositioned, CurPosition, NewPosition);
+        }
+      }
+			catch
+			{
+				throw;
+			}
+		}
+
+    public nxUserColumn SearchColumn
+		{
+			get
+			{
+				try
+				{
+					foreach	(nxUserColumn Column in this)
+					{
+            if (Column.Search)
+						{
+							return Column;
+						}
+					}
+					return null;
+				}
+				catch
+				{
+					throw;
+				}
+			}
+			set
+			{
+				try
+				{
+          // Setting does not clear Search on the previous column. SetSearch does clear it.
+          if (value != SearchColumn)
+          {
+            SearchingColumn = value;
+            if (value != null)
+            {
+              value.Search = true;
+            }
+            DoColumnsChange(ColumnsChangeKind.SearchChanged, -1, -1);
+          }
+        }
+				catch
+				{
+					throw;
+				}
+			}
+		}
+
+    protected override void OnClear()
+    {
+      try
+      {
+        base.OnClear();
+        // Cleared in OnClear, before the base list is emptied, so both lists end up empty
+        // together.
+        PositionList.Clear();
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    protected override void OnClearComplete()
+    {
+      try
+      {
+        base.OnClearComplete();
+        DoColumnsChange(ColumnsChangeKind.Cleared, -1, -1);
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    public bool Exists(int index)
+    {
+      try
+      {
+        return (index >= 0) && (index < Count);
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    public nxUserColumn ColumnAt(System.Drawing.Point Point)
+    {
+			try
+			{
+        if (PositionList != null)
+        {
+          for (int Index = 0; Index < PositionList.Count; Index++)
+          {
+            nxUserColumn Column = (nxUserColumn)PositionList[Index];
+            if (Column.Visible && Column.Allow)
+            {
+              // Matches either an exact left-edge X or containment, so a point on a column's left
+              // border belongs to that column.
+              if ((Column.ColumnArea != null) && ((Column.ColumnArea.Value.X == Point.X) || (Column.ColumnArea.Value.Contains(Point))))
+              {
+                return (nxUserColumn)PositionList[Index]; 
+              }
+            }
+          }
+        }
+				return null;
+			}
+			catch
+			{
+				throw;
+			}
+    }
+    
+    public nxUserColumn PositionColumn(int Index)
+    {
+      try
+      {
+        // Range check through InvalidIndex on the base collection, not on PositionList's own
+        // count.
+        if (InvalidIndex(Index))
+        {
+					return null;
+        }
+        else
+				{
+          return (nxUserColumn)PositionList[Index];
+				}
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    /// <summary>
+    /// Only one column is sorted at a time. The new column always starts Ascending, and passing
+    /// null clears sorting.
+    /// </summary>
+    public void SetSorted(nxUserColumn Column)
+		{
+			try
+			{
+				nxUserColumn OldColumn = SortedColumn;
+				if (OldColumn != null)
+				{
+					OldColumn.SortOrder = SortOrder.None;
+				}
+				if (Column != null)
+				{
+					Column.SortOrder = SortOrder.Ascending;
+				}
+				DoColumnsChange(ColumnsChangeKind.SortChanged, -1, -1);
+			}
+			catch
+			{
+				throw;
+			}
+		}
+
+    public void SetSearch(nxUserColumn Column)
+		{
+			try
+			{
+				nxUserColumn OldColumn = SearchColumn;
+				if (OldColumn != null)
+				{
+					OldColumn.Search = false;
+				}
+				if (Column != null)
+				{
+					Column.Search = true;
+				}
+				DoColumnsChange(ColumnsChangeKind.SearchChanged, -1, -1);
+			}
+			catch
+			{
+				throw;
+			}
+		}
+
+    /// <summary>
+    /// Slave columns, which have a ParentID, are judged by the column just before them. A top-level
+    /// column stops the scan at itself, so its own index stands.
+    /// </summary>
+    public nxColumnLocation LocationOf(nxUserColumn Column)
+    {
+      try
+      {
+        int Index = PositionList.IndexOf(Column);
+        if (Index < 0)
+        {
+          return nxColumnLocation.Invalid;
+        }
+				else
+				{
+					nxUserColumn column = null;
+					for (int i = 0; i < PositionList.Count; i++)
+					{
+						column = (nxUserColumn)PositionList[i];
+						if (Column.ParentID == -1)
+						{
+							if (column == Column)
+							{
+								break;
+							}
+							else
+							{
+								if (IsColumnSlave(column))
+								{
+									continue;
+								}
+							}
+
+						}
+						else
+						{
+							if (column == Column)
+							{
+                if (i > 0)
+                {
+                  // A slave at display index 0 has no previous column and is reported as
+                  // FirstColumn.
+                  Index = i - 1;
+                  break;
+                }
+                else
+                {
+                  Index = -1;
+                  break;
+                }
+							}
+						}
+					}
+					if (Index == -1)
+					{
+						return nxColumnLocation.FirstColumn;
+					}
+					else if (Index == PositionList.Count - 1)
+					{
+						return nxColumnLocation.LastColumn;
+					}
+					else
+					{
+						return nxColumnLocation.Middle;
+					}
+				}
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    internal bool IsColumnFirst(nxUserColumn Column)
+    {
+      try
+      {
+        return LocationOf(Column) == nxColumnLocation.FirstColumn;
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    internal bool IsColumnLast(nxUserColumn Column)
+    {
+      try
+      {
+        return LocationOf(Column) == nxColumnLocation.LastColumn;
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    internal bool IsColumnSlave(nxUserColumn Column)
+    {
+      try
+      {
+				return Column.ParentID != -1;
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    public void Remove(nxUserColumn Column)
+    {
+      try
+      {
+        base.Remove((nxUserColumn)Column);
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    protected override void OnRemoveComplete(int index, Object value)
+    {
+      try
+      {
+        // Done before base.OnRemoveComplete, so handlers that the base calls see PositionList
+        // already without the column.
+        int posIndex = PositionList.IndexOf((nxUserColumn)value);
+        PositionList.RemoveAt(posIndex);
+        base.OnRemoveComplete(index, value);
+        DoColumnsChange(ColumnsChangeKind.Removed, index, ((nxUserColumn)value).ID);
+        Last(index, posIndex);
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    /// <summary>
+    /// Sums the column's width plus the widths of the slave columns that directly follow it in
+    /// display order. The sum stops at the next top-level column.
+    /// </summary>
+    public int SpanWidth(nxUserColumn Column)
+    {
+      try
+      {
+        int posIndex = Position(Column.Index);
+        nxUserColumn oCol = null;
+        int Result = 0;
+				for (int Index = posIndex; Index < Count; Index++)
+        {
+          oCol = PositionColumn(Index);
+          if (oCol == Column)
+          {
+            Result += oCol.Width;
+          }
+          else if (IsColumnSlave(oCol))
+          {
+            Result += oCol.Width;
+          }
+          else
+          {
+            break;
+          }
+        }
+        return Result;
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+		public InxColumn ParentColumn(InxColumn column)
+		{
+			try
+			{
+				if (column.ParentID != -1)
+				{
+					InxColumn result = null;
+					for (int Index = 0; Index < Count; Index++)
+					{
+						nxUserColumn Column = (nxUserColumn)this[Index];
+						if (Column is InxColumn)
+						{
+							result = (InxColumn)Column;
+						}
+						else
+						{
+							continue;
+						}
+						if (result.ID == column.ParentID)
+						{
+							return result;
+						}
+					}
+				}
+				return null;
+			}
+			catch
+			{
+				throw;
+			}
+		}
+
+    internal void UpdateColumns()
+    {
+      try
+      {
+        // Only allowed columns get Position set from their storage index. Other columns keep
+        // whatever Position they had.
+        for (int i = 0; i < List.Count; i++)
+        {
+          nxUserColumn Column = (nxUserColumn)List[i];
+          if (Column.Allow)
+          {
+            Column.Position = i;
+          }
+        }
+        Owner.DoColumnDrawLayoutsChanged();
+      }
+      catch
+      {
+        throw;
+      }
+    }
+    
+    public int VisibleCount
+    {
+      get
+      {
+        try
+        {
+          int Result = 0;
+          for (int Index = 0; Index < Count; Index++)
+          {
+            if (this[Index].Visible)
+            {
+              Result++;
+            }
+          }
+          return Result;
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+
+    /// <summary>
+    /// Only columns that are both visible and allowed count, whereas VisibleCount counts visible
+    /// columns whether allowed or not.
+    /// </summary>
+    public int Width
+    {
+      get
+      {
+        try
+        {
+          int Result = 0;
+          for (int Index = 0; Index < Count; Index++)
+          {
+            nxUserColumn Column = this[Index];
+            if (Column.Visible && Column.Allow)
+            {
+              Result += Column.Width;
+            }
+          }
+          return Result;
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+
+    public event ColumnChangedEvent OnColumnChanged
+    {
+      add
+      {
+        try
+        {
+          FOnColumnChanged = (ColumnChangedEvent)Delegate.Combine(FOnColumnChanged, value);
+        }
+        catch
+        {
+          throw;
+        }
+      }
+      remove
+      {
+        try
+        {
+          FOnColumnChanged = (ColumnChangedEvent)Delegate.Remove(FOnColumnChanged, value);
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+
+    public event ColumnsChangedEvent OnColumnsChanged
+    {
+      add
+      {
+        try
+        {
+          FOnColumnsChanged = (ColumnsChangedEvent)Delegate.Combine(FOnColumnsChanged, value);
+        }
+        catch
+        {
+          throw;
+        }
+      }
+      remove
+      {
+        try
+        {
+          FOnColumnsChanged = (ColumnsChangedEvent)Delegate.Remove(FOnColumnsChanged, value);
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+
+    public event ColumnWidthChangedEvent OnColumnWidthChanged
+    {
+      add
+      {
+        try
+        {
+          FOnColumnWidthChanged = (ColumnWidthChangedEvent)Delegate.Combine(FOnColumnWidthChanged, value);
+        }
+        catch
+        {
+          throw;
+        }
+      }
+      remove
+      {
+        try
+        {
+          FOnColumnWidthChanged = (ColumnWidthChangedEvent)Delegate.Remove(FOnColumnWidthChanged, value);
+        }
+        catch
+        {
+          throw;
+        }
+      }
+    }
+
+    internal virtual void ColumnWidthChanged(EventArgs e, nxUserColumn Column, int oldWidth, int newWidth)
+    {
+      try
+      {
+        // Changes on columns that are not allowed are ignored entirely: neither subscribers nor
+        // the Owner hear of them.
+        if (Column.Allow)
+        {
+          if (FOnColumnWidthChanged != null)
+          {
+            FOnColumnWidthChanged(this, e, Column, oldWidth, newWidth);
+          }
+          Owner.DoColumnWidthChanged(e, Column, oldWidth, newWidth);
+        }
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    internal virtual void ColumnChangedHandler(EventArgs e, nxUserColumn Column, ColumnChangeKind Kind)
+    {
+      try
+      {
+        if (Column.Allow)
+        {
+          if (FOnColumnChanged != null)
+          {
+            FOnColumnChanged(this, e, Column, Kind);
+          }
+          switch (Kind)
+          {
+            case ColumnChangeKind.Visible :
+            {
+              if (Column.Visible)
+              {
+                Owner.DoColumnDrawLayoutsChanged();
+              }
+              else
+              {
+                // Hiding a column triggers a relayout only if it has a Position, which is what -1
+                // excludes.
+                if (Column.Position != -1)
+                {
+                  Owner.DoColumnDrawLayoutsChanged();
+                }
+              }
+              break;
+            }
+          }
+          Owner.DoColumnChanged(e, Column, Kind);
+        }
+      }
+      catch
+      {
+        throw;
+      }
+    }
+
+    /// <summary>
+    /// Subscribers are notified first, then the Owner. The meaning of Value1 and Value2 depends on
+    /// Kind.
+    /// </summary>
+    protected void DoColumnsChange(ColumnsChangeKind Kind, int Value1, int Value2)
+    {
+      try
+      {
+        if (FOnColumnsChanged != null)
+        {
+          FOnColumnsChanged(this, Kind, Value1, Value2);
+        }
+        Owner.DoColumnsChanged(Kind, Value1, Value2);
+      }
+      catch
+      {
+        throw;
+      }
+    }
+	}
+}

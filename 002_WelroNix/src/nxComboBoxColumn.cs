@@ -1,0 +1,85 @@
+using System;
+using System.Xml;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.ComponentModel.Design;
+using System.Windows.Forms.Design;
+namespace WelroNix {	
+	[Description("ComboBox Column")]
+	public class nxComboBoxColumn : nxTextColumn {
+		ComboBox.ObjectCollection FItems;
+		
+		public nxComboBoxColumn() {
+			// The list has no owning ComboBox.
+			FItems = new ComboBox.ObjectCollection(null);
+		}
+		
+		public nxComboBoxColumn(string headerText) : this() {
+			Header.Text = headerText;
+		}
+		
+		public ComboBox.ObjectCollection Items {
+			get {
+				return FItems;
+			}
+		}
+		
+		public override InxInplaceEdit CreateInplaceEdit() {
+			return new nxInplaceComboBox();
+		}
+		
+		public override void ReadXmlAsAttribute(XmlReader reader) {
+			base.ReadXmlAsAttribute(reader);
+			// Items are stored as a single string split on ';', so an item containing ';' becomes
+			// several items when read back.
+			if(reader.MoveToAttribute("Items")) {
+				// Items read here are appended to the existing list, so reading twice duplicates
+				// them.
+				FItems.AddRange(reader.Value.Split(new char[] {';'}));
+			}
+		}
+		
+		public override void ReadXmlAsElement(XmlReader reader) {
+			base.ReadXmlAsElement(reader);
+			// The attribute form wins; child Item elements are read only when the attribute is
+			// absent.
+			if(reader.MoveToAttribute("Items")) {
+				FItems.AddRange(reader.Value.Split(new char[] {';'}));
+			}else {
+				reader.MoveToElement();
+				if(!reader.IsEmptyElement) {
+					string name = reader.Name;					
+					while(reader.Read()) {
+						if(reader.Name == name && reader.NodeType == System.Xml.XmlNodeType.EndElement) break;
+						
+						if(reader.Name == "Item" && reader.NodeType == System.Xml.XmlNodeType.Element) {
+							// Steps onto the text node; an empty Item adds an empty string.
+							reader.Read();
+							FItems.Add(reader.Value);
+						}
+					}
+				}
+			}
+		}
+
+		public override void WriteXmlAsAttribute(XmlWriter writer) {
+			base.WriteXmlAsAttribute(writer);
+			
+			string[] strs = new string[FItems.Count];
+			// CopyTo into a string array throws if any item is not a string.
+			FItems.CopyTo(strs, 0);
+			
+			writer.WriteAttributeString("Items", string.Join(";", strs));
+		}
+		
+		public override void WriteXmlAsElement(XmlWriter writer) {
+			base.WriteXmlAsElement(writer);
+			foreach(object item in FItems) {
+				writer.WriteStartElement("Item");
+				// Item.ToString() is written, so items come back as strings.
+				writer.WriteString(item.ToString());
+				writer.WriteFullEndElement();
+			}
+		}
+	}
+}

@@ -1,0 +1,261 @@
+namespace WelroNix
+{
+    using System;
+    using System.Drawing;
+    using System.Windows.Forms;
+    using System.ComponentModel;
+
+    /// <summary>
+    /// Slide view over nxRowGridView: each row is a fixed-height slide, and hit testing uses the
+    /// slide height.
+    /// </summary>
+    public class nxSlidesGridView : nxRowGridView
+    {
+        private int FActiveSlideIndex = -1;
+        private int FSlidesHeight = 50;
+
+        public nxSlidesGridView()
+        {
+        }
+
+        public nxSlide ActiveSlide
+        { //Gets the Active Slide
+          get
+            {
+                // ActiveSlideIndex -1 means no active slide, and then this returns null.
+                if (ActiveSlideIndex > -1)
+                {
+                    return (Slides[ActiveSlideIndex]);
+                };
+                return (null);
+            }
+        }
+
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public int ActiveSlideIndex
+        { //Gets the Active Slide Index
+          get => FActiveSlideIndex;
+            // The setter does not store the value here. It goes through SetOffset with mode 2.
+            set => SetOffset(value, 2);
+        }
+
+        public override bool ShowFooter => true;
+        public override bool ShowHeader => true;
+        public override bool ShowIndicator => false;
+        public override bool ShowInsertRow => false;
+        public int SlidesHeight
+        { // Gets the SlidesHeight
+          get => FSlidesHeight;
+        }
+        // Item Rectangle
+        [Browsable(false)]
+        public override Rectangle CellsRectangle => GetCellsRectangle(false);
+        public override Point GetCellAt(Point location)
+        {
+            return new Point(base.GetCellAt(location).X, GetRowAt(location));
+        }
+        /// <summary>
+        /// Returns -1 when the slide height is not positive, which also avoids dividing by zero.
+        /// Otherwise it counts from the first visible row. For example, at Y 120 with height 50 and
+        /// first visible row 3, the row is 5.
+        /// </summary>
+        public override int GetRowAt(Point location)
+        {
+            if ((FSlidesHeight <= 0) || (location.Y < 0))
+                return -1;
+            return (location.Y / FSlidesHeight) + FirstVisibleRow;
+        }
+        /// <summary>
+        /// Returns an empty rectangle placed at X,Y, so any refresh that uses it covers only the
+        /// inflated margin.
+        /// </summary>
+        public override Rectangle GetCellRectangle(int X, int Y)
+        {
+            return new Rectangle(X, Y, 0, 0);
+        }
+        public override nxUserColumn GetColumnAt(Point location)
+        {
+            int xPos = base.GetCellAt(location).X;
+            int yPos = base.GetCellAt(location).Y;
+
+            yPos -= nxDrawing.ScrollPos.Y;
+
+            int pos = 0;
+            //filtered set:
+            for (int i = 0; i < Grid.Columns.Count; i++)
+            {
+                if (((Grid.Columns[i].VisibleInGrid) && (!Grid.Columns[i].IsStub)) ||
+                    ((!Grid.Columns[i].IsStub) && (Design)))
+                {
+                    pos++;
+                };
+                if ((pos - 1) == yPos)
+                {
+                    yPos = i;
+                    break;
+                };
+            };
+
+            if ((yPos >= 0) && (yPos < Grid.Columns.Count) && (Grid.Columns[yPos].VisibleInGrid) && (xPos == 0))
+                return Grid.Columns[yPos];
+            return null;
+        }
+        /// <summary>
+        /// The horizontal offset is always 0, so this view never scrolls sideways.
+        /// </summary>
+        public override int GetHorzScrollOffset(int fromPos, int toPos)
+        {
+            return 0;
+        }
+        public override void OnPaintFooter(PaintEventArgs e)
+        {
+            Rectangle footer = GetClientRectangle();
+            footer.Y = BorderRectangle.Y;
+            footer.Height = footer.Top - BorderRectangle.Top;
+            if (((!ShowFooter) || (footer.Height < 4)) || (!ColorGrid))
+                return;
+            Color col = Color.FromArgb(0xa8, 0xc6, 0xee);
+            int color = CompareColors(nxColorsSchemes.GetHeaderColor(nxColorElement.Normal), nxColorsSchemes.GetBackColor(nxColorElement.Normal)) > 80 ? -20 : 60;
+            col = CompareColors(col, nxColorsSchemes.GetHeaderColor(nxColorElement.Normal)) < 100 ? ColorMixer.LightenColor(nxColorsSchemes.GetHeaderColor(nxColorElement.Normal), 50) : col;
+            Color color3 = ColorMixer.LightenColor(Grid.Columns[0].ValueColor.IsEmpty ? nxColorsSchemes.GetForeColor(nxColorElement.Normal) :
+                Grid.Columns[0].ValueColor, color);
+            if ((ColorGrid))
+                using (Brush backColor = new SolidBrush(Grid.CaptionColor.IsEmpty ? col : Grid.CaptionColor))
+                {
+                    Rectangle bHeader = footer;
+                    bHeader.Inflate(0, 1);
+                    e.Graphics.FillRectangle(backColor, bHeader);
+                    DrawVertLine(e.Graphics, bHeader.Right - 1, bHeader.Top, bHeader.Bottom, color3);
+                }
+            Point p1 = new Point(footer.X, footer.Y + (footer.Height / 2) + 1);
+            Point p2 = new Point(footer.Right - 1, footer.Y + (footer.Height / 2) + 1);
+            e.Graphics.DrawLine(new Pen(color3), p1, p2);
+        }
+        public override void OnPaintHeader(PaintEventArgs e)
+        {
+            Rectangle header = GetClientRectangle();
+            header.Y = BorderRectangle.Y;
+            header.Height = header.Top - BorderRectangle.Top;
+            if ((!(ShowHeader)) || (header.Height < 4))
+                return;
+            Color col = Color.FromArgb(0xa8, 0xc6, 0xee);
+            int colorcomp;
+            Color color3;
+            if ((ColorGrid))
+            {
+                colorcomp = CompareColors(nxColorsSchemes.GetHeaderColor(nxColorElement.Normal), nxColorsSchemes.GetBackColor(nxColorElement.Normal)) > 120 ? -15 : 100;
+                col = nxColorsSchemes.GetHeaderColor(nxColorElement.Normal);
+                color3 = ColorMixer.LightenColor(Grid.Columns[0].ValueColor.IsEmpty ? nxColorsSchemes.GetForeColor(nxColorElement.Normal) : Grid.Columns[0].ValueColor, colorcomp);
+            }
+            else
+            {
+                colorcomp = 0x31;
+                col = Color.FromArgb(0xf1, 0xf6, 0xff);
+                color3 = Color.FromArgb(0x4b, 150, 0xa4);
+            }
+            Reference.OffsetRectangle(ref header, -nxDrawing.ScrollPos.X, 0);
+            if ((ColorGrid))
+                using (Brush backColor = new SolidBrush(Grid.CaptionColor.IsEmpty ? col : Grid.CaptionColor))
+                {
+                    Rectangle bHeader = header;
+                    bHeader.Inflate(1, 1);
+                    e.Graphics.FillRectangle(backColor, bHeader);
+                    DrawVertLine(e.Graphics, bHeader.Right - 1, bHeader.Top + 2, bHeader.Bottom - 4, color3);
+                }
+            Point p1 = new Point(header.X, header.Y + (header.Height / 2) + 1);
+            Point p2 = new Point(header.Right - 1, header.Y + (header.Height / 2) + 1);
+            e.Graphics.DrawLine(new Pen(color3), p1, p2);
+        }
+        public override void RefreshRow(int index, bool includeGrid)
+        {
+            Rectangle itemRect = GetCellRectangle(0, index);
+            itemRect.Inflate(2, 2);
+            if (!includeGrid)
+                RefreshClient(itemRect);
+            else
+                RefreshView(itemRect, MouseTimer.MouseOnHeader);
+        }
+        public override void RefreshRow(int index)
+        {
+            // The rectangle is placed from row 0, not from FirstVisibleRow, unlike
+            // GetRowRectangle.
+            Rectangle itemRect = new Rectangle(0, index * SlidesHeight, Width, SlidesHeight);
+            RefreshView(itemRect, MouseTimer.MouseOnHeader);
+        }
+        public virtual void RefreshSlide(int index, bool includeGrid)
+        {
+            Rectangle itemRect = GetRowRectangle(index);
+            itemRect.Inflate(2, 2);
+            if (!includeGrid)
+                RefreshClient(itemRect);
+            else
+                RefreshView(itemRect, MouseTimer.MouseOnHeader);
+        }
+        protected override int GetItemHeight(int index)
+        {
+            return FSlidesHeight;
+        }
+        public override Rectangle GetRowRectangle(int index)
+        {
+            // The slide is the control width less 4, never negative, at the position relative to
+            // the first visible row.
+            Rectangle slide = new Rectangle(0, 0, Math.Max(Width - 4, 0),
+            FSlidesHeight);
+            slide.Y = (index - FirstVisibleRow) * FSlidesHeight;
+            return slide;
+        }
+        protected override void OnPaintData(PaintEventArgs e)
+        {
+            if (Columns.Count < 1)
+                return;
+            Rectangle itemRec = GetCellRectangle(0, FirstRow);
+            itemRec.Inflate(1, 1);
+            for (int i = FirstRow; i <= LastRow; i++)
+            {
+                Rectangle nexItemRect = itemRec;
+                // Each slide is drawn SlidesHeight high plus the grid line width.
+                nexItemRect.Size = new Size(nexItemRect.Width, FSlidesHeight + GridLine.Width);
+                Rectangle imgRect = new Rectangle(nexItemRect.Left, nexItemRect.Top, nexItemRect.Width, nexItemRect.Height);
+                Rectangle cellRect1 = new Rectangle(new Point(imgRect.X, imgRect.Y), new Size(imgRect.Width - 1, imgRect.Height));
+                if ((GridLine.Color.A == 0) || (!GridLine.Visible))
+                    cellRect1.Height = cellRect1.Height + 1;
+                if ((CanFireEvents) && (Grid.Columns.Count > 0))
+                {
+                    OnDrawingCell(e.Graphics, cellRect1, i, 0, MouseTimer.MouseDown, MouseTimer.MouseOver);
+                }
+                int imageIndex = -1;
+                if (CanFireEvents)
+                    imageIndex = Images != null ? Columns[0].GetImageIndex(i) : -1;
+                if (imageIndex >= 0)
+                {
+                    Rectangle imageRect = cellRect1;
+                    if (Images != null)
+                        imageRect.Width = Images.ImageSize.Width;
+                    if (Images != null)
+                        imageRect.Height = Images.ImageSize.Height;
+                    imageRect.Location = new Point(cellRect1.X + (cellRect1.Width - imageRect.Width) + 1, cellRect1.Y + (cellRect1.Height -
+                        imageRect.Height) / 2);
+                    if (Images != null)
+                        Images.Draw(e.Graphics, imageRect, imageIndex);
+                    cellRect1.Width -= imageRect.Width;
+                };
+                if ((CanFireEvents) && (Grid.Columns.Count > 0))
+                {
+                    var slexp3 = new nxPaintLinkLabelEventArgs(e, cellRect1, i, 0, MouseTimer.MouseDown, MouseTimer.MouseOver);
+                    DisplayLinkLabel(slexp3);
+                }
+                // The slide event gets the cell rectangle after it has been narrowed by the image
+                // width.
+                nxRowGridView.nxSlidesEventArgs slexp2 = new nxSlidesEventArgs(cellRect1.Location, e, cellRect1, i, 0);
+                // While the mouse is over the header, the header slide event is raised instead of
+                // the normal one.
+                if (MouseTimer.MouseOnHeader > -1)
+                    OnDrawSlideHeader(slexp2);
+                else
+                    OnDrawSlide(slexp2);
+
+                itemRec.Y += nexItemRect.Height;
+            }
+        }
+    }
+}

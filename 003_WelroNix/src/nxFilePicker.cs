@@ -1,0 +1,346 @@
+namespace WelroNix
+{
+    using System;
+    using System.ComponentModel;
+    using System.IO;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Text-box side of the file picker. Each property forwards to the nxFilePickerControl made by
+    /// CreatePickerControl. Getters throw while BasePickerControl is null; setters skip the write.
+    /// </summary>
+    [ToolboxItem(true)]
+    public class nxFilePicker : nxBasePicker, InxFilePickerProperties, InxBasePickerproperties
+    {
+        public nxFilePicker()
+        {
+            // These reach the drop-down only if it already exists. Value and wildCard end in the
+            // same field there, so the later "*.*" is what remains.
+            this.Value = ".";
+            this.baseDirectory = Directory.GetCurrentDirectory();
+            this.searchPattern = "*";
+            this.wildCard = "*.*";
+        }
+
+        [Category("WelroNix"), DefaultValue(".")]
+        public string baseDirectory
+        {
+            get
+            {
+                try
+                {
+                    return this.BasePickerControl.baseDirectory;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        BasePickerControl.baseDirectory = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        [Category("WelroNix"), DefaultValue(SearchOption.TopDirectoryOnly)]
+        public SearchOption searchOption
+        {
+            get
+            {
+                try
+                {
+                    return this.BasePickerControl.searchOption;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        BasePickerControl.searchOption = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        [DefaultValue("*"), Category("WelroNix")]
+        public string searchPattern
+        {
+            get
+            {
+                try
+                {
+                    return this.BasePickerControl.searchPattern;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        BasePickerControl.searchPattern = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The default shown in the designer is -1, which is the grid's index with no selection.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue(-1)]
+        public int SelectedIndex
+        {
+            get
+            {
+                try
+                {
+                    return this.BasePickerControl.SelectedIndex;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        this.BasePickerControl.SelectedIndex = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        [Category("WelroNix"), DefaultValue(true)]
+        public bool showSize
+        {
+            get
+            {
+                try
+                {
+                    return this.BasePickerControl.showSize;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        BasePickerControl.showSize = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        [DefaultValue(true), Category("WelroNix")]
+        public bool showType
+        {
+            get
+            {
+                try
+                {
+                    return BasePickerControl.showType;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        BasePickerControl.showType = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        [Category("WelroNix")]
+        public string Value
+        {
+            get
+            {
+                try
+                {
+                    return this.BasePickerControl.Value;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        BasePickerControl.Value = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        [Category("WelroNix")]
+        public string wildCard
+        {
+            get
+            {
+                try
+                {
+                    return this.BasePickerControl.wildCard;
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (this.BasePickerControl != null)
+                    {
+                        BasePickerControl.wildCard = value;
+                    }
+                }
+                catch
+                {
+                    throw;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Repaints this control first, then the drop-down if one exists.
+        /// </summary>
+        public override void Refresh()
+        {
+            try
+            {
+                base.Refresh();
+                if (this.BasePickerControl != null)
+                {
+                    BasePickerControl.Refresh();
+                }
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Same placement rule as the time picker, with a fixed size of 200 by 150 px. For example,
+        /// ButtonWidth 17 with two extra controls on the left gives Left = 38.
+        /// </summary>
+        protected override void BeforeDrop()
+        {
+            try
+            {
+                this.DropDownControl.Top = 0x15;
+                if (base.ButtonsOnLeft)
+                {
+                    this.DropDownControl.Left = (base.ButtonWidth * base.ExtraDropdownControls.Length) + 4;
+                }
+                else
+                {
+                    this.DropDownControl.Left = 4;
+                }
+                this.DropDownControl.Width = 200;
+                this.DropDownControl.Height = 150;
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        protected override InxPickerControl CreatePickerControl()
+        {
+            try
+            {
+                // The drop-down's constructor passes this owner and the extra controls on to
+                // DoInitBaseControl.
+                return new nxFilePickerControl(this, base.ExtraDropdownControls);
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        protected override void DropDownControl_Close(object sender, EventArgs e)
+        {
+            try
+            {
+                // Only a file picker control sends its selection. Text takes the string form of
+                // the selected row's tag before the base close runs.
+                nxFilePickerControl control = sender as nxFilePickerControl;
+                if (control != null)
+                {
+                    this.Text = control.SelectedRow.Tag.ToString();
+                }
+                base.DropDownControl_Close(sender, e);
+            }
+            catch
+            {
+                throw;
+            }
+        }
+    }
+}

@@ -1,0 +1,516 @@
+using System;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Drawing;
+using System.Xml;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing.Drawing2D;
+namespace WelroNix {
+    /// <summary>
+    /// This is a design-time form that edits the rows and cells of the NextGrid passed in through
+    /// the type-descriptor context. The result is read back through the Xml property.
+    /// </summary>
+    public class nxCellsEditor : Form {
+        /// <summary>
+        /// The Quick Mode checkbox is created in code, not in InitializeComponent.
+        /// </summary>
+        private CheckBox fCheckBox;
+
+        private IDesignerHost fDesignerHost;
+        private NextGrid fGrid;
+        private string fGridname;
+        /// <summary>
+        /// This holds the grid's XML as it was when the editor opened.
+        /// </summary>
+        private string fXml;
+        private NextGrid CellsGrid;
+        private ToolStrip toolStrip1;
+        private ToolStripButton AddNxRowBtn;
+        private ToolStripSeparator toolStripSeparator1;
+        private ToolStripDropDownButton AddNxOther;
+        private ToolStripSeparator toolStripSeparator2;
+        private ToolStripButton UpButton;
+        private ToolStripButton DownButton;
+        private ToolStripSeparator toolStripSeparator3;
+        private ToolStripButton DelRowBtn;
+        private ToolStripButton ClrRowBtn;
+        private nxReportGridView nxReportGridView1;
+        private StatusStrip statusStrip1;
+        private ToolStripStatusLabel toolStripStatusLabel1;
+        private SplitContainer splitContainer1;
+        private PropertyGrid pgrCellProperties;
+        private ToolStripSeparator toolStripSeparator4;
+        private ToolStripButton saveCellsBtn;
+        private ToolStripButton loadCellsBtn;
+        private ToolStripSeparator toolStripSeparator5;
+        private OpenFileDialog openFileDialog1;
+        private SaveFileDialog saveFileDialog1;
+        private IContainer components = null;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="designerHost">Designer Host of the Grid</param>
+        /// <param name="context">Context holding the Grid</param>
+        public nxCellsEditor(IDesignerHost designerHost, ITypeDescriptorContext context) {
+            // This must run first: toolStrip1 and the other designer fields are null until it
+            // returns, and the code below uses them.
+            InitializeComponent();
+            fDesignerHost = designerHost;
+            // This throws InvalidCastException if the context does not hold a NextGrid, and
+            // NullReferenceException if context is null.
+            fGrid = (NextGrid)context.Instance;
+            fGridname = fGrid.Name;
+            fXml = fGrid.Xml;
+            // FillNxOther runs before the checkbox and separator are added, so anything it puts on
+            // the toolstrip stays ahead of them.
+            FillNxOther();
+            //
+            // Add Quick Mode checkbox to the form toolstrip
+            //
+            fCheckBox = new CheckBox();
+            fCheckBox.Text = "Quick Mode";
+            // The checkbox is unchecked before the CheckedChanged handler is attached, so this
+            // assignment does not call ModeButton_Click.
+            fCheckBox.Checked = false;
+            fCheckBox.Enabled = false; // disable by default
+            fCheckBox.BackColor = Color.Transparent;
+            fCheckBox.CheckedChanged += new System.EventHandler(this.ModeButton_Click);
+            // Items added here go after everything InitializeComponent placed on the toolstrip.
+            // ToolStripControlHost is needed because a CheckBox is a Control, not a ToolStripItem.
+            toolStrip1.Items.Add(new ToolStripControlHost(fCheckBox));
+            //
+            // Add separator
+            //
+            toolStrip1.Items.Add(new ToolStripSeparator());
+            // This runs last, so the status bar is built from the fully set-up grid and toolstrip.
+            UpdateStatusBar();
+        }
+        public IDesignerHost DesignerHost {
+            get {
+                // This catch rethrows with throw; so the original stack trace is kept. It handles
+                // nothing. The same pattern wraps every member below.
+                try {
+                    return ((nxCellsEditor.DesignerHostGetter)(object)Module.Invoke.Invoke(841)).Invoke(this);
+                }
+                catch {
+                    throw;
+                }
+            }
+            set {
+                try {
+                    ((nxCellsEditor.DesignerHostSetter)(object)Module.Invoke.Invoke(842)).Invoke(this, value);
+                }
+                catch {
+                    throw;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns the XML string generated by this editor
+        /// </summary>
+        public string Xml {
+            // There is no setter; the editor produces the XML and callers only read it.
+            get {
+                try {
+                    return ((nxCellsEditor.XmlGetter)(object)Module.Invoke.Invoke(843)).Invoke(this);
+                }
+                catch {
+                    throw;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Add Vector Cell Row to the Model
+        /// </summary>
+        protected void AddRow() {
+            try {
+                ((nxCellsEditor.AddRowHandler)(object)Module.Invoke.Invoke(844)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Get index of the Image for a Column
+        /// </summary>
+        /// <param name="Column">Column to get the Image for</param>
+        /// <returns>int</returns>
+        protected int GetIndexOfColumnImage(nxUserColumn Column) {
+            // The result is an index into an image list, chosen from the column passed in.
+            try {
+                return ((nxCellsEditor.GetIndexOfColumnImageHandler)(object)Module.Invoke.Invoke(845)).Invoke(this, Column);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Get index of View Image by Name
+        /// </summary>
+        /// <param name="RowName">Name of View</param>
+        /// <returns>int</returns>
+        protected int GetIndexOfViewImage(string RowName) {
+            try {
+                return ((nxCellsEditor.GetIndexOfViewImageHandler)(object)Module.Invoke.Invoke(846)).Invoke(this, RowName);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Handles the SelectedObjectChanged Event of the PropertyGrid
+        /// </summary>
+        protected void pgrCellProperties_SelectedObjectChanged(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.SelectedObjectChangedHandler)(object)Module.Invoke.Invoke(847)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Update Selected Row in PropertyGrid
+        /// </summary>
+        protected void UpdatePropertyGridSite() {
+            try {
+                ((nxCellsEditor.UpdatePropertyGridSiteHandler)(object)Module.Invoke.Invoke(848)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void AddNxOtherRow_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.AddNxOtherRowClickHandler)(object)Module.Invoke.Invoke(849)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void AddNxRowBtn_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.AddNxRowBtnClickHandler)(object)Module.Invoke.Invoke(850)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void CellsGrid_CellDoubleClick(object sender, nxCellEventArgs e) {
+            try {
+                ((nxCellsEditor.CellDoubleClickHandler)(object)Module.Invoke.Invoke(851)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// This wiring shows that x and y locate the cell and cellRectangle bounds it. selected and
+        /// focused are passed on unchanged to the handler.
+        /// </summary>
+        private void CellsGrid_CustomDrawCell(
+            object sender, PaintEventArgs e,
+            int x, int y,
+            Rectangle cellRectangle,
+            bool selected,
+            bool focused) {
+            try { 
+                ((nxCellsEditor.CustomDrawCellHandler)(object)Module.Invoke.Invoke(852)).Invoke(this, sender, e, x, y, cellRectangle, selected, focused);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void CellsGrid_SelectionChanged(object sender, nxCellEventArgs e) {
+            try { 
+                ((nxCellsEditor.SelectionChangedHandler)(object)Module.Invoke.Invoke(853)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void ClrRowBtn_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.ClrRowBtnClickHandler)(object)Module.Invoke.Invoke(854)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void DelRowBtn_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.DelRowBtnClickHandler)(object)Module.Invoke.Invoke(855)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Handles the Down button Click Event
+        /// </summary>
+        private void DownButton_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.DownButtonClickHandler)(object)Module.Invoke.Invoke(856)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Fills nxOther MenuItem
+        /// </summary>
+        private void FillNxOther() {
+            try {
+                ((nxCellsEditor.FillNxOtherHandler)(object)Module.Invoke.Invoke(857)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void loadCellsBtn_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.LoadCellsBtnClickHandler)(object)Module.Invoke.Invoke(858)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void ModeButton_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.ModeButtonClickHandler)(object)Module.Invoke.Invoke(859)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Handles the FormClosed Event of the Form
+        /// </summary>
+        private void nxCellsEditor_FormClosed(object sender, FormClosedEventArgs e) {
+            try {
+                ((nxCellsEditor.FormClosedHandler)(object)Module.Invoke.Invoke(860)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Handles the FormClosing Event of the Form
+        /// </summary>
+        private void nxCellsEditor_FormClosing(object sender, FormClosingEventArgs e) {
+            // FormClosing can still cancel the close through e.Cancel. FormClosed runs only after
+            // the close has gone ahead.
+            try {
+                ((nxCellsEditor.FormClosingHandler)(object)Module.Invoke.Invoke(861)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Handles the Shown Event of the Form
+        /// </summary>
+        private void nxCellsEditor_Shown(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.ShownHandler)(object)Module.Invoke.Invoke(862)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Handles the PropertyValueChanged Event of the PropertyGrid
+        /// </summary>
+        private void pgrCellProperties_PropertyValueChanged(object s, PropertyValueChangedEventArgs e) {
+            try { 
+                ((nxCellsEditor.PropertyValueChangedHandler)(object)Module.Invoke.Invoke(863)).Invoke(this, s, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Generate Grid Content for Columns
+        /// </summary>
+        private void RenderColumns() {
+            try {
+                ((nxCellsEditor.RenderColumnsHandler)(object)Module.Invoke.Invoke(864)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Generate Grid Content for Rows
+        /// </summary>
+        private void RenderRows() {
+            try {
+                ((nxCellsEditor.RenderRowsHandler)(object)Module.Invoke.Invoke(865)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// saveCellsBtn and loadCellsBtn pair with saveFileDialog1 and openFileDialog1. A file
+        /// saved here is meant to be read back through loadCellsBtn_Click.
+        /// </summary>
+        private void saveCellsBtn_Click(object sender, EventArgs e) {
+            try {
+                ((nxCellsEditor.SaveCellsBtnClickHandler)(object)Module.Invoke.Invoke(866)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Handles the Up button Click Event
+        /// </summary>
+        private void UpButton_Click(object sender, EventArgs e) {
+            try { 
+                ((nxCellsEditor.UpButtonClickHandler)(object)Module.Invoke.Invoke(867)).Invoke(this, sender, e);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Update the state of the row editing buttons
+        /// </summary>
+        private void UpdateButtons() {
+            try {
+                ((nxCellsEditor.UpdateButtonsHandler)(object)Module.Invoke.Invoke(868)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Update a Row of the Grid
+        /// </summary>
+        /// <param name="Row">Row to update</param>
+        /// <param name="rowIndex">Index of the Row</param>
+        private void UpdateRow(nxGridRow Row, int rowIndex) {
+            // rowIndex is passed beside Row so the handler can find the row's position in
+            // CellsGrid.
+            try {
+                ((nxCellsEditor.UpdateRowHandler)(object)Module.Invoke.Invoke(869)).Invoke(this, Row, rowIndex);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Update Selected Row in PropertyGrid
+        /// </summary>
+        private void UpdateSelectedObject() {
+            try {
+                ((nxCellsEditor.UpdateSelectedObjectHandler)(object)Module.Invoke.Invoke(870)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Update Row and Column Info in StatusBar
+        /// </summary>
+        private void UpdateStatusBar() {
+            try {
+                ((nxCellsEditor.UpdateStatusBarHandler)(object)Module.Invoke.Invoke(871)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// This replaces Form.Dispose(bool). The handler must also release components and call the
+        /// base method, or the form's resources are not released.
+        /// </summary>
+        protected override void Dispose(bool disposing) {
+            try {
+                ((nxCellsEditor.DisposeHandler)(object)Module.Invoke.Invoke(872)).Invoke(this, disposing);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        private void InitializeComponent() {
+            try {
+                ((nxCellsEditor.InitializeComponentHandler)(object)Module.Invoke.Invoke(873)).Invoke(this);
+            }
+            catch {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// As in the other classes, p0 is the editor instance and the parameter order must match
+        /// the handler exactly.
+        /// </summary>
+        private delegate void AddNxOtherRowClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void AddNxRowBtnClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void AddRowHandler(nxCellsEditor p0);
+        private delegate void CellDoubleClickHandler(nxCellsEditor p0, object sender, nxCellEventArgs e);
+        private delegate void CustomDrawCellHandler(nxCellsEditor p0, object sender, System.Windows.Forms.PaintEventArgs e, int x, int y, System.Drawing.Rectangle cellRectangle, bool selected, bool focused);
+        private delegate void SelectionChangedHandler(nxCellsEditor p0, object sender, nxCellEventArgs e);
+        private delegate void ClrRowBtnClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void DelRowBtnClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void DisposeHandler(nxCellsEditor p0, bool disposing);
+        private delegate void DownButtonClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void FillNxOtherHandler(nxCellsEditor p0);
+        private delegate int GetIndexOfColumnImageHandler(nxCellsEditor p0, nxUserColumn Column);
+        private delegate int GetIndexOfViewImageHandler(nxCellsEditor p0, string RowName);
+        private delegate void InitializeComponentHandler(nxCellsEditor p0);
+        private delegate void ModeButtonClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void RenderColumnsHandler(nxCellsEditor p0);
+        private delegate void RenderRowsHandler(nxCellsEditor p0);
+        private delegate void UpButtonClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void UpdateButtonsHandler(nxCellsEditor p0);
+        private delegate void UpdatePropertyGridSiteHandler(nxCellsEditor p0);
+        private delegate void UpdateRowHandler(nxCellsEditor p0, nxGridRow Row, int rowIndex);
+        private delegate void UpdateSelectedObjectHandler(nxCellsEditor p0);
+        private delegate void UpdateStatusBarHandler(nxCellsEditor p0);
+        private delegate System.ComponentModel.Design.IDesignerHost DesignerHostGetter(nxCellsEditor p0);
+        private delegate string XmlGetter(nxCellsEditor p0);
+        private delegate void LoadCellsBtnClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void FormClosedHandler(nxCellsEditor p0, object sender, System.Windows.Forms.FormClosedEventArgs e);
+        private delegate void FormClosingHandler(nxCellsEditor p0, object sender, System.Windows.Forms.FormClosingEventArgs e);
+        private delegate void ShownHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void PropertyValueChangedHandler(nxCellsEditor p0, object s, System.Windows.Forms.PropertyValueChangedEventArgs e);
+        private delegate void SelectedObjectChangedHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void SaveCellsBtnClickHandler(nxCellsEditor p0, object sender, System.EventArgs e);
+        private delegate void DesignerHostSetter(nxCellsEditor p0, System.ComponentModel.Design.IDesignerHost value);
+    }
+}
