@@ -231,11 +231,6 @@ namespace WelroNix
         }
     }
 
-    public interface InxToolbar
-    {
-        void InvalidateButton(nxToolButton button);
-    }
-
     public interface InxTreeColumn
     {
         ImageList ImageList
@@ -308,16 +303,12 @@ namespace WelroNix
         Checked = 4
     }
 
-    public delegate void nxCanIndicateFocusEvent(object sender, nxCanIndicateFocusEventArgs e);
-
     public enum nxCellColumnLocation
     {
         First,
         Last,
         Selected
     }
-
-    public delegate void nxCellEvent(object sender, nxCellEventArgs e);
 
     /// <summary>
     /// Every member is a distinct bit so states combine. A new member must take the next free bit,
@@ -423,15 +414,6 @@ namespace WelroNix
         NonEditable = 16
     }
 
-    public enum nxDateFilterOptions
-    {
-        Today,
-        Yesterday,
-        ThisWeek,
-        ThisMonth,
-        UserDefined
-    }
-
     /// <summary>
     /// Bits combine to choose which drawing passes run. 0 selects none.
     /// </summary>
@@ -463,13 +445,6 @@ namespace WelroNix
         Minimum,
         Sum
     }
-
-    public delegate void nxGetCellColorEvent(object sender, nxCellColorEventArgs e);
-
-    /// <summary>
-    /// With several subscribers, only the last handler's return value reaches the caller.
-    /// </summary>
-    public delegate object nxGetCellValueEvent(object sender, nxCellEventArgs e, object value);
 
     public enum nxGridLinePosition
     {
@@ -688,7 +663,7 @@ namespace WelroNix
     /// edge coordinates, not width and height.
     /// </summary>
     [StructLayout(LayoutKind.Explicit)]
-    public struct WIN32Rect
+    public struct RECT
     {
         [FieldOffset(0)]
         public int left;

@@ -19,3 +19,57 @@ namespace WelroNix.Tests
         }
     }
 }
+
+namespace WelroNix.Tests
+{
+    using System;
+    using System.ComponentModel;
+    using System.Linq;
+
+    public class FlagsEnumTypeConverterTests
+    {
+        class Holder
+        {
+            [DefaultValue(ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds)]
+            [TypeConverter(typeof(nxFlagsEnumTypeConverter))]
+            public ClockParts Parts { get; set; }
+        }
+
+        class Context : ITypeDescriptorContext
+        {
+            public object Instance { get; set; }
+            public PropertyDescriptor PropertyDescriptor { get; set; }
+            public IContainer Container => null;
+            public int Changes;
+            public void OnComponentChanged() => Changes++;
+            public bool OnComponentChanging() => true;
+            public object GetService(Type serviceType) => null;
+        }
+
+        [Fact]
+        public void ConverterTurnsAFlagsValueIntoItsPartsAndBack()
+        {
+            var holder = new Holder { Parts = ClockParts.Hours | ClockParts.Seconds };
+            PropertyDescriptor parts = TypeDescriptor.GetProperties(holder)["Parts"];
+            var context = new Context { Instance = holder, PropertyDescriptor = parts };
+            TypeConverter converter = parts.Converter;
+            Assert.IsType<nxFlagsEnumTypeConverter>(converter);
+            Assert.True(converter.GetPropertiesSupported(context));
+
+            PropertyDescriptorCollection flags = converter.GetProperties(context, holder.Parts);
+            Assert.Equal(new[] { "Hours", "Minutes", "Seconds", "Milliseconds" }, flags.Cast<PropertyDescriptor>().Select(f => f.Name));
+            Assert.Equal(new object[] { true, false, true, false }, flags.Cast<PropertyDescriptor>().Select(f => f.GetValue(holder.Parts)));
+            // Minutes is in the default and not set, so it is shown as changed; Hours is not.
+            Assert.True(flags["Minutes"].ShouldSerializeValue(holder.Parts));
+            Assert.False(flags["Hours"].ShouldSerializeValue(holder.Parts));
+
+            flags["Minutes"].SetValue(holder.Parts, true);
+            Assert.Equal(ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds, holder.Parts);
+            flags["Hours"].SetValue(holder.Parts, false);
+            Assert.Equal(ClockParts.Minutes | ClockParts.Seconds, holder.Parts);
+            flags["Hours"].ResetValue(holder.Parts);
+            Assert.Equal(ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds, holder.Parts);
+            Assert.Equal(3, context.Changes);
+        }
+    }
+}

@@ -7,7 +7,7 @@ namespace WelroNix.NorsaLia {
     /// Pairs a display name with a value so one object can serve as a ComboBox item. Description
     /// defaults to empty.
     /// </summary>
-    public class nxEnumPair
+    public partial class nxEnumPair
     {
         //----------------------------------------------------------------------------------------
         // Helper functions for mapping enumerated types to combo box items

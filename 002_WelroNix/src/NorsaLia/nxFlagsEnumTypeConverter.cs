@@ -7,12 +7,12 @@ namespace WelroNix.NorsaLia {
   /// A class for allowing multiple flags <c>[FlagsAttribute]</c> in <c>System.Enum</c>s
   /// in the <c>PropertyGrid</c>
   /// </summary>
-  public class nxFlagsEnumTypeConverter : EnumConverter
+  public partial class nxFlagsEnumTypeConverter : EnumConverter
   {
     /// <summary>
     /// Build a <c>nxEnumValueComparer</c>
     /// </summary>
-    protected class nxEnumValueComparer : IComparer
+    protected partial class nxEnumValueComparer : IComparer
     {
       /// <summary>
       /// Compare two objects
@@ -42,7 +42,7 @@ namespace WelroNix.NorsaLia {
     /// <summary>
     /// Build a <c>nxEnumPropertyDescriptor</c>
     /// </summary>
-    protected class nxEnumPropertyDescriptor : TypeConverter.SimplePropertyDescriptor
+    protected partial class nxEnumPropertyDescriptor : TypeConverter.SimplePropertyDescriptor
     {
       /// <summary>
       /// incubator context
