@@ -139,6 +139,7 @@ namespace WelroNix
 
         Rectangle InxInplaceEdit.Bounds
         {
+            get { return Bounds; }
             set { Bounds = value; }
         }
 
