@@ -35,8 +35,18 @@ namespace WelroNix {
         /// Returns the parser object
         /// </summary>
         public nxFormulaParser Parser {
-            get { return this.FParser; }
+            get { this.FParser.Grid = GridControl; return this.FParser; }
         }
+        /// <summary>
+        /// Whether an int result is taken as an image index
+        /// </summary>
+        [Category("Formula"), DefaultValue(false)]
+        public bool ShowImages { get; set; }
+        /// <summary>
+        /// Image index of the column; below -1 an int result shows as its number
+        /// </summary>
+        [Category("Formula"), DefaultValue(-1)]
+        public int ImageIndex { get; set; } = -1;
         /// <summary>
         /// Overriden. Returns the display text
         /// </summary>
@@ -77,7 +87,7 @@ namespace WelroNix {
         /// <summary>
         /// Parser returns this field directly.
         /// </summary>
-        private nxFormulaParser FParser = null;
+        private nxFormulaParser FParser = new nxFormulaParser();
         /// <summary>
         /// Overriden. Reads the view from an xml file
         /// </summary>

@@ -24,14 +24,14 @@ namespace WelroNix
         }
 
         #region Private
-        private nxFormulaParser FParser = null;
+        private nxFormulaParser FParser = new nxFormulaParser();
         #endregion
 
         #region Public properties
         /// <summary>Return parser instance</summary>
         public nxFormulaParser Parser
         {
-            get { return FParser; }
+            get { FParser.Grid = GridControl; return FParser; }
         }
 
         /// <summary>
