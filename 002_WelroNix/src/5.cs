@@ -421,6 +421,24 @@ namespace WelroNix
 		void SetValues(int max, int pageSize);
 
 		void Unlock();
+
+		/// <summary>
+		/// The number of positions the bar can take, 0 when there is nothing to scroll.
+		/// </summary>
+		int Count { get; }
+
+		int Height { get; }
+
+		int Min { get; }
+
+		bool Visible { get; }
+
+		int Width { get; }
+
+		/// <summary>
+		/// Whether the item at index lies within the page that starts at Position.
+		/// </summary>
+		bool ItemIsInView(int index);
 	}
 
 	public interface InxScrollControl

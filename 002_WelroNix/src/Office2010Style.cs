@@ -35,8 +35,8 @@ namespace WelroNix
                         case SchemeElement.MainColor: return Color.Black;
                         case SchemeElement.AlternativeColor1: return Color.Black;
                         case SchemeElement.AlternativeColor2: return Color.Black;
-                        case SchemeElement.HeaderGradientColor1: return Color.Gainsboro;
-                        case SchemeElement.HeaderGradientColor2: return Color.Honeydew;
+                        case SchemeElement.HeaderGradientStart: return Color.Gainsboro;
+                        case SchemeElement.HeaderGradientEnd: return Color.Honeydew;
                         case SchemeElement.HeaderBorder1: return Color.Black;
                         case SchemeElement.HeaderBorder2: return Color.Black;
                         case SchemeElement.IndicatorGradientColor1: return Color.Gainsboro;
@@ -55,8 +55,8 @@ namespace WelroNix
                         case SchemeElement.MainColor: return Color.FromArgb(46, 94, 170);
                         case SchemeElement.AlternativeColor1: return Color.FromArgb(106, 151, 212);
                         case SchemeElement.AlternativeColor2: return Color.FromArgb(188, 207, 235);
-                        case SchemeElement.HeaderGradientColor1: return Color.FromArgb(180, 214, 254);
-                        case SchemeElement.HeaderGradientColor2: return Color.FromArgb(106, 151, 212);
+                        case SchemeElement.HeaderGradientStart: return Color.FromArgb(180, 214, 254);
+                        case SchemeElement.HeaderGradientEnd: return Color.FromArgb(106, 151, 212);
                         case SchemeElement.HeaderBorder1: return Color.FromArgb(176, 206, 237);
                         case SchemeElement.HeaderBorder2: return Color.FromArgb(64, 86, 119);
                         case SchemeElement.IndicatorGradientColor1: return Color.FromArgb(180, 214, 254);
@@ -74,8 +74,8 @@ namespace WelroNix
                         case SchemeElement.MainColor: return Color.FromArgb(150, 150, 150);
                         case SchemeElement.AlternativeColor1: return Color.FromArgb(183, 184, 184);
                         case SchemeElement.AlternativeColor2: return Color.FromArgb(219, 220, 220);
-                        case SchemeElement.HeaderGradientColor1: return Color.FromArgb(234, 234, 234);
-                        case SchemeElement.HeaderGradientColor2: return Color.FromArgb(185, 185, 185);
+                        case SchemeElement.HeaderGradientStart: return Color.FromArgb(234, 234, 234);
+                        case SchemeElement.HeaderGradientEnd: return Color.FromArgb(185, 185, 185);
                         case SchemeElement.HeaderBorder1: return Color.FromArgb(204, 204, 204);
                         case SchemeElement.HeaderBorder2: return Color.FromArgb(87, 87, 87);
                         case SchemeElement.IndicatorGradientColor1: return Color.FromArgb(234, 234, 234);
@@ -130,7 +130,7 @@ namespace WelroNix
             }
             // The top half ends where the strip begins, so it does not cover the strip.
             hr = new Rectangle(r.Left, r.Top, r.Width + 1, HeaderHeight / 2);
-            DrawGradient(g, GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientColor2), GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientColor1), hr, false);
+            DrawGradient(g, GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientEnd), GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientStart), hr, false);
             PaintHeaderContent(g, r);
         }
 
@@ -175,7 +175,7 @@ namespace WelroNix
         /// </summary>
         protected void DrawGradient(Graphics g, Rectangle r)
         {
-            DrawGradient(g, GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientColor1), GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientColor2), r);
+            DrawGradient(g, GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientStart), GetSchemeColor(ColorScheme, SchemeElement.HeaderGradientEnd), r);
         }
 
         protected override void DrawSortArrow(System.Drawing.Graphics g, int X, int Y, bool Ascending)

@@ -23,6 +23,34 @@ namespace WelroNix
 		}
 
 		/// <summary>
+		/// Screen position of the shadow's top-left corner; it takes effect when the shadow is
+		/// shown.
+		/// </summary>
+		public Point Position;
+
+		/// <summary>
+		/// The nine anchor points of the shadow, row by row from the top-left; index 4 is the
+		/// centre.
+		/// </summary>
+		public Point[] RollPoints
+		{
+			get
+			{
+				Point[] points = new Point[9];
+				for (int i = 0; i < 9; i++)
+					points[i] = new Point((i % 3) * Width / 2, (i / 3) * Height / 2);
+				return points;
+			}
+		}
+
+		protected override void OnVisibleChanged(System.EventArgs e)
+		{
+			if (Visible)
+				Location = Position;
+			base.OnVisibleChanged(e);
+		}
+
+		/// <summary>
 		/// Sets position of the RollShadow on the screen.
 		/// </summary>
 		/// <param name="Position">

@@ -281,7 +281,8 @@ namespace WelroNix
     public enum nxArrowKind
     {
         Up,
-        Down
+        Down,
+        UpRight
     }
 
     public enum nxBestFitMode
@@ -374,7 +375,8 @@ namespace WelroNix
         MenuPressed,
         Highlight,
         Menu,
-        Text
+        Text,
+        None
     }
 
     public enum nxColumnArea
@@ -383,7 +385,10 @@ namespace WelroNix
         Header,
         Insert,
         Body,
-        Footer
+        Footer,
+        Content,
+        Indicator,
+        None
     }
 
     public enum nxColumnFormatType
@@ -524,7 +529,9 @@ namespace WelroNix
     public enum nxSlideControlTypes
     {
         sctTextBox,
-        sctLabel
+        sctLabel,
+        CheckBox,
+        ComboBox
     }
 
     public enum nxSortKind
@@ -552,7 +559,9 @@ namespace WelroNix
         None,
         Ellipsis,
         PathEllipsis,
-        WordWrap
+        WordWrap,
+        EndEllipsis,
+        WordEllipsis
     }
 
     public enum nxXAxisScalingValue
@@ -588,7 +597,11 @@ namespace WelroNix
     {
         Center,
         Up,
-        Down
+        Down,
+        North,
+        South,
+        East,
+        West
     }
 
     /// <summary>
@@ -603,7 +616,18 @@ namespace WelroNix
         HeaderGradientStart,
         HeaderGradientEnd,
         Splitter,
-        SplitterBorder
+        SplitterBorder,
+        MainColor,
+        AlternativeColor1,
+        AlternativeColor2,
+        HeaderBorder1,
+        HeaderBorder2,
+        IndicatorGradientColor1,
+        IndicatorGradientColor2,
+        RowIndicatorGradientColor1,
+        RowIndicatorGradientColor2,
+        RowIndicatorMoveStart,
+        RowIndicatorMoveEnd
     }
 
     public enum SortType
@@ -625,7 +649,9 @@ namespace WelroNix
     {
         Top,
         Middle,
-        Bottom
+        Bottom,
+        Center,
+        Below
     }
 
     public enum VisualStyle

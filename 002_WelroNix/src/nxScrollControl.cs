@@ -181,7 +181,7 @@ namespace WelroNix
             {
                 // Scales the pointer distance from the roll centre into scroll units using the
                 // ratio of the scrollable range to the track length. The result is halved.
-                urs = (delta * (fVertScrollBar.Maximum - scrollsize.Height)) / (ClientSize.Height - fVertScrollClipRect.Height) / 2;
+                urs = (delta * (fVertScrollBar.Max - scrollsize.Height)) / (ClientSize.Height - fVertScrollClipRect.Height) / 2;
             }
             else
             {
@@ -198,11 +198,11 @@ namespace WelroNix
             Debug.Trace("nxScrollControl.ScrollContent");
             if (Orientation == nxScrollBarOrientation.Horizontal)
             {
-                fHorzScrollBar.Offset += DeltaX;
+                fHorzScrollBar.Position += DeltaX;
             }
             else
             {
-                fVertScrollBar.Offset += DeltaY;
+                fVertScrollBar.Position += DeltaY;
             }
             Invalidate();
             Debug.Trace("nxScrollControlScrollContent done");
@@ -221,21 +221,21 @@ namespace WelroNix
             Debug.Trace("nxScrollControl.ScrollTo");
             if (fHorzScrollBar.Visible)
             {
-                num = fHorzScrollBar.Offset;
-                fHorzScrollBar.Offset = x;
-                if (num != fHorzScrollBar.Offset)
+                num = fHorzScrollBar.Position;
+                fHorzScrollBar.Position = x;
+                if (num != fHorzScrollBar.Position)
                 {
-                    sea = new ScrollEventArgs(ScrollEventType.EndScroll, num, fHorzScrollBar.Offset, ScrollOrientation.HorizontalScroll);
+                    sea = new ScrollEventArgs(ScrollEventType.EndScroll, num, fHorzScrollBar.Position, ScrollOrientation.HorizontalScroll);
                     OnHorizontalScroll(sea);
                 }
             }
             if (fVertScrollBar.Visible)
             {
-                num2 = fVertScrollBar.Offset;
-                fVertScrollBar.Offset = y;
-                if (num2 != fVertScrollBar.Offset)
+                num2 = fVertScrollBar.Position;
+                fVertScrollBar.Position = y;
+                if (num2 != fVertScrollBar.Position)
                 {
-                    sea = new ScrollEventArgs(ScrollEventType.EndScroll, num2, fVertScrollBar.Offset, ScrollOrientation.VerticalScroll);
+                    sea = new ScrollEventArgs(ScrollEventType.EndScroll, num2, fVertScrollBar.Position, ScrollOrientation.VerticalScroll);
                     OnVerticalScroll(sea);
                 }
             }
@@ -401,27 +401,27 @@ namespace WelroNix
                     // WM_HSCROLL. The event args start at the current horizontal offset. A handler
                     // may change NewValue, and the bar only moves when the value actually differs.
                     case 0x114:
-                        sea = new ScrollEventArgs(GetEventType(msg.WParam), 0, this.fHorzScrollBar.Offset, ScrollOrientation.HorizontalScroll);
+                        sea = new ScrollEventArgs(GetEventType(msg.WParam), 0, this.fHorzScrollBar.Position, ScrollOrientation.HorizontalScroll);
                         if (eer != null)
                         {
                             eer(this, sea);
                         }
-                        if (sea.NewValue != this.fHorzScrollBar.Offset)
+                        if (sea.NewValue != this.fHorzScrollBar.Position)
                         {
-                            this.fHorzScrollBar.Offset = sea.NewValue;
+                            this.fHorzScrollBar.Position = sea.NewValue;
                         }
                         break;
 
                     // WM_VSCROLL. Same rule as the horizontal case, applied to the vertical bar.
                     case 0x115:
-                        sea = new ScrollEventArgs(GetEventType(msg.WParam), 0, this.fVertScrollBar.Offset, ScrollOrientation.VerticalScroll);
+                        sea = new ScrollEventArgs(GetEventType(msg.WParam), 0, this.fVertScrollBar.Position, ScrollOrientation.VerticalScroll);
                         if (ees != null)
                         {
                             ees(this, sea);
                         }
-                        if (sea.NewValue != this.fVertScrollBar.Offset)
+                        if (sea.NewValue != this.fVertScrollBar.Position)
                         {
-                            this.fVertScrollBar.Offset = sea.NewValue;
+                            this.fVertScrollBar.Position = sea.NewValue;
                         }
                         break;
 
@@ -482,11 +482,11 @@ namespace WelroNix
                         // Maximum is never below the visible length, so a short content width
                         // still yields a full-length range. At width 0 the raw content width is
                         // used.
-                        fHorzScrollBar.Maximum = (fHorzScrollBar.Width > 0) ? Math.Max(scrollsize.Width, fHorzScrollBar.Width) : scrollsize.Width;
-                        fVertScrollBar.Maximum = (fVertScrollBar.Height > 0) ? Math.Max(scrollsize.Height, fVertScrollBar.Height) : 0;
+                        fHorzScrollBar.Max = (fHorzScrollBar.Width > 0) ? Math.Max(scrollsize.Width, fHorzScrollBar.Width) : scrollsize.Width;
+                        fVertScrollBar.Max = (fVertScrollBar.Height > 0) ? Math.Max(scrollsize.Height, fVertScrollBar.Height) : 0;
                         // One page step equals the visible extent of the bar.
-                        fHorzScrollBar.LargeChange = fHorzScrollBar.Width;
-                        fVertScrollBar.LargeChange = fVertScrollBar.Height;
+                        fHorzScrollBar.PageSize = fHorzScrollBar.Width;
+                        fVertScrollBar.PageSize = fVertScrollBar.Height;
                     }
                     catch (Exception e)
                     {
@@ -545,19 +545,19 @@ namespace WelroNix
                 switch (fRollDirection)
                 {
                     case RollDirection.North:
-                        fVertScrollBar.Offset -= 4;
+                        fVertScrollBar.Position -= 4;
                         break;
 
                     case RollDirection.East:
-                        fHorzScrollBar.Offset += 4;
+                        fHorzScrollBar.Position += 4;
                         break;
 
                     case RollDirection.South:
-                        fVertScrollBar.Offset += 4;
+                        fVertScrollBar.Position += 4;
                         break;
 
                     case RollDirection.West:
-                        fHorzScrollBar.Offset -= 4;
+                        fHorzScrollBar.Position -= 4;
                         break;
                 }
             }
