@@ -1003,8 +1003,8 @@ namespace WelroNix
 			base.DropDownControl_Close(sender, e);
 			// The picker's own selection is kept when nothing was chosen in the drop-down. Text
 			// and Value are rebuilt from it afterwards.
-			if ((DropDownForm as InxStringsPickerControl).SelectedIndex > -1)
-				SelectedIndex = (DropDownForm as InxStringsPickerControl).SelectedIndex;
+			if ((DropDownForm as InxStringsPickerProperties).SelectedIndex > -1)
+				SelectedIndex = (DropDownForm as InxStringsPickerProperties).SelectedIndex;
 			else
 				this.ResetText();
 			Value = SelectedIndex > -1 ? Items[SelectedIndex] : null;
