@@ -48,6 +48,29 @@ namespace WelroNix
         public string Space { get { return " "; } }
         public string ValueSeparator { get { return fSeparator; } set { fSeparator = value; } }
 
+        private char fDetailDelimiter;
+        private bool fDoubledQuote = true;
+        private bool fDoubledQuoteInside = false;
+        private int fIndentation = 2;
+
+        /// <summary>
+        /// Marks a line that holds a child row. The spaces written before it, Indentation per
+        /// level, give the row's depth. '\0' (the default) writes no detail marks.
+        /// </summary>
+        public char DetailDelimiter { get { return fDetailDelimiter; } set { fDetailDelimiter = value; } }
+        /// <summary>
+        /// A quote inside a value is written twice, and a doubled quote is read as one.
+        /// </summary>
+        public bool DoubledQuote { get { return fDoubledQuote; } set { fDoubledQuote = value; } }
+        /// <summary>
+        /// Quoted values may hold doubled quotes: after a quote, a second quote stays in the value.
+        /// </summary>
+        public bool DoubledQuoteInside { get { return fDoubledQuoteInside; } set { fDoubledQuoteInside = value; } }
+        /// <summary>
+        /// Spaces per level before the detail delimiter of a child row.
+        /// </summary>
+        public int Indentation { get { return fIndentation; } set { fIndentation = value; } }
+
         public List<string> DecodeCsvRecord(TextReader reader)
         {
             List<string> parts = new List<string>();

@@ -504,7 +504,13 @@ namespace WelroNix
         Height,
         Selected,
         Shown,
-        Visible
+        Visible,
+        rckChildren,
+        rckFiltered,
+        rckHide,
+        rckReset,
+        rckShow,
+        rckStyle
     }
 
     public enum nxScrollBarOrientation

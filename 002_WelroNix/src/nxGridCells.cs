@@ -76,7 +76,7 @@ namespace WelroNix
         {
           nxGridCell cell = new nxGridCell();
           cell.Value = value;
-          cell.fbackcolor = color;
+          cell.BackColor = color;
           Add(cell);
           if (this.Count == 1)
           {
@@ -87,7 +87,7 @@ namespace WelroNix
         {
           nxGridCell cell = new nxGridCell();
           cell.Value = value;
-          cell.fbackcolor = color;
+          cell.BackColor = color;
           Insert(index,cell);
           // Inserting at index 0 marks the new cell as first. The cell that was first before keeps
           // its flag.
@@ -144,6 +144,65 @@ namespace WelroNix
         {
             if (OnRowChanged != null)
                 OnRowChanged(this, e);
+        }
+
+        int FCurrentIndex = -1;
+        int FSelectedIndex = -1;
+        string FSameText;
+
+        /// <summary>
+        /// The index of the row's current (focused) cell, -1 for none.
+        /// </summary>
+        public int CurrentIndex
+        {
+            get { return FCurrentIndex; }
+            set { FCurrentIndex = value; }
+        }
+
+        /// <summary>
+        /// The index of the row's selected cell, -1 for none.
+        /// </summary>
+        public int SelectedIndex
+        {
+            get { return FSelectedIndex; }
+            set { FSelectedIndex = value; }
+        }
+
+        /// <summary>
+        /// A text the row's cells share; the CSV writer keeps it across its trimming of the row.
+        /// </summary>
+        public string SameText
+        {
+            get { return FSameText; }
+            set { FSameText = value; }
+        }
+
+        /// <summary>
+        /// Adds a cell with a name and a value, owned by this row.
+        /// </summary>
+        public void Add(string name, object value)
+        {
+            AddAt(Count, name, value);
+        }
+
+        /// <summary>
+        /// Inserts a cell with a name and a value at index, owned by this row.
+        /// </summary>
+        public void AddAt(int index, string name, object value)
+        {
+            nxGridCell cell = new nxGridCell(this, value);
+            cell.Name = name;
+            Insert(index, cell);
+            if (index == 0)
+                cell.fisfirst = true;
+        }
+
+        /// <summary>
+        /// Makes the cell at index the current one, or none when index is out of range.
+        /// </summary>
+        public void SetCurrent(int index)
+        {
+            FCurrentIndex = (index > -1 && index < Count) ? index : -1;
         }
     }
 
@@ -246,7 +305,7 @@ namespace WelroNix
       #region public List<TreeNode<T>> Children
       public List<nxTreeNode<T>> Children
       {
-        get { return fChildNodes; }
+        get { return fChildNodes ?? (fChildNodes = new List<nxTreeNode<T>>()); }
         set { fChildNodes = value; }
       }
       #endregion

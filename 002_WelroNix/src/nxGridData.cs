@@ -53,15 +53,15 @@ namespace WelroNix
       set { if (row > -1 && row < Children.Count) Children[row] = value; }
     }
     // Gets or sets the cell value at the specified location.
-    public nxGridCell this[Int32 row, Int32 column] {
+    public nxGridCell this[Int32 column, Int32 row] {
       get { if (Exists(row)) return this[row][column]; else return null; }
       set { if (Exists(row)) this[row].Cells[column] = value; }
     }
     // Gets or sets the cell value at the specified location.
     public nxGridCell this[Point location] {
-      // X is the row and Y is the column.
-      get { if (Exists(location.X, location.Y)) return this[location.X][location.Y]; else return null; }
-      set { if (Exists(location.X, location.Y)) this[location.X].Cells[location.Y] = value; }
+      // X is the column and Y is the row, as everywhere in the grid.
+      get { if (Exists(location.Y, location.X)) return this[location.Y][location.X]; else return null; }
+      set { if (Exists(location.Y, location.X)) this[location.Y].Cells[location.X] = value; }
     }
     // Public =========
     // Removes all the rows of the object.
@@ -109,10 +109,10 @@ namespace WelroNix
       Char[] Buffer = new Char[1];
       Int32 Count = 0; var SB = new StringBuilder(); nxCsvState State = nxCsvState.rValue;
       while (reader.Read(Buffer, 0, 1) == 1) {
-        if (State == nxCsvState.rValue && Buffer[0] == Setup.Quote) { if (Setup.DoubledQuoteInside == true) State = nxCsvState.sPeekQuote; else { State = nxCsvState.qValue; continue; } }
-        if (State == nxCsvState.qValue && Buffer[0] == Setup.Quote) { if (Setup.DoubledQuoteInside == true) { State = nxCsvState.sPeekQuote; continue; } else { State = nxCsvState.rValue; continue; } }
-        if (State == nxCsvState.sPeekQuote) if (Buffer[0] == Setup.Quote) State = nxCsvState.qValue; else { State = nxCsvState.rValue; continue; }
-        if (State == nxCsvState.rValue && Buffer[0] == Setup.Delimiter) State = nxCsvState.sDelimiter;
+        if (State == nxCsvState.rValue && Buffer[0] == Setup.Quote[0]) { State = nxCsvState.qValue; continue; }
+        if (State == nxCsvState.qValue && Buffer[0] == Setup.Quote[0]) { if (Setup.DoubledQuoteInside == true) { State = nxCsvState.sPeekQuote; continue; } else { State = nxCsvState.rValue; continue; } }
+        if (State == nxCsvState.sPeekQuote) if (Buffer[0] == Setup.Quote[0]) { SB.Append(Buffer[0]); State = nxCsvState.qValue; continue; } else State = nxCsvState.rValue;
+        if (State == nxCsvState.rValue && Buffer[0] == Setup.ValueSeparator[0]) State = nxCsvState.sDelimiter;
         if (State == nxCsvState.sDelimiter) {
           nxGridCell Cell = new nxGridCell(Payload, SB.ToString());
           Cells.Add(Cell); SB.Length = 0; State = nxCsvState.rValue; Count++; continue; 
@@ -120,9 +120,9 @@ namespace WelroNix
           if (State == nxCsvState.rValue) {
             nxGridCell Cell = new nxGridCell(Payload, SB.ToString());
             Cells.Add(Cell); Count++; SB.Length = 0; State = nxCsvState.rValue; break;
-          } else { State = nxCsvState.rValue; continue; }
-        } else if (Buffer[0] == 13) { if (State == nxCsvState.rValue) { State = nxCsvState.sEOF; break; } else continue; }
-        if (Setup.DoubledQuote && Buffer[0] == Setup.Quote) { SB.Append(Buffer[0]); State = nxCsvState.sDblQuote; continue; }
+          } else continue;
+        } else if (Buffer[0] == 13) { if (reader.Peek() == 10) continue; if (State == nxCsvState.rValue) { State = nxCsvState.sEOF; break; } else continue; }
+        if (Setup.DoubledQuote && Buffer[0] == Setup.Quote[0]) { SB.Append(Buffer[0]); State = nxCsvState.sDblQuote; continue; }
         SB.Append(Buffer[0]);
       }
       if (State == nxCsvState.qValue) throw new nxGridException("Invalid file format");
@@ -144,9 +144,9 @@ namespace WelroNix
         nxGridRow Row = new nxGridRow();
         Row.ReadCsv(reader, Setup);
         // Rows that come back with no cells, such as blank lines, are dropped. These rows are
-        // added straight to Children without AddRow, so the buffer does not subscribe to their
-        // change or selection events.
-        if (Row.Cells.Count > 0) Children.Add(Row);
+        // added as children without AddRow, so the buffer does not subscribe to their change or
+        // selection events.
+        if (Row.Cells.Count > 0) AddChild(Row);
       }
       // done.
       Grid.Update(); Grid.InvalidateVirtualMode(); Filter();
@@ -156,16 +156,16 @@ namespace WelroNix
     {
       StringBuilder SB = new StringBuilder();
       // writes column names if required
-      if (Setup.UseColumnNames == true) {
+      if (Setup.Header == true) {
         for (Int32 i = 0; i < Cells.Count; i++) {
-          if (i > 0) SB.Append(Setup.Delimiter);
+          if (i > 0) SB.Append(Setup.ValueSeparator);
           var Name = Convert.ToString(Cells[i].Value);
           if (String.IsNullOrEmpty(Name) == false) {
             // Names are always quoted, and quotes inside them are not doubled, unlike cell values.
             SB.Append(Setup.Quote); SB.Append(Name); SB.Append(Setup.Quote);
           }
         }
-        SB.Append(Setup.Break); writer.Write(SB.ToString()); SB.Length = 0;
+        SB.Append(Setup.LineSeparator); writer.Write(SB.ToString()); SB.Length = 0;
       }
 
       // writes the grid's data.
@@ -177,8 +177,8 @@ namespace WelroNix
     /// Subscribes to the row's events before adding it, so its change and selection events update
     /// this buffer. RemoveRow unsubscribes.
     /// </summary>
-    internal void AddRow(nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; Add(gridRow); OnChanged(nxRowChangeKind.rckChildren); }
-    internal void AddRow(nxGridRow parentRow, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; parentRow.Add(gridRow); OnChanged(nxRowChangeKind.rckChildren); }
+    internal void AddRow(nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; AddChild(gridRow); OnChanged(nxRowChangeKind.rckChildren); }
+    internal void AddRow(nxGridRow parentRow, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; parentRow.AddChild(gridRow); OnChanged(nxRowChangeKind.rckChildren); }
     internal void CellChange(nxGridCell Cell) { OnChanged(nxRowChangeKind.rckStyle); Grid.Invalidate(); }
     internal void ChangeShownRows(Int32 value) { if (value != FShownCount) { FShownCount = value; OnChanged(nxRowChangeKind.rckReset); } }
     internal void InsertColumn(Int32 index) {
@@ -190,8 +190,8 @@ namespace WelroNix
         }
       } else Grid.Invalidate();
     }
-    internal void InsertRow(Int32 index, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; Insert(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
-    internal void InsertRow(nxGridRow parentRow, Int32 index, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; parentRow.Insert(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
+    internal void InsertRow(Int32 index, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; InsertChild(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
+    internal void InsertRow(nxGridRow parentRow, Int32 index, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; parentRow.InsertChild(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
     internal void RemoveColumn(Int32 index) {
       if ((index > -1) && (index < Cells.Count)) {
         foreach (nxGridRow Row in Children) {
@@ -204,7 +204,7 @@ namespace WelroNix
       gridRow.Changed -= gridRow_OnRowChanged; gridRow.OnSelected -= gridRow_OnSelected;
       // Removes the row from its actual parent, so nested rows can be removed as well as top-level
       // ones.
-      if (gridRow.Parent != null) gridRow.Parent.Remove(gridRow);
+      if (gridRow.Parent != null) gridRow.Parent.RemoveChild(gridRow);
       OnChanged(nxRowChangeKind.rckChildren);
     }
     // Private ==========
@@ -223,6 +223,24 @@ namespace WelroNix
     {
       // The count never goes below zero, even when more deselections arrive than selections.
       if (selected == true) fSelCount++; else if (fSelCount > 0) fSelCount--;
+    }
+    Int32 FSelectedColumn = -1;
+    Int32 FSelectedRow = -1;
+    // Adds an empty top-level row.
+    public void Add() { AddRow(new nxGridRow()); }
+    // Gets the selected cell: X is the column and Y the row, -1 for none.
+    public Point SelectedCell {
+      get { return new Point(FSelectedColumn, FSelectedRow); }
+    }
+    // Gets or sets the column of the selected cell, -1 for none.
+    public Int32 SelectedColumn {
+      get { return FSelectedColumn; }
+      set { FSelectedColumn = value; }
+    }
+    // Gets or sets the selected row, -1 for none.
+    public Int32 SelectedRow {
+      get { return FSelectedRow; }
+      set { FSelectedRow = value; }
     }
   }
 }

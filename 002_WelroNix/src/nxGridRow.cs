@@ -181,32 +181,31 @@ namespace WelroNix
               Depth = Value / Setup.Indentation;
               while (Depth < Parents.Count) Parents.Pop();
               var Row = new nxGridRow();
-              if (Depth > 0) Parents.Peek().Add(Row);
-              else Add(Row);
+              if (Depth > 0) Parents.Peek().AddChild(Row);
+              else AddChild(Row);
               Parents.Push(Row);
               SB.Length = 0;
               continue; }
             else continue;
           } }
-        if (State == nxCsvState.rValue) if (Buffer[0] == Setup.Quote) {
-          // With doubled quotes inside, an opening quote goes through the peek state, which falls
-          // through to treat it as the start of a quoted value.
-          if (Setup.DoubledQuoteInside == true) State = nxCsvState.sPeekQuote; else { State = nxCsvState.qValue; continue; } }
-        if (State == nxCsvState.qValue) if (Buffer[0] == Setup.Quote) {
+        if (State == nxCsvState.rValue) if (Buffer[0] == Setup.Quote[0]) {
+          // An opening quote starts a quoted value; the quote itself is not part of the value.
+          State = nxCsvState.qValue; continue; }
+        if (State == nxCsvState.qValue) if (Buffer[0] == Setup.Quote[0]) {
           if (Setup.DoubledQuoteInside == true) { State = nxCsvState.sPeekQuote; continue; } else { State = nxCsvState.rValue; continue; } }
         if (State == nxCsvState.sPeekQuote) {
           // After a quote, a second quote stays in the quoted value as a literal; any other
-          // character ends the quoted value and is itself consumed.
-          if (Buffer[0] == Setup.Quote) State = nxCsvState.qValue; else { State = nxCsvState.rValue; continue; } }
-        if (State == nxCsvState.rValue) if (Buffer[0] == Setup.Delimiter) State = nxCsvState.sDelimiter;
+          // character ends the quoted value and is read as a plain one (a delimiter, a line break).
+          if (Buffer[0] == Setup.Quote[0]) { SB.Append(Buffer[0]); State = nxCsvState.qValue; continue; } else State = nxCsvState.rValue; }
+        if (State == nxCsvState.rValue) if (Buffer[0] == Setup.ValueSeparator[0]) State = nxCsvState.sDelimiter;
         if (State == nxCsvState.sDelimiter) { Cells.Add(SB.ToString(), SB.ToString()); SB.Length = 0; State = nxCsvState.rValue; Count++; continue; }
         else if (Buffer[0] == 10) {
           // A line feed outside quotes ends this record. Inside quotes, line breaks are skipped
           // rather than kept in the value.
           if (State == nxCsvState.rValue) { Cells.AddAt(Count, SB.ToString(), SB.ToString()); Count++; SB.Length = 0; State = nxCsvState.rValue; break; }
-          else { State = nxCsvState.rValue; continue; }
-        } else if (Buffer[0] == 13) { if (State == nxCsvState.rValue) { State = nxCsvState.sEOF; break; } else continue; }
-        if (Setup.DoubledQuote && Buffer[0] == Setup.Quote) { SB.Append(Buffer[0]); State = nxCsvState.sDblQuote; continue; }
+          else continue;
+        } else if (Buffer[0] == 13) { if (reader.Peek() == 10) continue; if (State == nxCsvState.rValue) { State = nxCsvState.sEOF; break; } else continue; }
+        if (Setup.DoubledQuote && Buffer[0] == Setup.Quote[0]) { SB.Append(Buffer[0]); State = nxCsvState.sDblQuote; continue; }
         SB.Append(Buffer[0]);
       }
       if (State == nxCsvState.qValue) throw new nxGridException("Invalid file format");
@@ -242,20 +241,20 @@ namespace WelroNix
         var V = Convert.ToString(Cell.Value);
 
         // verifies if the value contains quote/delimiter/CR/LF, then wrap it with quotes.
-        Boolean W = (V.IndexOf(Setup.Delimiter) >= 0 | V.IndexOf('\r') >= 0 | V.IndexOf('\n') >= 0) || (Setup.DoubledQuote ? V.IndexOf(Setup.Quote) >= 0 : V.IndexOf(Setup.Quote) >= 0);
-        if (Setup.DoubledQuote && V.IndexOf(Setup.Quote) >= 0) V = V.Replace(Setup.Quote.ToString(), new String(Setup.Quote, 2)); if (W) SB.Append(Setup.Quote);
+        Boolean W = (V.IndexOf(Setup.ValueSeparator) >= 0 | V.IndexOf('\r') >= 0 | V.IndexOf('\n') >= 0) || (Setup.DoubledQuote ? V.IndexOf(Setup.Quote) >= 0 : V.IndexOf(Setup.Quote) >= 0);
+        if (Setup.DoubledQuote && V.IndexOf(Setup.Quote) >= 0) V = V.Replace(Setup.Quote, Setup.Quote + Setup.Quote); if (W) SB.Append(Setup.Quote);
         // adds the cell content to the value.
         if (V.Length > 0) { 
           // Wrapping quotes are written only around non-empty values; an empty value with W set
           // gets an opening quote and no closing one.
           SB.Append(V); if (SB.Length > 0) { writer.Write(SB.ToString()); SB.Length = 0; } if (W) SB.Append(Setup.Quote); }
-        SB.Append(Setup.Delimiter);
+        SB.Append(Setup.ValueSeparator);
       }
 
       // writes the record.
       // - removes last delimiter, appends a line break, and writes it to the writer.
       if (SB.Length > 0) SB.Length = SB.Length - 1;
-      SB.Append(Setup.Break);
+      SB.Append(Setup.LineSeparator);
       writer.Write(SB.ToString());
 
       // if required, write child nodes.
@@ -276,5 +275,9 @@ namespace WelroNix
     }
     // IEnumerator support
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    // Gets the grid that shows the row: the one of the nxGridData at the root of the row's tree.
+    public NextGrid Grid {
+      get { nxTreeNode<nxGridCells> Root = this; while (Root.Parent != null) Root = Root.Parent; var Data = Root as nxGridData; return Data == null ? null : Data.Grid; }
+    }
   }
 }
