@@ -101,15 +101,32 @@ namespace WelroNix
 
 		bool FilterButton { get; set; }
 
+		/// <summary>
+		/// Width of the filter button in the header, 0 when the button fills the header cell.
+		/// </summary>
+		int FilterButtonWidth { get; }
+
 		bool FilterEnabled { get; set; }
 
 		Font Font { get; set; }
 
 		Color ForeColor { get; set; }
 
+		/// <summary>
+		/// The grid the column belongs to, null while it is in no grid.
+		/// </summary>
+		NextGrid Grid { get; }
+
 		bool HideSelection { get; set; }
 
 		bool HideWhenEmpty { get; set; }
+
+		/// <summary>
+		/// The column's own number, and that of the column it hangs under (-1 for a top-level one).
+		/// </summary>
+		int ID { get; }
+
+		int ParentID { get; }
 
 		bool IncrementalSearch { get; set; }
 
@@ -154,6 +171,23 @@ namespace WelroNix
 		Type ValueType { get; }
 
 		bool Virtual { get; }
+
+		/// <summary>
+		/// The header state and sizes as the views read them while they lay out and draw the
+		/// header: sorting by a header click, the drop-down and filter buttons, and the width.
+		/// </summary>
+		bool ProtectedAutoSort { get; }
+
+		bool ProtectedDropDownButton { get; }
+
+		bool ProtectedFilterButtonVisible { get; }
+
+		int ProtectedWidth { get; }
+
+		/// <summary>
+		/// The column's own painter, used when the grid has none.
+		/// </summary>
+		InxColumnStylePaint StylePaint { get; }
 
 		/// <summary>
 		/// GetColumnValue gets a cell's value through its column; IsEmpty and GetDisplayText then
@@ -207,6 +241,11 @@ namespace WelroNix
     {
 		nxUserColumn Column { get; set; }
 
+		/// <summary>
+		/// Paints the hot and pressed marks of the data cells.
+		/// </summary>
+		nxDataStylePaint Data { get; }
+
 		bool GridLines { get; set; }
 
 		Color GridLinesColor { get; set; }
@@ -228,6 +267,13 @@ namespace WelroNix
 		void OnPaintInactiveHeader(Rectangle rc);
 
 		void OnPaintRowIndicator(Rectangle rc, bool first, bool highlighted, bool selected);
+
+		/// <summary>
+		/// Draws the box that follows the mouse while column is dragged by its header: the header
+		/// face with image and caption, text indented by textIndent, framed when frame is set;
+		/// level of levelCount places a column of a multi-level header.
+		/// </summary>
+		void DrawColumnDragBox(Graphics g, nxColumnDragBox dragBox, InxColumn column, int level, int levelCount, Image image, int textIndent, bool frame, Rectangle rc);
 	}
 
 	/// <summary>

@@ -64,6 +64,72 @@ namespace WelroNix
 
 		nxScrollBar VertScrollBar { get; }
 
+		/// <summary>
+		/// The room the views have: the client width, and the client height below HeaderHeight.
+		/// </summary>
+		int BodyHeight { get; }
+
+		int BodyWidth { get; }
+
+		/// <summary>
+		/// Width of the frame the views keep around their content, on each side.
+		/// </summary>
+		int BorderWidth { get; }
+
+		/// <summary>
+		/// Height of the band the grid keeps above its views; the views draw their own column
+		/// headers below it.
+		/// </summary>
+		int HeaderHeight { get; }
+
+		/// <summary>
+		/// Whether the active view shows its row of column headers.
+		/// </summary>
+		bool HeaderRowEnabled { get; }
+
+		/// <summary>
+		/// True between BeginUpdate and the matching EndUpdate; views drop their invalidations then.
+		/// </summary>
+		bool IsUpdating { get; }
+
+		Control Parent { get; set; }
+
+		Color SelectionUnfocusedColor { get; }
+
+		/// <summary>
+		/// The window that shows the whole text of a cell too narrow for it; hidden while the
+		/// mouse moves.
+		/// </summary>
+		Control TextFitToolTip { get; }
+
+		nxGridViews Views { get; }
+
+		void DoColumnChanged(EventArgs e, nxUserColumn column, ColumnChangeKind kind);
+
+		void DoColumnDataChanged(nxUserColumn column);
+
+		void DoColumnDrawLayoutsChanged();
+
+		void DoColumnsChanged(ColumnsChangeKind kind, int value1, int value2);
+
+		void DoColumnWidthChanged(EventArgs e, nxUserColumn column, int oldWidth, int newWidth);
+
+		/// <summary>
+		/// Moves the active view to location; mode 0 moves it across, 1 down, 2 both ways.
+		/// </summary>
+		void MoveViewTo(int mode, Point location);
+
+		/// <summary>
+		/// Limits rect to the client area; with clip set, also keeps it off the scroll bars.
+		/// </summary>
+		Rectangle NormalizeGridRectangle(Rectangle rect, bool clip);
+
+		void RefreshView(nxGridView view, Rectangle rc);
+
+		void RefreshView(nxGridView view, Region region);
+
+		void UpdateScrollBars();
+
 		nxGridRow AddInsertRow();
 
 		void AssignInsertRow();

@@ -398,6 +398,10 @@ namespace WelroNix {
       : base(X, Y) {
     }
 
+    public nxCellColorEventArgs(Int32 X, Int32 Y, Color backColor, Color foreColor)
+      : this(X, Y, backColor, foreColor, 0) {
+    }
+
     // public properties
     public Color BackColor { get; set; }
     public Color ForeColor { get; set; }

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
@@ -83,7 +84,7 @@ namespace WelroNix
 			// A DragBoxMove handler takes over positioning entirely; without one the box follows
 			// the pointer itself.
 			if ( DragBoxMove != null )
-				DragBoxMove( this , new DragBoxDropEventArgs( new Point( e.X ,e.Y ) , Location )) ;
+				DragBoxMove( this , e , Location ) ;
 			else 
 			{
 				Point pw = Location;
@@ -108,7 +109,7 @@ namespace WelroNix
 			// does nothing.
 			if ( DragBoxDrop  != null && Visible == true )
 			{
-				DragBoxDrop( this , new DragBoxDropEventArgs( new Point( e.X ,e.Y ) , Location ) );
+				DragBoxDrop( this , e , Location );
 			}
 			base.OnMouseUp (e);
 		}
@@ -185,7 +186,7 @@ namespace WelroNix
 		protected virtual void OnDragBoxDrop(MouseEventArgs  e,Point location) 
 		{
 			if ( DragBoxDrop  != null )
-				DragBoxDrop( this , new DragBoxDropEventArgs( new Point( e.X ,e.Y ) , Location ));
+				DragBoxDrop( this , e , Location );
 		}
 
 		/// <summary>
@@ -195,7 +196,128 @@ namespace WelroNix
 		protected virtual void OnDragBoxMove(MouseEventArgs  e,Point location) 
 		{
 			if ( DragBoxMove  != null )
-				DragBoxMove( this , new DragBoxDropEventArgs( new Point( e.X ,e.Y ) , Location ));
+				DragBoxMove( this , e , Location );
+		}
+
+		private static bool fActived = false;
+		private static nxDragArrow fDownArrow = null;
+		private static nxDragArrow fUpArrow = null;
+		private bool fTracking = false;
+		private nxRowGridView fView = null;
+
+		/// <summary>
+		/// True while a column of some grid is being dragged by its header.
+		/// </summary>
+		public static bool Actived
+		{
+			get { return fActived; }
+			set { fActived = value; }
+		}
+
+		/// <summary>
+		/// A drag in progress can be cancelled.
+		/// </summary>
+		public bool CanCancel
+		{
+			get { return fTracking; }
+		}
+
+		/// <summary>
+		/// The box is still shown after its drag has ended and can be put away.
+		/// </summary>
+		public bool CanReset
+		{
+			get { return Visible && !fTracking; }
+		}
+
+		/// <summary>
+		/// The box is shown and follows the mouse.
+		/// </summary>
+		public bool DragState
+		{
+			get { return fTracking && Visible; }
+		}
+
+		/// <summary>
+		/// Starts dragging column of view from location (grid client coordinates): the box takes
+		/// the size of the column's header, follows the mouse and reports its moves and the drop
+		/// to the view. Returns false when a drag is already running.
+		/// </summary>
+		public bool BeginTracking(nxRowGridView view, InxColumn column, Point location, bool show)
+		{
+			if (fTracking || (view == null) || (column == null))
+				return false;
+			fView = view;
+			Column = column;
+			Size = new Size(Math.Max(8, column.Width), Math.Max(8, view.HeaderHeight + 2));
+			DragBoxMove += new DragBoxDropEvent(view.DragBoxMoved);
+			DragBoxDrop += new DragBoxDropEvent(view.DragBoxDropped);
+			fTracking = true;
+			if (show)
+			{
+				ShowDragBox();
+				MoveToPointer(location);
+			}
+			Capture = true;
+			return true;
+		}
+
+		/// <summary>
+		/// Stops following the mouse and hides the box and the drop arrows.
+		/// </summary>
+		public void EndTracking()
+		{
+			if (fView != null)
+			{
+				DragBoxMove -= new DragBoxDropEvent(fView.DragBoxMoved);
+				DragBoxDrop -= new DragBoxDropEvent(fView.DragBoxDropped);
+			}
+			fTracking = false;
+			Capture = false;
+			Hide();
+			if (fDownArrow != null) fDownArrow.Hide();
+			if (fUpArrow != null) fUpArrow.Hide();
+		}
+
+		/// <summary>
+		/// Ends the drag without moving the column.
+		/// </summary>
+		public void Cancel()
+		{
+			nxRowGridView view = fView;
+			EndTracking();
+			Actived = false;
+			if (view != null)
+				view.Invalidate();
+		}
+
+		/// <summary>
+		/// Shows where a dragged column would be dropped: an arrow pointing down over top and one
+		/// pointing up under the lower of bottom and bottom2 (screen coordinates).
+		/// </summary>
+		public static void DrawDragArrow(Point top, Point bottom, Point bottom2)
+		{
+			if (fDownArrow == null)
+			{
+				fDownArrow = new nxDragArrow();
+				fDownArrow.Kind = nxArrowKind.Down;
+				fUpArrow = new nxDragArrow();
+				fUpArrow.Kind = nxArrowKind.Up;
+			}
+			fDownArrow.Location = new Point(top.X - fDownArrow.Width / 2, top.Y - fDownArrow.Height);
+			fUpArrow.Location = new Point(bottom.X - fUpArrow.Width / 2, Math.Max(bottom.Y, bottom2.Y));
+			fDownArrow.Show();
+			fUpArrow.Show();
+		}
+
+		/// <summary>
+		/// Paints a header face with caption, as the dragged column's header looks.
+		/// </summary>
+		public static void PaintBackground(Graphics g, Rectangle rc, Font font, string caption)
+		{
+			ControlPaint.DrawButton(g, rc, ButtonState.Normal);
+			TextRenderer.DrawText(g, caption, font, Rectangle.Inflate(rc, -2, 0), SystemColors.ControlText,
+				TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
 		}
 
 

@@ -32,6 +32,7 @@ namespace WelroNix
 
         private int _HeaderIndent;
         private PaintEventArgs fPaintArgs;
+        private nxDataStylePaint fData = new nxDataStylePaint();
 
         public Color BackColor
         {
@@ -87,6 +88,11 @@ namespace WelroNix
         {
             get { return _HeaderIndent; }
             set { _HeaderIndent = value; }
+        }
+
+        public nxDataStylePaint Data
+        {
+            get { return fData; }
         }
 
         public PaintEventArgs PaintArgs
@@ -171,6 +177,63 @@ namespace WelroNix
             {
                 return StringAlignment.Near;
             }
+        }
+
+        private static System.Collections.Generic.Dictionary<KnownColor, nxDefaultStylePaint> fDefaultStylePaints =
+            new System.Collections.Generic.Dictionary<KnownColor, nxDefaultStylePaint>();
+
+        /// <summary>
+        /// A shared painter with the given back colour, grid lines in the dark control colour and
+        /// control text; made on first use for each colour.
+        /// </summary>
+        public static nxDefaultStylePaint GetDefaultStylePaint(KnownColor backColor)
+        {
+            nxDefaultStylePaint result;
+            if (!fDefaultStylePaints.TryGetValue(backColor, out result))
+            {
+                result = new nxDefaultStylePaint();
+                result.BackColor = Color.FromKnownColor(backColor);
+                result.ForeColor = SystemColors.ControlText;
+                result.GridLines = true;
+                result.GridLinesColor = SystemColors.ControlDark;
+                fDefaultStylePaints.Add(backColor, result);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The drag box looks like the column's header button: raised, with the image and the
+        /// caption, the caption of a lower header level indented further.
+        /// </summary>
+        public virtual void DrawColumnDragBox(Graphics g, nxColumnDragBox dragBox, InxColumn column, int level, int levelCount, Image image, int textIndent, bool frame, Rectangle rc)
+        {
+            using (SolidBrush br = new SolidBrush(fBackColor.IsEmpty ? SystemColors.Control : fBackColor))
+            {
+                g.FillRectangle(br, rc);
+            }
+            if (frame)
+                ControlPaint.DrawBorder3D(g, rc, Border3DStyle.Raised);
+            Rectangle rcd = Rectangle.Inflate(rc, -spPadding, -spPadding);
+            rcd.X += textIndent * Math.Max(0, level);
+            rcd.Width -= textIndent * Math.Max(0, level);
+            if (image != null)
+            {
+                g.DrawImage(image, rcd.Left, rcd.Top + (rcd.Height - image.Height) / 2);
+                rcd.X += image.Width + spImageToText;
+                rcd.Width -= image.Width + spImageToText;
+            }
+            nxUserColumn userColumn = column as nxUserColumn;
+            if (userColumn == null)
+                return;
+            StringFormat s = new StringFormat();
+            s.LineAlignment = StringAlignment.Center;
+            s.FormatFlags = StringFormatFlags.NoWrap;
+            s.Trimming = StringTrimming.EllipsisCharacter;
+            using (Brush br = new SolidBrush(userColumn.HeaderFore))
+            {
+                g.DrawString(userColumn.HeaderText, userColumn.HeaderFont != null ? userColumn.HeaderFont : dragBox.Font, br, rcd, s);
+            }
+            s.Dispose();
         }
 
         /// <summary>

@@ -140,6 +140,36 @@ namespace WelroNix
       }
     }
     
+    private WelroNix.NextCollection.nxLineStyle fBaseStyle = new WelroNix.NextCollection.nxLineStyle();
+
+    public nxDragArrow()
+    {
+      fBaseStyle.Color = Color.Red;
+      SetWindowShape();
+    }
+
+    /// <summary>
+    /// Colour the arrow is filled with.
+    /// </summary>
+    public WelroNix.NextCollection.nxLineStyle BaseStyle
+    {
+      get
+      {
+        return fBaseStyle;
+      }
+    }
+
+    /// <summary>
+    /// True when the arrow's face is to be drawn: it is shown and has a size.
+    /// </summary>
+    protected bool Invalid
+    {
+      get
+      {
+        return Visible && (Width > 0) && (Height > 0);
+      }
+    }
+
     public nxArrowKind Kind
     {
       get

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using WelroNix.NorsaLia;
-using WelroNix.nsDataTypes;
 using Microsoft.Win32;
 namespace WelroNix 
 {
@@ -233,7 +232,7 @@ namespace WelroNix
 		public bool InsertRowSelected {
 			// True only when this view is the selected view, SelectedRow is 1 and the data has no
 			// rows.
-			get {return (GridControl.SelectedView != null) && (GridControl.SelectedView == this) && (SelectedRow == 1) && (RowCount == 0);}
+			get {return (GridControl.ActiveView != null) && (GridControl.ActiveView == this) && (SelectedRow == 1) && (RowCount == 0);}
 			// Setting false does nothing. Setting true always adds a data row, even when one was
 			// already added.
 			set {
@@ -282,7 +281,7 @@ namespace WelroNix
 		/// </summary>
 		[ Browsable(false)]
 		public int RowCount {
-			get {return (Data == null ? 0 : Data.RowCount);}
+			get {return (Data == null ? 0 : Data.VisibleRowCount);}
 		}
 
 		/// <summary>
@@ -338,8 +337,8 @@ namespace WelroNix
 		[ Browsable(false)]
 		[ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int SelectedRow {
-			get {return Data.SelectedRow;}
-			set {Data.SelectedRow = value;}
+			get {return Data.SelectedRow + 1;}
+			set {Data.SelectedRow = value - 1;}
 		}
 
 		/// <summary>
@@ -558,19 +557,19 @@ namespace WelroNix
 
 		public void Invalidate() {
 			// While the grid control is in an update, invalidation is dropped, not queued.
-			if (!GridControl.IsUpdating) {
+			if ((GridControl != null) && !GridControl.IsUpdating) {
 				GridControl.RefreshView(this, GridControl.ClientRectangle);
 			}
 		}
 
 		public void Invalidate(Rectangle rc) {
-			if (!GridControl.IsUpdating) {
+			if ((GridControl != null) && !GridControl.IsUpdating) {
 				GridControl.RefreshView(this, rc);
 			}
 		}
 
 		public void Invalidate(Region region) {
-			if (!GridControl.IsUpdating) {
+			if ((GridControl != null) && !GridControl.IsUpdating) {
 				GridControl.RefreshView(this, region);
 			}
 		}
@@ -691,9 +690,9 @@ namespace WelroNix
 
 		public virtual void OnSelectionChanged(int X, int Y) {
 			if (!Columns[X].ReadOnly) {
-				int lEditCol = Columns.SelectedColumn();
-				Columns.SelectedColumn(X);
-				Columns.SelectedColumn(lEditCol);
+				int lEditCol = Columns.SelectedIndex;
+				Columns.SelectedIndex = X;
+				Columns.SelectedIndex = lEditCol;
 			}
 			ScrollToSelected();
 		}
@@ -890,6 +889,7 @@ namespace WelroNix
 		protected void PaintCell(PaintEventArgs e, Rectangle cellRectangle, int X, int Y) {
 			Color lBackColor = Color.Empty, lForeColor = Color.Empty;
 			PaintCellBackground(e, cellRectangle, X, Y, ref lBackColor, ref lForeColor);
+			PaintCellContent(e, cellRectangle, X, Y, lBackColor, lForeColor);
 			// Cells that lie wholly left of zero or past the clipping width still get their
 			// background, but the action style is not drawn for them.
 			if ((cellRectangle.Right > 0) && (cellRectangle.Left < ClippingRectanlge.Width)) 
@@ -908,8 +908,8 @@ namespace WelroNix
 			// selected row when SelectedRow equals Y + 1. With SelectFullRow every cell in that
 			// row gets the selection pattern; without it, only the cell in SelectedColumn does.
 			if  ((SelectedRow == Y + 1) && ((X == SelectedColumn) || (SelectFullRow))) 
-				DrawPattern(e.Graphics, cellRectangle, GridControl.SelectionFocusedColor,
-					GridControl.SelectionFocusedColor, GridControl.SelectionUnfocusedColor,
+				DrawPattern(e.Graphics, cellRectangle, GridControl.SelectionColor,
+					GridControl.SelectionColor, GridControl.SelectionUnfocusedColor,
 					GridControl.Focused, false);
 
 			// Grid lines are skipped on the selected row so they do not paint over the selection
@@ -966,6 +966,225 @@ namespace WelroNix
 		}
 	
 		protected void UpdateCapturedView() {
+		}
+		#endregion
+
+		#region view state and helpers
+		private Color FBackColor = Color.Empty;
+		private SolidBrush FBorderBrush = null;
+		private Color FForeColor = Color.Empty;
+		private int FGridLinesThickness = 1;
+		private bool FIsDesignerCreated = false;
+		private Point FLocation = Point.Empty;
+		private string FName = string.Empty;
+
+		/// <summary>
+		/// Background of the cells without a colour of their own; the grid's BackColor unless set.
+		/// </summary>
+		public Color BackColor {
+			get {return FBackColor.IsEmpty && GridControl is Control ? ((Control)GridControl).BackColor : FBackColor;}
+			set {
+					if (FBackColor != value) {
+						FBackColor = value;
+						Invalidate();
+					}
+				}
+		}
+
+		/// <summary>
+		/// Text colour of the cells without a colour of their own; the grid's ForeColor unless set.
+		/// </summary>
+		public Color ForeColor {
+			get {return FForeColor.IsEmpty && GridControl is Control ? ((Control)GridControl).ForeColor : FForeColor;}
+			set {
+					if (FForeColor != value) {
+						FForeColor = value;
+						Invalidate();
+					}
+				}
+		}
+
+		/// <summary>
+		/// Width in pixels of the lines between cells.
+		/// </summary>
+		[DefaultValue(1)]
+		public int GridLinesThickness {
+			get {return FGridLinesThickness;}
+			set {
+					if ((value >= 0) && (FGridLinesThickness != value)) {
+						FGridLinesThickness = value;
+						Invalidate();
+					}
+				}
+		}
+
+		/// <summary>
+		/// Set once a property of the view has been changed from its default, so the view counts
+		/// as made by its user rather than by the grid.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsDesignerCreated {
+			get {return FIsDesignerCreated;}
+			set {FIsDesignerCreated = value;}
+		}
+
+		/// <summary>
+		/// Where the view is placed on the grid control.
+		/// </summary>
+		[Browsable(false)]
+		public Point Location {
+			get {return FLocation;}
+			set {FLocation = value;}
+		}
+
+		public string Name {
+			get {return FName;}
+			set {FName = value == null ? string.Empty : value;}
+		}
+
+		/// <summary>
+		/// Brush of the strips that edge the cells: the grid lines colour, or the background when
+		/// the view shows no grid lines.
+		/// </summary>
+		protected Brush BorderBrush {
+			get {
+					Color lColor = GridLinesStyle == nxGridLinesStyle.None ? BackColor : GridLinesColor;
+					if ((FBorderBrush == null) || (FBorderBrush.Color != lColor)) {
+						if (FBorderBrush != null) FBorderBrush.Dispose();
+						FBorderBrush = new SolidBrush(lColor);
+					}
+					return FBorderBrush;
+				}
+		}
+
+		/// <summary>
+		/// The grid control this view belongs to, through the views collection that holds it.
+		/// </summary>
+		protected InxGridControl ControlParent {
+			get {return Collection == null ? null : Collection.Owner;}
+		}
+
+		protected bool Focused {
+			get {return GridControl.Focused;}
+		}
+
+		/// <summary>
+		/// Draws the selection mark over a cell: a translucent fill and a frame in the focused
+		/// colours, or in the unfocused colour while the grid has no focus; dotted draws the frame
+		/// dotted.
+		/// </summary>
+		protected void DrawPattern(Graphics g, Rectangle r, Color fillColor, Color frameColor, Color unfocusedColor, bool focused, bool dotted) {
+			Color lFill = focused ? fillColor : unfocusedColor;
+			using (SolidBrush lBrush = new SolidBrush(Color.FromArgb(96, lFill))) {
+				g.FillRectangle(lBrush, r);
+			}
+			using (Pen lPen = new Pen(focused ? frameColor : unfocusedColor)) {
+				if (dotted) lPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+				g.DrawRectangle(lPen, r.Left, r.Top, r.Width - 1, r.Height - 1);
+			}
+		}
+
+		/// <summary>
+		/// The first and last columns (X and Y) that lie wholly inside the clipping area; X is
+		/// greater than Y when none does. index and row are where the search is made from.
+		/// </summary>
+		protected Point FirstAndLastInView(int index, int row) {
+			int lFirst = -1, lLast = -2;
+			for (int i = 0; i < Columns.Count; i++) {
+				if (!Columns[i].Visible) continue;
+				Rectangle lRect = GetCellRectangle(i, row);
+				if ((lRect.Left >= 0) && (lRect.Right <= ClippingRectanlge.Width)) {
+					if (lFirst < 0) lFirst = i;
+					lLast = i;
+				}
+			}
+			// A column that is wider than the page counts as in view when it is the one asked for.
+			if ((lFirst < 0) && Columns.Exists(index)) return new Point(index, index);
+			return new Point(lFirst, lLast);
+		}
+
+		/// <summary>
+		/// The first visible column of area, or null.
+		/// </summary>
+		protected nxUserColumn FirstColumn(int index, nxColumnArea area) {
+			for (int i = 0; i < Columns.Count; i++)
+				if (Columns[i].Visible && (Columns[i].Area == area)) return Columns[i];
+			return null;
+		}
+
+		protected int FirstColumnIndex() {
+			for (int i = 0; i < Columns.Count; i++)
+				if (Columns[i].Visible) return i;
+			return 0;
+		}
+
+		protected int LastColumnIndex() {
+			for (int i = Columns.Count - 1; i >= 0; i--)
+				if (Columns[i].Visible) return i;
+			return -1;
+		}
+
+		protected nxCellActionStyle GetCellActionStyle(int X, int Y) {
+			return StylePaint.Data.CellActionStyle;
+		}
+
+		/// <summary>
+		/// Size of the grid line at position: the line thickness when the style draws lines there,
+		/// 0 otherwise.
+		/// </summary>
+		public int GetGridSize(nxGridLinePosition position, nxGridLinesStyle style) {
+			switch (style) {
+				case nxGridLinesStyle.None: return 0;
+				case nxGridLinesStyle.HorizontalOnly:
+					return (position == nxGridLinePosition.Top) || (position == nxGridLinePosition.Bottom) ||
+						(position == nxGridLinePosition.TopBottom) ? GridLinesThickness : 0;
+				case nxGridLinesStyle.VerticalOnly:
+					return (position == nxGridLinePosition.Left) || (position == nxGridLinePosition.Right) ||
+						(position == nxGridLinePosition.LeftRight) ? GridLinesThickness : 0;
+				default: return GridLinesThickness;
+			}
+		}
+
+		/// <summary>
+		/// Keeps the in-place editor over the cell it edits after the cell has moved.
+		/// </summary>
+		protected void NotifyCursorRectChanged() {
+			InxInplaceEdit lEdit = GridControl.InplaceEdit;
+			if ((lEdit != null) && lEdit.Visible && (GridControl.EditingRow >= 0) && Exists(GridControl.EditingCol, GridControl.EditingRow))
+				lEdit.Bounds = GetEditRectangle(GridControl.EditingCol, GridControl.EditingRow);
+		}
+
+		protected void OnCellActionChanged(nxGridCell cell, int Y, object value) {
+			if (cell != null)
+				GridControl.OnCellStateChanged(new nxCellEventArgs(cell.Location.X, Y));
+		}
+
+		protected void OnCellDoubleClick(EventArgs e) {
+			if (Exists(SelectedCell.X, SelectedCell.Y))
+				GridControl.OnCellDoubleClick(new nxCellEventArgs(SelectedCell.X, SelectedCell.Y));
+		}
+
+		/// <summary>
+		/// Paints the cell's value through its column's view, then lets the grid's handlers draw
+		/// over it.
+		/// </summary>
+		protected void PaintCellContent(PaintEventArgs e, Rectangle cellRectangle, int X, int Y, Color backColor, Color foreColor) {
+			nxUserColumn lColumn = Columns[X];
+			nxGridCell lCell = this[X, Y];
+			InxColumnView lView = lColumn.View;
+			object lValue = GridControl.OnGetCellValue(X, Y, lCell == null ? null : lCell.Value);
+			nxCellPaintState lState = (SelectedRow == Y + 1) && ((X == SelectedColumn) || SelectFullRow) ? nxCellPaintState.Selected : 0;
+			if (GridControl.Focused) lState |= nxCellPaintState.Focused;
+			if (lView != null) {
+				lView.Owner = GridControl as Control;
+				lView.Column = lColumn;
+				lView.Cell = lCell;
+				lView.Row = Data[Y];
+				lView.CellState = lState;
+				lView.ClientRectangle = cellRectangle;
+				lView.OnPaint(e, backColor, foreColor, lValue);
+			}
+			GridControl.OnDrawCellContent(e, new nxCellPaintEventArgs(X, Y, cellRectangle, lState));
 		}
 		#endregion
 		#endregion

@@ -48,6 +48,9 @@ namespace WelroNix
 		public nxRowGridView()
 		{
 			FInsertRow = new nxGridRow();
+			FDownDragArrow = new nxDragArrow();
+			FDownDragArrow.Kind = nxArrowKind.Down;
+			FUpDragArrow = new nxDragArrow();
 			nxDefaultValues.UpdateDefaultValue(this, "ShowFooter");
 			nxDefaultValues.UpdateDefaultValue(this, "ShowIndicator");
 			nxDefaultValues.UpdateDefaultValue(this, "ShowInsertRow");
@@ -81,10 +84,8 @@ namespace WelroNix
                     rc.Y = rc.Y + InsertRowHeight;
                     rc.Height = rc.Height - InsertRowHeight;
                 }
-				if (HorizScrollBar.Visible)
-					rc.Height = rc.Height - HorizScrollBar.Height;
-				if (VertScrollBar.Visible)
-					rc.Width = rc.Width - VertScrollBar.Width;
+				if (HorzScrollBar.Visible)
+					rc.Height = rc.Height - HorzScrollBar.Height;
 				if (ShowFooter)
 					rc.Height = rc.Height - FooterHeight;
 				return rc;
@@ -112,6 +113,10 @@ namespace WelroNix
 			get
 			{
 				Rectangle rc = base.DataRectangle;
+				// The data lies below the header and the insert row.
+				int bands = (ShowHeader ? HeaderHeight : 0) + (ShowInsertRow ? InsertRowHeight : 0);
+				rc.Y = rc.Y + bands;
+				rc.Height = rc.Height - bands;
 				return rc;
 			}
 		}
@@ -119,7 +124,7 @@ namespace WelroNix
 		[Browsable(false)]
 		public override int FirstRowInPage
 		{
-			get { return fFirstRowInPage; }
+			get { return RowAtOffset(VertScrollBar.Position); }
 		}
 
 		[DefaultValue(0)]
@@ -490,14 +495,16 @@ namespace WelroNix
 		public override Rectangle GetCellRectangle(int X, int Y)
 		{
 			Rectangle rect = DataRectangle;
-			// Start at the data top and move down by each visible row's height up to and including
-			// row Y. The result therefore begins below row Y, not at its top.
-			for (int i = FirstRowInPage; i <= Y; i++)
+			// Start at the data top and move down by each visible row's height up to row Y, so the
+			// result begins at row Y's top and is as high as the row.
+			for (int i = FirstRowInPage; i < Y; i++)
 			{
 				if (ShowRow(i))
 					rect.Offset(0, GetItemHeight(i));
 			}
+			rect.Height = GetItemHeight(Y);
 			Columns.GetColumnRectangle(ref rect, X);
+			rect.Offset(-OffsetX, 0);
 			return rect;
 		}
 
@@ -797,7 +804,7 @@ namespace WelroNix
 			Rectangle rc = DataRectangle;
 			if (index >= FirstRowInPage)
 			{
-				for (int i = FirstRowInPage; i <= index; i++)
+				for (int i = FirstRowInPage; i < index; i++)
 						if (ShowRow(i))
 							rc.Offset(0, GetItemHeight(i));
 			}
@@ -809,8 +816,8 @@ namespace WelroNix
 						rc.Offset(0, -GetItemHeight(i));
 				}
 			}
-			// The offsets add each row's height, so for rows at or after the first this is the
-			// row's bottom edge. Anything above the data area is clamped to its top.
+			// The offsets add the heights of the rows in between, so this is the row's top edge.
+			// Anything above the data area is clamped to its top.
 			return Math.Max(rc.Top, DataRectangle.Top);
 		}
 
@@ -913,14 +920,14 @@ namespace WelroNix
 		{
 			// Double-clicking the indicator corner above the rows scrolls back to the leftmost
 			// horizontal position.
-			if (fShowIndicator && HorizScrollBar.Visible)
+			if (fShowIndicator && HorzScrollBar.Visible)
 			{
 				Point point = PointToClient(MousePosition);
 				Rectangle Indicator_rect = new Rectangle(BodyRectangle.Left, BodyRectangle.Top,
 					IndicatorWidth, HeaderHeight);
 				if (Indicator_rect.Contains(point))
 				{
-					HorizScrollBar.Position = 1;
+					HorzScrollBar.Position = 1;
 					Invalidate();
 					return;
 				}
@@ -1023,9 +1030,9 @@ namespace WelroNix
 					// scroll bar is visible, it is also capped so the column fits within the
 					// clipping width plus the scroll position.
 					amount = Math.Max(e.X - FResizingLocation.X, Column.ProtectedMinWidth - Column.ProtectedWidth);
-					if (HorizScrollBar.Visible)
+					if (HorzScrollBar.Visible)
 						amount = Math.Min(amount,
-							(Scrollbars.HorzClippingRectangle.Right - Scrollbars.HorzClippingRectangle.Left + HorizScrollBar.Position) - Column.ProtectedWidth);
+							(HorzClippingRectangle.Right - HorzClippingRectangle.Left + HorzScrollBar.Position) - Column.ProtectedWidth);
 					// EndUpdate then BeginUpdate wraps the width change so it applies while
 					// updates are unlocked. The calls are the reverse of the usual pairing, so the
 					// surrounding code is expected to hold an update lock.
@@ -1050,17 +1057,17 @@ namespace WelroNix
 				if (ResizingStyle == nxResizingStyle.Line)
 				{
 					int V;
-					if (HorizScrollBar.Visible)
+					if (HorzScrollBar.Visible)
 					{
 						// After a shrink the column's right edge may leave a gap. The horizontal
 						// scroll is pulled back by that gap, but never below 0.
 						V = DataRectangle.Right - Column.ClientRect.Right;
 						if (V > 0)
 						{
-							if (HorizScrollBar.Position > V)
-                                HorizScrollBar.Position -= V;
+							if (HorzScrollBar.Position > V)
+                                HorzScrollBar.Position -= V;
 							else
-                                HorizScrollBar.Position = 0;	
+                                HorzScrollBar.Position = 0;	
 						}
 					}
 					else
@@ -1127,7 +1134,7 @@ namespace WelroNix
 			// control ends tracking and starts a new drag at the screen location.
 			if (RectangleToScreen(ClientRectangle).Contains(location))
 			{
-				DoDragArrows(location);
+				ShowDragArrows(PointToClient(location));
 				return;
 			}
 			nxColumnDragBox dragBox = sender as nxColumnDragBox;
@@ -1181,8 +1188,7 @@ namespace WelroNix
 			PressedHeader = GetColumnAt(e.Location);
 			if (PressedHeader == null)
                 return;
-			// FDownDragArrow and FUpDragArrow are not created in this class and must be set before
-			// a header press, or these lines throw.
+			// The drop arrows are made with the view and hidden at each header press.
 			FDownDragArrow.Visible = false;
 			FUpDragArrow.Visible = false;
 			PressedHeaderButton = GetColumnButtonHitTest(e.Location);
@@ -1401,20 +1407,20 @@ namespace WelroNix
 				if (ShowIndicator)
 				{
                     if ((fFirstVisibleRow <= Count - 1) || ShowInsertRow)
-                        drawBackground(e.Graphics, PClient.ClientRectangle);
+                        drawBackground(e.Graphics, ClientRectangle);
 					rc = FixedRect;
-					rc.Offset(PClient.CellsRectangle.Left, PClient.CellsRectangle.Top);
+					rc.Offset(CellsRectangle.Left, CellsRectangle.Top);
 					rc.Height = GetItemHeight(fFirstVisibleRow);
-					if (rc.Bottom > PClient.CellsRectangle.Bottom)
-						rc.Height = PClient.CellsRectangle.Bottom;
+					if (rc.Bottom > CellsRectangle.Bottom)
+						rc.Height = CellsRectangle.Bottom;
 					e.Graphics.FillRectangle(backBrush, rc);
            		}
 				#endregion
 				drawBackground(e.Graphics, BodyRectangle);
 				#region Draw Header BackGround
                 if (ShowHeader)
-				e.Graphics.FillRectangle(backBrush, FixedRect.Left + PClient.CellsRectangle.Left, FixedRect.Top,
-					FixedRect.Right, PClient.CellsRectangle.Top);
+				e.Graphics.FillRectangle(backBrush, FixedRect.Left + CellsRectangle.Left, FixedRect.Top,
+					FixedRect.Right, CellsRectangle.Top);
 				#endregion
 				#region Draw Indicator BackGround
 
@@ -1451,7 +1457,7 @@ namespace WelroNix
 			Rectangle rc = FooterRectangle;
 			Rectangle footerRect = rc;
 			Pen footerLinePen;
-			footerLinePen = Grids.GetGridLinePen(Grid);
+			footerLinePen = new Pen(GridLinesColor);
             e.Graphics.DrawLine(footerLinePen, footerRect.Left, footerRect.Bottom - 1, footerRect.Left + footerRect.Width, footerRect.Bottom - 1);
 		}
 
@@ -1462,7 +1468,7 @@ namespace WelroNix
 			Rectangle rc = HeaderRectangle;
 			Rectangle headerRect = rc;
             Pen gridLinePen = null;
-			gridLinePen = Grids.GetGridLinePen(Grid);
+			gridLinePen = new Pen(GridLinesColor);
 			foreach (nxUserColumn Column in Columns)
 			{
 				if (!Column.ProtectedVisible)
@@ -1484,7 +1490,7 @@ namespace WelroNix
 				#region Draw SortColumn
 				if ((rc.Right > HeaderRectangle.Left) && (rc.Left < HeaderRectangle.Right))
 				{
-					if ((Column.ProtectedSortOrder != nxSortOrder.None) && (Column.ProtectedAutoSort))
+					if ((Column.ProtectedSortOrder != nxSortStyle.None) && (Column.ProtectedAutoSort))
 						Column.DoDrawSortArrow(e.Graphics, rcButton);
 				}
 				#endregion
@@ -1566,23 +1572,23 @@ namespace WelroNix
 		{
 			RefreshRow(index, true);
             if ((index >= 0) && (index < Count))
-                Rows.GetRow(index).ApplyReadOnly();
+                Rows[index].ApplyReadOnly();
 		}
 
 		public override void RefreshRow(int index, bool includeGrid)
 		{
             base.RefreshRow(index, includeGrid);
             if ((index >= 0) && (index < Count))
-                Rows.GetRow(index).ApplyReadOnly();
+                Rows[index].ApplyReadOnly();
 		}
 
         public override void RefreshRow(int fromPos, int toPos)
         {
             // Row toPos is included by this separate call. A toPos of 0 skips it.
             if (toPos > 0)
-                Rows.GetRow(toPos).ApplyReadOnly();
+                Rows[toPos].ApplyReadOnly();
             for (int i = fromPos; i < toPos; i++)
-                Rows.GetRow(i).ApplyReadOnly();
+                Rows[i].ApplyReadOnly();
             base.RefreshRow(fromPos, toPos);
         }
 
@@ -1594,8 +1600,8 @@ namespace WelroNix
 
 		public override void ResizeBy(int deltaX, int deltaY)
 		{
-			if (HorizScrollBar.Visible)
-				HorizScrollBar.Range = Columns.DefaultWidth - (DataRectangle.Right - DataRectangle.Left);
+			if (HorzScrollBar.Visible)
+				HorzScrollBar.SetValues(Columns.DefaultWidth - 1, DataRectangle.Right - DataRectangle.Left);
             OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, Cursor.Position.X - Left , Cursor.Position.Y - Top, 0));
 		}
 
@@ -1603,16 +1609,13 @@ namespace WelroNix
 		{
 			if ((index >= 0) && (index < Count))
 			{
-				// Scrolls forward one row at a time until the row's top is at or below the cell
-				// area's top, then back while the top is past the bottom. The second loop has no
-				// lower bound on Position.
-				while (GetRowTop(index) < CellsRectangle.Top)
-					if (VertScrollBar.Position < Count)
-						VertScrollBar.Position = VertScrollBar.Position + 1;
-					else
-						break;
-				while (GetRowTop(index) > CellsRectangle.Bottom)
-					VertScrollBar.Position = VertScrollBar.Position - 1;
+				// A row above the page comes to the top of the cell area, a row below it (or cut by
+				// its bottom) to the bottom.
+				int top = RowOffset(index);
+				if (top < VertScrollBar.Position)
+					VertScrollBar.Position = top;
+				else if (top + GetItemHeight(index) > VertScrollBar.Position + CellsRectangle.Height)
+					VertScrollBar.Position = top + GetItemHeight(index) - CellsRectangle.Height;
 			}
 		}
 
@@ -1719,7 +1722,7 @@ namespace WelroNix
 			if ((column == null) || !column.ProtectedFilterButtonVisible)
 				return;
 			if (FFilterPopup == null)
-				FFilterPopup = new nxFilterDropControl();
+				FFilterPopup = new nxFilterDropControl(GridControl as Control);
 			// A popup that is already showing is left as it is, so a second click does not reopen
 			// it.
 			if (FFilterPopup.Visible)
