@@ -51,6 +51,11 @@ namespace WelroNix
 		Undefined = 0,
 		Sort = 1,
 		Size = 2,
+		All = 3,
+		Style = 4,
+		Section = 5,
+		Location = 6,
+		Visible = 7,
 	}
 
 	/// <summary>
@@ -77,6 +82,10 @@ namespace WelroNix
 		Move = 2,
 		Insert = 3,
 		Clear = 4,
+		Enabled = 5,
+		Disabled = 6,
+		SearchChanged = 7,
+		SortChanged = 8,
 	}
 
 	/// <summary>

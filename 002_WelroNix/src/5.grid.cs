@@ -128,6 +128,11 @@ namespace WelroNix
 
 		int ParentID { get; }
 
+		/// <summary>
+		/// How the views draw a cell's text: alignment and wrapping.
+		/// </summary>
+		StringFormat Format { get; }
+
 		bool IncrementalSearch { get; set; }
 
 		int Index { get; set; }
@@ -300,6 +305,11 @@ namespace WelroNix
         object Value { get; set; }
 
         Size GetBestSize(Graphics g);
+
+        /// <summary>
+        /// Whether key, typed on a cell of the column, starts editing it.
+        /// </summary>
+        bool IsValidKey(char key);
 
         Point GetHintOffset(Graphics g);
 

@@ -134,6 +134,52 @@ namespace WelroNix
 			set { fText = value ; Change(nxColumnArea.Header);	}
 		}
 
+		private Font fFont = null;
+		private System.Drawing.Color fForeColor = System.Drawing.SystemColors.ControlText;
+		private nxWrapKind fWrapKind = nxWrapKind.WordWrap;
+
+		/// <summary>
+		/// Gets or sets the font of the text; null uses the column's font.
+		/// </summary>
+		[DefaultValue( null )]
+		public Font Font
+		{
+			get { return fFont; }
+			set { fFont = value; Change(nxColumnArea.Header); }
+		}
+
+		/// <summary>
+		/// Gets or sets the colour of the text.
+		/// </summary>
+		public System.Drawing.Color ForeColor
+		{
+			get { return fForeColor; }
+			set { fForeColor = value; Change(nxColumnArea.Header); }
+		}
+
+		/// <summary>
+		/// Gets or sets how a text too long for the part is cut or wrapped.
+		/// </summary>
+		[DefaultValue( nxWrapKind.WordWrap )]
+		public nxWrapKind WrapKind
+		{
+			get { return fWrapKind; }
+			set { fWrapKind = value; Change(nxColumnArea.Header); }
+		}
+
+		/// <summary>
+		/// Reads the part's settings that nxUserColumn.WriteXmlAsElement writes as attributes of the
+		/// current element; a missing one keeps its value.
+		/// </summary>
+		public virtual void ReadXmlAsElement(XmlReader reader)
+		{
+			VariantPropReader read = new VariantPropReader(this);
+			read.Do(reader, "BackColor", delegate(VariantPropReader sender, XmlReader reader1) { BackColor = sender.ReadColor(reader1); });
+			read.Do(reader, "Font", delegate(VariantPropReader sender, XmlReader reader1) { Font = sender.ReadFont(reader1); });
+			read.Do(reader, "ForeColor", delegate(VariantPropReader sender, XmlReader reader1) { ForeColor = sender.ReadColor(reader1); });
+			read.Do(reader, "WrapKind", delegate(VariantPropReader sender, XmlReader reader1) { WrapKind = sender.ReadWrapKind(reader1); });
+		}
+
 		/// <summary>
 		/// Returns null
 		/// </summary>

@@ -107,6 +107,14 @@ namespace WelroNix
             return Point.Empty;
         }
 
+        /// <summary>
+        /// Any printable key starts editing; control keys (Enter, Tab, Escape ...) do not.
+        /// </summary>
+        public virtual bool IsValidKey(char key)
+        {
+            return !char.IsControl(key);
+        }
+
         public bool IsFirst()
         {
             // True for a cell at or scrolled past the control's left edge.

@@ -52,7 +52,7 @@ using System.Collections.Generic;
     {
       try
       {
-				return base.Insert(index, (nxUserColumn)Column);
+				base.Insert(index, (nxUserColumn)Column); return index;
       }
       catch
       {
@@ -67,7 +67,7 @@ using System.Collections.Generic;
         // Added to PositionList before the base add, so a column rejected by the base still stays
         // in the display order.
         PositionList.Add(Column);
-				return base.Add(Column);
+				base.Add(Column); return Count - 1;
 			}
 			catch
 			{
@@ -81,8 +81,9 @@ using System.Collections.Generic;
 			{
 				base.OnInsertComplete(index, value);
 				AttachEvent((nxUserColumn)value);
+				((nxUserColumn)value).UpdateColumn(new nxColumnLayout(this, (nxUserColumn)value));
         // For inserts, the second value passed is the column ID rather than a position.
-        DoColumnsChange(ColumnsChangeKind.Inserted, index, ((nxUserColumn)value).ID);
+        DoColumnsChange(ColumnsChangeKind.Insert, index, ((nxUserColumn)value).ID);
 			}
 			catch
 			{
@@ -108,7 +109,7 @@ using System.Collections.Generic;
 				{
 					foreach	(nxUserColumn Column in this)
 					{
-						if (Column.SortOrder != SortOrder.None)
+						if (Column.Sorted)
 						{
 							return Column;
 						}
@@ -128,7 +129,7 @@ using System.Collections.Generic;
 			{
 				// Only visibility is subscribed to, and the handler is never detached when a
 				// column is removed.
-				Column.OnVisibleChanged += new EventHandler(DoColumnVisibleChanged);
+				Column.VisibleChanged += new nxVisibleChangedEvent(DoColumnVisibleChanged);
 			}
 			catch
 			{
@@ -170,21 +171,21 @@ using System.Collections.Generic;
 		{
 			try
 			{
-				int oldPosition = ((nxUserColumn)List[curIndex]).Position;
-				int newPosition = ((nxUserColumn)List[newIndex]).Position;
+				int oldPosition = ((nxUserColumn)Items[curIndex]).Position;
+				int newPosition = ((nxUserColumn)Items[newIndex]).Position;
 				if (Owner.HeaderRowEnabled)
 				{
-					nxUserColumn curColumn = (nxUserColumn)List[curIndex];
-					List.RemoveAt(curIndex);
-					List.Insert(newIndex, curColumn);
+					nxUserColumn curColumn = (nxUserColumn)Items[curIndex];
+					Items.RemoveAt(curIndex);
+					Items.Insert(newIndex, curColumn);
 					PositionList.RemoveAt(oldPosition);
 					PositionList.Insert(newPosition, curColumn);
 				}
 				else
 				{
-					nxUserColumn curColumn = (nxUserColumn)List[curIndex];
-					List.RemoveAt(curIndex);
-					List.Insert(newIndex, curColumn);
+					nxUserColumn curColumn = (nxUserColumn)Items[curIndex];
+					Items.RemoveAt(curIndex);
+					Items.Insert(newIndex, curColumn);
 					PositionList.RemoveAt(oldPosition);
 					PositionList.Insert(newPosition, curColumn);
 				}
@@ -192,7 +193,7 @@ using System.Collections.Generic;
 				// Unlike other notifications, the Owner is not told when there are no subscribers.
 				if (FOnColumnsChanged != null)
 				{
-					DoColumnsChange(ColumnsChangeKind.Repositioned, oldPosition, newPosition);
+					DoColumnsChange(ColumnsChangeKind.Move, oldPosition, newPosition);
 				}
 			}
 			catch
@@ -240,7 +241,7 @@ using System.Collections.Generic;
           for (int Index = PositionList.Count - 1; Index >= 0; Index--)
           {
             nxUserColumn Column = (nxUserColumn)PositionList[Index];
-            if (Column.Visible && Column.Allow)
+            if (Column.Visible && Column.Enabled)
             {
               return Column;
             }
@@ -263,7 +264,7 @@ using System.Collections.Generic;
           for (int Index = 0; Index < PositionList.Count; Index++)
           {
             nxUserColumn Column = (nxUserColumn)PositionList[Index];
-            if (Column.Visible && Column.Allow)
+            if (Column.Visible && Column.Enabled)
             {
               return Column;
             }
@@ -289,7 +290,7 @@ using System.Collections.Generic;
         for (int Index = curPosition + 1; Index < PositionList.Count; Index++)
         {
           nxUserColumn oColumn = (nxUserColumn)PositionList[Index];
-          if (oColumn.Visible && oColumn.Allow)
+          if (oColumn.Visible && oColumn.Enabled)
           {
             return oColumn;
           }
@@ -310,7 +311,7 @@ using System.Collections.Generic;
         for (int Index = curPosition - 1; Index >= 0; Index--)
         {
           nxUserColumn oColumn = (nxUserColumn)PositionList[Index];
-          if (oColumn.Visible && oColumn.Allow)
+          if (oColumn.Visible && oColumn.Enabled)
           {
             return oColumn;
           }
@@ -332,7 +333,7 @@ using System.Collections.Generic;
 			try
 			{
 				nxUserColumn curColumn = (nxUserColumn)PositionList[CurPosition];
-        if (curColumn.Allow)
+        if (curColumn.Enabled)
         {
           PositionList.RemoveAt(CurPosition);
           PositionList.Insert(NewPosition, curColumn);
@@ -342,7 +343,7 @@ using System.Collections.Generic;
             nxUserColumn Column = (nxUserColumn)PositionList[Index];
             Column.Position = Index;
           }
-          DoColumnsChange(ColumnsChangeKind.Repositioned, CurPosition, NewPosition);
+          DoColumnsChange(ColumnsChangeKind.Move, CurPosition, NewPosition);
         }
       }
 			catch
@@ -413,7 +414,7 @@ using System.Collections.Generic;
       try
       {
         base.OnClearComplete();
-        DoColumnsChange(ColumnsChangeKind.Cleared, -1, -1);
+        DoColumnsChange(ColumnsChangeKind.Clear, -1, -1);
       }
       catch
       {
@@ -442,7 +443,7 @@ using System.Collections.Generic;
           for (int Index = 0; Index < PositionList.Count; Index++)
           {
             nxUserColumn Column = (nxUserColumn)PositionList[Index];
-            if (Column.Visible && Column.Allow)
+            if (Column.Visible && Column.Enabled)
             {
               // Matches either an exact left-edge X or containment, so a point on a column's left
               // border belongs to that column.
@@ -467,7 +468,7 @@ using System.Collections.Generic;
       {
         // Range check through InvalidIndex on the base collection, not on PositionList's own
         // count.
-        if (InvalidIndex(Index))
+        if (!Exists(Index))
         {
 					return null;
         }
@@ -493,11 +494,12 @@ using System.Collections.Generic;
 				nxUserColumn OldColumn = SortedColumn;
 				if (OldColumn != null)
 				{
-					OldColumn.SortOrder = SortOrder.None;
+					OldColumn.Sorted = false;
 				}
 				if (Column != null)
 				{
-					Column.SortOrder = SortOrder.Ascending;
+					Column.Sorted = true;
+					Column.SortKind = nxSortKind.Ascending;
 				}
 				DoColumnsChange(ColumnsChangeKind.SortChanged, -1, -1);
 			}
@@ -583,11 +585,11 @@ using System.Collections.Generic;
 					}
 					if (Index == -1)
 					{
-						return nxColumnLocation.FirstColumn;
+						return nxColumnLocation.Left;
 					}
 					else if (Index == PositionList.Count - 1)
 					{
-						return nxColumnLocation.LastColumn;
+						return nxColumnLocation.Right;
 					}
 					else
 					{
@@ -605,7 +607,7 @@ using System.Collections.Generic;
     {
       try
       {
-        return LocationOf(Column) == nxColumnLocation.FirstColumn;
+        return LocationOf(Column) == nxColumnLocation.Left;
       }
       catch
       {
@@ -617,7 +619,7 @@ using System.Collections.Generic;
     {
       try
       {
-        return LocationOf(Column) == nxColumnLocation.LastColumn;
+        return LocationOf(Column) == nxColumnLocation.Right;
       }
       catch
       {
@@ -658,7 +660,8 @@ using System.Collections.Generic;
         int posIndex = PositionList.IndexOf((nxUserColumn)value);
         PositionList.RemoveAt(posIndex);
         base.OnRemoveComplete(index, value);
-        DoColumnsChange(ColumnsChangeKind.Removed, index, ((nxUserColumn)value).ID);
+        DoColumnsChange(ColumnsChangeKind.Delete, index, ((nxUserColumn)value).ID);
+        ((nxUserColumn)value).UpdateColumn(null);
         Last(index, posIndex);
       }
       catch
@@ -675,7 +678,7 @@ using System.Collections.Generic;
     {
       try
       {
-        int posIndex = Position(Column.Index);
+        int posIndex = PositionList.IndexOf(Column);
         nxUserColumn oCol = null;
         int Result = 0;
 				for (int Index = posIndex; Index < Count; Index++)
@@ -740,10 +743,10 @@ using System.Collections.Generic;
       {
         // Only allowed columns get Position set from their storage index. Other columns keep
         // whatever Position they had.
-        for (int i = 0; i < List.Count; i++)
+        for (int i = 0; i < Items.Count; i++)
         {
-          nxUserColumn Column = (nxUserColumn)List[i];
-          if (Column.Allow)
+          nxUserColumn Column = (nxUserColumn)Items[i];
+          if (Column.Enabled)
           {
             Column.Position = i;
           }
@@ -793,7 +796,7 @@ using System.Collections.Generic;
           for (int Index = 0; Index < Count; Index++)
           {
             nxUserColumn Column = this[Index];
-            if (Column.Visible && Column.Allow)
+            if (Column.Visible && Column.Enabled)
             {
               Result += Column.Width;
             }
@@ -891,7 +894,7 @@ using System.Collections.Generic;
       {
         // Changes on columns that are not allowed are ignored entirely: neither subscribers nor
         // the Owner hear of them.
-        if (Column.Allow)
+        if (Column.Enabled)
         {
           if (FOnColumnWidthChanged != null)
           {
@@ -910,7 +913,7 @@ using System.Collections.Generic;
     {
       try
       {
-        if (Column.Allow)
+        if (Column.Enabled)
         {
           if (FOnColumnChanged != null)
           {
@@ -955,7 +958,7 @@ using System.Collections.Generic;
       {
         if (FOnColumnsChanged != null)
         {
-          FOnColumnsChanged(this, Kind, Value1, Value2);
+          FOnColumnsChanged(this, EventArgs.Empty, Kind, Value1, Value2);
         }
         Owner.DoColumnsChanged(Kind, Value1, Value2);
       }
@@ -963,6 +966,114 @@ using System.Collections.Generic;
       {
         throw;
       }
+    }
+
+    private int FSelectedIndex = -1;
+
+    /// <summary>
+    /// The column's place in display order, -1 when it is not in the collection.
+    /// </summary>
+    internal int DisplayIndexOf(nxUserColumn Column)
+    {
+      return PositionList.IndexOf(Column);
+    }
+
+    /// <summary>
+    /// Storage index of the column the views select in, -1 for none.
+    /// </summary>
+    public int SelectedIndex
+    {
+      get { return FSelectedIndex; }
+      set { FSelectedIndex = value; }
+    }
+
+    /// <summary>
+    /// The column at SelectedIndex, null when there is none.
+    /// </summary>
+    public nxUserColumn SelectedColumn
+    {
+      get { return Exists(FSelectedIndex) ? this[FSelectedIndex] : null; }
+    }
+
+    /// <summary>
+    /// After a removal, the columns that stood after the removed one in display order move up
+    /// one place; their Position follows. index is the storage index the column had.
+    /// </summary>
+    private void Last(int index, int posIndex)
+    {
+      if (posIndex < 0) return;
+      for (int i = posIndex; i < PositionList.Count; i++)
+        PositionList[i].FPosition = i;
+      if (FSelectedIndex >= Count) FSelectedIndex = Count - 1;
+      UpdateColumnsLocations();
+    }
+
+    /// <summary>
+    /// Lays the visible columns side by side in display order: each one's Left is the sum of the
+    /// widths before it, and VisibleIndex counts them; a hidden column gets -1.
+    /// </summary>
+    public void UpdateColumnsLocations()
+    {
+      int left = 0, visibleIndex = 0;
+      foreach (nxUserColumn Column in PositionList)
+      {
+        if (Column.Visible)
+        {
+          Column.Left = left;
+          Column.FVisibleIndex = visibleIndex++;
+          left += Column.Width;
+        }
+        else
+          Column.FVisibleIndex = -1;
+      }
+    }
+
+    /// <summary>
+    /// Numbers the visible columns again after one was shown, hidden or made resizeable, and lets
+    /// the grid lay its views out again.
+    /// </summary>
+    public void DoVisibleIndexChanged()
+    {
+      UpdateColumnsLocations();
+      if (Owner != null) Owner.DoColumnDrawLayoutsChanged();
+    }
+
+    /// <summary>
+    /// The visible column under x, in the coordinates of the laid out columns (0 is the left
+    /// edge of the first one); null past the last.
+    /// </summary>
+    public nxUserColumn GetColumnAt(int x)
+    {
+      foreach (nxUserColumn Column in PositionList)
+        if (Column.Visible && x >= Column.Left && x < Column.Right)
+          return Column;
+      return null;
+    }
+
+    /// <summary>
+    /// Sets rect's X and Width to those of the column at storage index; Y and Height stay.
+    /// </summary>
+    public void GetColumnRectangle(ref System.Drawing.Rectangle rect, int index)
+    {
+      if (!Exists(index)) return;
+      rect.X = this[index].Left;
+      rect.Width = this[index].Width;
+    }
+
+    /// <summary>
+    /// Hands a key to the view of the column at x, when that view reacts to keys (a check box
+    /// toggles on space); y is the row.
+    /// </summary>
+    public void OnKeyDown(int x, int y, KeyEventArgs e)
+    {
+      InxColumnInteractive view = Exists(x) ? this[x].View as InxColumnInteractive : null;
+      if (view != null) view.OnKeyDown(e);
+    }
+
+    public void OnKeyPress(int x, int y, KeyPressEventArgs e)
+    {
+      InxColumnInteractive view = Exists(x) ? this[x].View as InxColumnInteractive : null;
+      if (view != null) view.OnKeyPress(e);
     }
 	}
 }

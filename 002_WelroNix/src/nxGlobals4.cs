@@ -299,6 +299,7 @@ namespace WelroNix
     [FlagsAttribute]
     public enum nxButtonState
     {
+        Normal = 0,
         Hot = 1,
         Pressed = 2,
         Checked = 4
@@ -402,7 +403,8 @@ namespace WelroNix
         Alone,
         Left,
         Middle,
-        Right
+        Right,
+        Invalid
     }
 
     /// <summary>

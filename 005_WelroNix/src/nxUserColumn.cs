@@ -31,7 +31,7 @@ namespace WelroNix
         object FEmptyValue;
         InxInplaceEdit FInplaceEdit;
         InxCell FInsertCell;
-        nxColumnLocation FLocation;
+        nxColumnLayout FLocation;
         Padding FPadding;
         InxColumnView FView;
         protected object FDefaultValue;
@@ -72,7 +72,7 @@ namespace WelroNix
         Color FBackColor = SystemColors.Window;
 
         [Browsable(false)]
-        public virtual nxColumnStyle ColumnStyle { get { return nxColumnStyle.Custom; } }
+        public virtual nxColumnStyle ColumnStyle { get { return nxColumnStyle.Default; } }
 
         public string ColumnName {get{return FColumnName;}set{try { FColumnName=value; } catch { throw; } } }
         string FColumnName;
@@ -210,7 +210,7 @@ namespace WelroNix
         int FLeft = 0;
 
         [Browsable(false)]
-        public nxColumnLocation Location { get { return FLocation; } }
+        public nxColumnLayout Location { get { return FLocation; } }
 
         [DefaultValue(8)]
         public int MinWidth {
@@ -263,7 +263,7 @@ namespace WelroNix
                     Changed(ColumnChangeKind.Section);
                     // Only switching resizing on notifies HeaderColumns of visible-index changes.
                     // Switching it off just recomputes locations.
-                    if (value) GridControl.HeaderColumns.DoVisibleIndexChanged(); 
+                    if (value) Columns.DoVisibleIndexChanged(); 
                 }
             }
         }
@@ -359,7 +359,7 @@ namespace WelroNix
                     FVisible = value;
                     Changed(ColumnChangeKind.Section);
                     DoVisibleChanged();
-                    GridControl.HeaderColumns.DoVisibleIndexChanged();
+                    Columns.DoVisibleIndexChanged();
                 }
             }
         }
@@ -453,7 +453,7 @@ namespace WelroNix
         }
         public virtual InxInplaceEdit CreateInplaceEdit() {
             try {
-                return new nxUserInplaceEdit();
+                return new nxTextBox();
             }
             catch {
                 throw;
@@ -471,7 +471,7 @@ namespace WelroNix
             try {
                 // Row changes are forwarded to the grid only for virtual columns. Other columns
                 // ignore them.
-                if (Virtual) GridControl.DoCellValueChanged(this, e.Cell);
+                if (Virtual) GridControl.OnCellStateChanged(e);
             }
             catch {
                 throw;
@@ -484,7 +484,7 @@ namespace WelroNix
                     case nxColumnArea.Header:
                         R = FLocation.HeaderBounds;
                         break;
-                    case nxColumnArea.Cell:
+                    case nxColumnArea.Body:
                         R = FLocation.CellBounds;
                         break;
                     case nxColumnArea.Footer:
@@ -532,7 +532,7 @@ namespace WelroNix
             try {
                 // The base ColumnStyle is Custom, so this is false unless a subclass reports
                 // Command.
-                return ColumnStyle == nxColumnStyle.Command;
+                return ColumnStyle == nxColumnStyle.Interactive;
             }
             catch {
                 throw;
@@ -570,7 +570,7 @@ namespace WelroNix
             }
         }
         protected void DoVisibleChanged() { 
-            
+            if (VisibleChanged != null) VisibleChanged(this, EventArgs.Empty);
         }
         public void ReverseSortKind() {
             try {
@@ -581,7 +581,7 @@ namespace WelroNix
                 throw;
             }
         }
-        internal void UpdateColumn(nxColumnLocation Location) {
+        internal void UpdateColumn(nxColumnLayout Location) {
             try {
                 // The old location is freed before the new one is stored. Passing the current
                 // location does nothing, and passing null detaches the column without sizing
@@ -607,7 +607,7 @@ namespace WelroNix
             try {
                 // Only virtual columns ask the grid for a cell value. The base class is not
                 // virtual, so it always returns null here.
-                if (Virtual) return GridControl.DoGetCellValue(this, cell);
+                if (Virtual) return GridControl.OnGetCellValue(Index, cell.Location.Y, cell.Value);
                 return null;
             }
             catch {
@@ -655,8 +655,8 @@ namespace WelroNix
                         // Only the single character after the marker is read, so the index is
                         // limited to 0 to 9. Any other character throws FormatException.
                         int val =int.Parse(mask.Substring(Pos + 1, 1));
-                        object[] args = GridControl.View.CreateArgs(val, val, false);
-                        if (int.TryParse(GridControl.View.GetDisplayText(args), out val))
+                        string text = GridControl.ActiveView.GetCellDisplayText(val, val);
+                        if (int.TryParse(text, out val))
                             mask = mask.Insert(M == -1 ? Pos - 1 : M - 1, val.ToString());
                         else mask="";
                         mask = mask.Remove(Pos, 2);
@@ -665,8 +665,8 @@ namespace WelroNix
                         int Pos1 = mask.IndexOf('$');
                         if (Pos1 != -1) {
                             int val = int.Parse(mask.Substring(Pos1 + 1, 1));
-                            object[] args = GridControl.View.CreateArgs(val, val, false);
-                            string s = GridControl.View.GetDisplayText(args);
+                            string text = GridControl.ActiveView.GetCellDisplayText(val, val);
+                            string s = text;
                             mask = mask.Insert(Pos1 - 1, s);
                             mask = mask.Remove(Pos1, 2);
                         }
@@ -693,7 +693,7 @@ namespace WelroNix
                 // Custom formatting needs FormatMask to be set. FFormatMask has no initializer, so
                 // it is null until assigned or loaded. In Default mode a null value shows as an
                 // empty string.
-                return (FormatType == nxColumnFormatType.Custom) ? GetFormattedText(value) : ((value == null) ? "" : value.ToString());
+                return (FormatType == nxColumnFormatType.Format) ? GetFormattedText(value) : ((value == null) ? "" : value.ToString());
             }
             catch {
                 throw;
@@ -807,7 +807,7 @@ namespace WelroNix
         }
         public virtual void WriteXmlAsAttribute(XmlWriter writer) { 
             try{
-                VariantPropWriter write = new VariantPropWriter(this);
+                VariantPropWriter write = new VariantPropWriter(writer);
                 write.Optional("Name", ColumnName, delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Index", Index, -1, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val); });
                 write.Optional("Position", FPosition, 0, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val); });
@@ -853,7 +853,7 @@ namespace WelroNix
         }
         public virtual void WriteXmlAsElement(XmlWriter writer) {
             try {
-                VariantPropWriter write = new VariantPropWriter(this);
+                VariantPropWriter write = new VariantPropWriter(writer);
                 write.Optional("BackColor", Header.BackColor, SystemColors.Window,
                     delegate(VariantPropWriter sender, XmlWriter writer1, string name, Color val) {
                         sender.WriteColor(writer1, name, val);
@@ -867,12 +867,203 @@ namespace WelroNix
                     {
                         sender.WriteColor(writer1, name, val);
                     });
-                write.Optional("WrapKind", Header.WrapKind, nxWrapKind.Break,
+                write.Optional("WrapKind", Header.WrapKind, nxWrapKind.WordWrap,
                     delegate(VariantPropWriter sender, XmlWriter writer1, string name, nxWrapKind val) {
                         sender.WriteEnum(writer1, name, val); 
                     });
             }
             catch{throw;}
+        }
+
+        // What the grid's collections, views and painters read of a column.
+
+        static int FLastID = 0;
+        readonly int FID = System.Threading.Interlocked.Increment(ref FLastID);
+        int FParentID = -1;
+        nxColumnBar FColumnBar = nxColumnBar.On;
+        nxColumnBracket FColumnBracket = nxColumnBracket.None;
+        int FFilterButtonWidth = 0;
+        int FImageIndex = -1;
+        InxColumnStylePaint FStylePaint;
+
+        /// <summary>
+        /// A number no other column has; slave columns name their master by it in ParentID.
+        /// </summary>
+        [Browsable(false)]
+        public int ID { get { return FID; } }
+
+        /// <summary>
+        /// The ID of the column this one hangs under, -1 for a top-level column.
+        /// </summary>
+        [Browsable(false), DefaultValue(-1)]
+        public int ParentID { get { return FParentID; } set { FParentID = value; } }
+
+        /// <summary>
+        /// The part of the grid the column lies in: the body, once it is in a grid.
+        /// </summary>
+        [Browsable(false)]
+        public nxColumnArea Area { get { return FLocation == null ? nxColumnArea.None : FLocation.Area; } }
+
+        /// <summary>
+        /// The column's whole area in the grid, null while it is in no grid.
+        /// </summary>
+        [Browsable(false)]
+        public Rectangle? ColumnArea { get { return FLocation == null ? (Rectangle?)null : FLocation.ClientBounds; } }
+
+        [Browsable(false)]
+        public Rectangle ClientRect { get { return FLocation == null ? Rectangle.Empty : FLocation.ClientBounds; } }
+
+        [Browsable(false)]
+        public NextGrid Grid { get { return FLocation == null ? null : FLocation.GridControl as NextGrid; } }
+
+        [Browsable(false)]
+        public bool ReadOnly { get { return !IsEditable(); } }
+
+        [Browsable(false)]
+        public int Right { get { return Left + Width; } }
+
+        /// <summary>
+        /// Whether the header shows the grid's image ImageIndex beside its caption.
+        /// </summary>
+        [DefaultValue(nxColumnBar.On)]
+        public nxColumnBar ColumnBar {
+            get { return FColumnBar; }
+            set { if (FColumnBar != value) { FColumnBar = value; OnChanged(nxChangeKind.Appearance); } } }
+
+        /// <summary>
+        /// Which sides of a sorted column's header get a bracket line.
+        /// </summary>
+        [DefaultValue(nxColumnBracket.None)]
+        public nxColumnBracket ColumnBracket {
+            get { return FColumnBracket; }
+            set { if (FColumnBracket != value) { FColumnBracket = value; OnChanged(nxChangeKind.Appearance); } } }
+
+        /// <summary>
+        /// Width of the filter button in the header, 0 when the button fills the header cell.
+        /// </summary>
+        [DefaultValue(0)]
+        public int FilterButtonWidth { get { return FFilterButtonWidth; } set { FFilterButtonWidth = value; } }
+
+        /// <summary>
+        /// The index, in the grid's image list, of the header's image; -1 for none.
+        /// </summary>
+        [DefaultValue(-1)]
+        public int ImageIndex {
+            get { return FImageIndex; }
+            set { if (FImageIndex != value) { FImageIndex = value; OnChanged(nxChangeKind.Appearance); } } }
+
+        /// <summary>
+        /// The sort arrow the header shows: none unless the column is sorted.
+        /// </summary>
+        [Browsable(false)]
+        public nxSortStyle Sorting {
+            get { return !Sorted ? nxSortStyle.None : (SortKind == nxSortKind.Ascending ? nxSortStyle.Ascending : nxSortStyle.Descending); } }
+
+        [Browsable(false)]
+        public bool ProtectedAutoSort { get { return Sortable; } }
+
+        /// <summary>
+        /// The column's display position; the views compare it to order columns.
+        /// </summary>
+        [Browsable(false)]
+        public int ProtectedCachedIndex { get { return FPosition; } }
+
+        /// <summary>
+        /// The header button that drops a list down is the filter button.
+        /// </summary>
+        [Browsable(false)]
+        public bool ProtectedDropDownButton { get { return FilterButton; } }
+
+        [Browsable(false)]
+        public bool ProtectedFilterButtonVisible { get { return FilterButton; } }
+
+        [Browsable(false)]
+        public nxSortStyle ProtectedSortOrder { get { return Sorting; } }
+
+        [Browsable(false)]
+        public int ProtectedWidth { get { return Width; } }
+
+        /// <summary>
+        /// The column's own painter, for when the grid has none.
+        /// </summary>
+        [Browsable(false)]
+        public InxColumnStylePaint StylePaint {
+            get {
+                if (FStylePaint == null) {
+                    FStylePaint = new nxDefaultStylePaint();
+                    FStylePaint.Column = this;
+                }
+                return FStylePaint;
+            }
+        }
+
+        /// <summary>
+        /// Draws the header caption into rc with the header's font and colour, aligned as the
+        /// header is.
+        /// </summary>
+        public virtual void DoDrawCaption(Graphics g, Rectangle rc) {
+            Font font = Header.Font != null ? Header.Font : Font;
+            DrawCommon.DrawText(g, Rectangle.Inflate(rc, -2, 0), Header.Text, font, Header.ForeColor, Header.Alignment, Header.WrapKind, Header.MultiLine);
+        }
+
+        /// <summary>
+        /// Draws the sort arrow into rc: pointing up when ascending, down when descending.
+        /// </summary>
+        public virtual void DoDrawSortArrow(Graphics g, Rectangle rc) {
+            if (Sorting == nxSortStyle.None || rc.Width <= 0 || rc.Height <= 0) return;
+            int size = Math.Min(rc.Width, rc.Height) / 2;
+            int x = rc.Left + (rc.Width - size) / 2, y = rc.Top + (rc.Height - size / 2) / 2;
+            Point[] arrow = Sorting == nxSortStyle.Ascending
+                ? new Point[] { new Point(x, y + size / 2), new Point(x + size, y + size / 2), new Point(x + size / 2, y) }
+                : new Point[] { new Point(x, y), new Point(x + size, y), new Point(x + size / 2, y + size / 2) };
+            g.FillPolygon(SystemBrushes.ControlDark, arrow);
+        }
+
+        /// <summary>
+        /// The image the icon and list views show for a row: the row's own ImageIndex.
+        /// </summary>
+        public virtual int GetImageIndex(int row) {
+            nxGridRow gridRow = Grid == null ? null : Grid.Data[row];
+            return gridRow == null ? -1 : gridRow.ImageIndex;
+        }
+
+        /// <summary>
+        /// How the column's views draw a cell's text: aligned as Alignment says, cut or wrapped
+        /// as WrapKind says.
+        /// </summary>
+        [Browsable(false)]
+        public StringFormat Format {
+            get {
+                StringFormat format = new StringFormat();
+                int a = (int)Alignment;
+                // ContentAlignment packs the rows as groups of bits: 0x7 top, 0x70 middle, 0x700 bottom.
+                int column = (a & 0x111) != 0 ? 0 : (a & 0x222) != 0 ? 1 : 2;
+                format.Alignment = (StringAlignment)column;
+                format.LineAlignment = a < 0x10 ? StringAlignment.Near : a < 0x100 ? StringAlignment.Center : StringAlignment.Far;
+                if (WrapKind != nxWrapKind.WordWrap) format.FormatFlags |= StringFormatFlags.NoWrap;
+                if (WrapKind == nxWrapKind.Ellipsis || WrapKind == nxWrapKind.EndEllipsis) format.Trimming = StringTrimming.EllipsisCharacter;
+                else if (WrapKind == nxWrapKind.WordEllipsis) format.Trimming = StringTrimming.EllipsisWord;
+                else if (WrapKind == nxWrapKind.PathEllipsis) format.Trimming = StringTrimming.EllipsisPath;
+                return format;
+            }
+        }
+
+        public void InvalidateHeader() {
+            Refresh(nxColumnArea.Header);
+        }
+
+        /// <summary>
+        /// Header and footer report their changes here; the column redraws that part.
+        /// </summary>
+        public virtual void OnColumnPartChanged(ColumnPartEventArgs e) {
+            Refresh(e.Area);
+        }
+
+        /// <summary>
+        /// Redraws the column after a change to its settings; behaviour changes need no redraw.
+        /// </summary>
+        protected virtual void OnChanged(nxChangeKind kind) {
+            if (kind != nxChangeKind.Behavior) Refresh();
         }
     }
 }

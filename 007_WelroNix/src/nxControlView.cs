@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Controls = WelroNix.Controls;
+using Controls = System.Windows.Forms;
 
 namespace WelroNix
 {
