@@ -36,6 +36,15 @@ namespace WelroNix {
     }
 
     /// <summary>
+    /// The padding a cell has unless set: 2 on every side, as the DefaultValue attributes say.
+    /// </summary>
+    public static nxCellPadding DefaultPadding {
+      get {
+        return new nxCellPadding(2);
+      }
+    }
+
+    /// <summary>
     /// DefaultValue only guides designer serialization; the constructors always set every side from
     /// their arguments.
     /// </summary>

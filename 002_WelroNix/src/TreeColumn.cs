@@ -137,12 +137,54 @@ namespace WelroNix {
       }
     }
 
+    /// <summary>
+    /// The grid the painted cell belongs to.
+    /// </summary>
+    protected NextGrid Grid {
+      get {
+        return Owner as NextGrid;
+      }
+    }
+
+    /// <summary>
+    /// Index of the column the view paints.
+    /// </summary>
+    protected int Index {
+      get {
+        return Column.Index;
+      }
+    }
+
+    protected int Left {
+      get {
+        return ClientRectangle.Left;
+      }
+    }
+
+    protected int Top {
+      get {
+        return ClientRectangle.Top;
+      }
+    }
+
+    protected int Width {
+      get {
+        return ClientRectangle.Width;
+      }
+    }
+
+    protected int Height {
+      get {
+        return ClientRectangle.Height;
+      }
+    }
+
     protected Rectangle TextRectangle {
       get {
         // Text starts 26 pixels in when the column shows an image, either always or only while
         // this column holds the current cell and the grid is focused; otherwise a 2 pixel margin
         // is kept.
-        if (Column is InxImageColumn && (((InxImageColumn)Column).ShowImage == nxShowImage.Always || this.Grid.CurrentCell.X == this.Index && this.Grid.Focused)) {
+        if (Column is InxImageColumn && (((InxImageColumn)Column).ShowImage == nxShowImage.Always || this.Grid.SelectedColumn == this.Index && this.Grid.Focused)) {
           return new Rectangle(Left + 26, Top, Width - 26, Height);
         } else {
           return new Rectangle(Left + 2, Top, Width - 2, Height);
@@ -163,10 +205,28 @@ namespace WelroNix {
       get {
         // With a visible horizontal scroll bar, the page loses the bar's height but never shrinks
         // below the clipping area.
-        if (HScrollBar != null && HScrollBar.Visible)
-          return new Size(Math.Max(ClientRectangle.Width, HorzClippingRectangle.Width), Math.Max(ClientRectangle.Height - HScrollBar.Height, VertClippingHeight));
+        if (HorzScrollBar != null && HorzScrollBar.Visible)
+          return new Size(Math.Max(ClientRectangle.Width, HorzClippingRectangle.Width), Math.Max(ClientRectangle.Height - HorzScrollBar.Height, VertClippingRectangle.Height));
         else
           return base.PageSize;
+      }
+    }
+
+    /// <summary>
+    /// Height of the last row, or the row height when there are no rows.
+    /// </summary>
+    protected int LastRowHeight {
+      get {
+        return RowCount > 0 ? GetItemHeight(RowCount - 1) : RowHeight;
+      }
+    }
+
+    /// <summary>
+    /// How many rows the page shows from the first row in it.
+    /// </summary>
+    protected int VisibleRowCount {
+      get {
+        return GetRowCountInPage(FirstRowInPage);
       }
     }
 
@@ -213,11 +273,11 @@ namespace WelroNix {
 
       // Scanning starts at the first painted row and ends at the bottom of the columns area or at
       // the last row.
-      var I = TopPaintRow;
+      var I = FirstRowInPage;
       var Row = Rows[I];
-      var Top = GetRowTop(I) + ColumnsRectangle.Top;
+      var Top = GetRowTop(I) + CellsRectangle.Top;
 
-      while (Top < ColumnsRectangle.Bottom) {
+      while (Top < CellsRectangle.Bottom) {
         // Resizing Enable allows resizing even on rows that are not Resizable; Default defers to
         // the view's RowResizing flag.
         if (location.Y >= Top && location.Y <= Top + Row.Height && (Row.Resizable && (Row.Resizing == nxRowResizing.Default && RowResizing || Row.Resizing == nxRowResizing.Enable)) || !Row.Resizable && (Row.Resizing == nxRowResizing.Enable))

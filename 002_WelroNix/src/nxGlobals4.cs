@@ -418,7 +418,8 @@ namespace WelroNix
         InsertPaint = 2,
         FullRefresh = 4,
         Interactive = 8,
-        NonEditable = 16
+        NonEditable = 16,
+        Text = 32
     }
 
     /// <summary>

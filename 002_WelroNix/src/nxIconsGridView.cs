@@ -101,8 +101,8 @@ namespace WelroNix
         protected override int GetItemHeight(int index)
         {
             if (Images == null)
-                return FIconsHeight + GridLine.Width;
-            return Math.Max(FIconsHeight, Images.ImageSize.Height) + GridLine.Width;
+                return FIconsHeight + GridLinesThickness;
+            return Math.Max(FIconsHeight, Images.ImageSize.Height) + GridLinesThickness;
         }
         /// <summary>
         /// Returns at once when there are no columns, because the image index is always read from
@@ -112,9 +112,9 @@ namespace WelroNix
         {
             if (Columns.Count < 1)
                 return;
-            Rectangle itemRec = GetCellRectangle(0, FirstRow);
+            Rectangle itemRec = GetCellRectangle(0, FirstRowInPage);
             itemRec.Inflate(1, 1);
-            for (int i = FirstRow; i <= LastRow; i++)
+            for (int i = FirstRowInPage; i <= LastRowInPage; i++)
             {
                 int imageIndex = -1;
                 // The icon cell is centred on the width and height difference and uses the height
@@ -141,7 +141,7 @@ namespace WelroNix
                     imageRect.Location = new Point(cellRect1.X + (cellRect1.Width - imageRect.Width) / 2,
                         cellRect1.Y + (cellRect1.Height - imageRect.Height) / 2);
                     if (Images != null)
-                        Images.Draw(e.Graphics, imageRect, imageIndex);
+                        Images.Draw(e.Graphics, imageRect.X, imageRect.Y, imageRect.Width, imageRect.Height, imageIndex);
                 };
                 // The step is the height of the first row's rectangle, so every row advances by
                 // that same height.
@@ -154,7 +154,7 @@ namespace WelroNix
         /// </summary>
         public override void OnPaintFooter(PaintEventArgs e)
         {
-            Rectangle footer = GetClientRectangle();
+            Rectangle footer = ClientRectangle;
             footer.Y = BorderRectangle.Y;
             footer.Height = footer.Top - BorderRectangle.Top;
             if (((!ShowFooter) || (footer.Height < 4)) || (!ColorGrid))
@@ -187,7 +187,7 @@ namespace WelroNix
         /// </summary>
         public override void OnPaintHeader(PaintEventArgs e)
         {
-            Rectangle header = GetClientRectangle();
+            Rectangle header = ClientRectangle;
             header.Y = BorderRectangle.Y;
             header.Height = header.Top - BorderRectangle.Top;
             if ((!(ShowHeader)) || (header.Height < 4))
@@ -209,7 +209,7 @@ namespace WelroNix
             }
             // Shifts the header left by the horizontal scroll position so it scrolls with the
             // data.
-            Reference.OffsetRectangle(ref header, -nxDrawing.ScrollPos.X, 0);
+            header.Offset(-nxDrawing.ScrollPos.X, 0);
             if ((ColorGrid))
                 using (Brush backColor = new SolidBrush(Grid.CaptionColor.IsEmpty ? col : Grid.CaptionColor))
                 {

@@ -133,28 +133,28 @@ namespace WelroNix
         protected override int GetItemHeight(int index)
         {
             if (Images == null)
-                return Grid.Columns[index].Column.Height + GridLine.Width;
-            return Math.Max(Grid.Columns[index].Column.Height, Images.ImageSize.Height) + GridLine.Width;
+                return Grid.Columns[index].Column.Height + GridLinesThickness;
+            return Math.Max(Grid.Columns[index].Column.Height, Images.ImageSize.Height) + GridLinesThickness;
         }
         protected override void OnPaintData(PaintEventArgs e)
         {
             if (Columns.Count < 1)
                 return;
-            Rectangle itemRec = GetCellRectangle(0, FirstRow);
+            Rectangle itemRec = GetCellRectangle(0, FirstRowInPage);
             itemRec.Inflate(1, 1);
-            for (int i = FirstRow; i <= LastRow; i++)
+            for (int i = FirstRowInPage; i <= LastRowInPage; i++)
             {
                 // Stops when the visible row range runs past the number of grid columns, because
                 // each row reads Grid.Columns[i].
                 if (i > Grid.Columns.Count - 1)
                     break;
                 Rectangle nexItemRect = itemRec;
-                nexItemRect.Size = new Size(nexItemRect.Width, Grid.Columns[i].Column.Height + GridLine.Width);
+                nexItemRect.Size = new Size(nexItemRect.Width, Grid.Columns[i].Column.Height + GridLinesThickness);
                 Rectangle imgRect = new Rectangle(nexItemRect.Left, nexItemRect.Top, nexItemRect.Width, nexItemRect.Height);
                 Rectangle cellRect1 = new Rectangle(new Point(imgRect.X, imgRect.Y), new Size(imgRect.Width - 1, imgRect.Height));
                 // When the grid line is invisible or fully transparent, the cell grows one pixel
                 // into the line's space.
-                if ((GridLine.Color.A == 0) || (!GridLine.Visible))
+                if ((GridLinesColor.A == 0) || (GridLinesStyle == nxGridLinesStyle.None))
                     cellRect1.Height = cellRect1.Height + 1;
                 if ((CanFireEvents) && (Columns.Count > 0))
                 {
@@ -180,7 +180,7 @@ namespace WelroNix
                     // centred vertically.
                     imageRect.Location = new Point(cellRect1.X + (cellRect1.Width - imageRect.Width) + 1, cellRect1.Y + (cellRect1.Height - imageRect.Height) / 2);
                     if (Images != null)
-                        Images.Draw(e.Graphics, imageRect, imageIndex);
+                        Images.Draw(e.Graphics, imageRect.X, imageRect.Y, imageRect.Width, imageRect.Height, imageIndex);
                     // The link label area then shrinks by the image width, so the text does not
                     // overlap the icon.
                     cellRect1.Width -= imageRect.Width;
@@ -196,7 +196,7 @@ namespace WelroNix
         }
         public override void OnPaintFooter(PaintEventArgs e)
         {
-            Rectangle footer = GetClientRectangle();
+            Rectangle footer = ClientRectangle;
             footer.Y = BorderRectangle.Y;
             footer.Height = footer.Top - BorderRectangle.Top;
             if (((!ShowFooter) || (footer.Height < 4)) || (!ColorGrid))
@@ -221,7 +221,7 @@ namespace WelroNix
         }
         public override void OnPaintHeader(PaintEventArgs e)
         {
-            Rectangle header = GetClientRectangle();
+            Rectangle header = ClientRectangle;
             header.Y = BorderRectangle.Y;
             header.Height = header.Top - BorderRectangle.Top;
             if ((!(ShowHeader)) || (header.Height < 4))
@@ -241,7 +241,7 @@ namespace WelroNix
                 col = Color.FromArgb(0xf1, 0xf6, 0xff);
                 color3 = Color.FromArgb(0x4b, 150, 0xa4);
             }
-            Reference.OffsetRectangle(ref header, -nxDrawing.ScrollPos.X, 0);
+            header.Offset(-nxDrawing.ScrollPos.X, 0);
             if ((ColorGrid))
                 using (Brush backColor = new SolidBrush(Grid.CaptionColor.IsEmpty ? col : Grid.CaptionColor))
                 {

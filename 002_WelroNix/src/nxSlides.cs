@@ -16,5 +16,14 @@ namespace WelroNix
         }
 
         #endregion Constructor
+
+        /// <summary>
+        /// The slide at index.
+        /// </summary>
+        new public nxSlide this[int index]
+        {
+            get { return (nxSlide)base[index]; }
+            set { base[index] = value; }
+        }
     }
 }

@@ -63,7 +63,7 @@ namespace WelroNix
         {
             if ((FSlidesHeight <= 0) || (location.Y < 0))
                 return -1;
-            return (location.Y / FSlidesHeight) + FirstVisibleRow;
+            return (location.Y / FSlidesHeight) + FirstRowInPage;
         }
         /// <summary>
         /// Returns an empty rectangle placed at X,Y, so any refresh that uses it covers only the
@@ -109,7 +109,7 @@ namespace WelroNix
         }
         public override void OnPaintFooter(PaintEventArgs e)
         {
-            Rectangle footer = GetClientRectangle();
+            Rectangle footer = ClientRectangle;
             footer.Y = BorderRectangle.Y;
             footer.Height = footer.Top - BorderRectangle.Top;
             if (((!ShowFooter) || (footer.Height < 4)) || (!ColorGrid))
@@ -133,7 +133,7 @@ namespace WelroNix
         }
         public override void OnPaintHeader(PaintEventArgs e)
         {
-            Rectangle header = GetClientRectangle();
+            Rectangle header = ClientRectangle;
             header.Y = BorderRectangle.Y;
             header.Height = header.Top - BorderRectangle.Top;
             if ((!(ShowHeader)) || (header.Height < 4))
@@ -153,7 +153,7 @@ namespace WelroNix
                 col = Color.FromArgb(0xf1, 0xf6, 0xff);
                 color3 = Color.FromArgb(0x4b, 150, 0xa4);
             }
-            Reference.OffsetRectangle(ref header, -nxDrawing.ScrollPos.X, 0);
+            header.Offset(-nxDrawing.ScrollPos.X, 0);
             if ((ColorGrid))
                 using (Brush backColor = new SolidBrush(Grid.CaptionColor.IsEmpty ? col : Grid.CaptionColor))
                 {
@@ -177,7 +177,7 @@ namespace WelroNix
         }
         public override void RefreshRow(int index)
         {
-            // The rectangle is placed from row 0, not from FirstVisibleRow, unlike
+            // The rectangle is placed from row 0, not from FirstRowInPage, unlike
             // GetRowRectangle.
             Rectangle itemRect = new Rectangle(0, index * SlidesHeight, Width, SlidesHeight);
             RefreshView(itemRect, MouseTimer.MouseOnHeader);
@@ -201,23 +201,23 @@ namespace WelroNix
             // the first visible row.
             Rectangle slide = new Rectangle(0, 0, Math.Max(Width - 4, 0),
             FSlidesHeight);
-            slide.Y = (index - FirstVisibleRow) * FSlidesHeight;
+            slide.Y = (index - FirstRowInPage) * FSlidesHeight;
             return slide;
         }
         protected override void OnPaintData(PaintEventArgs e)
         {
             if (Columns.Count < 1)
                 return;
-            Rectangle itemRec = GetCellRectangle(0, FirstRow);
+            Rectangle itemRec = GetCellRectangle(0, FirstRowInPage);
             itemRec.Inflate(1, 1);
-            for (int i = FirstRow; i <= LastRow; i++)
+            for (int i = FirstRowInPage; i <= LastRowInPage; i++)
             {
                 Rectangle nexItemRect = itemRec;
                 // Each slide is drawn SlidesHeight high plus the grid line width.
-                nexItemRect.Size = new Size(nexItemRect.Width, FSlidesHeight + GridLine.Width);
+                nexItemRect.Size = new Size(nexItemRect.Width, FSlidesHeight + GridLinesThickness);
                 Rectangle imgRect = new Rectangle(nexItemRect.Left, nexItemRect.Top, nexItemRect.Width, nexItemRect.Height);
                 Rectangle cellRect1 = new Rectangle(new Point(imgRect.X, imgRect.Y), new Size(imgRect.Width - 1, imgRect.Height));
-                if ((GridLine.Color.A == 0) || (!GridLine.Visible))
+                if ((GridLinesColor.A == 0) || (GridLinesStyle == nxGridLinesStyle.None))
                     cellRect1.Height = cellRect1.Height + 1;
                 if ((CanFireEvents) && (Grid.Columns.Count > 0))
                 {
@@ -236,7 +236,7 @@ namespace WelroNix
                     imageRect.Location = new Point(cellRect1.X + (cellRect1.Width - imageRect.Width) + 1, cellRect1.Y + (cellRect1.Height -
                         imageRect.Height) / 2);
                     if (Images != null)
-                        Images.Draw(e.Graphics, imageRect, imageIndex);
+                        Images.Draw(e.Graphics, imageRect.X, imageRect.Y, imageRect.Width, imageRect.Height, imageIndex);
                     cellRect1.Width -= imageRect.Width;
                 };
                 if ((CanFireEvents) && (Grid.Columns.Count > 0))
@@ -256,6 +256,58 @@ namespace WelroNix
 
                 itemRec.Y += nexItemRect.Height;
             }
+        }
+
+        /// <summary>
+        /// Occurs when a slide is painted; without a handler the slide gets a frame.
+        /// </summary>
+        public event EventHandler<nxSlidesEventArgs> DrawSlide;
+
+        /// <summary>
+        /// Occurs instead of DrawSlide while the mouse is over the header.
+        /// </summary>
+        public event EventHandler<nxSlidesEventArgs> DrawSlideHeader;
+
+        /// <summary>
+        /// The grid's slides, one for each row of this view.
+        /// </summary>
+        [Browsable(false)]
+        public nxSlides Slides
+        {
+            get { return Grid != null ? Grid.Slides : null; }
+        }
+
+        protected virtual void OnDrawSlide(nxSlidesEventArgs e)
+        {
+            if (DrawSlide != null)
+                DrawSlide(this, e);
+            else
+                using (Pen pen = new Pen(GridLinesColor))
+                    e.PaintArgs.Graphics.DrawRectangle(pen, e.Rectangle.Left, e.Rectangle.Top, e.Rectangle.Width - 1, e.Rectangle.Height - 1);
+        }
+
+        protected virtual void OnDrawSlideHeader(nxSlidesEventArgs e)
+        {
+            if (DrawSlideHeader != null)
+                DrawSlideHeader(this, e);
+            else
+                OnDrawSlide(e);
+        }
+
+        /// <summary>
+        /// Makes slide index the active one, -1 for none, and repaints; mode 2 also scrolls the
+        /// slide into view.
+        /// </summary>
+        protected void SetOffset(int index, int mode)
+        {
+            int count = Slides != null ? Slides.Count : 0;
+            index = Math.Max(-1, Math.Min(index, count - 1));
+            if (FActiveSlideIndex == index)
+                return;
+            FActiveSlideIndex = index;
+            if ((mode == 2) && (index >= 0))
+                ScrollToRow(index);
+            Invalidate();
         }
     }
 }
