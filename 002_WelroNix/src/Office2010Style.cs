@@ -106,7 +106,7 @@ namespace WelroNix
                 }
                 else
                 {
-                    using (SolidBrush br = new SolidBrush(Column.HeaderBack))
+                    using (SolidBrush br = new SolidBrush(Column.Header.BackColor))
                     {
                         g.FillRectangle(br, r);
                     }
@@ -114,7 +114,7 @@ namespace WelroNix
             }
             else
             {
-                using (SolidBrush br = new SolidBrush(Column.HeaderBack))
+                using (SolidBrush br = new SolidBrush(Column.Header.BackColor))
                 {
                     g.FillRectangle(br, r);
                 }

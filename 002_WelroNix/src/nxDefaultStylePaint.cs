@@ -229,9 +229,9 @@ namespace WelroNix
             s.LineAlignment = StringAlignment.Center;
             s.FormatFlags = StringFormatFlags.NoWrap;
             s.Trimming = StringTrimming.EllipsisCharacter;
-            using (Brush br = new SolidBrush(userColumn.HeaderFore))
+            using (Brush br = new SolidBrush(userColumn.Header.ForeColor))
             {
-                g.DrawString(userColumn.HeaderText, userColumn.HeaderFont != null ? userColumn.HeaderFont : dragBox.Font, br, rcd, s);
+                g.DrawString(userColumn.Header.Text, userColumn.Header.Font != null ? userColumn.Header.Font : dragBox.Font, br, rcd, s);
             }
             s.Dispose();
         }
@@ -396,17 +396,17 @@ namespace WelroNix
         /// </summary>
         public void PaintFooterContent(Graphics g, Rectangle r)
         {
-            if (Column.FooterImageIndex >= 0 && Control.GridHostImageList() != null && Column.FooterImageIndex < Control.GridHostImageList().Images.Count)
+            if (Column.Footer.ImageIndex >= 0 && Control.GridHostImageList() != null && Column.Footer.ImageIndex < Control.GridHostImageList().Images.Count)
             {
-                Image img = Control.GridHostImageList().Images[Column.FooterImageIndex];
+                Image img = Control.GridHostImageList().Images[Column.Footer.ImageIndex];
                 g.DrawImage(img, r.Left + spFooterPadding, r.Top + (r.Height - img.Height) / 2);
                 r.X += 2 + img.Width;
                 r.Width -= 2 + img.Width;
             }
             // An empty footer text skips creating the format and brush altogether.
-            if (Column.FooterText != string.Empty)
+            if (Column.Footer.Text != string.Empty)
             {
-                ContentAlignment LAlign = Column.FooterTextAlignment;
+                ContentAlignment LAlign = Column.Footer.Alignment;
                 StringFormat st = new StringFormat();
                 // Long footer text is cut with an ellipsis rather than spilling into the next
                 // column.
@@ -414,7 +414,7 @@ namespace WelroNix
                 st.Alignment = ToStringAlignment(GetHorizontalAlignment(LAlign));
                 st.LineAlignment = ToStringAlignment(GetVerticalAlignment(LAlign));                
                 Brush br = new SolidBrush(fForeColor);
-                g.DrawString(Column.FooterText, Column.FooterFont, br, r, st);
+                g.DrawString(Column.Footer.Text, Column.Footer.Font, br, r, st);
                 br.Dispose();
             }
         }
@@ -455,7 +455,7 @@ namespace WelroNix
         /// </summary>
         protected virtual void PaintHeaderContent(Rectangle rc)
         {
-            if (Column.TextAlignment == ContentAlignment.TopLeft)
+            if (Column.Alignment == ContentAlignment.TopLeft)
             {
                 rc.Inflate(-2, 0);
             }
@@ -486,14 +486,14 @@ namespace WelroNix
                 // Reserves the arrow's room so the ellipsis cuts the text before the arrow.
                 rcd.Width  -= spSortingArrow;
             }
-            Brush br = new SolidBrush(Column.HeaderFore);
+            Brush br = new SolidBrush(Column.Header.ForeColor);
             StringFormat s = new StringFormat();
-            s.Alignment = ToStringAlignment(GetHorizontalAlignment(Column.TextAlignment));
-            s.LineAlignment = ToStringAlignment(GetVerticalAlignment(Column.TextAlignment));
+            s.Alignment = ToStringAlignment(GetHorizontalAlignment(Column.Alignment));
+            s.LineAlignment = ToStringAlignment(GetVerticalAlignment(Column.Alignment));
             // Together with ellipsis trimming, this keeps header text on one line.
             s.FormatFlags = StringFormatFlags.NoWrap;
             s.Trimming = StringTrimming.EllipsisCharacter;
-            g.DrawString(Column.HeaderText, Column.HeaderFont, br, rcd, s);
+            g.DrawString(Column.Header.Text, Column.Header.Font, br, rcd, s);
             br.Dispose();
         }
 

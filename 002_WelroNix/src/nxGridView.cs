@@ -281,7 +281,7 @@ namespace WelroNix
 		/// </summary>
 		[ Browsable(false)]
 		public int RowCount {
-			get {return (Data == null ? 0 : Data.VisibleRowCount);}
+			get {return (Data == null ? 0 : Data.ChildCount);}
 		}
 
 		/// <summary>

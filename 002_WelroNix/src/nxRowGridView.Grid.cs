@@ -273,20 +273,12 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// The rows the view shows, in order.
+		/// The rows the view shows: the grid's rows.
 		/// </summary>
-		protected List<nxGridRow> Rows
+		[Browsable(false)]
+		public nxGridRows Rows
 		{
-			get
-			{
-				nxDataTable table = Data as nxDataTable;
-				if (table != null)
-					return table.Rows;
-				List<nxGridRow> rows = new List<nxGridRow>();
-				foreach (nxGridRow row in Data)
-					rows.Add(row);
-				return rows;
-			}
+			get { return Grid.Rows; }
 		}
 
 		/// <summary>
@@ -327,9 +319,8 @@ namespace WelroNix
 		/// </summary>
 		protected int GetMinHeight(int index)
 		{
-			List<nxGridRow> rows = Rows;
-			if ((index >= 0) && (index < rows.Count))
-				return rows[index].Height;
+			if ((index >= 0) && (index < Rows.Count))
+				return Rows[index].Height;
 			return RowHeight;
 		}
 
@@ -353,7 +344,7 @@ namespace WelroNix
 		/// </summary>
 		protected int RowAtOffset(int offset)
 		{
-			List<nxGridRow> rows = Rows;
+			nxGridRows rows = Rows;
 			int bottom = 0;
 			for (int i = 0; i < rows.Count; i++)
 			{
@@ -369,7 +360,7 @@ namespace WelroNix
 		/// </summary>
 		protected int RowOffset(int index)
 		{
-			List<nxGridRow> rows = Rows;
+			nxGridRows rows = Rows;
 			int result = 0;
 			for (int i = 0; (i < index) && (i < rows.Count); i++)
 				result += rows[i].Height;
@@ -562,7 +553,7 @@ namespace WelroNix
 			rc.X -= OffsetX;
 			foreach (nxUserColumn item in Columns)
 			{
-				if (!item.ProtectedVisible)
+				if (!item.Visible)
 					continue;
 				rc.Width = item.ProtectedWidth;
 				if (item == column)
@@ -584,7 +575,7 @@ namespace WelroNix
 		{
 			foreach (nxUserColumn column in Columns)
 			{
-				if (column.ProtectedVisible && column.ProtectedFilterButtonVisible && GetHeaderButtonRect(column).Contains(location))
+				if (column.Visible && column.ProtectedFilterButtonVisible && GetHeaderButtonRect(column).Contains(location))
 					return column;
 			}
 			return null;

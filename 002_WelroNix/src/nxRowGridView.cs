@@ -521,7 +521,7 @@ namespace WelroNix
 			int temp = rc.Left;
 			foreach (nxUserColumn Column in Columns)
 			{
-				if (!Column.ProtectedVisible)
+				if (!Column.Visible)
 					continue;
 				rc.X = temp;
 				rc.Width = Column.ProtectedWidth;
@@ -547,7 +547,7 @@ namespace WelroNix
 				LCValue = LCValue + column.ProtectedWidth;
 				// FCValue == LCValue holds for a hidden column whose width adds nothing, which
 				// lets the grip test run for it as well.
-				if (column.ProtectedVisible || (FCValue == LCValue))
+				if (column.Visible || (FCValue == LCValue))
 				{
 					if (Math.Abs(x - LCValue) <= 4)
 					{
@@ -570,7 +570,7 @@ namespace WelroNix
 			int temp = rc.Left;
 			foreach (nxUserColumn Column in Columns)
 			{
-				if (!Column.ProtectedVisible)
+				if (!Column.Visible)
 					continue;
 				rc.X = temp;
 				rc.Width = Column.ProtectedWidth;
@@ -615,7 +615,7 @@ namespace WelroNix
 				Rectangle offsetRect = HeaderRectangle;
 				while (position < Columns.Count)
 				{
-					if (!Columns[position].ProtectedVisible)
+					if (!Columns[position].Visible)
 					{
 						position++;
 						continue;
@@ -687,7 +687,7 @@ namespace WelroNix
 					offsetRect.Offset(FixedColsWidth - OffsetX, 0);
 			}
 			else
-				if (Columns[newPosition].ProtectedVisible)
+				if (Columns[newPosition].Visible)
 				{
 					if (Columns[newPosition].Index >= FixedCols)
 						dataArea.X = dataArea.X + FixedColsWidth;
@@ -697,7 +697,7 @@ namespace WelroNix
 			int mid = 0, position2 = 0;
 			while (position < Columns.Count)
 			{
-				if (!Columns[position].ProtectedVisible)
+				if (!Columns[position].Visible)
 				{
 					position++;
 					continue;
@@ -1029,7 +1029,7 @@ namespace WelroNix
 					// The new width never drops below ProtectedMinWidth. When the horizontal
 					// scroll bar is visible, it is also capped so the column fits within the
 					// clipping width plus the scroll position.
-					amount = Math.Max(e.X - FResizingLocation.X, Column.ProtectedMinWidth - Column.ProtectedWidth);
+					amount = Math.Max(e.X - FResizingLocation.X, Column.MinWidth - Column.ProtectedWidth);
 					if (HorzScrollBar.Visible)
 						amount = Math.Min(amount,
 							(HorzClippingRectangle.Right - HorzClippingRectangle.Left + HorzScrollBar.Position) - Column.ProtectedWidth);
@@ -1079,10 +1079,10 @@ namespace WelroNix
 						// resized one, so the columns still fill the data width.
 						foreach (nxUserColumn Column2 in Columns)
 						{
-							if (!Column2.ProtectedVisible ||
+							if (!Column2.Visible ||
 								(Column2.ProtectedCachedIndex < Column.ProtectedCachedIndex))
 								continue;
-							Column2.ProtectedWidth = Column2.ProtectedWidth + V;
+							Column2.Width = Column2.ProtectedWidth + V;
 							break;
 						}
 					}
@@ -1100,7 +1100,7 @@ namespace WelroNix
 				FR = DataRectangle;
 				// The preview line is clamped between the column's minimum width and the right
 				// edge of the data area. It is drawn 2 pixels wide at the new edge.
-				amount = Math.Min(FR.Right - Column.ClientRect.Left, Math.Max(e.X - FResizingLocation.X, Column.ProtectedMinWidth - Column.ProtectedWidth));
+				amount = Math.Min(FR.Right - Column.ClientRect.Left, Math.Max(e.X - FResizingLocation.X, Column.MinWidth - Column.ProtectedWidth));
 				Rectangle rc = Column.ClientRect;
 				rc.X = rc.X + amount - 1;
 				rc.Width = 2;
@@ -1156,7 +1156,7 @@ namespace WelroNix
 				rc.Width = itemWidth;
 				foreach (nxUserColumn Column in Columns)
 				{
-					if (!Column.ProtectedVisible)
+					if (!Column.Visible)
 						continue;
 					rc.Width = Column.ProtectedWidth;
 					if (rc.Contains(location))
@@ -1252,7 +1252,7 @@ namespace WelroNix
 			nxUserColumn Column = null;
 			foreach (nxUserColumn C in Columns)
 			{
-				if (!C.ProtectedVisible)
+				if (!C.Visible)
 					continue;
 				if (rc.Contains(e.Location))
 				{
@@ -1471,7 +1471,7 @@ namespace WelroNix
 			gridLinePen = new Pen(GridLinesColor);
 			foreach (nxUserColumn Column in Columns)
 			{
-				if (!Column.ProtectedVisible)
+				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
 				// rcButton is never assigned a real area, so the sort arrow is drawn into an empty
@@ -1510,13 +1510,13 @@ namespace WelroNix
 			// The drag box's Actived flag is static, so it is shared by every grid in the process.
 			if (nxColumnDragBox.Actived)
 			{
-				String caption = Columns.SelectedColumn.ProtectedCaption;
+				String caption = Columns.SelectedColumn.Header.Text;
 				rc.Height = GetHeaderHeight(Columns.SelectedColumn);
 				if (FixedColsWidth > 0)
 					rc.X = rc.X + FixedColsWidth;
 				// A new Font is created on each paint of the swap header.
 				nxColumnDragBox.PaintBackground(e.Graphics, rc,
-					new Font(Columns.SelectedColumn.ProtectedFontName, Columns.SelectedColumn.ProtectedFontSize),
+					new Font(Columns.SelectedColumn.Font.Name, Columns.SelectedColumn.Font.Size),
 					caption);
 			}
 			#endregion
@@ -1671,8 +1671,8 @@ namespace WelroNix
                         Columns.GetPriorVisibleColumn(ref col);
                         Columns.SelectedIndex = col;
                     }
-                    while (Columns.SelectedColumn.ProtectedReadOnly && (Columns.SelectedIndex >= 0));
-                    if (!Columns.SelectedColumn.ProtectedReadOnly)
+                    while (Columns.SelectedColumn.ReadOnly && (Columns.SelectedIndex >= 0));
+                    if (!Columns.SelectedColumn.ReadOnly)
                     {
                         EditColumn(Columns.SelectedIndex);
                         return;

@@ -106,7 +106,7 @@ namespace WelroNix
             {
                 res += NextGrid.GetImageList().Images[Column.ImageIndex].Size.Width + spImageToText;
             }
-            SizeF szf = g.MeasureString(Column.HeaderText, Column.HeaderFont);
+            SizeF szf = g.MeasureString(Column.Header.Text, Column.Header.Font);
             g.Dispose();
             return (int)(res + szf.Width);
         }
@@ -281,22 +281,22 @@ namespace WelroNix
         /// </summary>
         public void PaintFooterContent(Graphics g, Rectangle r)
         {
-            if (Column.FooterImageIndex >= 0 && NextGrid.GetImageList() != null && Column.FooterImageIndex < NextGrid.GetImageList().Images.Count)
+            if (Column.Footer.ImageIndex >= 0 && NextGrid.GetImageList() != null && Column.Footer.ImageIndex < NextGrid.GetImageList().Images.Count)
             {
-                Image img = NextGrid.GetImageList().Images[Column.FooterImageIndex];
+                Image img = NextGrid.GetImageList().Images[Column.Footer.ImageIndex];
                 g.DrawImage(img, r.Left + spFooterPadding, r.Top + (r.Height - img.Height) / 2);
                 r.X += 2 + img.Width;
                 r.Width -= 2 + img.Width;
             }
-            if (Column.FooterText != string.Empty)
+            if (Column.Footer.Text != string.Empty)
             {
-                ContentAlignment LAlign = Column.FooterTextAlignment;
+                ContentAlignment LAlign = Column.Footer.Alignment;
                 StringFormat st = new StringFormat();
                 st.Trimming = StringTrimming.EllipsisCharacter;
                 st.Alignment = ToStringAlignment(GetHorizontalAlignment(LAlign));
                 st.LineAlignment = ToStringAlignment(GetVerticalAlignment(LAlign));
                 Brush br = new SolidBrush(ForeColor);
-                g.DrawString(Column.FooterText, Column.FooterFont, br, r, st);
+                g.DrawString(Column.Footer.Text, Column.Footer.Font, br, r, st);
                 br.Dispose();
             }
         }
@@ -326,7 +326,7 @@ namespace WelroNix
                     }
                     else
                     {
-                        using (SolidBrush br = new SolidBrush(Column.HeaderBack))
+                        using (SolidBrush br = new SolidBrush(Column.Header.BackColor))
                         {
                             g.FillRectangle(br, r);
                         }
@@ -352,7 +352,7 @@ namespace WelroNix
         /// </summary>
         public void PaintHeaderContent(Graphics g, Rectangle r)
         {
-            if (Column.TextAlignment == ContentAlignment.TopLeft)
+            if (Column.Alignment == ContentAlignment.TopLeft)
             {
                 r.Inflate(-2, 0);
             }
@@ -377,13 +377,13 @@ namespace WelroNix
                 // Without this, trimmed text would run under the arrow.
                 rcd.Width -= SortingArrowDistance;
             }
-            Brush br = new SolidBrush(Column.HeaderFore);
+            Brush br = new SolidBrush(Column.Header.ForeColor);
             StringFormat s = new StringFormat();
-            s.Alignment = ToStringAlignment(GetHorizontalAlignment(Column.TextAlignment));
-            s.LineAlignment = ToStringAlignment(GetVerticalAlignment(Column.TextAlignment));
+            s.Alignment = ToStringAlignment(GetHorizontalAlignment(Column.Alignment));
+            s.LineAlignment = ToStringAlignment(GetVerticalAlignment(Column.Alignment));
             s.FormatFlags = StringFormatFlags.NoWrap;
             s.Trimming = StringTrimming.EllipsisCharacter;
-            g.DrawString(Column.HeaderText, Column.HeaderFont, br, rcd, s);
+            g.DrawString(Column.Header.Text, Column.Header.Font, br, rcd, s);
             br.Dispose();
 
         }
@@ -487,7 +487,7 @@ namespace WelroNix
         protected void PaintHeaderVisualStyle(Graphics g, int HeaderHeight, Rectangle r)
         {
             Point[] points2 = null;
-            using (SolidBrush br = new SolidBrush(Column.HeaderBack))
+            using (SolidBrush br = new SolidBrush(Column.Header.BackColor))
             {
                 g.FillRectangle(br, r);
             }
