@@ -376,6 +376,13 @@ namespace WelroNix
 
 		double Maximum { get; }
 
+		double Minimum { get; }
+
+		/// <summary>
+		/// The text the view shows beside the bar for value.
+		/// </summary>
+		string GetDisplayText(object value);
+
 		Color ProgressColor { get; set; }
 
 		short ProgressHeight { get; set; }

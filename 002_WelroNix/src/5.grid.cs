@@ -133,6 +133,20 @@ namespace WelroNix
 		/// </summary>
 		StringFormat Format { get; }
 
+		/// <summary>
+		/// The value of the cell the column's view is on, its text, and the grid's number of rows.
+		/// </summary>
+		object Value { get; }
+
+		string DisplayText { get; }
+
+		int RowCount { get; }
+
+		/// <summary>
+		/// Whether the cells of the column may be changed.
+		/// </summary>
+		bool AllowEdit { get; }
+
 		bool IncrementalSearch { get; set; }
 
 		int Index { get; set; }

@@ -20,7 +20,7 @@ namespace WelroNix
 				// The box is centred horizontally; for a 60 pixel column and a 13 pixel themed box
 				// the indent is (60-13)/2 = 23.
 				int indent = (int)( (Column.Width - CheckBoxSize )/2);
-				return new Rectangle( indent, 3 , CheckBoxSize , CheckBoxSize );
+				return new Rectangle( ClientRectangle.X + indent, ClientRectangle.Y + 3 , CheckBoxSize , CheckBoxSize );
 			}
 		}
 
@@ -79,12 +79,12 @@ namespace WelroNix
 			// handlers can use them.
 			if (Column.AllowEdit && Column.Grid != null && e.KeyCode == Keys.Space && (!e.Alt && !e.Control && !e.Shift)) 
 			{
-				Grid.BeginEdit();
+				Grid.BeginUpdate();
 				// The cast assumes the cell always holds a bool; a null or non-bool value throws
 				// here.
-				SelectedCell.SetValue((bool)SelectedCell.Value ? false : true );
-				Grid.EndEdit();
-				Grid.RefreshSelectedCells();
+				SelectedCell.Value = (bool)SelectedCell.Value ? false : true;
+				Grid.EndUpdate();
+				Grid.Invalidate();
 				// Marking the key handled keeps the grid from also acting on the space bar.
 				e.Handled = true;
 			}
@@ -115,10 +115,10 @@ namespace WelroNix
 			// Only a release inside the box toggles, so clicks elsewhere in the cell just select
 			// it.
 			if (Column.AllowEdit && Column.Grid != null && CheckBoxRectangle.Contains( e.X , e.Y ) ) {
-				Grid.BeginEdit();
-				SelectedCell.SetValue( (bool)SelectedCell.Value ? false : true );
-				Grid.EndEdit();
-				Grid.RefreshSelectedCells();
+				Grid.BeginUpdate();
+				SelectedCell.Value = (bool)SelectedCell.Value ? false : true;
+				Grid.EndUpdate();
+				Grid.Invalidate();
 			} 
 		}
 
@@ -134,6 +134,41 @@ namespace WelroNix
 		}
 
 		/// <summary>
+		/// The grid of the column, and its selected cell, which a click or the space bar toggles.
+		/// </summary>
+		protected NextGrid Grid
+		{
+			get { return Column.Grid; }
+		}
+
+		protected nxGridCell SelectedCell
+		{
+			get { return Grid.Data[Grid.SelectedColumn, Grid.SelectedRow]; }
+		}
+
+		/// <summary>
+		/// Draws the box with the visual style of the system.
+		/// </summary>
+		protected void DrawThemedCheckBox(Graphics g, bool Checked, bool hot, bool pressed)
+		{
+			System.Windows.Forms.VisualStyles.CheckBoxState state = Checked
+				? (pressed ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedPressed : hot ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedHot : System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal)
+				: (pressed ? System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedPressed : hot ? System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedHot : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+			CheckBoxRenderer.DrawCheckBox(g, CheckBoxRectangle.Location, state);
+		}
+
+		/// <summary>
+		/// Draws a classic flat box.
+		/// </summary>
+		protected void DrawSimpleCheckBox(Graphics g, bool Checked, bool hot, bool pressed)
+		{
+			ButtonState state = ButtonState.Flat;
+			if (Checked) state |= ButtonState.Checked;
+			if (pressed) state |= ButtonState.Pushed;
+			ControlPaint.DrawCheckBox(g, CheckBoxRectangle, state);
+		}
+
+		/// <summary>
 		/// Callback from Next column.
 		/// </summary>
 		/// <param name="e">A PaintEventArgs.</param>
@@ -142,7 +177,7 @@ namespace WelroNix
 		{
 			// Hot and pressed states are never passed here, so the box is always painted in its
 			// normal state.
-			DrawCheckBox( e.Graphics ,  (bool)SelectedCell.Value , false , false );
+			DrawCheckBox( e.Graphics ,  Value is bool && (bool)Value , false , false );
 		}
 	}
 }

@@ -82,6 +82,37 @@ namespace WelroNix
             set { _SkipContent = value; }
         }
 
+        /// <summary>
+        /// The font the view draws with: its own, else the grid's, else the column's.
+        /// </summary>
+        protected Font Font
+        {
+            get
+            {
+                if (FFont != null) return FFont;
+                if (FRow != null && FRow.Grid != null) return FRow.Grid.Font;
+                return FColumn == null ? null : FColumn.Font;
+            }
+        }
+
+        private Color FBackColor;
+
+        /// <summary>
+        /// The background of the cell being painted.
+        /// </summary>
+        protected Color BackColor
+        {
+            get { return FBackColor; }
+        }
+
+        /// <summary>
+        /// The index of the row of the cell the view is on, -1 for none.
+        /// </summary>
+        public int RowIndex
+        {
+            get { return FCell != null ? FCell.Location.Y : -1; }
+        }
+
         protected nxButtonState State
         {
             get { return FState; }
@@ -182,6 +213,7 @@ namespace WelroNix
         public override void OnPaint(PaintEventArgs e, Color backColor, Color foreColor, object value)
         {
             _Value = value;
+            FBackColor = backColor;
             using (SolidBrush sb = new SolidBrush(backColor))
             {
                 e.Graphics.FillRectangle(sb, ClientRectangle);

@@ -27,6 +27,19 @@ namespace WelroNix {
 		public override InxInplaceEdit CreateInplaceEdit() {
 			return new nxInplaceComboBox();
 		}
+
+		/// <summary>
+		/// The editor offers the column's items.
+		/// </summary>
+		public override void BeginEdit(InxInplaceEdit edit) {
+			base.BeginEdit(edit);
+			nxInplaceComboBox combo = edit as nxInplaceComboBox;
+			if(combo != null) {
+				combo.Items.Clear();
+				foreach(object item in FItems)
+					combo.Items.Add(item);
+			}
+		}
 		
 		public override void ReadXmlAsAttribute(XmlReader reader) {
 			base.ReadXmlAsAttribute(reader);

@@ -28,9 +28,9 @@ namespace WelroNix {
 				
 				string s = date.ToLongDateString();
 				SizeF size = e.Graphics.MeasureString(s, Font);
-				float x = 4;
+				float x = this.ClientRectangle.X + 4;
 				using(SolidBrush brush = new SolidBrush(foreColor)) {
-					e.Graphics.DrawString(s, Font, brush, x, (this.ClientRectangle.Height - size.Height) / 2);
+					e.Graphics.DrawString(s, Font, brush, x, this.ClientRectangle.Y + (this.ClientRectangle.Height - size.Height) / 2);
 				}
 			}
 		}

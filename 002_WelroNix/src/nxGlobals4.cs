@@ -419,7 +419,8 @@ namespace WelroNix
         FullRefresh = 4,
         Interactive = 8,
         NonEditable = 16,
-        Text = 32
+        Text = 32,
+        Virtual = 64
     }
 
     /// <summary>
@@ -438,7 +439,14 @@ namespace WelroNix
         Inclusion,
         Range,
         MoreThan,
-        LessThan
+        LessThan,
+        None,
+        Equal,
+        LessEqual,
+        MoreEqual,
+        Positive,
+        Negative,
+        Ignores
     }
 
     public enum nxFormulaKind
@@ -486,7 +494,8 @@ namespace WelroNix
     {
         Boxes,
         Solid,
-        Gradient
+        Gradient,
+        Contour
     }
 
     public enum nxProgressTextPosition
@@ -555,6 +564,7 @@ namespace WelroNix
     [FlagsAttribute]
     public enum nxStringFilterOptions
     {
+        FilterNone = 0,
         CaseSensitive = 1,
         ExactMatch = 2
     }

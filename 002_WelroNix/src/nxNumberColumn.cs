@@ -31,6 +31,58 @@ namespace WelroNix
         double FMinimum = 0;
         bool FSigns = true;
 
+        bool FKilosEnabled = false;
+        decimal FKiloMultiple = 1000m;
+        bool FMegasEnabled = false;
+        decimal FMegaMultiple = 1000000m;
+        string FFormat = "";
+
+        /// <summary>
+        /// The column's editor, a number editor, as the setters below keep it in step.
+        /// </summary>
+        [Browsable ( false )]
+        new public InplaceEdit InplaceEdit
+        {
+            get { return ( InplaceEdit ) base.InplaceEdit; }
+        }
+
+        /// <summary>
+        /// A .NET number format for the cells ("N2", "0.0%"); empty uses Decimals, TextBefore and
+        /// TextAfter.
+        /// </summary>
+        [DefaultValue ( "" )]
+        [Category ( "Presentation" )]
+        new public string Format
+        {
+            get { return FFormat; }
+            set { FFormat = value; InplaceEdit.Format = value; }
+        }
+
+        /// <summary>
+        /// From KiloMultiple on, the view shows the column's own text for a value.
+        /// </summary>
+        [DefaultValue ( false )]
+        [Category ( "Presentation" )]
+        public bool KilosEnabled { get { return FKilosEnabled; } set { FKilosEnabled = value; } }
+
+        [Category ( "Presentation" )]
+        public decimal KiloMultiple { get { return FKiloMultiple; } set { FKiloMultiple = value; } }
+
+        [DefaultValue ( false )]
+        [Category ( "Presentation" )]
+        public bool MegasEnabled { get { return FMegasEnabled; } set { FMegasEnabled = value; } }
+
+        [Category ( "Presentation" )]
+        public decimal MegaMultiple { get { return FMegaMultiple; } set { FMegaMultiple = value; } }
+
+        /// <summary>
+        /// The decimal separator of the current culture.
+        /// </summary>
+        protected string DecimalSeparator
+        {
+            get { return System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator; }
+        }
+
         /// <summary>
         /// Default constructor
         /// </summary>
@@ -265,11 +317,8 @@ namespace WelroNix
         /// </returns>
         public override InxInplaceEdit CreateInplaceEdit ( )
         {
-            // The helper is tied to this column, so its Format comes from this column.
-            nxValidatingDoubleHelper helper = new nxValidatingDoubleHelper ( this );
-            // With this off, a zero padded out to the decimals shows no leading sign.
-            helper.ShowSignOnZeroPadding = false;
-            InplaceEdit edit = new InplaceEdit ( helper, EmptyValue );
+            // The editor checks the typed text itself: digits, one decimal separator, a sign.
+            InplaceEdit edit = new InplaceEdit ( EmptyValue );
             // FFloat is never changed in this class, so the editor is always created as floating
             // point.
             edit.IsFloat = FFloat;
@@ -294,7 +343,7 @@ namespace WelroNix
         /// </returns>
         public override InxColumnView CreateView ( )
         {
-            return new nxColumnView ( this );
+            return new nxNumberColumnView ( );
         }
 
         /// <summary>
@@ -447,13 +496,13 @@ namespace WelroNix
                                 Negation = true;
                                 // '!' reads its operand as a range; the range checks below turn it
                                 // into More, Less or Interval.
-                                kind = nxEvalKind.Interval;
+                                kind = nxEvalKind.Range;
                                 break;
                             case ",":
                                 EvalDone = false;
                                 break;
                             case "<":
-                                kind = nxEvalKind.Less;
+                                kind = nxEvalKind.LessThan;
                                 if ( S.StartsWith ( "=" ) )
                                 {
                                     kind = nxEvalKind.LessEqual;
@@ -461,7 +510,7 @@ namespace WelroNix
                                 }
                                 break;
                             case ">":
-                                kind = nxEvalKind.More;
+                                kind = nxEvalKind.MoreThan;
                                 if ( S.StartsWith ( "=" ) )
                                 {
                                     kind = nxEvalKind.MoreEqual;
@@ -560,7 +609,7 @@ namespace WelroNix
                                 if ( j > -1 && j - j0 > 1 )
                                     eval += S.Substring ( j0, j - j0 );
                                 else
-                                    if ( kind != nxEvalKind.Interval )
+                                    if ( kind != nxEvalKind.Range )
                                         r = 0;
 
                                 if ( r > 0 )
@@ -576,20 +625,20 @@ namespace WelroNix
                                                 // With '!', "-5" (dash first) means greater than,
                                                 // and "5-" (dash last) means less than.
                                                 if ( j0 == 0 )
-                                                    kind = nxEvalKind.More;
+                                                    kind = nxEvalKind.MoreThan;
                                                 else
                                                     if ( j0 == j )
-                                                    kind = nxEvalKind.Less;
+                                                    kind = nxEvalKind.LessThan;
                                                 else
-                                                    kind = nxEvalKind.Interval;
+                                                    kind = nxEvalKind.Range;
                                             }
                                             else
                                                 if ( kind == nxEvalKind.None )
-                                                kind = nxEvalKind.Interval;
+                                                kind = nxEvalKind.Range;
 
                                             // The bounds are swapped when they are written high
                                             // first, so "10-2" becomes the interval 2..10.
-                                            if ( kind == nxEvalKind.Interval && V > double.Parse ( S.Substring ( j0 + 1, j - j0 - 1 ) ) )
+                                            if ( kind == nxEvalKind.Range && V > double.Parse ( S.Substring ( j0 + 1, j - j0 - 1 ) ) )
                                             {
                                                 v2 = V;
                                                 eval = S.Substring ( j0 + 1, j - j0 - 1 );
@@ -843,17 +892,17 @@ namespace WelroNix
                 case nxEvalKind.Equal:
                     result = v == v1;
                     break;
-                case nxEvalKind.Interval:
+                case nxEvalKind.Range:
                     // The interval is inclusive at both ends.
                     result = ( v >= v1 ) && ( v <= v2 );
                     break;
-                case nxEvalKind.Less:
+                case nxEvalKind.LessThan:
                     result = v < v1;
                     break;
                 case nxEvalKind.LessEqual:
                     result = v <= v1;
                     break;
-                case nxEvalKind.More:
+                case nxEvalKind.MoreThan:
                     result = v > v1;
                     break;
                 case nxEvalKind.MoreEqual:

@@ -17,8 +17,8 @@ namespace WelroNix {
 				// Casting with as gives null for a column that is not an nxNumberColumn, and the
 				// col members below then throw.
 				nxNumberColumn col = Column as nxNumberColumn;
-				// Parsing the text throws when the value is null or not numeric.
-				Decimal dec = Decimal.Parse(Column.Value.ToString());
+				// An empty cell counts as 0; text that is not a number throws.
+				Decimal dec = Convert.ToDecimal(Column.Value ?? 0m);
 				string s;
 				// At or above a kilo or mega multiple the column's own formatting is used;
 				// otherwise the grid's display text is kept.
@@ -31,9 +31,9 @@ namespace WelroNix {
 				}
 				SizeF size = e.Graphics.MeasureString(s, Font);
 				// Numbers are right-aligned with a 4-pixel gap.
-				float x = this.ClientRectangle.Width - size.Width - 4;
+				float x = this.ClientRectangle.Right - size.Width - 4;
 				using(SolidBrush brush = new SolidBrush(foreColor)) {
-					e.Graphics.DrawString(s, Font, brush, x, (this.ClientRectangle.Height - size.Height) / 2);
+					e.Graphics.DrawString(s, Font, brush, x, this.ClientRectangle.Y + (this.ClientRectangle.Height - size.Height) / 2);
 				}
 			}
 		}

@@ -19,6 +19,21 @@ namespace WelroNix {
 		nxProgressBarStyle FProgressStyle = nxProgressBarStyle.Solid;
 		bool FShowText = true;
 		bool FTransparent = false;
+		double fMaximum = 100;
+		string fFormatString = "{0}";
+		
+		/// <summary>
+		/// The composite format the value is shown with before its percentage, "{0}" by default.
+		/// </summary>
+		[DefaultValue("{0}")]
+		public string FormatString {
+			get {
+				return fFormatString;
+			}
+			set {
+				fFormatString = value;
+			}
+		}
 		
 		public nxProgressColumn() {
 			// The default range is 0 to 100.

@@ -33,7 +33,7 @@ namespace WelroNix {
 			g.DrawLine(new Pen(boxColor), new Point(rectBox.X, (rectBox.Y + Math.Abs(rectBox.Height) / 2) - 1), new Point(rectBox.X + rectBox.Width, (rectBox.Y + Math.Abs(rectBox.Height) / 2) - 1));
 
 			using(Brush brush = new SolidBrush(ProgressColumn.ProgressColor)) {
-				if(Column.Grid.CurrentColumn == Column && Column.Grid.CurrentRow.Index == RowIndex) {
+				if(Column.Grid.SelectedColumn == Column.Index && Column.Grid.SelectedRow == RowIndex) {
 					Color color = ColorHelper.Blend(ProgressColumn.ProgressColor, SystemColors.ActiveCaption, 0.4);
 					using(Brush brush2 = new SolidBrush(color)) {
 						g.FillRectangle(brush2, rectBox);
@@ -118,7 +118,7 @@ namespace WelroNix {
 				}
 			}
 			switch(ProgressColumn.ProgressStyle) {
-				case nxProgressBarStyle.Boxed : {
+				case nxProgressBarStyle.Boxes : {
 					// The frame covers the whole cell, not just the bar.
 					innerRect.X = this.ClientRectangle.X;
 					innerRect.Y = this.ClientRectangle.Y;

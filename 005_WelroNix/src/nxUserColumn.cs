@@ -197,7 +197,7 @@ namespace WelroNix
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public InxCell InsertCell {get{return FInsertCell;}set{try { FInsertCell=value; } catch { throw; } } }
 
-        public InxInplaceEdit InplaceEdit {get{return FInplaceEdit;}set{try { FInplaceEdit=value; } catch { throw;}}}
+        public InxInplaceEdit InplaceEdit {get{if (FInplaceEdit == null) FInplaceEdit = CreateInplaceEdit(); return FInplaceEdit;}set{try { FInplaceEdit=value; } catch { throw;}}}
 
         [Browsable(false)]
         public virtual bool IsPaintInsert { get { return Inserting; } }
@@ -919,6 +919,12 @@ namespace WelroNix
         [Browsable(false)]
         public bool ReadOnly { get { return !IsEditable(); } }
 
+        /// <summary>
+        /// Whether the column's cells may be changed: it is editable (Editing, Visible, Enabled).
+        /// </summary>
+        [Browsable(false)]
+        public bool AllowEdit { get { return IsEditable(); } }
+
         [Browsable(false)]
         public int Right { get { return Left + Width; } }
 
@@ -1046,6 +1052,38 @@ namespace WelroNix
                 else if (WrapKind == nxWrapKind.PathEllipsis) format.Trimming = StringTrimming.EllipsisPath;
                 return format;
             }
+        }
+
+        /// <summary>
+        /// The value in the column's editor while a cell of the column is edited.
+        /// </summary>
+        protected object CurrentValue {
+            get { return InplaceEdit.EditValue; }
+            set { InplaceEdit.EditValue = value; }
+        }
+
+        /// <summary>
+        /// The value of the cell the column's view is on, and its text as the column shows it.
+        /// </summary>
+        [Browsable(false)]
+        public object Value { get { return FView.Value; } }
+
+        [Browsable(false)]
+        public string DisplayText { get { return GetDisplayText(Value); } }
+
+        /// <summary>
+        /// The number of rows the grid shows.
+        /// </summary>
+        [Browsable(false)]
+        public int RowCount { get { return Grid == null ? 0 : Grid.Data.VisibleRowCount; } }
+
+        /// <summary>
+        /// The column's filter changed: FilteringChange is raised and the grid filters its rows
+        /// again.
+        /// </summary>
+        protected void DoFilterDataSorted() {
+            OnFilteringChange();
+            if (Grid != null) Grid.Filter();
         }
 
         public void InvalidateHeader() {

@@ -1,4 +1,4 @@
-using WelroNix.Languages;
+using WelroNix;
 using WelroNix.NorsaLia;
 using System;
 using System.ComponentModel;

@@ -21,7 +21,7 @@ namespace WelroNix
 			// Line breaks become spaces, so the measured size fits one line, the same way the cell
 			// is painted.
 			o = StringUtils.ReplaceCR(o.ToString(), " ");
-			return graphics.MeasureString((string)o, this.Cell.Grid.Font, 0, this.Cell.Grid.GridView.RowStringFormat).ToSize();
+			return graphics.MeasureString((string)o, this.Font, 0, this.Column.Format).ToSize();
 		}
 
 		protected override void OnPaintContent(PaintEventArgs e, Color foreColor)
@@ -36,7 +36,7 @@ namespace WelroNix
 			o = StringUtils.ReplaceCR(o.ToString(), " ");
 			using (var brush = new SolidBrush(foreColor))
 			{
-				e.Graphics.DrawString(o.ToString(), this.Cell.Grid.Font, brush, r, this.Cell.Grid.GridView.RowStringFormat);
+				e.Graphics.DrawString(o.ToString(), this.Font, brush, r, this.Column.Format);
 			}
 		}
 	}
