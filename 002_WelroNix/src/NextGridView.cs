@@ -285,6 +285,124 @@ namespace WelroNix
             get { return (nxGridView)base[index]; }
             set { base[index] = value; }
         }
+
+        /// <summary>
+        /// Adds a new report view and returns its index.
+        /// </summary>
+        public int AddNew()
+        {
+            Add(new nxReportGridView());
+            return Count - 1;
+        }
+
+        /// <summary>
+        /// Replaces the views with those of an XML file written by SaveXmlFile.
+        /// </summary>
+        public void LoadXmlFile(string fileName)
+        {
+            System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+            document.Load(fileName);
+            Clear();
+            foreach (System.Xml.XmlElement element in document.DocumentElement.SelectNodes("View"))
+            {
+                nxGridView view = CreateView(element.GetAttribute("Type"));
+                foreach (System.Xml.XmlAttribute attribute in element.Attributes)
+                    if (attribute.Name != "Type")
+                        SetProperty(view, attribute.Name, attribute.Value);
+                Add(view);
+            }
+        }
+
+        /// <summary>
+        /// Writes each view's type and the values of its settable properties as an XML file.
+        /// </summary>
+        public void SaveXmlFile(string fileName)
+        {
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(fileName, new System.Xml.XmlWriterSettings() { Indent = true }))
+            {
+                writer.WriteStartElement("Views");
+                for (int i = 0; i < Count; i++)
+                {
+                    writer.WriteStartElement("View");
+                    writer.WriteAttributeString("Type", this[i].GetType().FullName);
+                    foreach (PropertyDescriptor property in StoredProperties(this[i]))
+                        writer.WriteAttributeString(property.Name, property.Converter.ConvertToInvariantString(property.GetValue(this[i])));
+                    writer.WriteEndElement();
+                }
+                writer.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Replaces the views with those of a file written by SaveBinaryFile.
+        /// </summary>
+        public void LoadBinaryFile(string fileName)
+        {
+            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName)))
+            {
+                Clear();
+                int count = reader.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    nxGridView view = CreateView(reader.ReadString());
+                    int properties = reader.ReadInt32();
+                    for (int j = 0; j < properties; j++)
+                    {
+                        string name = reader.ReadString();
+                        SetProperty(view, name, reader.ReadString());
+                    }
+                    Add(view);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the same as SaveXmlFile: the count of views, then for each its type and its
+        /// properties as name and value strings.
+        /// </summary>
+        public void SaveBinaryFile(string fileName)
+        {
+            using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(System.IO.File.Create(fileName)))
+            {
+                writer.Write(Count);
+                for (int i = 0; i < Count; i++)
+                {
+                    writer.Write(this[i].GetType().FullName);
+                    System.Collections.Generic.List<PropertyDescriptor> properties = StoredProperties(this[i]);
+                    writer.Write(properties.Count);
+                    foreach (PropertyDescriptor property in properties)
+                    {
+                        writer.Write(property.Name);
+                        writer.Write(property.Converter.ConvertToInvariantString(property.GetValue(this[i])));
+                    }
+                }
+            }
+        }
+
+        private static nxGridView CreateView(string typeName)
+        {
+            Type type = typeof(nxGridView).Assembly.GetType(typeName, true);
+            return (nxGridView)Activator.CreateInstance(type);
+        }
+
+        private static void SetProperty(nxGridView view, string name, string value)
+        {
+            PropertyDescriptor property = TypeDescriptor.GetProperties(view)[name];
+            if ((property != null) && !property.IsReadOnly)
+                property.SetValue(view, property.Converter.ConvertFromInvariantString(value));
+        }
+
+        /// <summary>
+        /// The browsable properties of view that can be set and written as text.
+        /// </summary>
+        private static System.Collections.Generic.List<PropertyDescriptor> StoredProperties(nxGridView view)
+        {
+            System.Collections.Generic.List<PropertyDescriptor> result = new System.Collections.Generic.List<PropertyDescriptor>();
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(view, new Attribute[] { BrowsableAttribute.Yes }))
+                if (!property.IsReadOnly && property.Converter.CanConvertTo(typeof(string)) && property.Converter.CanConvertFrom(typeof(string)))
+                    result.Add(property);
+            return result;
+        }
     }
     #endregion
 

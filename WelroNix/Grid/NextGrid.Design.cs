@@ -15,8 +15,231 @@ namespace WelroNix
     /// </summary>
     public partial class NextGrid
     {
+        private bool fAddDefaultColumns = false;
+        private bool fAutoGenerateColumns = false;
         private Color fCaptionColor = Color.Empty;
+        private nxGridRow fDefaultRow = new nxGridRow();
         private nxSlides fSlides;
+
+        /// <summary>
+        /// Set when a view is added to a grid without columns: the grid then gets one text
+        /// column.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool AddDefaultColumns
+        {
+            get { return fAddDefaultColumns; }
+            set
+            {
+                fAddDefaultColumns = value;
+                if (value && fColumns.Count == 0)
+                    fColumns.Add(new nxTextColumn("Column1"));
+            }
+        }
+
+        /// <summary>
+        /// With it set, a row added with more values than there are columns adds text columns for
+        /// the values left over.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool AutoGenerateColumns
+        {
+            get { return fAutoGenerateColumns; }
+            set { fAutoGenerateColumns = value; }
+        }
+
+        /// <summary>
+        /// The row whose settings the rows added from now on take (its Height).
+        /// </summary>
+        [Browsable(false)]
+        public nxGridRow DefaultRow
+        {
+            get { return fDefaultRow; }
+        }
+
+        /// <summary>
+        /// Whether the grid fills its parent.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool DockInParent
+        {
+            get { return Dock == DockStyle.Fill; }
+            set { Dock = value ? DockStyle.Fill : DockStyle.None; }
+        }
+
+        /// <summary>
+        /// The colour of the lines between cells, as GridLinesColor.
+        /// </summary>
+        [Browsable(false)]
+        public Color GridColor
+        {
+            get { return GridLinesColor; }
+            set { GridLinesColor = value; }
+        }
+
+        /// <summary>
+        /// The selected cell first, then the cells marked selected.
+        /// </summary>
+        [Browsable(false)]
+        public System.Collections.IList SelectedCells
+        {
+            get
+            {
+                System.Collections.ArrayList result = new System.Collections.ArrayList();
+                nxGridCell current = fData[fData.SelectedColumn, fData.SelectedRow];
+                if (current != null)
+                    result.Add(current);
+                foreach (nxGridRow row in fData)
+                    foreach (nxGridCell cell in row.Cells)
+                        if (cell.Selected && cell != current)
+                            result.Add(cell);
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// The columns and the cell values as XML; setting it replaces both.
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string Xml
+        {
+            get
+            {
+                StringWriter text = new StringWriter();
+                using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings() { OmitXmlDeclaration = true }))
+                {
+                    writer.WriteStartElement("NextGrid");
+                    writer.WriteStartElement("Columns");
+                    foreach (nxUserColumn column in fColumns)
+                    {
+                        writer.WriteStartElement("Column");
+                        writer.WriteAttributeString("Type", column.GetType().FullName);
+                        column.WriteXmlAsAttribute(writer);
+                        column.WriteXmlAsElement(writer);
+                        writer.WriteEndElement();
+                    }
+                    writer.WriteEndElement();
+                    writer.WriteStartElement("Rows");
+                    foreach (nxGridRow row in fData)
+                    {
+                        writer.WriteStartElement("Row");
+                        foreach (nxGridCell cell in row.Cells)
+                            writer.WriteElementString("Cell", Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
+                        writer.WriteEndElement();
+                    }
+                    writer.WriteEndElement();
+                    writer.WriteEndElement();
+                }
+                return text.ToString();
+            }
+            set
+            {
+                BeginUpdate();
+                try
+                {
+                    fRows.Clear();
+                    fColumns.Clear();
+                    XmlDocument document = new XmlDocument();
+                    document.LoadXml(value);
+                    foreach (XmlElement element in document.DocumentElement.SelectNodes("Columns/Column"))
+                    {
+                        nxUserColumn column = (nxUserColumn)Activator.CreateInstance(typeof(NextGrid).Assembly.GetType(element.GetAttribute("Type"), true));
+                        using (XmlReader reader = new XmlNodeReader(element))
+                        {
+                            reader.MoveToContent();
+                            column.ReadXmlAsAttribute(reader);
+                            if (!reader.IsEmptyElement)
+                            {
+                                reader.Read();
+                                while (reader.NodeType != XmlNodeType.EndElement && !reader.EOF)
+                                {
+                                    if (reader.NodeType == XmlNodeType.Element)
+                                        column.ReadXmlAsElement(reader);
+                                    reader.Skip();
+                                }
+                            }
+                        }
+                        fColumns.Add(column);
+                    }
+                    foreach (XmlElement element in document.DocumentElement.SelectNodes("Rows/Row"))
+                    {
+                        XmlNodeList cells = element.SelectNodes("Cell");
+                        object[] values = new object[cells.Count];
+                        for (int i = 0; i < values.Length; i++)
+                            values[i] = CellValueFromText(i, cells[i].InnerText);
+                        fRows.Add(values);
+                    }
+                }
+                finally
+                {
+                    EndUpdate();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The value text stands for in column index: converted to the column's value type when
+        /// that type reads text, otherwise the text itself.
+        /// </summary>
+        private object CellValueFromText(int index, string text)
+        {
+            if (text.Length == 0)
+                return null;
+            if (!fColumns.Exists(index) || fColumns[index].ValueType == typeof(object))
+                return text;
+            TypeConverter converter = TypeDescriptor.GetConverter(fColumns[index].ValueType);
+            try
+            {
+                return converter.CanConvertFrom(typeof(string)) ? converter.ConvertFromInvariantString(text) : text;
+            }
+            catch (Exception e) when (e is FormatException || e is NotSupportedException || e.InnerException is FormatException)
+            {
+                return text;
+            }
+        }
+
+        /// <summary>
+        /// Widens the last visible column so that the columns fill the grid's width.
+        /// </summary>
+        public void AdjustColumns()
+        {
+            int free = ClientSize.Width - 2 * fBorderWidth - (VertScrollBar.Visible ? VertScrollBar.Width : 0) - ContentWidth();
+            for (int i = fColumns.Count - 1; i >= 0; i--)
+            {
+                if (fColumns[i].Visible)
+                {
+                    if (free > 0)
+                        fColumns[i].Width = fColumns[i].Width + free;
+                    break;
+                }
+            }
+            UpdateScrollBars();
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Removes the row at index.
+        /// </summary>
+        public void RemoveAt(int index)
+        {
+            fRows.RemoveAt(index);
+        }
+
+        /// <summary>
+        /// Brings the grid back in line with its views after they were edited: a grid whose view
+        /// was removed shows its first view, or a new report view.
+        /// </summary>
+        public void ResetClass()
+        {
+            if (fActiveView == null || !fViews.Contains(fActiveView))
+            {
+                fActiveView = null;
+                View = fViews.Count > 0 ? fViews[0] : new nxReportGridView();
+            }
+            UpdateScrollBars();
+            Invalidate();
+        }
 
         /// <summary>
         /// Colour of the header and footer bands of the list, icon and slide views; empty leaves

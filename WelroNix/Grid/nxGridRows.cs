@@ -11,7 +11,6 @@ namespace WelroNix
     public class nxGridRows : IList
     {
         private readonly NextGrid fGrid;
-        private int fDefaultSize = 16;
 
         public nxGridRows(NextGrid grid)
         {
@@ -24,12 +23,12 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Height of the rows added from now on.
+        /// Height of the rows added from now on: the height of the grid's DefaultRow.
         /// </summary>
         public int DefaultSize
         {
-            get { return fDefaultSize; }
-            set { fDefaultSize = value; }
+            get { return fGrid.DefaultRow.Height; }
+            set { fGrid.DefaultRow.Height = value; }
         }
 
         public nxGridRow this[int index]
@@ -56,6 +55,9 @@ namespace WelroNix
         /// </summary>
         public nxGridRow Add(params object[] values)
         {
+            if (fGrid.AutoGenerateColumns)
+                while (fGrid.Columns.Count < values.Length)
+                    fGrid.Columns.Add(new nxTextColumn("Column" + (fGrid.Columns.Count + 1)));
             nxGridRow row = new nxGridRow();
             row.Fill(values);
             Add(row);
@@ -109,7 +111,7 @@ namespace WelroNix
 
         private void Prepare(nxGridRow row)
         {
-            row.Height = fDefaultSize;
+            row.Height = DefaultSize;
             while (row.Cells.Count < fGrid.Columns.Count)
                 row.Cells.Add(new nxGridCell(row.Cells, null));
         }
