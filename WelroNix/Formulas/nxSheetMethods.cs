@@ -60,7 +60,7 @@ namespace WelroNix
 
 		static object GridValue(NextGrid grid, int x, int y)
 		{
-			nxGridCell cell = grid.Data[y, x];
+			nxGridCell cell = grid.Data[x, y];
 			return cell != null ? cell.Value : null;
 		}
 	}
