@@ -147,6 +147,11 @@ namespace WelroNix
 		/// </summary>
 		bool AllowEdit { get; }
 
+		/// <summary>
+		/// The column's header.
+		/// </summary>
+		nxColumnHeader Header { get; }
+
 		bool IncrementalSearch { get; set; }
 
 		int Index { get; set; }

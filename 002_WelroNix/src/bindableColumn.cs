@@ -63,7 +63,7 @@ namespace WelroNix {
         [DefaultValue("{bof}")]
         public string BofMsg {
             get { return unboundValue as string; }
-            set { unboundValue = value; Invalidate(); }
+            set { unboundValue = value; Refresh(); }
         }
         /// <summary>
         /// Provides the BindingContext used to access the Bound Component
@@ -88,7 +88,7 @@ namespace WelroNix {
         [DefaultValue("{eof}")]
         public string EofMsg {
             get { return eofMsg; }
-            set { eofMsg = value; Invalidate(); }
+            set { eofMsg = value; Refresh(); }
         }
         string eofMsg;
         /// <summary>
@@ -97,7 +97,7 @@ namespace WelroNix {
         [DefaultValue("{Null}")]
         public string NullMsg {
             get { return nullMsg; }
-            set { nullMsg = value; Invalidate(); }
+            set { nullMsg = value; Refresh(); }
         }
         string nullMsg;
         /// <summary>
@@ -106,7 +106,7 @@ namespace WelroNix {
         [DefaultValue("{unbound}")]
         public string UnboundMsg {
             get { return unboundMsg; }
-            set { unboundMsg = value; Invalidate(); }
+            set { unboundMsg = value; Refresh(); }
         }
         string unboundMsg;
         string displayText;
@@ -153,10 +153,10 @@ namespace WelroNix {
         public override string GetDisplayText(object value) {
             // A non-empty displayText is returned first. Otherwise the value argument is ignored,
             // and the text is built from unboundValue.
-            if (!nxUnicode.IsNullOrEmpty(displayText))
+            if (!string.IsNullOrEmpty(displayText))
                 return displayText;
-            if (nxUnicode.IsOfType(this.unboundValue, this.nullMsg)) return nxModule.GetResString("nxCol_UnboundMsg");
-            if (nxUnicode.IsOfType(this.unboundValue, this.unboundMsg)) return nxModule.GetResString("nxCol_NullMsg");
+            if (nxUnicode.IsOfType(this.unboundValue, this.nullMsg)) return nxModule.GetResString("nxCol_NullMsg");
+            if (nxUnicode.IsOfType(this.unboundValue, this.unboundMsg)) return nxModule.GetResString("nxCol_UnboundMsg");
             return base.GetDisplayText(this.unboundValue);
         }
         /// <summary>
@@ -235,15 +235,15 @@ namespace WelroNix {
         /// <param name="e"></param>
         /// <param name="foreColor"></param>
         protected override void OnPaintContent(PaintEventArgs e, Color foreColor) {
-            // The content is inset horizontally on both sides. For example, with a ContentXMargin
-            // of 3 and a width of 100, the text gets 94 pixels.
+            // The content is inset horizontally on both sides, as in nxColumnView: with a width of
+            // 100, the text gets 96 pixels.
             Rectangle rect = ClientRectangle;
-            rect.Inflate(-VisualParams.ContentXMargin, 0);
+            rect.Inflate(-2, 0);
             // A null value paints as empty text, not as any of the message strings.
             object value = Column.GetColumnValue(null);
             string text;
             if (value == null) text = string.Empty; else text = value.ToString();
-            vlMeasurePaint(e.Graphics, rect, text, Font, TextFormat, foreColor, TextAlign, ContentRightToLeft == RightToLeft.Yes, ellipsis, vlIsClippedBy(e.Graphics, rect, text, Font, TextFormat));
+            using (SolidBrush brush = new SolidBrush(foreColor)) e.Graphics.DrawString(text, Font, brush, rect, Column.Format);
         }
     }
 }

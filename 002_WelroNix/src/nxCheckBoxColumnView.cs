@@ -134,13 +134,8 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// The grid of the column, and its selected cell, which a click or the space bar toggles.
+		/// The selected cell of the grid, which a click or the space bar toggles.
 		/// </summary>
-		protected NextGrid Grid
-		{
-			get { return Column.Grid; }
-		}
-
 		protected nxGridCell SelectedCell
 		{
 			get { return Grid.Data[Grid.SelectedColumn, Grid.SelectedRow]; }

@@ -19,6 +19,18 @@ namespace WelroNix
 		{
 		}
 
+		private nxSortIconPosition fSortIconPosition = nxSortIconPosition.None;
+
+		/// <summary>
+		/// Gets or sets the sides of the header that show the sort icon.
+		/// </summary>
+		[DefaultValue( nxSortIconPosition.None )]
+		public nxSortIconPosition SortIconPosition
+		{
+			get { return fSortIconPosition; }
+			set { fSortIconPosition = value; Change(nxColumnArea.Header); }
+		}
+
 		/// <summary>
 		/// Returns null
 		/// </summary>

@@ -98,6 +98,14 @@ namespace WelroNix
         private Color FBackColor;
 
         /// <summary>
+        /// The grid of the view's column, null while the column is in no grid.
+        /// </summary>
+        protected NextGrid Grid
+        {
+            get { return FColumn == null ? null : FColumn.Grid; }
+        }
+
+        /// <summary>
         /// The background of the cell being painted.
         /// </summary>
         protected Color BackColor

@@ -587,13 +587,16 @@ namespace WelroNix
     {
         None,
         IfLarger,
-        Always
+        Always,
+        Percentage
     }
 
     public enum nxYAxisScalingValue
     {
         None,
-        Always
+        Always,
+        Max,
+        Percentage
     }
 
     public enum NxDropDownAnchor

@@ -194,7 +194,7 @@ namespace WelroNix {
         public override InxColumnView CreateView() {
             // Drawing of the spark line is done entirely by the view, which reads the color and
             // visibility settings below.
-            return new nxSparkLineView();
+            return new nxSparkLineColumnView();
         }
         /// <summary>
         /// Overriden. Reads the view from an xml file
@@ -206,64 +206,64 @@ namespace WelroNix {
             // WriteXmlAsAttribute and WriteXmlAsElement exactly. Any attribute that is missing or
             // empty leaves the current property value untouched.
             string cls = reader.GetAttribute("koord");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 // Colors are stored as the signed int from ToArgb, which round-trips through
                 // FromArgb including alpha. For example, opaque Color.Red is 0xFFFF0000, which is
                 // stored as -65536. A non-numeric value makes int.Parse throw.
                 AverageColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("preispos");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 LineColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("prelaender");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 LineEndColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("intabstand");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 // Margin is a byte, so a stored value outside 0 to 255 makes byte.Parse throw an
                 // OverflowException.
                 Margin = byte.Parse(cls);
             }
             cls = reader.GetAttribute("farbemax");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 this.MaxColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("farbemin");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 MinColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("durchschvisib");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 // bool.Parse accepts "True" and "False" in any case, which matches what
                 // bool.ToString writes. Any other text throws.
                 ShowAverage = bool.Parse(cls);
             }
             cls = reader.GetAttribute("maxpreissichtsir");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 ShowMaxValue = bool.Parse(cls);
             }
             cls = reader.GetAttribute("minpreissichtsir");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 ShowMinValue = bool.Parse(cls);
             }
             cls = reader.GetAttribute("axeaufgesichtsir");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 ShowXAxis = bool.Parse(cls);
             }
             cls = reader.GetAttribute("axefarbe");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 XAxisColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("xaxeskala");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 // Enum names are matched without regard to case, and they come from
                 // XAxisScaling.ToString. Renaming an enum member breaks files saved earlier.
                 XAxisScaling = (nxXAxisScalingValue)Enum.Parse(typeof(nxXAxisScalingValue), cls, true);
             }
             cls = reader.GetAttribute("yaxeskala");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 YAxisScaling = (nxYAxisScalingValue)Enum.Parse(typeof(nxYAxisScalingValue), cls, true);
             }
         }
@@ -276,55 +276,55 @@ namespace WelroNix {
             // readers must be made in the other.
             base.ReadXmlAsElement(reader);
             string cls = reader.GetAttribute("koord");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 AverageColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("preispos");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 LineColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("prelaender");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 LineEndColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("intabstand");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 Margin = byte.Parse(cls);
             }
             cls = reader.GetAttribute("farbemax");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 MaxColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("farbemin");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 MinColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("durchschvisib");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 ShowAverage = bool.Parse(cls);
             }
             cls = reader.GetAttribute("maxpreissichtsir");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 ShowMaxValue = bool.Parse(cls);
             }
             cls = reader.GetAttribute("minpreissichtsir");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 ShowMinValue = bool.Parse(cls);
             }
             cls = reader.GetAttribute("axeaufgesichtsir");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 ShowXAxis = bool.Parse(cls);
             }
             cls = reader.GetAttribute("axefarbe");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 XAxisColor = Color.FromArgb(int.Parse(cls, System.Globalization.NumberStyles.Integer));
             }
             cls = reader.GetAttribute("xaxeskala");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 XAxisScaling = (nxXAxisScalingValue)Enum.Parse(typeof(nxXAxisScalingValue), cls, true);
             }
             cls = reader.GetAttribute("yaxeskala");
-            if (!nxString.IsNullOrEmpty(cls)) {
+            if (!string.IsNullOrEmpty(cls)) {
                 YAxisScaling = (nxYAxisScalingValue)Enum.Parse(typeof(nxYAxisScalingValue), cls, true);
             }
         }

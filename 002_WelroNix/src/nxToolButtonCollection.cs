@@ -50,8 +50,8 @@ namespace WelroNix
         /// </param>
         protected void OnButtonChanged ( object sender, EventArgs e )
         {
-            // false limits the repaint to the toolbar itself and leaves its child controls alone.
-            FToolbar.Invalidate ( false );
+            // Only the changed button is repainted.
+            FToolbar.InvalidateButton ( ( nxToolButton ) sender );
         }
     }
 }

@@ -293,6 +293,26 @@ namespace WelroNix
             writer.WriteElementString("XAxisColor", this.FXAxisColor.ToArgb().ToString());
         }
         /// <summary>
+        /// The colour stored in attribute name as its ARGB value; Color.Empty when there is none.
+        /// </summary>
+        private static Color GetAttrAsColor(XmlReader reader, string name)
+        {
+            string s = reader.GetAttribute(name);
+            return string.IsNullOrEmpty(s) ? Color.Empty : Color.FromArgb(int.Parse(s, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// The colour stored as the ARGB value in the element name that the reader stands on, which
+        /// it then reads past; Color.Empty when the reader is on another element.
+        /// </summary>
+        private static Color GetElementDataAsColor(XmlReader reader, string name)
+        {
+            if (!reader.IsStartElement(name))
+                return Color.Empty;
+            return Color.FromArgb(reader.ReadElementContentAsInt());
+        }
+
+        /// <summary>
         /// Populates a histogram from a series of values (int[]).
         /// </summary>
         /// <param name="values">The values.</param>

@@ -34,7 +34,11 @@ namespace WelroNix
         /// <param name="foreColor">The text color of the cell.</param>
         protected override void OnPaintContent(PaintEventArgs e, Color foreColor)
         {
+            // The bars are laid out from the content's top left corner.
+            System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+            e.Graphics.TranslateTransform(this.ContentRectangle.X, this.ContentRectangle.Y);
             this.DrawHistogram(e.Graphics, this.Value, foreColor);
+            e.Graphics.Restore(state);
         }
         /// <summary>
         /// Gets values at pos.
@@ -57,10 +61,10 @@ namespace WelroNix
             // different bar than the one under the pointer.
             int scaleWidth = this.HistogramColumn.ShowXAxis ? nxCommonUtilities.ScaleElement(this.Column.Grid, 20) : 0;
             int LeftIndent = ((this.Column.Header.SortIconPosition == nxSortIconPosition.Left || this.Column.Header.SortIconPosition == nxSortIconPosition.Both) ? nxCommonUtilities.ScaleElement(this.Column.Grid, 32) : 0);
-            int histHeight = this.ContentBounds.Height - scaleWidth, histWt = this.ContentBounds.Width - LeftIndent;
+            int histHeight = this.ContentRectangle.Height - scaleWidth, histWt = this.ContentRectangle.Width - LeftIndent;
             if (this.Column.Header.SortIconPosition == nxSortIconPosition.Right || this.Column.Header.SortIconPosition == nxSortIconPosition.Both)
                 histWt -= nxCommonUtilities.ScaleElement(this.Column.Grid, 32);
-            location = new Point(location.X - this.Bounds.Left - LeftIndent, location.Y - this.Bounds.Top);
+            location = new Point(location.X - this.ClientRectangle.Left - LeftIndent, location.Y - this.ClientRectangle.Top);
             float start = 0, finish;
             // Bar width example: content width 130, no sort icon, margin 2, spacing 1, 10 values
             // gives histWidth 130-10-4 = 116 and step 11.6.
@@ -105,7 +109,7 @@ namespace WelroNix
             // pixels on each side that has a sort icon.
             int scaleWidth = this.HistogramColumn.ShowXAxis ? nxCommonUtilities.ScaleElement(this.Column.Grid, 20) : 0;
             int LeftIndent = ((this.Column.Header.SortIconPosition == nxSortIconPosition.Left || this.Column.Header.SortIconPosition == nxSortIconPosition.Both) ? nxCommonUtilities.ScaleElement(this.Column.Grid, 32) : 0);
-            int histHeight = this.ContentBounds.Height - scaleWidth, histWt = this.ContentBounds.Width-LeftIndent;
+            int histHeight = this.ContentRectangle.Height - scaleWidth, histWt = this.ContentRectangle.Width-LeftIndent;
             if (this.Column.Header.SortIconPosition == nxSortIconPosition.Right || this.Column.Header.SortIconPosition == nxSortIconPosition.Both)
                 histWt -= nxCommonUtilities.ScaleElement(this.Column.Grid, 32);
             float start = 0, finish;
@@ -119,7 +123,7 @@ namespace WelroNix
                 // The gradient runs from the bottom-left of the cell to the top of the current
                 // bar's left edge, so each bar is shaded differently. A brush is created and
                 // disposed per bar.
-                using (Brush brush = new LinearGradientBrush(new PointF(0, this.Bounds.Bottom), new PointF(start + histLeft, 0), this.HistogramColumn.StartColor, this.HistogramColumn.EndColor))
+                using (Brush brush = new LinearGradientBrush(new PointF(0, this.ClientRectangle.Bottom), new PointF(start + histLeft, 0), this.HistogramColumn.StartColor, this.HistogramColumn.EndColor))
                 {
                     // Height is histHeight*(val-min)/spread. The top edge is histHeight minus that
                     // height, so bars grow upward from the axis strip.
@@ -258,7 +262,7 @@ namespace WelroNix
         public virtual void OnMouseMove(MouseEventArgs e)
         {
             // No tooltip is shown while the grid is in the designer.
-            if (this.Column.Grid.DesignMode)
+            if (this.Column.Grid.Site != null && this.Column.Grid.Site.DesignMode)
                 return;
             // NaN covers a missing value, an empty array and a point between bars, and leaves the
             // current tooltip unchanged.
