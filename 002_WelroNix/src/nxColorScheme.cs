@@ -159,7 +159,7 @@ namespace WelroNix
                     return ButtonFacesPressed;
                 case nxColorSchemeComponents.ButtonFaceSelected:
                     return ButtonFacesSelected;
-                case nxColorSchemeComponents.Dividers:
+                case nxColorSchemeComponents.Divider:
                     return Dividers;
                 case nxColorSchemeComponents.ForeColor:
                     return ForeColors;

@@ -298,6 +298,7 @@ namespace WelroNix
     [FlagsAttribute]
     public enum nxButtonState
     {
+        Normal = 0,
         Hot = 1,
         Pressed = 2,
         Checked = 4
@@ -374,7 +375,8 @@ namespace WelroNix
         MenuPressed,
         Highlight,
         Menu,
-        Text
+        Text,
+        None
     }
 
     public enum nxColumnArea

@@ -83,11 +83,11 @@ namespace WelroNix.NextCollection
 		{
 			switch (TextTransform)
 			{
-				case nxTextTransform.LowerCase:
+				case nxTextTransform.Lowercase:
 					return s.ToLower();
 				case nxTextTransform.None:
 					return s;
-				case nxTextTransform.UpperCase:
+				case nxTextTransform.Uppercase:
 					return s.ToUpper();
 			}
 			return s;

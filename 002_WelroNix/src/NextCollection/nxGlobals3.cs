@@ -14,14 +14,16 @@ namespace WelroNix.NextCollection
     public enum nxFlipButtonStyle
     {
         Square,
-        Triangle
+        Triangle,
+        Circle
     }
 
     public enum nxFlipHeaderStyle
     {
         Solid,
         VertGradient,
-        VertGradientInverted
+        VertGradientInverted,
+        Gradient
     }
 
     public enum nxHeaderLayout
@@ -75,6 +77,7 @@ namespace WelroNix.NextCollection
     {
         Button,
         Header,
-        None
+        None,
+        Both
     }
 }

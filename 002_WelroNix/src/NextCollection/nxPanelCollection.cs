@@ -183,5 +183,29 @@ namespace WelroNix.NextCollection
 			if (handler != null)
 				handler(this, e);
 		}
+
+		/// <summary>
+		/// The glyph the designer shows in the corner of a hidden collection; none by default.
+		/// </summary>
+		public static Image GlyphImage { get; set; }
+
+		/// <summary>
+		/// Selects the panel at that position in Panels and returns it; throws like SelectedIndex
+		/// for a position out of range.
+		/// </summary>
+		public nxPanel SelectPanel(int index)
+		{
+			SelectedIndex = index;
+			return SelectedPanel;
+		}
+
+		/// <summary>
+		/// Removes the selected panel; the first remaining panel becomes the selection.
+		/// </summary>
+		public void Delete()
+		{
+			if (fSelectedPanel != null)
+				Controls.Remove(fSelectedPanel);
+		}
 	}
 }

@@ -198,7 +198,7 @@ namespace WelroNix
 				[TypeConverter(typeof(nxSelectedPanelConverter))]
 				public nxPanel SelectedPanel
 				{
-					get { return HostControl.ActivePanel; }
+					get { return HostControl.SelectedPanel; }
 					set
 					{
 						if (value is nxPanel)
@@ -214,7 +214,7 @@ namespace WelroNix
 								nxPanel panel = panels[0] as nxPanel;
 								panel.BringToFront();
 								//
-								propPD = TypeDescriptor.GetProperties(HostControl)["ActivePanel"];
+								propPD = TypeDescriptor.GetProperties(HostControl)["SelectedPanel"];
 								propPD.SetValue(HostControl, panel);
 							}
 						}

@@ -78,7 +78,7 @@ namespace WelroNix.NextCollection
 			{
 				nxFlipPanel srcctl = (nxFlipPanel)this.Component;
 				//
-				using (Pen lineColor = new Pen(srcctl.LineColor, 2))
+				using (Pen lineColor = new Pen(srcctl.DividerLineColor, 2))
 				{
 					//
 					using (Pen scanner = new Pen(srcctl.HighlightColor, 2))
