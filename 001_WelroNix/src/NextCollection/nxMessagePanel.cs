@@ -210,7 +210,7 @@ namespace WelroNix.NextCollection
 				rect.Size = new Size(this.Width, (_VertSpacing * 2) + (int)_CaptionFont.GetHeight());
 				size = e.Graphics.MeasureString(_Caption, _CaptionFont, rect.Width, StringFormat.GenericTypographic).ToSize();
 				rect.Inflate(-_VertSpacing, -_VertSpacing);
-				e.Graphics.DrawString(_Caption, _CaptionFont, new SolidBrush(color), rect, new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoWrap));
+				e.Graphics.DrawString(_Caption, _CaptionFont, new SolidBrush(color), rect, new StringFormat(StringFormatFlags.NoWrap));
 			}
 			
 			if(_Separator == true)

@@ -183,6 +183,7 @@ namespace WelroNix.NextCollection
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{	
+			e.Graphics.FillRectangle(new SolidBrush(this.BackColor), ClientRectangle);
 			Point r1 = this.ContentLocation;
 			Size s = this.ContentSize;
 			Rectangle rectangle = new Rectangle(r1, s);
