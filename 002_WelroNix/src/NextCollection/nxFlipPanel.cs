@@ -106,14 +106,20 @@ namespace WelroNix.NextCollection
 						|| this.ToggleArea == nxToggleArea.Button && ((GetButtonRect().Contains(e.X,e.Y)))
 						||  this.ToggleArea == nxToggleArea.Both && ((GetButtonRect().Contains(e.X,e.Y)) || GetHeaderRect().Contains(e.X,e.Y))) {
 						HeaderState = nxButtonState.Pressed;
+						// _Flipping holds until the mouse is released, so OnMouseUp and OnResize
+						// leave this toggle alone.
+						_Flipping = true;
 						// Records the height to restore later. An expanded panel first shrinks to
 						// the header height, then Flip hides the content again and clears the
 						// flag.
-						_FullHeight = Height;
+						// A collapsed panel gets its recorded height back.
+						if (_Expanded) _FullHeight = Height;
 						if (_Expanded) {
 							FlipContent.Hide();
 							Height = HeaderHeight;
 						}
+						else
+							Height = _FullHeight;
 						Flip();
 					}
 					else {
@@ -139,6 +145,7 @@ namespace WelroNix.NextCollection
 						Expanded = false;
 					}
 				}
+				_Flipping = false;
 			}
 		}
 
@@ -271,10 +278,10 @@ namespace WelroNix.NextCollection
 
 		protected override void OnResize(EventArgs e)
 		{
-			// Only resizes made while expanded update the height to restore. Nothing is tracked
-			// before the first toggle.
+			// Only resizes made while expanded update the height to restore, not those of a
+			// toggle. Nothing is tracked before the first toggle.
 			if ( _FullHeight != 0 ) {
-				if ( Expanded )
+				if ( Expanded && !_Flipping )
 					_FullHeight = Height;
 			}
 			base.OnResize(e);
