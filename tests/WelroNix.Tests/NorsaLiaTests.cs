@@ -73,3 +73,54 @@ namespace WelroNix.Tests
         }
     }
 }
+
+namespace WelroNix.Tests
+{
+    using System;
+    using System.ComponentModel;
+    using System.Windows.Forms;
+
+    public class MouseGestureTests
+    {
+        [Fact]
+        public void RecognizerReadsADrawnStrokeAsItsGesture()
+        {
+            using (Control target = new Control())
+            using (nxMouseGestureRecognizer recognizer = new nxMouseGestureRecognizer(target))
+            {
+                nxMouseGestureEventArgs gesture = null;
+                recognizer.OnMouseGesture += (sender, args) => gesture = args;
+
+                // A stroke drawn upwards: pressed at (200, 300), released at (210, 100).
+                Cursor.Position = new Point(200, 300);
+                Message down = Message.Create(target.Handle, Consts.WM_LBUTTONDOWN, (IntPtr)1, IntPtr.Zero);
+                recognizer.PreFilterMessage(ref down);
+                Cursor.Position = new Point(210, 100);
+                Message up = Message.Create(target.Handle, Consts.WM_LBUTTONUP, IntPtr.Zero, IntPtr.Zero);
+                recognizer.PreFilterMessage(ref up);
+
+                Assert.NotNull(gesture);
+                Assert.Equal(new Point(10, 200), gesture.Delta);
+                Assert.Equal(nxMouseGestures.Up, gesture.Gesture);
+            }
+        }
+    }
+
+    public class NameCreationServiceTests
+    {
+        [Fact]
+        public void NewComponentsAreNamedUniquely()
+        {
+            nxNameCreationService names = new nxNameCreationService();
+            using (Container container = new Container())
+            {
+                container.Add(new Component(), "nxPanel1");
+
+                string name = names.CreateName(container, typeof(NextCollection.nxPanel));
+                Assert.Equal("nxPanel2", name);
+                container.Add(new Component(), name);
+                Assert.Equal("nxPanel3", names.CreateName(container, typeof(NextCollection.nxPanel)));
+            }
+        }
+    }
+}
