@@ -17,7 +17,7 @@ namespace WelroNix
     /// <seealso cref="WelroNix.InxFontPickerProperties" />
     [ToolboxBitmapAttribute(typeof(nxTextBox), "Resources.Icons.nxFontPickerControl.bmp")]
     [ToolboxItem(true)]
-    public class nxFontPickerControl : nxBasePickerControl, InxFontPickerProperties
+    public class nxFontPickerControl : nxBasePickerControl, InxFontPickerProperties, IInxPickerControl<Font>
     {
         #region Members
 
@@ -389,22 +389,22 @@ namespace WelroNix
             this.nxPromptLabel1.Location = new System.Drawing.Point(8, 8);
             this.nxPromptLabel1.Size = new System.Drawing.Size(184, 16);
             this.nxPromptLabel1.Text = "Font Name";
-            this.nxPromptLabel1.Prompt.AutoEllipsis = false;
-            this.nxPromptLabel1.Prompt.AutoSize = false;
-            this.nxPromptLabel1.Prompt.Size = new System.Drawing.Size(75, 16);
-            this.nxPromptLabel1.Prompt.Text = "Font Name";
-            this.nxPromptLabel1.Prompt.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+            this.nxPromptLabel1.AutoEllipsis = false;
+            this.nxPromptLabel1.AutoSize = false;
+            this.nxPromptLabel1.Size = new System.Drawing.Size(75, 16);
+            this.nxPromptLabel1.Prompt = "Font Name";
+            this.nxPromptLabel1.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             // 
             // nxPromptLabel2
             // 
             this.nxPromptLabel2.Location = new System.Drawing.Point(200, 8);
             this.nxPromptLabel2.Size = new System.Drawing.Size(57, 16);
             this.nxPromptLabel2.Text = "Font Size";
-            this.nxPromptLabel2.Prompt.AutoEllipsis = false;
-            this.nxPromptLabel2.Prompt.AutoSize = false;
-            this.nxPromptLabel2.Prompt.Size = new System.Drawing.Size(45, 16);
-            this.nxPromptLabel2.Prompt.Text = "Font Size";
-            this.nxPromptLabel2.Prompt.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+            this.nxPromptLabel2.AutoEllipsis = false;
+            this.nxPromptLabel2.AutoSize = false;
+            this.nxPromptLabel2.Size = new System.Drawing.Size(45, 16);
+            this.nxPromptLabel2.Prompt = "Font Size";
+            this.nxPromptLabel2.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             // 
             // textBox2
             // 
@@ -467,22 +467,22 @@ namespace WelroNix
             this.nxPromptLabel3.Location = new System.Drawing.Point(8, 176);
             this.nxPromptLabel3.Size = new System.Drawing.Size(248, 16);
             this.nxPromptLabel3.Text = "Style";
-            this.nxPromptLabel3.Prompt.AutoEllipsis = false;
-            this.nxPromptLabel3.Prompt.AutoSize = false;
-            this.nxPromptLabel3.Prompt.Size = new System.Drawing.Size(75, 16);
-            this.nxPromptLabel3.Prompt.Text = "Style";
-            this.nxPromptLabel3.Prompt.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+            this.nxPromptLabel3.AutoEllipsis = false;
+            this.nxPromptLabel3.AutoSize = false;
+            this.nxPromptLabel3.Size = new System.Drawing.Size(75, 16);
+            this.nxPromptLabel3.Prompt = "Style";
+            this.nxPromptLabel3.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             // 
             // nxPromptLabel4
             // 
             this.nxPromptLabel4.Location = new System.Drawing.Point(8, 16);
             this.nxPromptLabel4.Size = new System.Drawing.Size(92, 16);
             this.nxPromptLabel4.Text = "Sample";
-            this.nxPromptLabel4.Prompt.AutoEllipsis = false;
-            this.nxPromptLabel4.Prompt.AutoSize = false;
-            this.nxPromptLabel4.Prompt.Size = new System.Drawing.Size(75, 16);
-            this.nxPromptLabel4.Prompt.Text = "Sample";
-            this.nxPromptLabel4.Prompt.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+            this.nxPromptLabel4.AutoEllipsis = false;
+            this.nxPromptLabel4.AutoSize = false;
+            this.nxPromptLabel4.Size = new System.Drawing.Size(75, 16);
+            this.nxPromptLabel4.Prompt = "Sample";
+            this.nxPromptLabel4.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             // 
             // checkBox2
             // 

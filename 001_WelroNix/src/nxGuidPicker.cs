@@ -35,7 +35,7 @@ namespace WelroNix
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
-        protected override void DropDownControl_Close(object sender, System.EventArgs e) { Text = Value.ToString(); }
+        protected override void DropDownControl_Close(object sender, System.EventArgs e) { Text = Value.ToString(); base.DropDownControl_Close(sender, e); }
 
         /// <summary>
         /// Refreshes this instance.

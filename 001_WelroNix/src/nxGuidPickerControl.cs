@@ -96,7 +96,6 @@ namespace WelroNix
             this.button1.Click += button1_Click;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.ClientSize = new System.Drawing.Size(304, 24);
-            this.ControlBox = false;
             this.Controls.Add(this.button1);
             this.Controls.Add(this.textBox1);
             this.DockPadding.All = 0;
@@ -104,13 +103,24 @@ namespace WelroNix
             this.DockPadding.Left = 0;
             this.DockPadding.Right = 0;
             this.DockPadding.Top = 0;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
             this.Name = "nxGuidPickerControl";
             this.ResumeLayout(false);
-            this.AcceptButton = button1;
             this.PerformLayout();
         }
+        /// <summary>
+        /// Enter accepts the Guid typed and closes the drop-down; Escape closes it without.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter || keyData == Keys.Escape)
+            {
+                DialogResult = keyData == Keys.Enter ? DialogResult.OK : DialogResult.Cancel;
+                DoClose();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
             // Sets the back colour of this control rather than the text box. Empty text counts as

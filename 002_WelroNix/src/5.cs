@@ -346,6 +346,32 @@ namespace WelroNix
 		void Hide();
 
 		void Popup(Point location);
+
+		bool Visible { get; set; }
+
+		int Width { get; set; }
+
+		Point Location { get; set; }
+
+		/// <summary>
+		/// How the drop-down was left: OK once a value was picked in it.
+		/// </summary>
+		DialogResult DialogResult { get; }
+
+		/// <summary>
+		/// The value picked in the drop-down.
+		/// </summary>
+		object PickValue { get; }
+
+		/// <summary>
+		/// Called by the picker just before it shows the drop-down.
+		/// </summary>
+		void SetOwner(nxBasePicker owner);
+
+		/// <summary>
+		/// Hands the picker's value to the drop-down.
+		/// </summary>
+		void DoValueChange(object value);
 	}
 
 	public interface InxProgressColumn
@@ -462,6 +488,10 @@ namespace WelroNix
 		bool Visible { get; set; }
 
 		int Width { get; set; }
+
+		Point Location { get; set; }
+
+		Size Size { get; set; }
 
 		void SetBounds(int x, int y, int width, int height);
 	}

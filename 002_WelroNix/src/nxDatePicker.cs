@@ -15,6 +15,28 @@ namespace WelroNix
 			Value = DateTime.Today;
 		}
 
+		private DateTime FDate = DateTime.MinValue;
+
+		/// <summary>
+		/// Stores the date, shows it in the box and hands it to the drop-down, raising ValueChanged
+		/// when it changed.
+		/// </summary>
+		protected void SetDate(DateTime value)
+		{
+			bool changed = FDate != value;
+			FDate = value;
+			nxDatePickerControl control = DropDownControl as nxDatePickerControl;
+			if (control != null)
+			{
+				control.Value = value;
+			}
+			Refresh();
+			if (changed)
+			{
+				DoValueChanged();
+			}
+		}
+
 		#region INextControl Members
 
 		public override object EditValue

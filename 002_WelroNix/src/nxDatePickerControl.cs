@@ -54,6 +54,90 @@ namespace WelroNix
 			FYear = FDate.Year;			
 		}
 
+		/// <summary>
+		/// The first day shown: the Monday on or before the first day of the shown month.
+		/// </summary>
+		private DateTime FMonth1
+		{
+			get
+			{
+				var first = new DateTime(FYear, FMonth, 1);
+				// Monday is column 0, so Sunday counts as day 7.
+				int back = ((int)first.DayOfWeek + 6) % 7;
+				return first.AddDays(-back);
+			}
+		}
+
+		/// <summary>
+		/// The first day of the sixth and last row.
+		/// </summary>
+		private DateTime FMonth6
+		{
+			get { return FMonth1.AddDays(5 * 7); }
+		}
+
+		/// <summary>
+		/// The date picked; DateTime.MinValue means none.
+		/// </summary>
+		protected DateTime SelectedDate
+		{
+			get { return FDate; }
+			set { FDate = value; }
+		}
+
+		/// <summary>
+		/// A day was picked: it becomes the value (DateTime.MinValue clears it), the result is OK
+		/// and ValueChanged is raised.
+		/// </summary>
+		protected virtual void OnAfterSelect(DateTime day)
+		{
+			FDate = day;
+			DialogResult = DialogResult.OK;
+			DoValueChanged();
+		}
+
+		/// <summary>
+		/// A one-pixel frame round the control.
+		/// </summary>
+		protected virtual void OnDrawBorder(PaintEventArgs e)
+		{
+			using (var pen = new Pen(SystemColors.ControlDark))
+			{
+				e.Graphics.DrawRectangle(pen, 0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+			}
+		}
+
+		/// <summary>
+		/// The frame round the selected day.
+		/// </summary>
+		protected virtual void DrawSelect(Graphics g, Rectangle r)
+		{
+			using (var pen = new Pen(SystemColors.Highlight))
+			{
+				g.DrawRectangle(pen, r);
+			}
+		}
+
+		/// <summary>
+		/// The text cut at the end, with "...", to fit width pixels.
+		/// </summary>
+		protected string GetSuitableString(Graphics g, string text, int width)
+		{
+			if (g.MeasureString(text, Font).Width <= width)
+			{
+				return text;
+			}
+			for (int n = text.Length - 1; n > 0; n--)
+			{
+				string s = text.Substring(0, n) + "...";
+				if (g.MeasureString(s, Font).Width <= width)
+				{
+					return s;
+				}
+			}
+			return string.Empty;
+		}
+
 		#region InxDatePickerProperties Members
 
 		[Category("WelroNix")]
@@ -236,7 +320,7 @@ namespace WelroNix
 				// Raised on every release over a day. The popup closes only when the hovered day
 				// equals Value.
 				OnAfterSelect(Hover);
-				if (Hover.Date == Value.Date) Close();
+				if (Hover.Date == Value.Date) DoClose();
 			}
 		}
 
@@ -249,7 +333,7 @@ namespace WelroNix
 				Refresh();
 				//link de result to control
 				OnAfterSelect(DateTime.MinValue);
-				Close();
+				DoClose();
 			}
 		}
 
@@ -368,7 +452,7 @@ namespace WelroNix
 				SelectedDate = DateTime.Today;
 				Refresh();
 				OnAfterSelect(DateTime.Today);
-				Close();
+				DoClose();
 			}
 		}
 

@@ -158,16 +158,15 @@ namespace WelroNix
 		
 		protected override void Dispose(bool disposing)
 		{
-			// Labels are removed from Parent before they are disposed; this relies on Parent still
-			// being set whenever a label exists, because ParentChanged clears the labels when the
-			// parent goes away.
+			// Labels are removed from their parent before they are disposed. A form that disposes
+			// its controls clears their Parent first, without ParentChanged.
 			if (disposing && fPromptLabel != null) {
-				Parent.Controls.Remove(fPromptLabel);
+				if (fPromptLabel.Parent != null) fPromptLabel.Parent.Controls.Remove(fPromptLabel);
 				fPromptLabel.Dispose();
 				fPromptLabel = null;
 			}
 			if (disposing && fUnitsLabel != null) {
-				Parent.Controls.Remove(fUnitsLabel);
+				if (fUnitsLabel.Parent != null) fUnitsLabel.Parent.Controls.Remove(fUnitsLabel);
 				fUnitsLabel.Dispose();
 				fUnitsLabel = null;
 			}
@@ -240,6 +239,20 @@ namespace WelroNix
 			base.WndProc(ref m);
 		}
 		
+		/// <summary>
+		/// The text when each of its characters is allowed (or no filter is set), otherwise "".
+		/// </summary>
+		protected string GetValue(string text)
+		{
+			if (string.IsNullOrEmpty(AllowedChars) || text == null)
+				return text ?? "";
+			foreach (char c in text) {
+				if (AllowedChars.IndexOf(c) < 0)
+					return "";
+			}
+			return text;
+		}
+
 		private void EditBox_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// Control characters (below space) always pass, so Ctrl shortcuts and Enter are never

@@ -80,6 +80,15 @@ namespace WelroNix
             set { fDecimals = value; UpdateToolTip(); }
         }
 
+        /// <summary>
+        /// The value is shown with Decimals decimals: "F2" for 2.
+        /// </summary>
+        [Browsable(false)]
+        public string Format
+        {
+            get { return "F" + Decimals.ToString(); }
+        }
+
         [Category("WelroNix")]
         public bool inRange
         {

@@ -265,6 +265,12 @@ namespace WelroNix
         [DescriptionAttribute("Event fired when a value is being Validating")]
         event nxValidatingMsgHandler ValidatingMsg;
 
+        /// <summary>
+        /// The format the value is shown in, as ToString takes it ("F2" for two decimals).
+        /// </summary>
+        [Browsable(false)]
+        string Format { get; }
+
         void OnValidatingMsg(nxValidatingMsgArgs e);
         void SetDisplayValue(string displayValue);
         void UpdateToolTip();
@@ -300,7 +306,9 @@ namespace WelroNix
     {
         Hot = 1,
         Pressed = 2,
-        Checked = 4
+        Checked = 4,
+        Normal = 0,
+        Disabled = 8
     }
 
     public enum nxCellColumnLocation
@@ -357,7 +365,12 @@ namespace WelroNix
         None,
         NcClick,
         ExtraCtlClick,
-        EscPress
+        EscPress,
+        Deactivate,
+        AltF4,
+        Enter,
+        Escape,
+        Selected
     }
 
     public enum nxColorSchemeComponents

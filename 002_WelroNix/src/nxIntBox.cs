@@ -62,6 +62,13 @@ namespace WelroNix
 			// box until it is checked.
 			get { return Validation.InRange(Text); }
 		}
+		/// <summary>
+		/// Whole numbers are shown without decimals.
+		/// </summary>
+		[Browsable(false)]
+		public string Format {
+			get { return "0"; }
+		}
 		[Category("WelroNix")]
 		public int Maximum {
 			get { return fMaximum; }
@@ -192,12 +199,12 @@ namespace WelroNix
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && fPromptLabel != null) {
-				Parent.Controls.Remove(fPromptLabel);
+				if (fPromptLabel.Parent != null) fPromptLabel.Parent.Controls.Remove(fPromptLabel);
 				fPromptLabel.Dispose();
 				fPromptLabel = null;
 			}
 			if (disposing && fUnitsLabel != null) {
-				Parent.Controls.Remove(fUnitsLabel);
+				if (fUnitsLabel.Parent != null) fUnitsLabel.Parent.Controls.Remove(fUnitsLabel);
 				fUnitsLabel.Dispose();
 				fUnitsLabel = null;
 			}

@@ -17,7 +17,7 @@ namespace WelroNix
     [ToolboxItem(true),
     DesignTimeVisible(true),
     ToolboxBitmap(typeof(WelroNix.nxNumericUpDown), "Resources.Icons.nxNumericUpDown.bmp")]
-    public class nxNumericUpDown : nxTextBox
+    public partial class nxNumericUpDown : nxTextBox
     {
         private nxSpinButtons FButtons;
         private string fTextAfter;

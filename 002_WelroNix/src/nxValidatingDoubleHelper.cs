@@ -32,6 +32,76 @@ namespace WelroNix
         }
 
         /// <summary>
+        /// The culture's decimal separator.
+        /// </summary>
+        [Browsable ( false )]
+        public string NumberDecimalSeparator
+        {
+            get { return System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator; }
+        }
+
+        /// <summary>
+        /// The separator the text uses for decimals: the culture's.
+        /// </summary>
+        [Browsable ( false )]
+        public string DecimalSeparator
+        {
+            get { return NumberDecimalSeparator; }
+        }
+
+        /// <summary>
+        /// A whole number with an optional sign, decimals and exponent: "-12", "3.5", "1E-03".
+        /// </summary>
+        [Browsable ( false )]
+        public string NumberValidFormat
+        {
+            get { return "^[+-]?[0-9]*(" + Regex.Escape ( NumberDecimalSeparator ) + "[0-9]*)?(E[+-]?[0-9]+)?$"; }
+        }
+
+        /// <summary>
+        /// The text as a number; text that does not read gives EmptyValue.
+        /// </summary>
+        [Browsable ( false )]
+        public double DoubleValue
+        {
+            get
+            {
+                double d;
+                return double.TryParse ( Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out d ) ? d : EmptyValue;
+            }
+        }
+
+        /// <summary>
+        /// Inside the float box's Minimum..Maximum, both included.
+        /// </summary>
+        public override bool isInRange ( double value )
+        {
+            nxFloatBox box = Owner as nxFloatBox;
+            return box == null || ( value >= box.Minimum && value <= box.Maximum );
+        }
+
+        /// <summary>
+        /// A digit or separator is let through unless a second separator would be typed.
+        /// </summary>
+        private void HandleNumeric ( KeyPressEventArgs e )
+        {
+            TextBox box = Owner as TextBox;
+            if ( e.KeyChar.ToString () == NumberDecimalSeparator && box != null &&
+                 box.Text.Remove ( box.SelectionStart, box.SelectionLength ).Contains ( NumberDecimalSeparator ) )
+                e.Handled = true;
+        }
+
+        /// <summary>
+        /// A sign is let through only at the start of the text; Backspace and Delete always.
+        /// </summary>
+        private void HandleSign ( KeyPressEventArgs e )
+        {
+            TextBox box = Owner as TextBox;
+            if ( ( e.KeyChar == '+' || e.KeyChar == '-' ) && box != null && box.SelectionStart != 0 )
+                e.Handled = true;
+        }
+
+        /// <summary>
         /// Empty Double Value
         /// </summary>
         [Category ( "Validation" )]

@@ -39,6 +39,101 @@ namespace WelroNix {
             Owner.OnValidatingMsg(new nxValidatingMsgArgs());
         }
         
+        private string validText;
+
+        // the owner's text and value ***************************************
+
+        /// <summary>
+        /// The type of the value the owner edits.
+        /// </summary>
+        [Browsable(false)]
+        public Type Type {
+            get {
+                return typeof(T);
+            }
+        }
+
+        /// <summary>
+        /// The owner's text, as typed.
+        /// </summary>
+        [Browsable(false)]
+        public string Value {
+            get {
+                return ((Control)this.Owner).Text;
+            }
+            set {
+                ((Control)this.Owner).Text = value;
+            }
+        }
+
+        /// <summary>
+        /// Setting it shows the text through the owner, which may refuse text out of range.
+        /// </summary>
+        [Browsable(false)]
+        public string DisplayValue {
+            get {
+                return this.Value;
+            }
+            set {
+                this.Owner.SetDisplayValue(value);
+            }
+        }
+
+        /// <summary>
+        /// The last text that was valid when a key was released; before that, EmptyValue.
+        /// </summary>
+        [Browsable(false)]
+        public virtual string ValidText {
+            get {
+                return this.validText ?? Convert.ToString(this.EmptyValue);
+            }
+        }
+
+        /// <summary>
+        /// The text read as a T; text that does not read gives EmptyValue.
+        /// </summary>
+        public virtual T ConvertToValue(string text) {
+            try {
+                return (T)Convert.ChangeType(text, typeof(T));
+            }
+            catch (Exception) {
+                return this.EmptyValue;
+            }
+        }
+
+        /// <summary>
+        /// True when the text reads as a T and isInRange accepts it.
+        /// </summary>
+        public virtual bool InRange(string text) {
+            try {
+                return this.isInRange((T)Convert.ChangeType(text, typeof(T)));
+            }
+            catch (Exception) {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The range check of the owner; without bounds every value is in range.
+        /// </summary>
+        public virtual bool isInRange(T value) {
+            return true;
+        }
+
+        /// <summary>
+        /// The range in words, for the tooltip.
+        /// </summary>
+        public virtual string Range() {
+            return String.Empty;
+        }
+
+        /// <summary>
+        /// Shows value in the owner.
+        /// </summary>
+        public virtual void SetValue(T value) {
+            this.DisplayValue = Convert.ToString(value);
+        }
+
         // general validation settings ***************************************
 
         [Category("Validation")]
@@ -143,6 +238,8 @@ namespace WelroNix {
         internal void KeyUp(object sender, KeyEventArgs e) {
             // Runs after every key release, so feedback follows the text as it is typed.
             this.UpdateFeedback(!this.isValid);
+            if (this.isValid)
+                this.validText = this.Value;
         }
         
         internal virtual void Leave(object sender, EventArgs e) {

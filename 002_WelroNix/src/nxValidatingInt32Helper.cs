@@ -1,4 +1,5 @@
 namespace WelroNix {
+    using System;
     using System.Windows.Forms;
     using System.ComponentModel.Design;
     using System.Windows.Forms;
@@ -18,6 +19,25 @@ namespace WelroNix {
             this.AllowedChars = "+-01234567890E";
             this.AllowEmpty = true;
             this.UpdateDisplayValue();
+        }
+
+        private nxIntBox Box {
+            get {
+                return this.Owner as nxIntBox;
+            }
+        }
+
+        /// <summary>
+        /// Inside the box's Minimum..Maximum, both included.
+        /// </summary>
+        public override bool isInRange(int value) {
+            return this.Box == null || (value >= this.Box.Minimum && value <= this.Box.Maximum);
+        }
+
+        public override string Range() {
+            if (this.Box == null)
+                return String.Empty;
+            return "Range: [" + this.Box.Minimum + " .. " + this.Box.Maximum + "]";
         }
     }
 }

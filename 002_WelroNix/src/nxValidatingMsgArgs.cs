@@ -62,5 +62,14 @@ namespace WelroNix
         {
             get { return fValidatingMsg; }
         }
+
+        /// <summary>
+        /// The message a handler gives back: null or empty when the value is accepted.
+        /// </summary>
+        public string Message
+        {
+            get { return fValidatingMsg; }
+            set { fValidatingMsg = value; }
+        }
     }
 }

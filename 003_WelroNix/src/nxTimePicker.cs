@@ -20,6 +20,14 @@ namespace WelroNix
             Value = DateTime.Now.TimeOfDay;
         }
 
+        /// <summary>
+        /// The drop-down, made by CreatePickerControl when the picker is built.
+        /// </summary>
+        private nxTimePickerControl BasePickerControl
+        {
+            get { return PickerControl as nxTimePickerControl; }
+        }
+
         [Category("WelroNix"), DefaultValue(ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds), TypeConverter(typeof(nxFlagsEnumTypeConverter))]
         public ClockParts clockParts
         {

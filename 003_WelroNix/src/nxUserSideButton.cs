@@ -126,7 +126,7 @@ namespace WelroNix
                 // handlers already see Down.
                 if ((e.Button == MouseButtons.Left) && (this.State != nxButtonState.Disabled))
                 {
-                    this.State = nxButtonState.Down;
+                    this.State = nxButtonState.Pressed;
                 }
                 base.OnMouseDown(e);
             }

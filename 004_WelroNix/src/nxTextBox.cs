@@ -100,6 +100,80 @@ namespace WelroNix
             AssignEditing();
         }
 
+        #region Value events and mask
+        /// <summary>
+        /// Raised when EditValue changes.
+        /// </summary>
+        [Category("WelroNix")]
+        public event EventHandler EditValueChanged;
+
+        /// <summary>
+        /// Raised when the value the box stands for changes.
+        /// </summary>
+        [Category("WelroNix")]
+        public event EventHandler ValueChanged;
+
+        protected virtual void OnEditValueChanged(EventArgs e)
+        {
+            if (EditValueChanged != null)
+                EditValueChanged(this, e);
+        }
+
+        protected virtual void OnValueChanged(EventArgs e)
+        {
+            if (ValueChanged != null)
+                ValueChanged(this, e);
+        }
+
+        nxMaskedProperties fMaskedProperties;
+
+        /// <summary>
+        /// The input mask: 0 (or 9, #) a digit, L (or ?) a letter, A (or a, C, &amp;) any
+        /// character, n (or I) a number of any length; any other character is shown as it is.
+        /// Empty: no mask.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue("")]
+        public string Mask
+        {
+            get { return MaskedProperties.Mask; }
+            set { MaskedProperties.Mask = value; }
+        }
+
+        [Browsable(false)]
+        public nxMaskedProperties MaskedProperties
+        {
+            get
+            {
+                if (fMaskedProperties == null)
+                    fMaskedProperties = new nxMaskedProperties(this);
+                return fMaskedProperties;
+            }
+        }
+
+        [Browsable(false)]
+        public bool MaskedMode
+        {
+            get { return !string.IsNullOrEmpty(MaskedProperties.Mask); }
+        }
+
+        /// <summary>
+        /// With a mask, each typed character goes through it; control characters keep their
+        /// usual meaning.
+        /// </summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (e.Handled || !MaskedMode || ReadOnly || char.IsControl(e.KeyChar))
+                return;
+            e.Handled = true;
+            int start = SelectionStart;
+            if (start < MaskedProperties.Mask.Length && MaskedProperties.IsGrowing(start))
+                MaskedProperties.Add(e.KeyChar);
+            else
+                MaskedProperties.TryInput(e.KeyChar);
+        }
+        #endregion
+
         #region InxInplaceEdit Members
 
         /// <summary>

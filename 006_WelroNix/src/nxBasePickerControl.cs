@@ -184,6 +184,45 @@ namespace WelroNix
             }
         }
 
+        /// <summary>
+        /// The control this drop-down edits: the owner handed to DoInitBaseControl.
+        /// </summary>
+        protected Control Control { get; set; }
+
+        /// <summary>
+        /// The picker that drops this control down.
+        /// </summary>
+        [Browsable(false)]
+        public Control OwningPicker
+        {
+            get
+            {
+                return this.FOwningPicker;
+            }
+            set
+            {
+                this.FOwningPicker = value;
+            }
+        }
+
+        /// <summary>
+        /// The frame drawn in the non-client area; Flat draws none.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue(Border3DStyle.Flat)]
+        public Border3DStyle Border3DStyle { get; set; } = Border3DStyle.Flat;
+
+        /// <summary>
+        /// The value picked here; subclasses that hold their own value return it.
+        /// </summary>
+        [Browsable(false)]
+        public virtual object PickValue
+        {
+            get
+            {
+                return this.Value;
+            }
+        }
+
         protected Rectangle ScreenBounds
         {
             get
@@ -219,6 +258,28 @@ namespace WelroNix
             this.Show();
             base.SetDisplayRectLocation(location.X, location.Y);
         }
+
+        /// <summary>
+        /// Called by the picker just before it shows this control: it becomes the owner, the last
+        /// result is cleared and OnBeforePopup runs, as in Popup.
+        /// </summary>
+        public void SetOwner(nxBasePicker owner)
+        {
+            if (this.OwningPicker == null)
+            {
+                this.OwningPicker = owner;
+            }
+            this.DialogResult = DialogResult.None;
+            this.OnBeforePopup();
+        }
+
+        /// <summary>
+        /// Takes the picker's value without raising ValueChanged.
+        /// </summary>
+        public virtual void DoValueChange(object value)
+        {
+            this.Value = value;
+        }
         #endregion
 
         #region Internal/Protected routines
@@ -251,10 +312,10 @@ namespace WelroNix
              // by the second.
              int num1 = CPI.SM.GetSystemMetrics(2);
              int num2 = CPI.SM.GetSystemMetrics(7);
-             rcClient.Left += num1;
-             rcClient.Top += num2;
-             rcClient.Right -= num1;
-             rcClient.Bottom -= num2;
+             rcClient.left += num1;
+             rcClient.top += num2;
+             rcClient.right -= num1;
+             rcClient.bottom -= num2;
         }
           
         /// <summary>

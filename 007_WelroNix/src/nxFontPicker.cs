@@ -55,19 +55,27 @@ namespace WelroNix {
 
 		#region Factory Method
 		/// <summary>
-		/// The drop control's Parent must already be set when its constructor returns, or this line
-		/// throws. The parent's VisibleChanged is what signals the drop closing.
+		/// The drop control closes through its Close event, which the base picker listens to.
 		/// </summary>
 		protected override InxPickerControl CreatePickerControl() {
 
 			// Create an object of the drop down type
 			InxPickerControl PC = new nxFontPickerControl(this, new Control[0]);
-			// Here is where I dynamically add a handler for when the drop list is closed
-			((nxFontPickerControl)PC as Control).Parent.VisibleChanged += new EventHandler(DropDownControl_Close);
 			// Return the object
 			return PC;
 		}
 		#endregion
+
+		/// <summary>
+		/// Raised when the drop list closes with a font picked.
+		/// </summary>
+		[Category("WelroNix")]
+		public event EventHandler<nxFontEventArgs> Exit;
+
+		protected void RaiseExitEvent(nxFontEventArgs e) {
+			if(Exit != null)
+				Exit(this, e);
+		}
 
 		#region Pre Display tweaking
 		protected override void BeforeDrop() {

@@ -6,7 +6,6 @@ namespace WelroNix
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using WelroNix.SkinEngine;
 
 	/// <summary>
 	/// Picker that shows a ListBox. It sizes itself from DropDownCount rows of 17 pixels each.

@@ -100,7 +100,7 @@ namespace WelroNix
 					DrawFrameControl(hdc, ref rect, DFC_SCROLL, DFCS_SCROLLCOMBOBOX | DFCS_ADJUSTRECT);
 					break;
 
-				case nxButtonState.Pushed:
+				case nxButtonState.Pressed:
 					DrawFrameControl(hdc, ref rect, DFC_SCROLL, DFCS_SCROLLCOMBOBOX | DFCS_PUSHED | DFCS_ADJUSTRECT);
 					break;
 			}

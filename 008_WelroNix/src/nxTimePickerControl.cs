@@ -41,6 +41,11 @@ namespace WelroNix
         ClockParts FClockParts = ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds;
         ClockTabs FClockTabs = ClockTabs.Both;
 
+        /// <summary>
+        /// Hours, minutes, seconds and milliseconds together.
+        /// </summary>
+        const ClockParts AllParts = ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds | ClockParts.Milliseconds;
+
         int FHourIncrement = 1;
         int FMinuteIncrement = 1;
         int FSecondIncrement = 1;
@@ -132,6 +137,23 @@ namespace WelroNix
         }
         #endregion
 
+        /// <summary>
+        /// The time as the drop-down shows it, for the picker's box.
+        /// </summary>
+        internal string timeText
+        {
+            get { return textBox1.Text; }
+        }
+
+        /// <summary>
+        /// The OK button accepts the time shown.
+        /// </summary>
+        void DoOK()
+        {
+            DialogResult = DialogResult.OK;
+            DoValueChanged();
+        }
+
         #region private void button1_Click
         /// <summary>
         /// Close runs in finally, so the panel hides even when DoOK throws; the exception still
@@ -149,7 +171,7 @@ namespace WelroNix
             }
             finally
             {
-                Close();
+                DoClose();
             }
         }
         #endregion
@@ -205,19 +227,19 @@ namespace WelroNix
             if (FMillisecondIncrement <= 0)
                 throw new Exception("The value of millisecondIncrement must be >= 1.");
 
-            edtHours.Increment = FHourIncrement;
+            edtHours.Step = FHourIncrement;
             trackHours.SmallChange = FHourIncrement;
             trackHours.LargeChange = FHourIncrement;
 
-            edtMinutes.Increment = FMinuteIncrement;
+            edtMinutes.Step = FMinuteIncrement;
             trackMinutes.SmallChange = FMinuteIncrement;
             trackMinutes.LargeChange = FMinuteIncrement;
 
-            edtSeconds.Increment = FSecondIncrement;
+            edtSeconds.Step = FSecondIncrement;
             trackSeconds.SmallChange = FSecondIncrement;
             trackSeconds.LargeChange = FSecondIncrement;
 
-            edtMilliseconds.Increment = FMillisecondIncrement;
+            edtMilliseconds.Step = FMillisecondIncrement;
             trackMilliseconds.SmallChange = FMillisecondIncrement;
             trackMilliseconds.LargeChange = FMillisecondIncrement;
         }
@@ -226,9 +248,9 @@ namespace WelroNix
         #region  void DoEnableParts()
         void DoEnableParts()
         {
-            // True only when every flag in ClockParts.All is set. The separators and the tab strip
+            // True only when every flag in AllParts is set. The separators and the tab strip
             // depend on it.
-            Boolean AllTrue = ((FClockParts & ClockParts.All) == ClockParts.All);
+            Boolean AllTrue = ((FClockParts & AllParts) == AllParts);
             nxPromptLabel1.Visible = AllTrue;
             nxPromptLabel2.Visible = AllTrue;
             nxPromptLabel3.Visible = AllTrue;
@@ -272,11 +294,11 @@ namespace WelroNix
         {
             switch (FClockTabs)
             {
-                case ClockTabs.Digital:
+                case ClockTabs.Numeric:
                     tabPage1.Visible = true;
                     tabPage2.Visible = false;
                     break;
-                case ClockTabs.Analog:
+                case ClockTabs.Sliders:
                     tabPage1.Visible = false;
                     tabPage2.Visible = true;
                     break;
@@ -298,7 +320,7 @@ namespace WelroNix
             // Days are always 0 here because the hour field cannot exceed 23.
             System.TimeSpan Result = new System.TimeSpan(0, edtHours.IntValue, edtMinutes.IntValue, edtSeconds.IntValue, edtMilliseconds.IntValue);
 
-            if (clockParts != ClockParts.All)
+            if (clockParts != AllParts)
             {
                 if ((clockParts & ClockParts.Hours) != ClockParts.Hours)
                     Result = Result.Add(-new System.TimeSpan(Result.Hours, 0, 0));

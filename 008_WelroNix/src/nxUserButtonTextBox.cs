@@ -40,7 +40,7 @@ namespace WelroNix
         #region virtual protected InxSideButton CreateButton
         protected virtual InxSideButton CreateButton()
         {
-            return new InxSideButton();
+            return new nxSideButton();
         }
         #endregion
         #region virtual protected void OnButtonClick
@@ -208,6 +208,74 @@ namespace WelroNix
         }
         #endregion
 
+        #region Drop-down members the pickers share
+        /// <summary>
+        /// The drop-down as a control; null until CreatePickerControl has made it.
+        /// </summary>
+        [Browsable(false)]
+        public Control DropDownControl
+        {
+            get { return PickerControl as Control; }
+        }
+
+        /// <summary>
+        /// The window that holds the drop-down: its parent, or the drop-down itself when it is a
+        /// top-level window.
+        /// </summary>
+        protected Control dropListContainer
+        {
+            get
+            {
+                Control c = DropDownControl;
+                return (c == null || c.Parent == null) ? c : c.Parent;
+            }
+        }
+
+        /// <summary>
+        /// Controls beside the box (extra side buttons) that the drop-down treats as its own: a
+        /// click on one does not close it. None by default.
+        /// </summary>
+        [Browsable(false)]
+        public Control[] ExtraDropdownControls
+        {
+            get { return FExtraDropdownControls; }
+            set { FExtraDropdownControls = value ?? new Control[0]; }
+        }
+        private Control[] FExtraDropdownControls = new Control[0];
+
+        /// <summary>
+        /// The same controls, as the drop-down constructors take them.
+        /// </summary>
+        protected Control[] ExtraControls
+        {
+            get { return ExtraDropdownControls; }
+        }
+
+        /// <summary>
+        /// True when the side buttons stand at the left of the box.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue(false)]
+        public bool ButtonsOnLeft { get; set; }
+
+        /// <summary>
+        /// Width of one side button.
+        /// </summary>
+        [Browsable(false)]
+        public int ButtonWidth
+        {
+            get { return Button.Width; }
+        }
+
+        /// <summary>
+        /// The text box part of the picker: the picker itself.
+        /// </summary>
+        [Browsable(false)]
+        public TextBox TextBox
+        {
+            get { return this; }
+        }
+        #endregion
+
         #region protected virtual void BeforeDrop
         protected virtual void BeforeDrop()
         {
@@ -276,7 +344,7 @@ namespace WelroNix
                 {
                     // Result is read before Close hides the picker; Close runs even if reading it
                     // throws.
-                    DialogResult = PickerControl.Result;
+                    DialogResult = PickerControl.DialogResult;
                 }
             }
             finally

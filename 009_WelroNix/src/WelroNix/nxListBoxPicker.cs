@@ -125,8 +125,6 @@ namespace WelroNix
 			}
 			else Value = FItems[FSelectedIndex];
 			DoValueChanged();
-			// Unsubscribed because a new picker control is created on every drop.
-			PickerControl.Close-=new EventHandler (DropDownControl_Close);
 			Close();
 		}
 		public override void Refresh()

@@ -1,0 +1,207 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WelroNix.Tests
+{
+    public class PickersTests
+    {
+        static void Raise(Control control, string method, EventArgs e)
+        {
+            Type t = control.GetType();
+            MethodInfo m = null;
+            while (m == null && t != null)
+            {
+                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                t = t.BaseType;
+            }
+            m.Invoke(control, new object[] { e });
+        }
+
+        static Form Host(Control control)
+        {
+            var form = new Form { ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
+            control.Location = new Point(10, 10);
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void DatePickerHandsBackTheDayClickedInItsDropDown()
+        {
+            var picker = new nxDatePicker { Width = 120 };
+            using (Form form = Host(picker))
+            {
+                picker.Value = new DateTime(2026, 3, 10);
+                picker.DroppedDown = true;
+                var control = (nxDatePickerControl)picker.PickerControl;
+                Assert.True(control.Visible);
+
+                Rectangle day = control.GetDayRectangle(new DateTime(2026, 3, 18));
+                Point p = new Point(day.X + day.Width / 2, day.Y + day.Height / 2);
+                Raise(control, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                Raise(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+
+                Assert.Equal(new DateTime(2026, 3, 18), picker.Value);
+                Assert.Equal(new DateTime(2026, 3, 18).ToShortDateString(), picker.Text);
+                Assert.Equal(DialogResult.OK, picker.DialogResult);
+                Assert.False(picker.DroppedDown);
+                Assert.False(control.Visible);
+            }
+        }
+
+        [Fact]
+        public void IntBoxRefusesALetterAndKeepsItsValueInRangeWithAMessage()
+        {
+            var box = new nxIntBox { Minimum = 0, Maximum = 100 };
+            using (Form form = Host(box))
+            {
+                var letter = new KeyPressEventArgs('x');
+                Raise(box, "OnKeyPress", letter);
+                Assert.True(letter.Handled);
+                var digit = new KeyPressEventArgs('7');
+                Raise(box, "OnKeyPress", digit);
+                Assert.False(digit.Handled);
+
+                box.Value = 150;
+                Assert.Equal(100, box.Value);
+                Assert.Equal("100", box.Text);
+
+                nxValidatingMsgArgs last = null;
+                box.ValidatingMsg += (s, e) => last = e;
+                box.Text = "150";
+                Raise(box, "OnKeyUp", new KeyEventArgs(Keys.D0));
+                Assert.True(last.ValidatingFailed);
+                Assert.Equal("Invalid Value", last.ValidatingMsg);
+                box.Text = "42";
+                Raise(box, "OnKeyUp", new KeyEventArgs(Keys.D2));
+                Assert.False(last.ValidatingFailed);
+                Assert.Equal(42, box.Value);
+            }
+        }
+
+        [Fact]
+        public void TimeBoxReadsATypedTime()
+        {
+            var box = new nxTimeBox();
+            using (Form form = Host(box))
+            {
+                string sep = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator;
+                box.Text = "13" + sep + "45" + sep + "30";
+                Assert.Equal(new DateTime(1, 1, 1, 13, 45, 30), box.Value);
+                Assert.True(box.inRange);
+
+                // Text that is no time reads as the empty value.
+                box.Text = "25" + sep + "00";
+                Assert.False(box.inRange);
+                Assert.Equal(box.Validation.EmptyValue, box.Value);
+            }
+        }
+
+        [Fact]
+        public void ListPickerDropsDownAndClosesWithTheReason()
+        {
+            var picker = new nxListBoxPicker { Width = 120 };
+            picker.Items.AddRange(new[] { "red", "green", "blue" });
+            using (Form form = Host(picker))
+            {
+                picker.DroppedDown = true;
+                var drop = (nxListBoxDropDown)picker.PickerControl;
+                Assert.True(picker.DroppedDown);
+                Assert.True(drop.Visible);
+                Assert.Equal(3, drop.Items.Count);
+
+                drop.Value = "green";
+                Raise(drop.Controls[0], "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 20, 0));
+
+                Assert.Equal(nxClosingReason.Selected, drop.ReasonOfClosing);
+                Assert.Equal(DialogResult.OK, drop.DialogResult);
+                Assert.False(picker.DroppedDown);
+                Assert.False(drop.Visible);
+                Assert.Equal(1, picker.SelectedIndex);
+                Assert.Equal("green", picker.Value);
+            }
+        }
+    }
+}
+
+namespace WelroNix.Tests
+{
+    using System;
+    using System.Windows.Forms;
+    using Xunit;
+
+    public class PickerFaultsTests
+    {
+        /// <summary>
+        /// A form disposes its controls with their Parent already cleared; the boxes that put
+        /// prompt and units labels beside themselves must still close with it.
+        /// </summary>
+        [Fact]
+        public void BoxesWithLabelsCloseWithTheirForm()
+        {
+            var form = new Form { ShowInTaskbar = false };
+            form.Controls.Add(new nxIntBox { Left = 80 });
+            form.Controls.Add(new nxEditBox { Left = 80, Top = 30 });
+            form.Show();
+            Application.DoEvents();
+            Assert.Equal(6, form.Controls.Count);
+            form.Dispose();
+            Assert.True(form.IsDisposed);
+        }
+
+        /// <summary>
+        /// The list picker keeps one drop-down; it must hand back a value on every drop, not only
+        /// on the first.
+        /// </summary>
+        [Fact]
+        public void ListPickerHandsBackAValueOnEveryDrop()
+        {
+            var picker = new nxListBoxPicker();
+            picker.Items.AddRange(new[] { "red", "green", "blue" });
+            using (var form = new Form { ShowInTaskbar = false })
+            {
+                form.Controls.Add(picker);
+                form.Show();
+                foreach (string pick in new[] { "green", "blue" })
+                {
+                    picker.DroppedDown = true;
+                    var drop = (nxListBoxDropDown)picker.PickerControl;
+                    drop.Value = pick;
+                    typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(drop.Controls[0], new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
+                    Assert.Equal(pick, picker.Value);
+                    Assert.False(picker.DroppedDown);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Enter in the guid drop-down accepts the Guid typed; the picker shows it and is closed,
+        /// so the next press on its button drops it down again.
+        /// </summary>
+        [Fact]
+        public void GuidPickerClosesOnEnterAndShowsTheGuid()
+        {
+            var picker = new nxGuidPicker { Width = 260 };
+            using (var form = new Form { ShowInTaskbar = false })
+            {
+                form.Controls.Add(picker);
+                form.Show();
+                picker.DroppedDown = true;
+                var drop = (nxGuidPickerControl)picker.PickerControl;
+                Guid g = Guid.NewGuid();
+                drop.Value = g;
+                typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(drop, new object[] { Keys.Enter });
+                Assert.Equal(g.ToString(), picker.Text);
+                Assert.Equal(DialogResult.OK, picker.DialogResult);
+                Assert.False(picker.DroppedDown);
+            }
+        }
+    }
+}
