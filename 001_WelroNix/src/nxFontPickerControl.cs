@@ -67,7 +67,7 @@ namespace WelroNix
                 foreach (FontStyle t in Enum.GetValues(typeof(FontStyle)))
                     if (f.IsStyleAvailable(t))
                         s.Add(t);
-                Styles.Add(f.Name, s);
+                Styles[f.Name] = s;
             }
             Debug.Print("{0} Font Families Installed.", Families.Length);
         }

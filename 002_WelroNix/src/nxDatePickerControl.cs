@@ -409,9 +409,8 @@ namespace WelroNix
 			var rc = MonthRectangle;
 			using (var brush = new SolidBrush(ForeColor))
 			{
-				// FMonth1 is formatted here, while MonthRectangle measures Hover, so the two
-				// strings can differ.
-				var s = GetSuitableString(e.Graphics, FMonth1.ToString("MMMM yyyy"), Width - 60 - 8);
+				// The shown month is formatted here, while MonthRectangle measures Hover.
+				var s = GetSuitableString(e.Graphics, new DateTime(FYear, FMonth, 1).ToString("MMMM yyyy"), Width - 60 - 8);
 				e.Graphics.DrawString(s, font, brush, rc);
 			}
 		}

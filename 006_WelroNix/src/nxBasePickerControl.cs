@@ -274,6 +274,18 @@ namespace WelroNix
         }
 
         /// <summary>
+        /// A drop-down that is shown comes over the form that holds its picker.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (this.Visible)
+            {
+                this.BringToFront();
+            }
+        }
+
+        /// <summary>
         /// Takes the picker's value without raising ValueChanged.
         /// </summary>
         public virtual void DoValueChange(object value)
