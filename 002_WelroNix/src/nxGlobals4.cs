@@ -265,6 +265,12 @@ namespace WelroNix
         [DescriptionAttribute("Event fired when a value is being Validating")]
         event nxValidatingMsgHandler ValidatingMsg;
 
+        /// <summary>
+        /// The format the value is shown in, as ToString takes it ("F2" for two decimals).
+        /// </summary>
+        [Browsable(false)]
+        string Format { get; }
+
         void OnValidatingMsg(nxValidatingMsgArgs e);
         void SetDisplayValue(string displayValue);
         void UpdateToolTip();
@@ -294,7 +300,7 @@ namespace WelroNix
 
 
     /// <summary>
-    /// Bit values let Hot, Pressed and Checked combine. 0 means no state and has no name.
+    /// Bit values let Hot, Pressed and Checked combine. 0 (Normal) means no state.
     /// </summary>
     [FlagsAttribute]
     public enum nxButtonState
@@ -302,7 +308,8 @@ namespace WelroNix
         Normal = 0,
         Hot = 1,
         Pressed = 2,
-        Checked = 4
+        Checked = 4,
+        Disabled = 8
     }
 
     public enum nxCellColumnLocation
@@ -359,7 +366,12 @@ namespace WelroNix
         None,
         NcClick,
         ExtraCtlClick,
-        EscPress
+        EscPress,
+        Deactivate,
+        AltF4,
+        Enter,
+        Escape,
+        Selected
     }
 
     public enum nxColorSchemeComponents
