@@ -51,6 +51,7 @@ namespace WelroNix
 			FDownDragArrow = new nxDragArrow();
 			FDownDragArrow.Kind = nxArrowKind.Down;
 			FUpDragArrow = new nxDragArrow();
+			FMouseDownLocation = new Point(-1, -1);
 			nxDefaultValues.UpdateDefaultValue(this, "ShowFooter");
 			nxDefaultValues.UpdateDefaultValue(this, "ShowIndicator");
 			nxDefaultValues.UpdateDefaultValue(this, "ShowInsertRow");
@@ -504,7 +505,8 @@ namespace WelroNix
 			}
 			rect.Height = GetItemHeight(Y);
 			Columns.GetColumnRectangle(ref rect, X);
-			rect.Offset(-OffsetX, 0);
+			// Column positions count from the left of the data, before horizontal scrolling.
+			rect.Offset(DataRectangle.Left - OffsetX, 0);
 			return rect;
 		}
 
@@ -1377,13 +1379,6 @@ namespace WelroNix
 				(CellsRectangle.Width*CellsRectangle.Height > Screen.PrimaryScreen.WorkingArea.Width*Screen.PrimaryScreen.WorkingArea.Height))
 				return;
 
-            if (ShowHeader)
-            {	
-				rc = e.ClipRectangle;
-				rc.Width = rc.Width + 1;
-				if (e.Graphics.ClipBounds.IntersectsWith(rc))
-					OnPaintHeader(e);
-			}
 			rc = e.ClipRectangle;
 			rc.Width = rc.Width + 1;
 			if (e.Graphics.ClipBounds.IntersectsWith(rc))
@@ -1435,6 +1430,10 @@ namespace WelroNix
 				if (ShowInsertRow)
 					OnPaintInsertRow(e);
 
+				// The header goes over the backgrounds filled above.
+				if (ShowHeader)
+					OnPaintHeader(e);
+
                 // The brushes are created on every paint and disposed here. An exception thrown
                 // earlier in this block skips the disposal.
                 if (backBrush != null)
@@ -1467,6 +1466,8 @@ namespace WelroNix
 				return;
 			Rectangle rc = HeaderRectangle;
 			Rectangle headerRect = rc;
+			// The header scrolls sideways with the cells.
+			rc.X = rc.X - OffsetX;
             Pen gridLinePen = null;
 			gridLinePen = new Pen(GridLinesColor);
 			foreach (nxUserColumn Column in Columns)

@@ -835,6 +835,27 @@ namespace WelroNix
                 SelectionChanged(this, e);
         }
 
+        /// <summary>
+        /// The cell of the active view under location, found through the view's own row and cell
+        /// rectangles.
+        /// </summary>
+        public bool HitTestCell(Point location, out int column, out int row)
+        {
+            column = -1;
+            row = fActiveView != null ? fActiveView.GetRowAt(location) : -1;
+            if (row < 0 || row >= RowCount)
+                return false;
+            for (int x = 0; x < fColumns.Count; x++)
+            {
+                if (fColumns[x].Visible && fActiveView.GetCellRectangle(x, row).Contains(location))
+                {
+                    column = x;
+                    return true;
+                }
+            }
+            return false;
+        }
+
         private int FirstVisibleColumn()
         {
             for (int i = 0; i < fColumns.Count; i++)
@@ -1232,17 +1253,13 @@ namespace WelroNix
                 Focus();
             if (fActiveView == null)
                 return;
-            if (e.Button == MouseButtons.Left)
+            int column, row;
+            if (e.Button == MouseButtons.Left && HitTestCell(e.Location, out column, out row))
             {
-                int row = fActiveView.GetRowAt(e.Location);
-                nxUserColumn column = fActiveView.GetColumnAt(e.Location);
-                if (row >= 0 && column != null)
-                {
-                    if (fSecondClickEditing && column.Index == fData.SelectedColumn && row == fData.SelectedRow)
-                        EditCell(column.Index, row, AssignCellValue(column.Index, row));
-                    else
-                        SelectCell(column.Index, row, ModifierKeys);
-                }
+                if (fSecondClickEditing && column == fData.SelectedColumn && row == fData.SelectedRow)
+                    EditCell(column, row, AssignCellValue(column, row));
+                else
+                    SelectCell(column, row, ModifierKeys);
             }
             fActiveView.OnMouseDown(e);
         }
