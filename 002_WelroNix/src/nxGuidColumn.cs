@@ -8,7 +8,7 @@ namespace WelroNix {
 	/// Guid Column
 	/// </summary>
 	[Description("Guid Column")]
-	public class nxGuidColumn : nxTextColumn {
+	public partial class nxGuidColumn : nxTextColumn {
 		public nxGuidColumn() {
 			// Sets Guid.Empty as the empty value, so an unset cell compares equal to a default
 			// Guid rather than to null.

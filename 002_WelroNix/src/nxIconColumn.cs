@@ -8,7 +8,7 @@ namespace WelroNix {
 	/// Icon Column Class
 	/// </summary>
 	[Description("Icon Column")]
-	public class nxIconColumn : nxUserColumn, InxIconColumn {
+	public partial class nxIconColumn : nxUserColumn, InxIconColumn {
 		/// <summary>
 		/// Backing field for ImageList. It is only reached through handlers 1736 and 1737.
 		/// </summary>

@@ -6,7 +6,7 @@ namespace WelroNix {
 	/// <summary>
 	/// Icon column view
 	/// </summary>
-	public class nxIconColumnView : nxColumnView, InxColumnInteractive, InxInteractive {
+	public partial class nxIconColumnView : nxColumnView, InxColumnInteractive, InxInteractive {
 	    /// <summary>
 	    /// Mirrors the owning column's CycleImages setting. It is read-only in the view.
 	    /// </summary>

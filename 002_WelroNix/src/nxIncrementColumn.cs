@@ -8,7 +8,7 @@ namespace WelroNix {
 	/// Increment Column
 	/// </summary>
 	[Description("Column showing row number")]
-	public class nxIncrementColumn : nxTextColumn {
+	public partial class nxIncrementColumn : nxTextColumn {
 		/// <summary>
 		/// Has an empty body, so all setup comes from the implicit base constructor call.
 		/// </summary>

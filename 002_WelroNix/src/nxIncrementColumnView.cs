@@ -5,7 +5,7 @@ namespace WelroNix {
 	/// <summary>
 	/// Increment Column view
 	/// </summary>
-	public class nxIncrementColumnView : nxColumnView {
+	public partial class nxIncrementColumnView : nxColumnView {
 		/// <summary>
 		/// Size is measured with the caller's Graphics, so the width can fit the largest row number
 		/// shown.

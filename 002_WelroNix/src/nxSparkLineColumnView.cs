@@ -7,7 +7,7 @@ namespace WelroNix {
 	/// <summary>
 	/// SparkLine View
 	/// </summary>
-	public class nxSparkLineColumnView : nxColumnView, InxColumnInteractive, InxInteractive {
+	public partial class nxSparkLineColumnView : nxColumnView, InxColumnInteractive, InxInteractive {
 	    /// <summary>
 	    /// Holds the tooltip object for this view. No member shown here reads or assigns it, so it
 	    /// stays null unless code behind the numbered handlers sets it.

@@ -6,7 +6,7 @@ namespace WelroNix {
 	/// <summary>
 	/// Text column view
 	/// </summary>
-	public class nxTextColumnView : nxColumnView {
+	public partial class nxTextColumnView : nxColumnView {
 		/// <summary>
 		/// Get best size to hold all column content
 		/// </summary>

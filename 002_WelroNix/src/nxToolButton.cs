@@ -6,7 +6,7 @@ namespace WelroNix {
 	/// <summary>
 	/// ToolBar Button Class
 	/// </summary>
-	public class nxToolButton {
+	public partial class nxToolButton {
 		/// <summary>
 		/// A public field rather than an event, so any holder can assign or invoke it directly.
 		/// OnChanged is the intended raiser.

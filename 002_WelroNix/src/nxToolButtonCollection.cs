@@ -35,6 +35,7 @@ namespace WelroNix
         /// </returns>
         public new int Add(nxToolButton button)
         {
+            button.Changed += OnButtonChanged;
             base.Add (button);
             return Count - 1;
         }

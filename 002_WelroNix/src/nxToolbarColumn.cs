@@ -8,7 +8,7 @@ namespace WelroNix {
 	/// Toolbar Column Class
 	/// </summary>
 	[Description("Toolbar Column")]
-	public class nxToolbarColumn : nxUserColumn {
+	public partial class nxToolbarColumn : nxUserColumn {
 		/// <summary>
 		/// FButtons is built in the constructor, so Buttons is never backed by a null field after
 		/// construction. The as cast passes null when View is not an InxToolbar, and the collection

@@ -7,7 +7,7 @@ namespace WelroNix {
 	/// <summary>
 	/// ToolBar column view
 	/// </summary>
-	public class nxToolbarColumnView : nxColumnView, InxColumnInteractive, InxInteractive, InxToolbar {
+	public partial class nxToolbarColumnView : nxColumnView, InxColumnInteractive, InxInteractive, InxToolbar {
 	    /// <summary>
 	    /// Starts with no hot button, which means the pointer is over no button.
 	    /// </summary>

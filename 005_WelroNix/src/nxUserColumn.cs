@@ -1086,6 +1086,14 @@ namespace WelroNix
             if (Grid != null) Grid.Filter();
         }
 
+        /// <summary>
+        /// Raises CellValueChanged for the cell e names, after one of the column's views changed
+        /// its value.
+        /// </summary>
+        internal void DoCellValueChanged(nxCellEventArgs e) {
+            if (CellValueChanged != null) CellValueChanged(this, e);
+        }
+
         public void InvalidateHeader() {
             Refresh(nxColumnArea.Header);
         }
