@@ -788,7 +788,7 @@ namespace WelroNix
 			// height always shows DropDownCount rows whatever the item count, so a short list
 			// leaves blank space.
 			if (this.Width > 0)
-				this.Width = Math.Max(intX + BorderOffset.Horizontal + 2, (Owner as Control).Width);
+				this.Width = Math.Max(intX + BorderOffset.Horizontal + 2, (OwningPicker as Control).Width);
 			else
 				this.Width = (intX + BorderOffset.Horizontal + 2);
 			this.Height = (intInitY + BorderOffset.Bottom + ItemHeight * DropDownCount);
@@ -825,8 +825,8 @@ namespace WelroNix
 			// A click below the last item closes the drop-down without changing the selection.
 			if (AIndex > -1)
 				FSelectedIndex = AIndex;
-			this.DropDown.Close(DialogResult.OK);
-			SelectedContent = this.Value;
+			this.DialogResult = DialogResult.OK; this.DoClose();
+			base.Value = this.Value;
 		}
 
 
@@ -1003,8 +1003,8 @@ namespace WelroNix
 			base.DropDownControl_Close(sender, e);
 			// The picker's own selection is kept when nothing was chosen in the drop-down. Text
 			// and Value are rebuilt from it afterwards.
-			if ((DropDownForm as InxStringsPickerProperties).SelectedIndex > -1)
-				SelectedIndex = (DropDownForm as InxStringsPickerProperties).SelectedIndex;
+			if ((PickerControl as InxStringsPickerProperties).SelectedIndex > -1)
+				SelectedIndex = (PickerControl as InxStringsPickerProperties).SelectedIndex;
 			else
 				this.ResetText();
 			Value = SelectedIndex > -1 ? Items[SelectedIndex] : null;
@@ -1017,7 +1017,7 @@ namespace WelroNix
 			if (this.ForeColor == SystemColors.GrayText)
 			{
 				this.ForeColor = SystemColors.ControlText;
-				(this.AdvBindings["Text"] as Binding).WriteValue();
+				(this.DataBindings["Text"] as Binding).WriteValue();
 			}
 		}
 

@@ -190,6 +190,22 @@ namespace WelroNix
         protected Control Control { get; set; }
 
         /// <summary>
+        /// Room the one-pixel frame takes on each side of the drop-down's items.
+        /// </summary>
+        protected Padding BorderOffset
+        {
+            get { return new Padding(1); }
+        }
+
+        /// <summary>
+        /// Whether the drop-down is drawn with visual styles (Windows XP themes) on.
+        /// </summary>
+        protected bool IsWinXP
+        {
+            get { return Application.RenderWithVisualStyles; }
+        }
+
+        /// <summary>
         /// The picker that drops this control down.
         /// </summary>
         [Browsable(false)]
