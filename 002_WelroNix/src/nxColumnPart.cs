@@ -134,6 +134,19 @@ namespace WelroNix
 			set { fText = value ; Change(nxColumnArea.Header);	}
 		}
 
+		private int fImageIndex = -1;
+
+		/// <summary>
+		/// Gets or sets the index, in the grid's image list, of the image the part shows; -1 for
+		/// none.
+		/// </summary>
+		[DefaultValue( -1 )]
+		public int ImageIndex
+		{
+			get { return fImageIndex; }
+			set { fImageIndex = value; Change(nxColumnArea.Header); }
+		}
+
 		private Font fFont = null;
 		private System.Drawing.Color fForeColor = System.Drawing.SystemColors.ControlText;
 		private nxWrapKind fWrapKind = nxWrapKind.WordWrap;

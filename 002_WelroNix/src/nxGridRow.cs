@@ -7,7 +7,7 @@ using System.Text;
 namespace WelroNix
 {
   // Represents a grid row.
-  public class nxGridRow : nxTreeNode<nxGridCells>, IComparable, IComparer, InxCsvSerializable, IEnumerable<nxGridCell>, IEnumerable
+  public class nxGridRow : nxTreeNode<nxGridCells>, IComparable, IComparer, InxCsvSerializable, IEnumerable<nxGridCell>, IEnumerable, InxCustomRow
   {
     object fTag;
     bool fExpanded = true;
@@ -275,6 +275,32 @@ namespace WelroNix
     }
     // IEnumerator support
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    bool FResizable = true;
+    nxRowResizing FResizing = nxRowResizing.Default;
+    // Gets or sets whether the row's height can be changed with the mouse.
+    public bool Resizable {
+      get { return FResizable; }
+      set { FResizable = value; }
+    }
+    // Gets or sets whether resizing follows the view (Default) or is on or off for this row.
+    public nxRowResizing Resizing {
+      get { return FResizing; }
+      set { FResizing = value; }
+    }
+    // Gets the distance, in pixels, that the resizing grip keeps from the row's smallest height.
+    public int ResizingRange {
+      get { return 3; }
+    }
+    // Gets the smallest height the row can be given: one line of the grid's font.
+    public int GetMinHeight() { return Grid == null ? 8 : Grid.Font.Height; }
+    // Sets the row to the height a resizing drag reached, never below its smallest height.
+    void InxCustomRow.SetResizing(int height) { Height = Math.Max(height, GetMinHeight()); }
+    // Marks each cell read-only when its column is, so the cells follow the columns.
+    public void ApplyReadOnly() {
+      var Grid = this.Grid; if (Grid == null) return;
+      for (int i = 0; i < Cells.Count && i < Grid.Columns.Count; i++)
+        if (Grid.Columns[i].ReadOnly) Cells[i].FState |= nxCellState.ReadOnly; else Cells[i].FState &= ~nxCellState.ReadOnly;
+    }
     // Gets the grid that shows the row: the one of the nxGridData at the root of the row's tree.
     public NextGrid Grid {
       get { nxTreeNode<nxGridCells> Root = this; while (Root.Parent != null) Root = Root.Parent; var Data = Root as nxGridData; return Data == null ? null : Data.Grid; }

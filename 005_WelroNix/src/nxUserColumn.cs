@@ -928,6 +928,17 @@ namespace WelroNix
         [Browsable(false)]
         public int Right { get { return Left + Width; } }
 
+        Color FValueColor = Color.Empty;
+
+        /// <summary>
+        /// The colour the list, icon and slide views draw the column's values in; Empty leaves
+        /// it to the colour scheme.
+        /// </summary>
+        [DefaultValue(typeof(Color), "Empty")]
+        public Color ValueColor {
+            get { return FValueColor; }
+            set { if (FValueColor != value) { FValueColor = value; OnChanged(nxChangeKind.Appearance); } } }
+
         /// <summary>
         /// Whether the header shows the grid's image ImageIndex beside its caption.
         /// </summary>

@@ -9,7 +9,7 @@ namespace WelroNix
     /// Drop-down picker with a "Filter:" label over a text box, in a fixed 180 by 200 pixel area.
     /// The owner argument is not used.
     /// </summary>
-    public class nxFilterDropControl : nxBasePickerControl
+    public partial class nxFilterDropControl : nxBasePickerControl
     {
 
 
@@ -26,6 +26,7 @@ namespace WelroNix
             FilterTextBox = new TextBox();
             FilterTextBox.Parent = this;
             FilterTextBox.SetBounds(8, 24, 160, 19);
+            FilterTextBox.TextChanged += FilterTextBox_TextChanged;
 
            this.Width = 180;
             this.Height = 200;
