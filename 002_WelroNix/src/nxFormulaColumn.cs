@@ -35,7 +35,7 @@ namespace WelroNix {
         /// Returns the parser object
         /// </summary>
         public nxFormulaParser Parser {
-            get { this.FParser.Grid = GridControl; return this.FParser; }
+            get { this.FParser.Grid = Grid; return this.FParser; }
         }
         /// <summary>
         /// Whether an int result is taken as an image index

@@ -31,7 +31,7 @@ namespace WelroNix
         /// <summary>Return parser instance</summary>
         public nxFormulaParser Parser
         {
-            get { FParser.Grid = GridControl; return FParser; }
+            get { FParser.Grid = Grid; return FParser; }
         }
 
         /// <summary>
