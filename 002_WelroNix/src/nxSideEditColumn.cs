@@ -27,6 +27,20 @@ namespace WelroNix
         {}
         
         /// <summary>
+        /// The column as an element on screen: Paint makes a change to it and then repaints it.
+        /// </summary>
+        protected nxSideEditColumn VisualElement
+        {
+            get { return this; }
+        }
+
+        internal void Paint ( System.Windows.Forms.MethodInvoker change )
+        {
+            change ();
+            Refresh ();
+        }
+
+        /// <summary>
         /// Show/hide text beside the trackbar
         /// </summary>
         [Description ( "Show/Hide percent beside track bar" )]

@@ -33,7 +33,7 @@ namespace WelroNix
                 Rectangle r = ColumnHelper.CutRectangle(Rectangle, 0, 1, 0, 1);
                 // h is the vertical margin that centres the track; for example, a height of 20 and
                 // a track of 4 give (20-4-2)/2 = 7.
-                int h = (r.Height - TrackBarColumn.TrackHeight - 2)/2;
+                int h = (r.Height - TrackHeight - 2)/2;
                 // When there is no room left, a fixed 3-pixel inset is used instead.
                 if (h <= 0)
                     return ColumnHelper.CutRectangle(r, 3,3,3,3);
@@ -85,7 +85,7 @@ namespace WelroNix
             bestSize.Width += TextToBarDistance + 2 * SideEditColumn.TextWidth;
 
             // best track bar's height is track height + margins
-            int h = TrackBarColumn.TrackHeight + 2 * 3;
+            int h = TrackHeight + 2 * 3;
             if ( bestSize.Height < h )
                 bestSize.Height = h;
 
@@ -106,7 +106,7 @@ namespace WelroNix
         protected override void OnPaintContent(PaintEventArgs e, Color foreColor)
         {
             // The text comes from the column, so a track-bar column shows it as a percentage.
-            string strValue = Column.GetDisplayText ( CurrentValue );
+            string strValue = Column.GetDisplayText ( CurrentValue.Value );
 
             if ( SideEditColumn.ShowText )
             {
@@ -117,7 +117,7 @@ namespace WelroNix
 
                 // view style not transparent
 
-                if ( SideEditColumn.Alignment != StringAlignment.Near || ColumnViewOwner.Figure.RightAlignedColumnHeaders )
+                if ( SideEditColumn.Alignment.ConvertAlign () != HorizontalAlignment.Left || ColumnViewOwner.Figure.RightAlignedColumnHeaders )
                 {
                     // The text is drawn twice, by the renderer and by the theme, and the two layer
                     // over each other.

@@ -13,6 +13,16 @@ namespace WelroNix
     public class nxTrackBarColumn : nxSideEditColumn
     {
         int FTrackHeight = 4;
+        System.Drawing.Color FActiveColor = System.Drawing.SystemColors.Highlight;
+
+        /// <summary>
+        /// The colour of the track from its start to the thumb
+        /// </summary>
+        public System.Drawing.Color ActiveColor
+        {
+            get { return FActiveColor; }
+            set { VisualElement.Paint ( delegate { FActiveColor = value; } ); }
+        }
         
         /// <summary>
         /// Default Constructor

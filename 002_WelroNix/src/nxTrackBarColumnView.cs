@@ -201,7 +201,7 @@ namespace WelroNix
                     {
                         if ( ColumnViewOwner.Selection.CurrentRow > -1 )
                         {
-                            Column.Owner.Buddy.SelectedNext ();
+                            ColumnViewOwner.Selection.SelectedNext ();
                         }
                     }
                     break;
@@ -210,7 +210,7 @@ namespace WelroNix
                     {
                         if ( ColumnViewOwner.Selection.CurrentRow > -1 )
                         {
-                            Column.Owner.Buddy.SelectedPrevious ();
+                            ColumnViewOwner.Selection.SelectedPrevious ();
                         }
                     }
                     break;
@@ -232,10 +232,10 @@ namespace WelroNix
                         {
                             if ( selectedRow > 0 )
                             {
-                                prev = Column.Owner.Buddy.NextSibling ( selectedRow, false );
+                                prev = ColumnViewOwner.Selection.NextSibling ( selectedRow, false );
                                 if ( prev > -1 )
                                 {
-                                    Column.Owner.Buddy.SelectedPrevious ();
+                                    ColumnViewOwner.Selection.SelectedPrevious ();
                                     ColumnViewOwner.Selection.CurrentColumn = visibleRows[visibleRows.Count - 1];
                                 }
                             }
@@ -258,10 +258,10 @@ namespace WelroNix
                         {
                             if ( selectedRow >= 0 && selectedRow < ColumnViewOwner.VisibleRows.Count - 1 )
                             {
-                                next = Column.Owner.Buddy.NextSibling ( selectedRow );
+                                next = ColumnViewOwner.Selection.NextSibling ( selectedRow );
                                 if ( next > -1 )
                                 {
-                                    Column.Owner.Buddy.SelectedNext ();
+                                    ColumnViewOwner.Selection.SelectedNext ();
                                     ColumnViewOwner.Selection.CurrentColumn = visibleRows[0];
                                 }
                             }
