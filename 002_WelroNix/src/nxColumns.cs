@@ -1061,6 +1061,82 @@ using System.Collections.Generic;
     }
 
     /// <summary>
+    /// Adds the columns in their order, as designer-written code does.
+    /// </summary>
+    public void AddRange(params nxUserColumn[] columns)
+    {
+      foreach (nxUserColumn Column in columns)
+        Add(Column);
+    }
+
+    /// <summary>
+    /// The last visible column in display order, null when none is visible.
+    /// </summary>
+    public nxUserColumn GetLastVisibleColumn()
+    {
+      for (int i = PositionList.Count - 1; i >= 0; i--)
+        if (PositionList[i].Visible)
+          return PositionList[i];
+      return null;
+    }
+
+    /// <summary>
+    /// The storage index of the first visible column in display order, -1 when none is visible.
+    /// </summary>
+    public int FirstColumnIndex()
+    {
+      foreach (nxUserColumn Column in PositionList)
+        if (Column.Visible)
+          return Column.Index;
+      return -1;
+    }
+
+    /// <summary>
+    /// The last visible column of area in display order; all grid columns lie in the body.
+    /// </summary>
+    public nxUserColumn LastColumn(nxColumnArea area)
+    {
+      return area == nxColumnArea.Body || area == nxColumnArea.All ? GetLastVisibleColumn() : null;
+    }
+
+    /// <summary>
+    /// The storage index of LastColumn(area), -1 when there is none.
+    /// </summary>
+    public int LastColumnIndex(nxColumnArea area)
+    {
+      nxUserColumn Column = LastColumn(area);
+      return Column == null ? -1 : Column.Index;
+    }
+
+    /// <summary>
+    /// The storage index of the visible column after the one at index in display order, -1 past
+    /// the last.
+    /// </summary>
+    public int NextVisibleColumn(int index)
+    {
+      int pos = Exists(index) ? PositionList.IndexOf(this[index]) : -1;
+      for (int i = pos + 1; i < PositionList.Count; i++)
+        if (PositionList[i].Visible)
+          return PositionList[i].Index;
+      return -1;
+    }
+
+    /// <summary>
+    /// Moves index to the visible column before it in display order, -1 before the first.
+    /// </summary>
+    public void GetPriorVisibleColumn(ref int index)
+    {
+      int pos = Exists(index) ? PositionList.IndexOf(this[index]) : PositionList.Count;
+      for (int i = pos - 1; i >= 0; i--)
+        if (PositionList[i].Visible)
+        {
+          index = PositionList[i].Index;
+          return;
+        }
+      index = -1;
+    }
+
+    /// <summary>
     /// Hands a key to the view of the column at x, when that view reacts to keys (a check box
     /// toggles on space); y is the row.
     /// </summary>
