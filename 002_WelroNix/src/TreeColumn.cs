@@ -314,8 +314,8 @@ namespace WelroNix {
     protected override void OnIndicatorMouseDown(MouseEventArgs e) {
       if (ResizingReadyRow != null) {
         ResizingRow = ResizingReadyRow;
-        // The anchor is kept relative to the row so later moves measure the drag distance.
-        FResizingLocation = new Point(ResizingRow.Left + e.X, ResizingRow.Top + e.Y);
+        // The anchor is the press itself, so later moves measure the drag distance from it.
+        FResizingLocation = new Point(e.X, e.Y);
       }
       base.OnIndicatorMouseDown(e);
     }

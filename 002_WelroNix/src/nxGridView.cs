@@ -463,14 +463,14 @@ namespace WelroNix
 		/// </summary>
 		public Color GetActualCellBackColor(int x, int y) {
 			return((x >= 0) && (y >= 0) ? 
-				this[x, y].Style.BackColor != Color.Empty ?this[x, y].Style.BackColor : 
-					this.Columns[x].Style.BackColor : BackColor);
+				this[x, y].BackColor != Color.Empty ?this[x, y].BackColor : 
+					this.Columns[x].BackColor : BackColor);
 		}
 
 		public Color GetActualCellForeColor(int x, int y) {
 			return((x >= 0) && (y >= 0) ? 
-				this[x, y].Style.ForeColor != Color.Empty ? this[x, y].Style.ForeColor : 
-					this.Columns[x].Style.ForeColor : ForeColor);
+				this.Columns[x].ForeColor != Color.Empty ? this.Columns[x].ForeColor : 
+					ForeColor : ForeColor);
 		}
 
 		public virtual Point GetCellAt(Point location) {
@@ -478,7 +478,7 @@ namespace WelroNix
 		}
 
 		public string GetCellDisplayText(int x, int y) {
-			return this[x, y].ToString(Columns.DataSource == null ? null : Columns.DataSource.Table, x);
+			return Columns[x].GetDisplayText(GridControl.OnGetCellValue(x, y, Columns[x].Virtual ? Columns[x].GetColumnValue(this[x, y]) : this[x, y].Value));
 		}
 
 		public virtual Rectangle GetCellRectangle(int x, int y) {
@@ -1172,7 +1172,7 @@ namespace WelroNix
 			nxUserColumn lColumn = Columns[X];
 			nxGridCell lCell = this[X, Y];
 			InxColumnView lView = lColumn.View;
-			object lValue = GridControl.OnGetCellValue(X, Y, lCell == null ? null : lCell.Value);
+			object lValue = GridControl.OnGetCellValue(X, Y, lColumn.Virtual ? lColumn.GetColumnValue(lCell) : (lCell == null ? null : lCell.Value));
 			nxCellPaintState lState = (SelectedRow == Y + 1) && ((X == SelectedColumn) || SelectFullRow) ? nxCellPaintState.Selected : 0;
 			if (GridControl.Focused) lState |= nxCellPaintState.Focused;
 			if (lView != null) {

@@ -66,8 +66,8 @@ namespace WelroNix
             //filtered set:
             for (int i = 0; i < Grid.Columns.Count; i++)
             {
-                if (((Grid.Columns[i].VisibleInGrid) && (!Grid.Columns[i].IsStub)) ||
-                    ((!Grid.Columns[i].IsStub) && (Design)))
+                if ((Grid.Columns[i].Visible) ||
+                    (Design))
                 {
                     pos++;
                 };
@@ -82,7 +82,7 @@ namespace WelroNix
             };
 
             // A column is returned only for hits in the first cell column, X == 0.
-            if ((yPos >= 0) && (yPos < Grid.Columns.Count) && (Grid.Columns[yPos].VisibleInGrid) && (xPos == 0))
+            if ((yPos >= 0) && (yPos < Grid.Columns.Count) && (Grid.Columns[yPos].Visible) && (xPos == 0))
                 return Grid.Columns[yPos];
             return null;
         }
@@ -133,8 +133,8 @@ namespace WelroNix
         protected override int GetItemHeight(int index)
         {
             if (Images == null)
-                return Grid.Columns[index].Column.Height + GridLinesThickness;
-            return Math.Max(Grid.Columns[index].Column.Height, Images.ImageSize.Height) + GridLinesThickness;
+                return RowHeight + GridLinesThickness;
+            return Math.Max(RowHeight, Images.ImageSize.Height) + GridLinesThickness;
         }
         protected override void OnPaintData(PaintEventArgs e)
         {
@@ -149,7 +149,7 @@ namespace WelroNix
                 if (i > Grid.Columns.Count - 1)
                     break;
                 Rectangle nexItemRect = itemRec;
-                nexItemRect.Size = new Size(nexItemRect.Width, Grid.Columns[i].Column.Height + GridLinesThickness);
+                nexItemRect.Size = new Size(nexItemRect.Width, RowHeight + GridLinesThickness);
                 Rectangle imgRect = new Rectangle(nexItemRect.Left, nexItemRect.Top, nexItemRect.Width, nexItemRect.Height);
                 Rectangle cellRect1 = new Rectangle(new Point(imgRect.X, imgRect.Y), new Size(imgRect.Width - 1, imgRect.Height));
                 // When the grid line is invisible or fully transparent, the cell grows one pixel

@@ -436,8 +436,8 @@ namespace WelroNix
 		protected Rectangle FixedRect
 		{
 			// The Rectangle constructor takes width before height, so this rectangle is DataHeight
-			// wide and RowCaptionWidth tall.
-			get { return new Rectangle(0, 0, DataHeight, Columns.RowCaptionWidth); }
+			// wide and IndicatorWidth tall.
+			get { return new Rectangle(0, 0, DataHeight, IndicatorWidth); }
 		}
 
 		protected virtual Rectangle FooterRectangle
@@ -1602,7 +1602,7 @@ namespace WelroNix
 		public override void ResizeBy(int deltaX, int deltaY)
 		{
 			if (HorzScrollBar.Visible)
-				HorzScrollBar.SetValues(Columns.DefaultWidth - 1, DataRectangle.Right - DataRectangle.Left);
+				HorzScrollBar.SetValues(Columns.Width - 1, DataRectangle.Right - DataRectangle.Left);
             OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, Cursor.Position.X - Left , Cursor.Position.Y - Top, 0));
 		}
 
@@ -1731,7 +1731,7 @@ namespace WelroNix
 			FFilterPopup.UserColumn = column;
 			if (FFilterPopup.UserColumn != null)
 			{
-				FFilterPopup.UserColumn.FilterDropDown.Visible = true;
+				FFilterPopup.Visible = true;
 			}
 			else
 				FFilterPopup.Visible = false;

@@ -84,8 +84,8 @@ namespace WelroNix
             //filtered set:
             for (int i = 0; i < Grid.Columns.Count; i++)
             {
-                if (((Grid.Columns[i].VisibleInGrid) && (!Grid.Columns[i].IsStub)) ||
-                    ((!Grid.Columns[i].IsStub) && (Design)))
+                if ((Grid.Columns[i].Visible) ||
+                    (Design))
                 {
                     pos++;
                 };
@@ -96,7 +96,7 @@ namespace WelroNix
                 };
             };
 
-            if ((yPos >= 0) && (yPos < Grid.Columns.Count) && (Grid.Columns[yPos].VisibleInGrid) && (xPos == 0))
+            if ((yPos >= 0) && (yPos < Grid.Columns.Count) && (Grid.Columns[yPos].Visible) && (xPos == 0))
                 return Grid.Columns[yPos];
             return null;
         }
