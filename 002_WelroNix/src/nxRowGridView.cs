@@ -251,29 +251,18 @@ namespace WelroNix
                 // Walk down from FirstRowInPage and add row heights until the next row would pass
                 // the cell area's bottom edge. The +2 lets a row that overhangs by up to two
                 // pixels still count as in the page.
-                Rectangle rc = CellsRectangle;
-				int s, h, i = FirstRowInPage;
-				do
+                int bottom = CellsRectangle.Top, s = FirstRowInPage;
+				for (int i = FirstRowInPage; i < Count; i++)
 				{
-					h = GetItemHeight(i);
-					s = i;
-					rc.Offset(0, h);
-					// A hidden next row is neither added nor skipped past, so i stays put and the
-					// loop runs again on the same row.
-					if ((rc.Bottom <= CellsRectangle.Bottom + 2) && (i + 1 < Count))
-					{
-						if (ShowRow(i + 1))
-						{
-							rc.Height = rc.Height + GetItemHeight(i + 1);
-							i++;
-						}
-					}
-					else
+					if (!ShowRow(i))
+						continue;
+					bottom = bottom + GetItemHeight(i);
+					if (bottom > CellsRectangle.Bottom + 2)
 						break;
+					s = i;
 				}
-				while (i < Count);
-				// s holds the last row reached inside the loop. If FirstRowInPage >= Count, the
-				// body runs once and returns FirstRowInPage.
+				// s holds the last row that fits. If FirstRowInPage >= Count, or not even the
+				// first row fits, it is FirstRowInPage.
 				return s;
 			}
 		}
@@ -286,6 +275,8 @@ namespace WelroNix
                 // Unlike LastRowInPage, this includes the row that is only partly visible at the
                 // bottom, and it moves one further when more rows follow.
                 Rectangle rc = CellsRectangle;
+				// The rows are added from the top of the cell area down.
+				rc.Height = 0;
 				int result = FirstRowInPage;
 				while (result < Count)
 				{
@@ -1425,7 +1416,7 @@ namespace WelroNix
                         IndicatorWidth, IndicatorRectangle.Bottom);
                 }
 
-				OnPaintData(e);
+				OnPaintData(new PaintEventArgs(e.Graphics, Rectangle.Intersect(e.ClipRectangle, CellsRectangle)));
 
 				if (ShowInsertRow)
 					OnPaintInsertRow(e);
