@@ -82,6 +82,7 @@ using System.Collections.Generic;
 				base.OnInsertComplete(index, value);
 				AttachEvent((nxUserColumn)value);
 				((nxUserColumn)value).UpdateColumn(new nxColumnLayout(this, (nxUserColumn)value));
+				UpdateColumnsLocations();
         // For inserts, the second value passed is the column ID rather than a position.
         DoColumnsChange(ColumnsChangeKind.Insert, index, ((nxUserColumn)value).ID);
 			}
@@ -343,6 +344,7 @@ using System.Collections.Generic;
             nxUserColumn Column = (nxUserColumn)PositionList[Index];
             Column.Position = Index;
           }
+          UpdateColumnsLocations();
           DoColumnsChange(ColumnsChangeKind.Move, CurPosition, NewPosition);
         }
       }

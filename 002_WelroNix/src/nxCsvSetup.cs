@@ -50,7 +50,7 @@ namespace WelroNix
 
         private char fDetailDelimiter;
         private bool fDoubledQuote = true;
-        private bool fDoubledQuoteInside = false;
+        private bool fDoubledQuoteInside = true;
         private int fIndentation = 2;
 
         /// <summary>

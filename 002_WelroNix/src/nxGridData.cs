@@ -103,12 +103,13 @@ namespace WelroNix
     }
     public new void ReadCsv(TextReader reader, nxCsvSetup Setup)
     {
-      // The buffer's own cells hold the header line, that is, the column names.
+      // The buffer's own cells hold the header line, that is, the column names, when the setup has
+      // one.
       for (Int32 i = Cells.Count - 1; i >= 0; i--) { Cells.RemoveAt(i); }
       // anything but a linefeed, when not in quotes, adds the content to the column
       Char[] Buffer = new Char[1];
       Int32 Count = 0; var SB = new StringBuilder(); nxCsvState State = nxCsvState.rValue;
-      while (reader.Read(Buffer, 0, 1) == 1) {
+      while (Setup.Header && reader.Read(Buffer, 0, 1) == 1) {
         if (State == nxCsvState.rValue && Buffer[0] == Setup.Quote[0]) { State = nxCsvState.qValue; continue; }
         if (State == nxCsvState.qValue && Buffer[0] == Setup.Quote[0]) { if (Setup.DoubledQuoteInside == true) { State = nxCsvState.sPeekQuote; continue; } else { State = nxCsvState.rValue; continue; } }
         if (State == nxCsvState.sPeekQuote) if (Buffer[0] == Setup.Quote[0]) { SB.Append(Buffer[0]); State = nxCsvState.qValue; continue; } else State = nxCsvState.rValue;
