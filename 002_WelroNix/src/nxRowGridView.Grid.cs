@@ -340,17 +340,19 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// The row at a pixel offset from the top of the first row.
+		/// The first row whose top lies at or below a pixel offset from the top of the first row:
+		/// the row the view starts with at that scroll position, so that the last row can be
+		/// scrolled wholly into view.
 		/// </summary>
 		protected int RowAtOffset(int offset)
 		{
 			nxGridRows rows = Rows;
-			int bottom = 0;
+			int top = 0;
 			for (int i = 0; i < rows.Count; i++)
 			{
-				bottom += rows[i].Height;
-				if (bottom > offset)
+				if (top >= offset)
 					return i;
+				top += rows[i].Height;
 			}
 			return Math.Max(0, rows.Count - 1);
 		}

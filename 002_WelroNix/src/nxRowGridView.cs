@@ -509,16 +509,17 @@ namespace WelroNix
 		public override nxUserColumn GetColumnAt(Point location)
 		{
 			Rectangle rc = HeaderRectangle;
-			// Visible columns are laid out left to right from the header's left edge. Hidden
-			// columns take up no width.
-			int temp = rc.Left;
+			// Visible columns are laid out left to right from the header's left edge, scrolled
+			// with the cells; a column owns its whole width, header and cells. Hidden columns
+			// take up no width.
+			int temp = rc.Left - OffsetX;
 			foreach (nxUserColumn Column in Columns)
 			{
 				if (!Column.Visible)
 					continue;
 				rc.X = temp;
 				rc.Width = Column.ProtectedWidth;
-				if (rc.Contains(location))
+				if ((location.X >= rc.Left) && (location.X < rc.Right))
 					return Column;
 				temp = temp + Column.ProtectedWidth;
 			}

@@ -75,8 +75,8 @@ namespace WelroNix
         }
         public override nxUserColumn GetColumnAt(Point location)
         {
-            int xPos = base.GetCellAt(location).X;
-            int yPos = base.GetCellAt(location).Y;
+            int xPos = base.GetColumnAt(location) == null ? -1 : base.GetColumnAt(location).Index;
+            int yPos = GetRowAt(location);
 
             yPos -= nxDrawing.ScrollPos.Y;
 

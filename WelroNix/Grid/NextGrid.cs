@@ -1091,7 +1091,7 @@ namespace WelroNix
 
         private bool BeginCellEdit(int X, int Y)
         {
-            if (!fColumns.Exists(X) || !fData.Exists(Y) || !fColumns[X].Visible || !fColumns[X].Editing)
+            if (!fColumns.Exists(X) || !fData.Exists(Y) || !fColumns[X].IsEditable())
                 return false;
             bool accept = true;
             if (BeforeEdit != null)
