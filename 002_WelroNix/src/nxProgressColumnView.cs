@@ -46,13 +46,13 @@ namespace WelroNix {
 		protected void DrawProgressBar(Graphics g, object value, Color backColor, Color foreColor) {
 			string display = ProgressColumn.GetDisplayText(value);
 			double progress = 0;
-			// The value is scaled by 100 before Minimum is subtracted.
+			// The value is scaled by 10 before Minimum is subtracted.
 			if(value is double) {
-				progress = 100 * (double)value;
+				progress = 10 * (double)value;
 			}else if(value is float) {
-				progress = 100 * (float)value;
+				progress = 10 * (float)value;
 			}else if(value is int) {
-				progress = 100 * (int)value;
+				progress = 10 * (int)value;
 			}
 			progress -= ProgressColumn.Minimum;
 			// Divides by 10 once, plus once more per unit of |Minimum|: with Minimum 0, a value of

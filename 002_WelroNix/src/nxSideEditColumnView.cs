@@ -112,8 +112,8 @@ namespace WelroNix
             {
                 // text rect
                 Rectangle r = TextRectangle;
-                // remove text from track bar painting
-                e.Graphics.SetClip ( Rectangle.FromLTRB ( Rectangle.Left, Rectangle.Top, r.Left, Rectangle.Bottom ), CombineMode.Intersect );
+                // the text stays within its own area
+                e.Graphics.SetClip ( Rectangle.FromLTRB ( r.Left, Rectangle.Top, Rectangle.Right, Rectangle.Bottom ), CombineMode.Intersect );
 
                 // view style not transparent
 

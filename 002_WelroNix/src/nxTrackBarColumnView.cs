@@ -63,8 +63,8 @@ namespace WelroNix
             {
                 Rectangle r = EditRectangle;
                 r.Height = TrackBarColumn.TrackHeight;
-                // Y is the offset inside the edit rectangle and is not added to its top.
-                r.Y = ( EditRectangle.Height - TrackBarColumn.TrackHeight ) / 2;
+                // The track is centred in the edit rectangle, from its top.
+                r.Y = EditRectangle.Y + ( EditRectangle.Height - TrackBarColumn.TrackHeight ) / 2;
                 int w;
                 // The width differs by one pixel between the 64-bit and 32-bit cases.
                 if (nxBarGrid.Is64Bit)
@@ -80,7 +80,7 @@ namespace WelroNix
                 {
                     r = EditRectangle;
                     r.Height = 2;
-                    r.Y = ( EditRectangle.Height - 4 ) / 2;
+                    r.Y = EditRectangle.Y + ( EditRectangle.Height - 4 ) / 2;
                     w = EditRectangle.Width - 74;
                 }
                 r.X += SideEditColumn.TextWidth;
