@@ -190,6 +190,7 @@ using System.Collections.Generic;
 					PositionList.RemoveAt(oldPosition);
 					PositionList.Insert(newPosition, curColumn);
 				}
+        UpdateColumnsLocations();
         Owner.DoColumnDrawLayoutsChanged();
 				// Unlike other notifications, the Owner is not told when there are no subscribers.
 				if (FOnColumnsChanged != null)
@@ -1011,11 +1012,14 @@ using System.Collections.Generic;
     }
 
     /// <summary>
-    /// Lays the visible columns side by side in display order: each one's Left is the sum of the
-    /// widths before it, and VisibleIndex counts them; a hidden column gets -1.
+    /// Numbers the columns by their storage order (Index) and lays the visible ones side by side
+    /// in display order: each one's Left is the sum of the widths before it, and VisibleIndex
+    /// counts them; a hidden column gets -1.
     /// </summary>
     public void UpdateColumnsLocations()
     {
+      for (int i = 0; i < Count; i++)
+        this[i].Index = i;
       int left = 0, visibleIndex = 0;
       foreach (nxUserColumn Column in PositionList)
       {
