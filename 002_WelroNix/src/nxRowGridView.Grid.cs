@@ -352,20 +352,21 @@ namespace WelroNix
 			{
 				if (top >= offset)
 					return i;
-				top += rows[i].Height;
+				top += GetItemHeight(i);
 			}
 			return Math.Max(0, rows.Count - 1);
 		}
 
 		/// <summary>
-		/// The pixel offset of row index from the top of the first row.
+		/// The pixel offset of row index from the top of the first row, rows as high as the view
+		/// draws them.
 		/// </summary>
 		protected int RowOffset(int index)
 		{
 			nxGridRows rows = Rows;
 			int result = 0;
 			for (int i = 0; (i < index) && (i < rows.Count); i++)
-				result += rows[i].Height;
+				result += GetItemHeight(i);
 			return result;
 		}
 

@@ -41,6 +41,8 @@ namespace WelroNix
         private Color fSelectionColor = SystemColors.Highlight;
         private Color fSelectionForeColor = SystemColors.HighlightText;
         private Color fSelectionUnfocusedColor = SystemColors.ControlDark;
+        private Point fMouseCell = new Point(-1, -1);
+        private InxColumnInteractive fMouseView;
         private InxColumnStylePaint fStylePaint;
         private Label fTextFitToolTip;
         private int fUpdateCount = 0;
@@ -900,6 +902,8 @@ namespace WelroNix
         public object AssignCellValue(int x, int y)
         {
             nxGridCell cell = fData[x, y];
+            if (fColumns.Exists(x) && fColumns[x].Virtual)
+                return OnGetCellValue(x, y, fColumns[x].GetColumnValue(cell));
             return OnGetCellValue(x, y, cell != null ? cell.Value : null);
         }
 
@@ -1215,6 +1219,7 @@ namespace WelroNix
             }
             if (fData.SelectedColumn < 0 && fColumns.Count > 0)
                 fData.SelectedColumn = FirstVisibleColumn();
+            InteractiveView(fData.SelectedColumn, fData.SelectedRow);
             fActiveView.OnKeyDown(e);
         }
 
@@ -1232,7 +1237,10 @@ namespace WelroNix
                 e.Handled = true;
             }
             else
+            {
+                InteractiveView(fData.SelectedColumn, fData.SelectedRow);
                 fActiveView.OnKeyPress(e);
+            }
         }
 
         protected override void OnKeyUp(KeyEventArgs e)
@@ -1256,7 +1264,15 @@ namespace WelroNix
             int column, row;
             if (e.Button == MouseButtons.Left && HitTestCell(e.Location, out column, out row))
             {
-                if (fSecondClickEditing && column == fData.SelectedColumn && row == fData.SelectedRow)
+                InxColumnInteractive view = InteractiveView(column, row);
+                if (view != null && view.InteractiveRectangle.Contains(e.Location))
+                {
+                    SelectCell(column, row, ModifierKeys);
+                    InteractiveView(column, row).OnMouseDown(e);
+                    fMouseView = view;
+                    fMouseCell = new Point(column, row);
+                }
+                else if (fSecondClickEditing && column == fData.SelectedColumn && row == fData.SelectedRow)
                     EditCell(column, row, AssignCellValue(column, row));
                 else
                     SelectCell(column, row, ModifierKeys);
@@ -1267,22 +1283,63 @@ namespace WelroNix
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            if (fActiveView != null)
-                fActiveView.OnMouseMove(e);
+            if (fActiveView == null)
+                return;
+            int column, row;
+            InxColumnInteractive view = HitTestCell(e.Location, out column, out row) ? InteractiveView(column, row) : null;
+            if (fMouseView != null && fMouseView != view && e.Button == MouseButtons.None)
+                fMouseView.OnMouseLeave(EventArgs.Empty);
+            if (view != null)
+                view.OnMouseMove(e);
+            if (e.Button == MouseButtons.None)
+            {
+                fMouseView = view;
+                fMouseCell = new Point(column, row);
+            }
+            fActiveView.OnMouseMove(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (fActiveView != null)
-                fActiveView.OnMouseUp(e);
+            if (fActiveView == null)
+                return;
+            if (fMouseView != null && InteractiveView(fMouseCell.X, fMouseCell.Y) == fMouseView)
+                fMouseView.OnMouseUp(e);
+            fActiveView.OnMouseUp(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
+            if (fMouseView != null)
+            {
+                fMouseView.OnMouseLeave(e);
+                fMouseView = null;
+            }
             if (fActiveView != null)
                 fActiveView.OnMouseLeave(e);
+        }
+
+        /// <summary>
+        /// The view of column x when it reacts to mouse and keys itself, set up for cell (x, y):
+        /// its column, cell, row, value and the cell's rectangle; null for other views.
+        /// </summary>
+        private InxColumnInteractive InteractiveView(int x, int y)
+        {
+            if (!fColumns.Exists(x) || !fData.Exists(y))
+                return null;
+            InxColumnInteractive view = fColumns[x].View as InxColumnInteractive;
+            InxColumnView columnView = fColumns[x].View;
+            if (view == null || columnView == null)
+                return null;
+            columnView.Owner = this;
+            columnView.Column = fColumns[x];
+            view.Cell = fData[x, y];
+            view.Row = fData[y];
+            view.Value = AssignCellValue(x, y);
+            view.ClientRectangle = fActiveView.GetCellRectangle(x, y);
+            return view;
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
