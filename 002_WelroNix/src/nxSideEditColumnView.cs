@@ -113,6 +113,7 @@ namespace WelroNix
                 // text rect
                 Rectangle r = TextRectangle;
                 // the text stays within its own area
+                Region clip = e.Graphics.Clip;
                 e.Graphics.SetClip ( Rectangle.FromLTRB ( r.Left, Rectangle.Top, Rectangle.Right, Rectangle.Bottom ), CombineMode.Intersect );
 
                 // view style not transparent
@@ -134,7 +135,7 @@ namespace WelroNix
                     ColumnViewOwner.Figure.Theme.PaintText ( ColumnViewOwner, e.Graphics, r, strValue, ColumnViewOwner.HeaderFont, foreColor, StringAlignment.Near, 2, 0 );
                 }
 
-                e.Graphics.SetClip ( Rectangle, CombineMode.Replace );
+                e.Graphics.Clip = clip;
             }
         }
     }
