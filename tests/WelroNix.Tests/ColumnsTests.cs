@@ -333,5 +333,29 @@ namespace WelroNix.Tests
                 Assert.Equal(c, grid.Columns.GetLastVisibleColumn());
             }
         }
+        [Fact]
+        public void TrackBarCellShowsItsPercentAndLeavesTheGridsClipAsItFoundIt()
+        {
+            var column = new nxTrackBarColumn();
+            using (NextGrid grid = Grid(column, 30.0))
+            using (var bitmap = new Bitmap(200, 24))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                InxColumnView view = column.View;
+                view.Owner = grid;
+                view.Column = column;
+                view.Cell = grid.Data[0, 0];
+                view.Row = grid.Data[0];
+                view.ClientRectangle = new Rectangle(0, 0, 200, 20);
+                // The grid paints its cells with one clip, the area of all its cells.
+                g.SetClip(new Rectangle(0, 0, 200, 24));
+                view.OnPaint(new PaintEventArgs(g, view.ClientRectangle), Color.White, Color.Black, 30.0);
+
+                Assert.Equal(new RectangleF(0, 0, 200, 24), g.ClipBounds);
+                Assert.Equal("30%", column.GetDisplayText(30.0));
+                // The percent is drawn in the text area at the right of the cell.
+                Assert.True(CountPixels(bitmap.Clone(new Rectangle(160, 0, 40, 24), bitmap.PixelFormat), Dark) > 10);
+            }
+        }
     }
 }
