@@ -1182,7 +1182,11 @@ namespace WelroNix
 				lView.Row = Data[Y];
 				lView.CellState = lState;
 				lView.ClientRectangle = cellRectangle;
+				// What the view draws stays inside its cell.
+				System.Drawing.Drawing2D.GraphicsState lState2 = e.Graphics.Save();
+				e.Graphics.SetClip(cellRectangle, System.Drawing.Drawing2D.CombineMode.Intersect);
 				lView.OnPaint(e, backColor, foreColor, lValue);
+				e.Graphics.Restore(lState2);
 			}
 			GridControl.OnDrawCellContent(e, new nxCellPaintEventArgs(X, Y, cellRectangle, lState));
 		}

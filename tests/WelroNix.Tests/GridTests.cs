@@ -117,6 +117,25 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void AClickOnAHeaderSortsTheRowsByThatColumnTheOtherWayEachTime()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                grid.SelectCell(0, 1, Keys.None);
+                Rectangle amount = view.GetCellRectangle(1, 0);
+                Point header = new Point(amount.Left + amount.Width / 2, view.HeaderRectangle.Top + view.HeaderRectangle.Height / 2);
+                grid.Click(header);
+                Assert.Equal(3.0, grid.Cells[1, 0].Value);
+                Assert.Equal(0.0, grid.Cells[1, 2].Value);
+                Assert.Equal("Item 1", grid.Cells[0, grid.SelectedRow].Value);
+                grid.Click(header);
+                Assert.Equal(0.0, grid.Cells[1, 0].Value);
+                Assert.Equal("Item 2", grid.Cells[0, 2].Value);
+            }
+        }
+
+        [Fact]
         public void AColumnAddedAfterTheRowsGivesEveryRowACellAndEditingWritesTheCell()
         {
             using (TestGrid grid = MakeGrid(2))
