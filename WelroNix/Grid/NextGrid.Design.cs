@@ -219,6 +219,33 @@ namespace WelroNix
         }
 
         /// <summary>
+        /// The grid's top-level rows seen as the nodes of a tree: the same rows as Rows.
+        /// </summary>
+        [Browsable(false)]
+        public nxGridRows Nodes
+        {
+            get { return fRows; }
+        }
+
+        /// <summary>
+        /// Takes every handler off CustomDrawCell, so the cells are drawn by their views alone.
+        /// </summary>
+        public void ClearCustomDrawing()
+        {
+            CustomDrawCell = null;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Paints the grid again at once.
+        /// </summary>
+        public void Redraw()
+        {
+            Invalidate();
+            Update();
+        }
+
+        /// <summary>
         /// Removes the row at index.
         /// </summary>
         public void RemoveAt(int index)

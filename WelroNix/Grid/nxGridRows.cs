@@ -70,6 +70,17 @@ namespace WelroNix
             fGrid.Data.AddRow(row);
         }
 
+        /// <summary>
+        /// Inserts a row holding values at index, as Add does at the end.
+        /// </summary>
+        public nxGridRow Insert(int index, params object[] values)
+        {
+            nxGridRow row = new nxGridRow();
+            row.Fill(values);
+            Insert(index, row);
+            return row;
+        }
+
         public void Insert(int index, nxGridRow row)
         {
             Prepare(row);
