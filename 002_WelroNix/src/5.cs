@@ -51,6 +51,11 @@ namespace WelroNix
 		Undefined = 0,
 		Sort = 1,
 		Size = 2,
+		All = 3,
+		Style = 4,
+		Section = 5,
+		Location = 6,
+		Visible = 7,
 	}
 
 	/// <summary>
@@ -77,6 +82,10 @@ namespace WelroNix
 		Move = 2,
 		Insert = 3,
 		Clear = 4,
+		Enabled = 5,
+		Disabled = 6,
+		SearchChanged = 7,
+		SortChanged = 8,
 	}
 
 	/// <summary>
@@ -393,6 +402,13 @@ namespace WelroNix
 
 		double Maximum { get; }
 
+		double Minimum { get; }
+
+		/// <summary>
+		/// The text the view shows beside the bar for value.
+		/// </summary>
+		string GetDisplayText(object value);
+
 		Color ProgressColor { get; set; }
 
 		short ProgressHeight { get; set; }
@@ -447,6 +463,24 @@ namespace WelroNix
 		void SetValues(int max, int pageSize);
 
 		void Unlock();
+
+		/// <summary>
+		/// The number of positions the bar can take, 0 when there is nothing to scroll.
+		/// </summary>
+		int Count { get; }
+
+		int Height { get; }
+
+		int Min { get; }
+
+		bool Visible { get; }
+
+		int Width { get; }
+
+		/// <summary>
+		/// Whether the item at index lies within the page that starts at Position.
+		/// </summary>
+		bool ItemIsInView(int index);
 	}
 
 	public interface InxScrollControl

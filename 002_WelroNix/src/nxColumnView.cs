@@ -82,6 +82,45 @@ namespace WelroNix
             set { _SkipContent = value; }
         }
 
+        /// <summary>
+        /// The font the view draws with: its own, else the grid's, else the column's.
+        /// </summary>
+        protected Font Font
+        {
+            get
+            {
+                if (FFont != null) return FFont;
+                if (FRow != null && FRow.Grid != null) return FRow.Grid.Font;
+                return FColumn == null ? null : FColumn.Font;
+            }
+        }
+
+        private Color FBackColor;
+
+        /// <summary>
+        /// The grid of the view's column, null while the column is in no grid.
+        /// </summary>
+        protected NextGrid Grid
+        {
+            get { return FColumn == null ? null : FColumn.Grid; }
+        }
+
+        /// <summary>
+        /// The background of the cell being painted.
+        /// </summary>
+        protected Color BackColor
+        {
+            get { return FBackColor; }
+        }
+
+        /// <summary>
+        /// The index of the row of the cell the view is on, -1 for none.
+        /// </summary>
+        public int RowIndex
+        {
+            get { return FCell != null ? FCell.Location.Y : -1; }
+        }
+
         protected nxButtonState State
         {
             get { return FState; }
@@ -105,6 +144,14 @@ namespace WelroNix
         public virtual Point GetHintOffset(Graphics g)
         {
             return Point.Empty;
+        }
+
+        /// <summary>
+        /// Any printable key starts editing; control keys (Enter, Tab, Escape ...) do not.
+        /// </summary>
+        public virtual bool IsValidKey(char key)
+        {
+            return !char.IsControl(key);
         }
 
         public bool IsFirst()
@@ -174,6 +221,7 @@ namespace WelroNix
         public override void OnPaint(PaintEventArgs e, Color backColor, Color foreColor, object value)
         {
             _Value = value;
+            FBackColor = backColor;
             using (SolidBrush sb = new SolidBrush(backColor))
             {
                 e.Graphics.FillRectangle(sb, ClientRectangle);

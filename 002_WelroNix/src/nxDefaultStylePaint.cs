@@ -32,6 +32,7 @@ namespace WelroNix
 
         private int _HeaderIndent;
         private PaintEventArgs fPaintArgs;
+        private nxDataStylePaint fData = new nxDataStylePaint();
 
         public Color BackColor
         {
@@ -87,6 +88,11 @@ namespace WelroNix
         {
             get { return _HeaderIndent; }
             set { _HeaderIndent = value; }
+        }
+
+        public nxDataStylePaint Data
+        {
+            get { return fData; }
         }
 
         public PaintEventArgs PaintArgs
@@ -171,6 +177,63 @@ namespace WelroNix
             {
                 return StringAlignment.Near;
             }
+        }
+
+        private static System.Collections.Generic.Dictionary<KnownColor, nxDefaultStylePaint> fDefaultStylePaints =
+            new System.Collections.Generic.Dictionary<KnownColor, nxDefaultStylePaint>();
+
+        /// <summary>
+        /// A shared painter with the given back colour, grid lines in the dark control colour and
+        /// control text; made on first use for each colour.
+        /// </summary>
+        public static nxDefaultStylePaint GetDefaultStylePaint(KnownColor backColor)
+        {
+            nxDefaultStylePaint result;
+            if (!fDefaultStylePaints.TryGetValue(backColor, out result))
+            {
+                result = new nxDefaultStylePaint();
+                result.BackColor = Color.FromKnownColor(backColor);
+                result.ForeColor = SystemColors.ControlText;
+                result.GridLines = true;
+                result.GridLinesColor = SystemColors.ControlDark;
+                fDefaultStylePaints.Add(backColor, result);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The drag box looks like the column's header button: raised, with the image and the
+        /// caption, the caption of a lower header level indented further.
+        /// </summary>
+        public virtual void DrawColumnDragBox(Graphics g, nxColumnDragBox dragBox, InxColumn column, int level, int levelCount, Image image, int textIndent, bool frame, Rectangle rc)
+        {
+            using (SolidBrush br = new SolidBrush(fBackColor.IsEmpty ? SystemColors.Control : fBackColor))
+            {
+                g.FillRectangle(br, rc);
+            }
+            if (frame)
+                ControlPaint.DrawBorder3D(g, rc, Border3DStyle.Raised);
+            Rectangle rcd = Rectangle.Inflate(rc, -spPadding, -spPadding);
+            rcd.X += textIndent * Math.Max(0, level);
+            rcd.Width -= textIndent * Math.Max(0, level);
+            if (image != null)
+            {
+                g.DrawImage(image, rcd.Left, rcd.Top + (rcd.Height - image.Height) / 2);
+                rcd.X += image.Width + spImageToText;
+                rcd.Width -= image.Width + spImageToText;
+            }
+            nxUserColumn userColumn = column as nxUserColumn;
+            if (userColumn == null)
+                return;
+            StringFormat s = new StringFormat();
+            s.LineAlignment = StringAlignment.Center;
+            s.FormatFlags = StringFormatFlags.NoWrap;
+            s.Trimming = StringTrimming.EllipsisCharacter;
+            using (Brush br = new SolidBrush(userColumn.Header.ForeColor))
+            {
+                g.DrawString(userColumn.Header.Text, userColumn.Header.Font != null ? userColumn.Header.Font : dragBox.Font, br, rcd, s);
+            }
+            s.Dispose();
         }
 
         /// <summary>
@@ -333,17 +396,17 @@ namespace WelroNix
         /// </summary>
         public void PaintFooterContent(Graphics g, Rectangle r)
         {
-            if (Column.FooterImageIndex >= 0 && Control.GridHostImageList() != null && Column.FooterImageIndex < Control.GridHostImageList().Images.Count)
+            if (Column.Footer.ImageIndex >= 0 && Control.GridHostImageList() != null && Column.Footer.ImageIndex < Control.GridHostImageList().Images.Count)
             {
-                Image img = Control.GridHostImageList().Images[Column.FooterImageIndex];
+                Image img = Control.GridHostImageList().Images[Column.Footer.ImageIndex];
                 g.DrawImage(img, r.Left + spFooterPadding, r.Top + (r.Height - img.Height) / 2);
                 r.X += 2 + img.Width;
                 r.Width -= 2 + img.Width;
             }
             // An empty footer text skips creating the format and brush altogether.
-            if (Column.FooterText != string.Empty)
+            if (Column.Footer.Text != string.Empty)
             {
-                ContentAlignment LAlign = Column.FooterTextAlignment;
+                ContentAlignment LAlign = Column.Footer.Alignment;
                 StringFormat st = new StringFormat();
                 // Long footer text is cut with an ellipsis rather than spilling into the next
                 // column.
@@ -351,7 +414,7 @@ namespace WelroNix
                 st.Alignment = ToStringAlignment(GetHorizontalAlignment(LAlign));
                 st.LineAlignment = ToStringAlignment(GetVerticalAlignment(LAlign));                
                 Brush br = new SolidBrush(fForeColor);
-                g.DrawString(Column.FooterText, Column.FooterFont, br, r, st);
+                g.DrawString(Column.Footer.Text, Column.Footer.Font, br, r, st);
                 br.Dispose();
             }
         }
@@ -392,7 +455,7 @@ namespace WelroNix
         /// </summary>
         protected virtual void PaintHeaderContent(Rectangle rc)
         {
-            if (Column.TextAlignment == ContentAlignment.TopLeft)
+            if (Column.Alignment == ContentAlignment.TopLeft)
             {
                 rc.Inflate(-2, 0);
             }
@@ -423,14 +486,14 @@ namespace WelroNix
                 // Reserves the arrow's room so the ellipsis cuts the text before the arrow.
                 rcd.Width  -= spSortingArrow;
             }
-            Brush br = new SolidBrush(Column.HeaderFore);
+            Brush br = new SolidBrush(Column.Header.ForeColor);
             StringFormat s = new StringFormat();
-            s.Alignment = ToStringAlignment(GetHorizontalAlignment(Column.TextAlignment));
-            s.LineAlignment = ToStringAlignment(GetVerticalAlignment(Column.TextAlignment));
+            s.Alignment = ToStringAlignment(GetHorizontalAlignment(Column.Alignment));
+            s.LineAlignment = ToStringAlignment(GetVerticalAlignment(Column.Alignment));
             // Together with ellipsis trimming, this keeps header text on one line.
             s.FormatFlags = StringFormatFlags.NoWrap;
             s.Trimming = StringTrimming.EllipsisCharacter;
-            g.DrawString(Column.HeaderText, Column.HeaderFont, br, rcd, s);
+            g.DrawString(Column.Header.Text, Column.Header.Font, br, rcd, s);
             br.Dispose();
         }
 

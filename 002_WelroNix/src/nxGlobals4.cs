@@ -287,7 +287,8 @@ namespace WelroNix
     public enum nxArrowKind
     {
         Up,
-        Down
+        Down,
+        UpRight
     }
 
     public enum nxBestFitMode
@@ -397,7 +398,10 @@ namespace WelroNix
         Header,
         Insert,
         Body,
-        Footer
+        Footer,
+        Content,
+        Indicator,
+        None
     }
 
     public enum nxColumnFormatType
@@ -411,7 +415,8 @@ namespace WelroNix
         Alone,
         Left,
         Middle,
-        Right
+        Right,
+        Invalid
     }
 
     /// <summary>
@@ -425,7 +430,9 @@ namespace WelroNix
         InsertPaint = 2,
         FullRefresh = 4,
         Interactive = 8,
-        NonEditable = 16
+        NonEditable = 16,
+        Text = 32,
+        Virtual = 64
     }
 
     /// <summary>
@@ -444,7 +451,14 @@ namespace WelroNix
         Inclusion,
         Range,
         MoreThan,
-        LessThan
+        LessThan,
+        None,
+        Equal,
+        LessEqual,
+        MoreEqual,
+        Positive,
+        Negative,
+        Ignores
     }
 
     public enum nxFormulaKind
@@ -492,7 +506,8 @@ namespace WelroNix
     {
         Boxes,
         Solid,
-        Gradient
+        Gradient,
+        Contour
     }
 
     public enum nxProgressTextPosition
@@ -513,7 +528,13 @@ namespace WelroNix
         Height,
         Selected,
         Shown,
-        Visible
+        Visible,
+        rckChildren,
+        rckFiltered,
+        rckHide,
+        rckReset,
+        rckShow,
+        rckStyle
     }
 
     public enum nxScrollBarOrientation
@@ -538,7 +559,9 @@ namespace WelroNix
     public enum nxSlideControlTypes
     {
         sctTextBox,
-        sctLabel
+        sctLabel,
+        CheckBox,
+        ComboBox
     }
 
     public enum nxSortKind
@@ -553,6 +576,7 @@ namespace WelroNix
     [FlagsAttribute]
     public enum nxStringFilterOptions
     {
+        FilterNone = 0,
         CaseSensitive = 1,
         ExactMatch = 2
     }
@@ -566,20 +590,25 @@ namespace WelroNix
         None,
         Ellipsis,
         PathEllipsis,
-        WordWrap
+        WordWrap,
+        EndEllipsis,
+        WordEllipsis
     }
 
     public enum nxXAxisScalingValue
     {
         None,
         IfLarger,
-        Always
+        Always,
+        Percentage
     }
 
     public enum nxYAxisScalingValue
     {
         None,
-        Always
+        Always,
+        Max,
+        Percentage
     }
 
     public enum NxDropDownAnchor
@@ -602,7 +631,11 @@ namespace WelroNix
     {
         Center,
         Up,
-        Down
+        Down,
+        North,
+        South,
+        East,
+        West
     }
 
     /// <summary>
@@ -617,7 +650,18 @@ namespace WelroNix
         HeaderGradientStart,
         HeaderGradientEnd,
         Splitter,
-        SplitterBorder
+        SplitterBorder,
+        MainColor,
+        AlternativeColor1,
+        AlternativeColor2,
+        HeaderBorder1,
+        HeaderBorder2,
+        IndicatorGradientColor1,
+        IndicatorGradientColor2,
+        RowIndicatorGradientColor1,
+        RowIndicatorGradientColor2,
+        RowIndicatorMoveStart,
+        RowIndicatorMoveEnd
     }
 
     public enum SortType
@@ -639,7 +683,9 @@ namespace WelroNix
     {
         Top,
         Middle,
-        Bottom
+        Bottom,
+        Center,
+        Below
     }
 
     public enum VisualStyle

@@ -33,7 +33,7 @@ namespace WelroNix {
 			g.DrawLine(new Pen(boxColor), new Point(rectBox.X, (rectBox.Y + Math.Abs(rectBox.Height) / 2) - 1), new Point(rectBox.X + rectBox.Width, (rectBox.Y + Math.Abs(rectBox.Height) / 2) - 1));
 
 			using(Brush brush = new SolidBrush(ProgressColumn.ProgressColor)) {
-				if(Column.Grid.CurrentColumn == Column && Column.Grid.CurrentRow.Index == RowIndex) {
+				if(Column.Grid.SelectedColumn == Column.Index && Column.Grid.SelectedRow == RowIndex) {
 					Color color = ColorHelper.Blend(ProgressColumn.ProgressColor, SystemColors.ActiveCaption, 0.4);
 					using(Brush brush2 = new SolidBrush(color)) {
 						g.FillRectangle(brush2, rectBox);
@@ -46,13 +46,13 @@ namespace WelroNix {
 		protected void DrawProgressBar(Graphics g, object value, Color backColor, Color foreColor) {
 			string display = ProgressColumn.GetDisplayText(value);
 			double progress = 0;
-			// The value is scaled by 100 before Minimum is subtracted.
+			// The value is scaled by 10 before Minimum is subtracted.
 			if(value is double) {
-				progress = 100 * (double)value;
+				progress = 10 * (double)value;
 			}else if(value is float) {
-				progress = 100 * (float)value;
+				progress = 10 * (float)value;
 			}else if(value is int) {
-				progress = 100 * (int)value;
+				progress = 10 * (int)value;
 			}
 			progress -= ProgressColumn.Minimum;
 			// Divides by 10 once, plus once more per unit of |Minimum|: with Minimum 0, a value of
@@ -118,7 +118,7 @@ namespace WelroNix {
 				}
 			}
 			switch(ProgressColumn.ProgressStyle) {
-				case nxProgressBarStyle.Boxed : {
+				case nxProgressBarStyle.Boxes : {
 					// The frame covers the whole cell, not just the bar.
 					innerRect.X = this.ClientRectangle.X;
 					innerRect.Y = this.ClientRectangle.Y;

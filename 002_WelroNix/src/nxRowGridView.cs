@@ -48,6 +48,10 @@ namespace WelroNix
 		public nxRowGridView()
 		{
 			FInsertRow = new nxGridRow();
+			FDownDragArrow = new nxDragArrow();
+			FDownDragArrow.Kind = nxArrowKind.Down;
+			FUpDragArrow = new nxDragArrow();
+			FMouseDownLocation = new Point(-1, -1);
 			nxDefaultValues.UpdateDefaultValue(this, "ShowFooter");
 			nxDefaultValues.UpdateDefaultValue(this, "ShowIndicator");
 			nxDefaultValues.UpdateDefaultValue(this, "ShowInsertRow");
@@ -81,10 +85,8 @@ namespace WelroNix
                     rc.Y = rc.Y + InsertRowHeight;
                     rc.Height = rc.Height - InsertRowHeight;
                 }
-				if (HorizScrollBar.Visible)
-					rc.Height = rc.Height - HorizScrollBar.Height;
-				if (VertScrollBar.Visible)
-					rc.Width = rc.Width - VertScrollBar.Width;
+				if (HorzScrollBar.Visible)
+					rc.Height = rc.Height - HorzScrollBar.Height;
 				if (ShowFooter)
 					rc.Height = rc.Height - FooterHeight;
 				return rc;
@@ -112,6 +114,10 @@ namespace WelroNix
 			get
 			{
 				Rectangle rc = base.DataRectangle;
+				// The data lies below the header and the insert row.
+				int bands = (ShowHeader ? HeaderHeight : 0) + (ShowInsertRow ? InsertRowHeight : 0);
+				rc.Y = rc.Y + bands;
+				rc.Height = rc.Height - bands;
 				return rc;
 			}
 		}
@@ -119,7 +125,7 @@ namespace WelroNix
 		[Browsable(false)]
 		public override int FirstRowInPage
 		{
-			get { return fFirstRowInPage; }
+			get { return RowAtOffset(VertScrollBar.Position); }
 		}
 
 		[DefaultValue(0)]
@@ -245,29 +251,18 @@ namespace WelroNix
                 // Walk down from FirstRowInPage and add row heights until the next row would pass
                 // the cell area's bottom edge. The +2 lets a row that overhangs by up to two
                 // pixels still count as in the page.
-                Rectangle rc = CellsRectangle;
-				int s, h, i = FirstRowInPage;
-				do
+                int bottom = CellsRectangle.Top, s = FirstRowInPage;
+				for (int i = FirstRowInPage; i < Count; i++)
 				{
-					h = GetItemHeight(i);
-					s = i;
-					rc.Offset(0, h);
-					// A hidden next row is neither added nor skipped past, so i stays put and the
-					// loop runs again on the same row.
-					if ((rc.Bottom <= CellsRectangle.Bottom + 2) && (i + 1 < Count))
-					{
-						if (ShowRow(i + 1))
-						{
-							rc.Height = rc.Height + GetItemHeight(i + 1);
-							i++;
-						}
-					}
-					else
+					if (!ShowRow(i))
+						continue;
+					bottom = bottom + GetItemHeight(i);
+					if (bottom > CellsRectangle.Bottom + 2)
 						break;
+					s = i;
 				}
-				while (i < Count);
-				// s holds the last row reached inside the loop. If FirstRowInPage >= Count, the
-				// body runs once and returns FirstRowInPage.
+				// s holds the last row that fits. If FirstRowInPage >= Count, or not even the
+				// first row fits, it is FirstRowInPage.
 				return s;
 			}
 		}
@@ -280,6 +275,8 @@ namespace WelroNix
                 // Unlike LastRowInPage, this includes the row that is only partly visible at the
                 // bottom, and it moves one further when more rows follow.
                 Rectangle rc = CellsRectangle;
+				// The rows are added from the top of the cell area down.
+				rc.Height = 0;
 				int result = FirstRowInPage;
 				while (result < Count)
 				{
@@ -430,8 +427,8 @@ namespace WelroNix
 		protected Rectangle FixedRect
 		{
 			// The Rectangle constructor takes width before height, so this rectangle is DataHeight
-			// wide and RowCaptionWidth tall.
-			get { return new Rectangle(0, 0, DataHeight, Columns.RowCaptionWidth); }
+			// wide and IndicatorWidth tall.
+			get { return new Rectangle(0, 0, DataHeight, IndicatorWidth); }
 		}
 
 		protected virtual Rectangle FooterRectangle
@@ -490,14 +487,17 @@ namespace WelroNix
 		public override Rectangle GetCellRectangle(int X, int Y)
 		{
 			Rectangle rect = DataRectangle;
-			// Start at the data top and move down by each visible row's height up to and including
-			// row Y. The result therefore begins below row Y, not at its top.
-			for (int i = FirstRowInPage; i <= Y; i++)
+			// Start at the data top and move down by each visible row's height up to row Y, so the
+			// result begins at row Y's top and is as high as the row.
+			for (int i = FirstRowInPage; i < Y; i++)
 			{
 				if (ShowRow(i))
 					rect.Offset(0, GetItemHeight(i));
 			}
+			rect.Height = GetItemHeight(Y);
 			Columns.GetColumnRectangle(ref rect, X);
+			// Column positions count from the left of the data, before horizontal scrolling.
+			rect.Offset(DataRectangle.Left - OffsetX, 0);
 			return rect;
 		}
 
@@ -509,16 +509,17 @@ namespace WelroNix
 		public override nxUserColumn GetColumnAt(Point location)
 		{
 			Rectangle rc = HeaderRectangle;
-			// Visible columns are laid out left to right from the header's left edge. Hidden
-			// columns take up no width.
-			int temp = rc.Left;
+			// Visible columns are laid out left to right from the header's left edge, scrolled
+			// with the cells; a column owns its whole width, header and cells. Hidden columns
+			// take up no width.
+			int temp = rc.Left - OffsetX;
 			foreach (nxUserColumn Column in Columns)
 			{
-				if (!Column.ProtectedVisible)
+				if (!Column.Visible)
 					continue;
 				rc.X = temp;
 				rc.Width = Column.ProtectedWidth;
-				if (rc.Contains(location))
+				if ((location.X >= rc.Left) && (location.X < rc.Right))
 					return Column;
 				temp = temp + Column.ProtectedWidth;
 			}
@@ -540,7 +541,7 @@ namespace WelroNix
 				LCValue = LCValue + column.ProtectedWidth;
 				// FCValue == LCValue holds for a hidden column whose width adds nothing, which
 				// lets the grip test run for it as well.
-				if (column.ProtectedVisible || (FCValue == LCValue))
+				if (column.Visible || (FCValue == LCValue))
 				{
 					if (Math.Abs(x - LCValue) <= 4)
 					{
@@ -563,7 +564,7 @@ namespace WelroNix
 			int temp = rc.Left;
 			foreach (nxUserColumn Column in Columns)
 			{
-				if (!Column.ProtectedVisible)
+				if (!Column.Visible)
 					continue;
 				rc.X = temp;
 				rc.Width = Column.ProtectedWidth;
@@ -608,7 +609,7 @@ namespace WelroNix
 				Rectangle offsetRect = HeaderRectangle;
 				while (position < Columns.Count)
 				{
-					if (!Columns[position].ProtectedVisible)
+					if (!Columns[position].Visible)
 					{
 						position++;
 						continue;
@@ -680,7 +681,7 @@ namespace WelroNix
 					offsetRect.Offset(FixedColsWidth - OffsetX, 0);
 			}
 			else
-				if (Columns[newPosition].ProtectedVisible)
+				if (Columns[newPosition].Visible)
 				{
 					if (Columns[newPosition].Index >= FixedCols)
 						dataArea.X = dataArea.X + FixedColsWidth;
@@ -690,7 +691,7 @@ namespace WelroNix
 			int mid = 0, position2 = 0;
 			while (position < Columns.Count)
 			{
-				if (!Columns[position].ProtectedVisible)
+				if (!Columns[position].Visible)
 				{
 					position++;
 					continue;
@@ -797,7 +798,7 @@ namespace WelroNix
 			Rectangle rc = DataRectangle;
 			if (index >= FirstRowInPage)
 			{
-				for (int i = FirstRowInPage; i <= index; i++)
+				for (int i = FirstRowInPage; i < index; i++)
 						if (ShowRow(i))
 							rc.Offset(0, GetItemHeight(i));
 			}
@@ -809,8 +810,8 @@ namespace WelroNix
 						rc.Offset(0, -GetItemHeight(i));
 				}
 			}
-			// The offsets add each row's height, so for rows at or after the first this is the
-			// row's bottom edge. Anything above the data area is clamped to its top.
+			// The offsets add the heights of the rows in between, so this is the row's top edge.
+			// Anything above the data area is clamped to its top.
 			return Math.Max(rc.Top, DataRectangle.Top);
 		}
 
@@ -913,14 +914,14 @@ namespace WelroNix
 		{
 			// Double-clicking the indicator corner above the rows scrolls back to the leftmost
 			// horizontal position.
-			if (fShowIndicator && HorizScrollBar.Visible)
+			if (fShowIndicator && HorzScrollBar.Visible)
 			{
 				Point point = PointToClient(MousePosition);
 				Rectangle Indicator_rect = new Rectangle(BodyRectangle.Left, BodyRectangle.Top,
 					IndicatorWidth, HeaderHeight);
 				if (Indicator_rect.Contains(point))
 				{
-					HorizScrollBar.Position = 1;
+					HorzScrollBar.Position = 1;
 					Invalidate();
 					return;
 				}
@@ -1022,10 +1023,10 @@ namespace WelroNix
 					// The new width never drops below ProtectedMinWidth. When the horizontal
 					// scroll bar is visible, it is also capped so the column fits within the
 					// clipping width plus the scroll position.
-					amount = Math.Max(e.X - FResizingLocation.X, Column.ProtectedMinWidth - Column.ProtectedWidth);
-					if (HorizScrollBar.Visible)
+					amount = Math.Max(e.X - FResizingLocation.X, Column.MinWidth - Column.ProtectedWidth);
+					if (HorzScrollBar.Visible)
 						amount = Math.Min(amount,
-							(Scrollbars.HorzClippingRectangle.Right - Scrollbars.HorzClippingRectangle.Left + HorizScrollBar.Position) - Column.ProtectedWidth);
+							(HorzClippingRectangle.Right - HorzClippingRectangle.Left + HorzScrollBar.Position) - Column.ProtectedWidth);
 					// EndUpdate then BeginUpdate wraps the width change so it applies while
 					// updates are unlocked. The calls are the reverse of the usual pairing, so the
 					// surrounding code is expected to hold an update lock.
@@ -1050,17 +1051,17 @@ namespace WelroNix
 				if (ResizingStyle == nxResizingStyle.Line)
 				{
 					int V;
-					if (HorizScrollBar.Visible)
+					if (HorzScrollBar.Visible)
 					{
 						// After a shrink the column's right edge may leave a gap. The horizontal
 						// scroll is pulled back by that gap, but never below 0.
 						V = DataRectangle.Right - Column.ClientRect.Right;
 						if (V > 0)
 						{
-							if (HorizScrollBar.Position > V)
-                                HorizScrollBar.Position -= V;
+							if (HorzScrollBar.Position > V)
+                                HorzScrollBar.Position -= V;
 							else
-                                HorizScrollBar.Position = 0;	
+                                HorzScrollBar.Position = 0;	
 						}
 					}
 					else
@@ -1072,10 +1073,10 @@ namespace WelroNix
 						// resized one, so the columns still fill the data width.
 						foreach (nxUserColumn Column2 in Columns)
 						{
-							if (!Column2.ProtectedVisible ||
+							if (!Column2.Visible ||
 								(Column2.ProtectedCachedIndex < Column.ProtectedCachedIndex))
 								continue;
-							Column2.ProtectedWidth = Column2.ProtectedWidth + V;
+							Column2.Width = Column2.ProtectedWidth + V;
 							break;
 						}
 					}
@@ -1093,7 +1094,7 @@ namespace WelroNix
 				FR = DataRectangle;
 				// The preview line is clamped between the column's minimum width and the right
 				// edge of the data area. It is drawn 2 pixels wide at the new edge.
-				amount = Math.Min(FR.Right - Column.ClientRect.Left, Math.Max(e.X - FResizingLocation.X, Column.ProtectedMinWidth - Column.ProtectedWidth));
+				amount = Math.Min(FR.Right - Column.ClientRect.Left, Math.Max(e.X - FResizingLocation.X, Column.MinWidth - Column.ProtectedWidth));
 				Rectangle rc = Column.ClientRect;
 				rc.X = rc.X + amount - 1;
 				rc.Width = 2;
@@ -1127,7 +1128,7 @@ namespace WelroNix
 			// control ends tracking and starts a new drag at the screen location.
 			if (RectangleToScreen(ClientRectangle).Contains(location))
 			{
-				DoDragArrows(location);
+				ShowDragArrows(PointToClient(location));
 				return;
 			}
 			nxColumnDragBox dragBox = sender as nxColumnDragBox;
@@ -1149,7 +1150,7 @@ namespace WelroNix
 				rc.Width = itemWidth;
 				foreach (nxUserColumn Column in Columns)
 				{
-					if (!Column.ProtectedVisible)
+					if (!Column.Visible)
 						continue;
 					rc.Width = Column.ProtectedWidth;
 					if (rc.Contains(location))
@@ -1181,8 +1182,7 @@ namespace WelroNix
 			PressedHeader = GetColumnAt(e.Location);
 			if (PressedHeader == null)
                 return;
-			// FDownDragArrow and FUpDragArrow are not created in this class and must be set before
-			// a header press, or these lines throw.
+			// The drop arrows are made with the view and hidden at each header press.
 			FDownDragArrow.Visible = false;
 			FUpDragArrow.Visible = false;
 			PressedHeaderButton = GetColumnButtonHitTest(e.Location);
@@ -1246,7 +1246,7 @@ namespace WelroNix
 			nxUserColumn Column = null;
 			foreach (nxUserColumn C in Columns)
 			{
-				if (!C.ProtectedVisible)
+				if (!C.Visible)
 					continue;
 				if (rc.Contains(e.Location))
 				{
@@ -1371,13 +1371,6 @@ namespace WelroNix
 				(CellsRectangle.Width*CellsRectangle.Height > Screen.PrimaryScreen.WorkingArea.Width*Screen.PrimaryScreen.WorkingArea.Height))
 				return;
 
-            if (ShowHeader)
-            {	
-				rc = e.ClipRectangle;
-				rc.Width = rc.Width + 1;
-				if (e.Graphics.ClipBounds.IntersectsWith(rc))
-					OnPaintHeader(e);
-			}
 			rc = e.ClipRectangle;
 			rc.Width = rc.Width + 1;
 			if (e.Graphics.ClipBounds.IntersectsWith(rc))
@@ -1401,20 +1394,20 @@ namespace WelroNix
 				if (ShowIndicator)
 				{
                     if ((fFirstVisibleRow <= Count - 1) || ShowInsertRow)
-                        drawBackground(e.Graphics, PClient.ClientRectangle);
+                        drawBackground(e.Graphics, ClientRectangle);
 					rc = FixedRect;
-					rc.Offset(PClient.CellsRectangle.Left, PClient.CellsRectangle.Top);
+					rc.Offset(CellsRectangle.Left, CellsRectangle.Top);
 					rc.Height = GetItemHeight(fFirstVisibleRow);
-					if (rc.Bottom > PClient.CellsRectangle.Bottom)
-						rc.Height = PClient.CellsRectangle.Bottom;
+					if (rc.Bottom > CellsRectangle.Bottom)
+						rc.Height = CellsRectangle.Bottom;
 					e.Graphics.FillRectangle(backBrush, rc);
            		}
 				#endregion
 				drawBackground(e.Graphics, BodyRectangle);
 				#region Draw Header BackGround
                 if (ShowHeader)
-				e.Graphics.FillRectangle(backBrush, FixedRect.Left + PClient.CellsRectangle.Left, FixedRect.Top,
-					FixedRect.Right, PClient.CellsRectangle.Top);
+				e.Graphics.FillRectangle(backBrush, FixedRect.Left + CellsRectangle.Left, FixedRect.Top,
+					FixedRect.Right, CellsRectangle.Top);
 				#endregion
 				#region Draw Indicator BackGround
 
@@ -1424,10 +1417,14 @@ namespace WelroNix
                         IndicatorWidth, IndicatorRectangle.Bottom);
                 }
 
-				OnPaintData(e);
+				OnPaintData(new PaintEventArgs(e.Graphics, Rectangle.Intersect(e.ClipRectangle, CellsRectangle)));
 
 				if (ShowInsertRow)
 					OnPaintInsertRow(e);
+
+				// The header goes over the backgrounds filled above.
+				if (ShowHeader)
+					OnPaintHeader(e);
 
                 // The brushes are created on every paint and disposed here. An exception thrown
                 // earlier in this block skips the disposal.
@@ -1451,7 +1448,7 @@ namespace WelroNix
 			Rectangle rc = FooterRectangle;
 			Rectangle footerRect = rc;
 			Pen footerLinePen;
-			footerLinePen = Grids.GetGridLinePen(Grid);
+			footerLinePen = new Pen(GridLinesColor);
             e.Graphics.DrawLine(footerLinePen, footerRect.Left, footerRect.Bottom - 1, footerRect.Left + footerRect.Width, footerRect.Bottom - 1);
 		}
 
@@ -1461,11 +1458,13 @@ namespace WelroNix
 				return;
 			Rectangle rc = HeaderRectangle;
 			Rectangle headerRect = rc;
+			// The header scrolls sideways with the cells.
+			rc.X = rc.X - OffsetX;
             Pen gridLinePen = null;
-			gridLinePen = Grids.GetGridLinePen(Grid);
+			gridLinePen = new Pen(GridLinesColor);
 			foreach (nxUserColumn Column in Columns)
 			{
-				if (!Column.ProtectedVisible)
+				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
 				// rcButton is never assigned a real area, so the sort arrow is drawn into an empty
@@ -1484,7 +1483,7 @@ namespace WelroNix
 				#region Draw SortColumn
 				if ((rc.Right > HeaderRectangle.Left) && (rc.Left < HeaderRectangle.Right))
 				{
-					if ((Column.ProtectedSortOrder != nxSortOrder.None) && (Column.ProtectedAutoSort))
+					if ((Column.ProtectedSortOrder != nxSortStyle.None) && (Column.ProtectedAutoSort))
 						Column.DoDrawSortArrow(e.Graphics, rcButton);
 				}
 				#endregion
@@ -1504,13 +1503,13 @@ namespace WelroNix
 			// The drag box's Actived flag is static, so it is shared by every grid in the process.
 			if (nxColumnDragBox.Actived)
 			{
-				String caption = Columns.SelectedColumn.ProtectedCaption;
+				String caption = Columns.SelectedColumn.Header.Text;
 				rc.Height = GetHeaderHeight(Columns.SelectedColumn);
 				if (FixedColsWidth > 0)
 					rc.X = rc.X + FixedColsWidth;
 				// A new Font is created on each paint of the swap header.
 				nxColumnDragBox.PaintBackground(e.Graphics, rc,
-					new Font(Columns.SelectedColumn.ProtectedFontName, Columns.SelectedColumn.ProtectedFontSize),
+					new Font(Columns.SelectedColumn.Font.Name, Columns.SelectedColumn.Font.Size),
 					caption);
 			}
 			#endregion
@@ -1566,23 +1565,23 @@ namespace WelroNix
 		{
 			RefreshRow(index, true);
             if ((index >= 0) && (index < Count))
-                Rows.GetRow(index).ApplyReadOnly();
+                Rows[index].ApplyReadOnly();
 		}
 
 		public override void RefreshRow(int index, bool includeGrid)
 		{
             base.RefreshRow(index, includeGrid);
             if ((index >= 0) && (index < Count))
-                Rows.GetRow(index).ApplyReadOnly();
+                Rows[index].ApplyReadOnly();
 		}
 
         public override void RefreshRow(int fromPos, int toPos)
         {
             // Row toPos is included by this separate call. A toPos of 0 skips it.
             if (toPos > 0)
-                Rows.GetRow(toPos).ApplyReadOnly();
+                Rows[toPos].ApplyReadOnly();
             for (int i = fromPos; i < toPos; i++)
-                Rows.GetRow(i).ApplyReadOnly();
+                Rows[i].ApplyReadOnly();
             base.RefreshRow(fromPos, toPos);
         }
 
@@ -1594,8 +1593,8 @@ namespace WelroNix
 
 		public override void ResizeBy(int deltaX, int deltaY)
 		{
-			if (HorizScrollBar.Visible)
-				HorizScrollBar.Range = Columns.DefaultWidth - (DataRectangle.Right - DataRectangle.Left);
+			if (HorzScrollBar.Visible)
+				HorzScrollBar.SetValues(Columns.Width - 1, DataRectangle.Right - DataRectangle.Left);
             OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, Cursor.Position.X - Left , Cursor.Position.Y - Top, 0));
 		}
 
@@ -1603,16 +1602,13 @@ namespace WelroNix
 		{
 			if ((index >= 0) && (index < Count))
 			{
-				// Scrolls forward one row at a time until the row's top is at or below the cell
-				// area's top, then back while the top is past the bottom. The second loop has no
-				// lower bound on Position.
-				while (GetRowTop(index) < CellsRectangle.Top)
-					if (VertScrollBar.Position < Count)
-						VertScrollBar.Position = VertScrollBar.Position + 1;
-					else
-						break;
-				while (GetRowTop(index) > CellsRectangle.Bottom)
-					VertScrollBar.Position = VertScrollBar.Position - 1;
+				// A row above the page comes to the top of the cell area, a row below it (or cut by
+				// its bottom) to the bottom.
+				int top = RowOffset(index);
+				if (top < VertScrollBar.Position)
+					VertScrollBar.Position = top;
+				else if (top + GetItemHeight(index) > VertScrollBar.Position + CellsRectangle.Height)
+					VertScrollBar.Position = top + GetItemHeight(index) - CellsRectangle.Height;
 			}
 		}
 
@@ -1668,8 +1664,8 @@ namespace WelroNix
                         Columns.GetPriorVisibleColumn(ref col);
                         Columns.SelectedIndex = col;
                     }
-                    while (Columns.SelectedColumn.ProtectedReadOnly && (Columns.SelectedIndex >= 0));
-                    if (!Columns.SelectedColumn.ProtectedReadOnly)
+                    while (Columns.SelectedColumn.ReadOnly && (Columns.SelectedIndex >= 0));
+                    if (!Columns.SelectedColumn.ReadOnly)
                     {
                         EditColumn(Columns.SelectedIndex);
                         return;
@@ -1719,7 +1715,7 @@ namespace WelroNix
 			if ((column == null) || !column.ProtectedFilterButtonVisible)
 				return;
 			if (FFilterPopup == null)
-				FFilterPopup = new nxFilterDropControl();
+				FFilterPopup = new nxFilterDropControl(GridControl as Control);
 			// A popup that is already showing is left as it is, so a second click does not reopen
 			// it.
 			if (FFilterPopup.Visible)
@@ -1727,7 +1723,7 @@ namespace WelroNix
 			FFilterPopup.UserColumn = column;
 			if (FFilterPopup.UserColumn != null)
 			{
-				FFilterPopup.UserColumn.FilterDropDown.Visible = true;
+				FFilterPopup.Visible = true;
 			}
 			else
 				FFilterPopup.Visible = false;

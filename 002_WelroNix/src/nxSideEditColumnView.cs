@@ -33,7 +33,7 @@ namespace WelroNix
                 Rectangle r = ColumnHelper.CutRectangle(Rectangle, 0, 1, 0, 1);
                 // h is the vertical margin that centres the track; for example, a height of 20 and
                 // a track of 4 give (20-4-2)/2 = 7.
-                int h = (r.Height - TrackBarColumn.TrackHeight - 2)/2;
+                int h = (r.Height - TrackHeight - 2)/2;
                 // When there is no room left, a fixed 3-pixel inset is used instead.
                 if (h <= 0)
                     return ColumnHelper.CutRectangle(r, 3,3,3,3);
@@ -85,7 +85,7 @@ namespace WelroNix
             bestSize.Width += TextToBarDistance + 2 * SideEditColumn.TextWidth;
 
             // best track bar's height is track height + margins
-            int h = TrackBarColumn.TrackHeight + 2 * 3;
+            int h = TrackHeight + 2 * 3;
             if ( bestSize.Height < h )
                 bestSize.Height = h;
 
@@ -106,18 +106,19 @@ namespace WelroNix
         protected override void OnPaintContent(PaintEventArgs e, Color foreColor)
         {
             // The text comes from the column, so a track-bar column shows it as a percentage.
-            string strValue = Column.GetDisplayText ( CurrentValue );
+            string strValue = Column.GetDisplayText ( CurrentValue.Value );
 
             if ( SideEditColumn.ShowText )
             {
                 // text rect
                 Rectangle r = TextRectangle;
-                // remove text from track bar painting
-                e.Graphics.SetClip ( Rectangle.FromLTRB ( Rectangle.Left, Rectangle.Top, r.Left, Rectangle.Bottom ), CombineMode.Intersect );
+                // the text stays within its own area
+                Region clip = e.Graphics.Clip;
+                e.Graphics.SetClip ( Rectangle.FromLTRB ( r.Left, Rectangle.Top, Rectangle.Right, Rectangle.Bottom ), CombineMode.Intersect );
 
                 // view style not transparent
 
-                if ( SideEditColumn.Alignment != StringAlignment.Near || ColumnViewOwner.Figure.RightAlignedColumnHeaders )
+                if ( SideEditColumn.Alignment.ConvertAlign () != HorizontalAlignment.Left || ColumnViewOwner.Figure.RightAlignedColumnHeaders )
                 {
                     // The text is drawn twice, by the renderer and by the theme, and the two layer
                     // over each other.
@@ -134,7 +135,7 @@ namespace WelroNix
                     ColumnViewOwner.Figure.Theme.PaintText ( ColumnViewOwner, e.Graphics, r, strValue, ColumnViewOwner.HeaderFont, foreColor, StringAlignment.Near, 2, 0 );
                 }
 
-                e.Graphics.SetClip ( Rectangle, CombineMode.Replace );
+                e.Graphics.Clip = clip;
             }
         }
     }

@@ -63,8 +63,8 @@ namespace WelroNix
             {
                 Rectangle r = EditRectangle;
                 r.Height = TrackBarColumn.TrackHeight;
-                // Y is the offset inside the edit rectangle and is not added to its top.
-                r.Y = ( EditRectangle.Height - TrackBarColumn.TrackHeight ) / 2;
+                // The track is centred in the edit rectangle, from its top.
+                r.Y = EditRectangle.Y + ( EditRectangle.Height - TrackBarColumn.TrackHeight ) / 2;
                 int w;
                 // The width differs by one pixel between the 64-bit and 32-bit cases.
                 if (nxBarGrid.Is64Bit)
@@ -80,7 +80,7 @@ namespace WelroNix
                 {
                     r = EditRectangle;
                     r.Height = 2;
-                    r.Y = ( EditRectangle.Height - 4 ) / 2;
+                    r.Y = EditRectangle.Y + ( EditRectangle.Height - 4 ) / 2;
                     w = EditRectangle.Width - 74;
                 }
                 r.X += SideEditColumn.TextWidth;
@@ -201,7 +201,7 @@ namespace WelroNix
                     {
                         if ( ColumnViewOwner.Selection.CurrentRow > -1 )
                         {
-                            Column.Owner.Buddy.SelectedNext ();
+                            ColumnViewOwner.Selection.SelectedNext ();
                         }
                     }
                     break;
@@ -210,7 +210,7 @@ namespace WelroNix
                     {
                         if ( ColumnViewOwner.Selection.CurrentRow > -1 )
                         {
-                            Column.Owner.Buddy.SelectedPrevious ();
+                            ColumnViewOwner.Selection.SelectedPrevious ();
                         }
                     }
                     break;
@@ -232,10 +232,10 @@ namespace WelroNix
                         {
                             if ( selectedRow > 0 )
                             {
-                                prev = Column.Owner.Buddy.NextSibling ( selectedRow, false );
+                                prev = ColumnViewOwner.Selection.NextSibling ( selectedRow, false );
                                 if ( prev > -1 )
                                 {
-                                    Column.Owner.Buddy.SelectedPrevious ();
+                                    ColumnViewOwner.Selection.SelectedPrevious ();
                                     ColumnViewOwner.Selection.CurrentColumn = visibleRows[visibleRows.Count - 1];
                                 }
                             }
@@ -258,10 +258,10 @@ namespace WelroNix
                         {
                             if ( selectedRow >= 0 && selectedRow < ColumnViewOwner.VisibleRows.Count - 1 )
                             {
-                                next = Column.Owner.Buddy.NextSibling ( selectedRow );
+                                next = ColumnViewOwner.Selection.NextSibling ( selectedRow );
                                 if ( next > -1 )
                                 {
-                                    Column.Owner.Buddy.SelectedNext ();
+                                    ColumnViewOwner.Selection.SelectedNext ();
                                     ColumnViewOwner.Selection.CurrentColumn = visibleRows[0];
                                 }
                             }

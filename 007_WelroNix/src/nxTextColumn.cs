@@ -1,4 +1,4 @@
-using WelroNix.Languages;
+using WelroNix;
 using WelroNix.NorsaLia;
 using System;
 using System.ComponentModel;
@@ -127,7 +127,7 @@ namespace WelroNix
 
 		public override InxColumnView CreateView()
 		{
-			return new nxColumnView();
+			return new nxTextColumnView();
 		}
 
 		/// <summary>
