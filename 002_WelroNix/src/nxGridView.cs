@@ -870,6 +870,7 @@ namespace WelroNix
 			for(i = lFirst; i <= lLast; i++) {
 				if (Columns[i].Area == nxColumnArea.Body) {
 					for(j = lTopLineIndex; j <= Math.Min(lBottomRowIndex, RowCount - 1); j++) {
+						if (!ShowRow(j)) continue;
 						PaintCell(e, GetCellRectangle(i, j), i, j);
 					}
 					// After the data rows of each body column, a strip half the content indent
@@ -1110,6 +1111,14 @@ namespace WelroNix
 			for (int i = 0; i < Columns.Count; i++)
 				if (Columns[i].Visible && (Columns[i].Area == area)) return Columns[i];
 			return null;
+		}
+
+		/// <summary>
+		/// Whether the view shows row index: the rows that exist and are not hidden or filtered
+		/// out.
+		/// </summary>
+		protected virtual bool ShowRow(int index) {
+			return Exists(index) && Data[index].Shown;
 		}
 
 		protected int FirstColumnIndex() {

@@ -334,9 +334,9 @@ namespace WelroNix
 			return Rectangle.FromLTRB(DataRectangle.Left, first.Top, DataRectangle.Right, last.Bottom);
 		}
 
-		protected bool ShowRow(int index)
+		protected override bool ShowRow(int index)
 		{
-			return (index >= 0) && (index < Count);
+			return (index >= 0) && (index < Count) && Rows[index].Shown;
 		}
 
 		/// <summary>
@@ -348,13 +348,17 @@ namespace WelroNix
 		{
 			nxGridRows rows = Rows;
 			int top = 0;
+			int last = 0;
 			for (int i = 0; i < rows.Count; i++)
 			{
+				if (!ShowRow(i))
+					continue;
 				if (top >= offset)
 					return i;
 				top += GetItemHeight(i);
+				last = i;
 			}
-			return Math.Max(0, rows.Count - 1);
+			return last;
 		}
 
 		/// <summary>
@@ -366,7 +370,8 @@ namespace WelroNix
 			nxGridRows rows = Rows;
 			int result = 0;
 			for (int i = 0; (i < index) && (i < rows.Count); i++)
-				result += GetItemHeight(i);
+				if (ShowRow(i))
+					result += GetItemHeight(i);
 			return result;
 		}
 
@@ -535,9 +540,13 @@ namespace WelroNix
 		{
 			if (Count == 0)
 				return;
-			int row = SelectedCell.Y < 0 ? 0 : SelectedCell.Y + (forward ? 1 : -1);
-			row = Math.Max(0, Math.Min(row, Count - 1));
-			GridControl.SelectCell(Math.Max(0, SelectedCell.X), row, modifiers);
+			int step = forward ? 1 : -1;
+			int row = SelectedCell.Y < 0 ? 0 : SelectedCell.Y + step;
+			// Hidden and filtered rows are passed over; at either end the selection stays.
+			while ((row >= 0) && (row < Count) && !ShowRow(row))
+				row += step;
+			if ((row >= 0) && (row < Count))
+				GridControl.SelectCell(Math.Max(0, SelectedCell.X), row, modifiers);
 		}
 
 		protected void SelectRows(int row, int column)

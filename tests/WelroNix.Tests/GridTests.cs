@@ -136,6 +136,27 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void FilteredOutRowsLeaveThePageAndTheArrowKeysPassOverThem()
+        {
+            using (TestGrid grid = MakeGrid(5))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                grid.RowFiltering += row => (double)row.Cells[1].Value > 1.0 && (double)row.Cells[1].Value < 5.0;
+                grid.Filter();
+                Assert.Equal(view.HeaderRectangle.Bottom, view.GetCellRectangle(0, 0).Top);
+                Assert.Equal(view.GetCellRectangle(0, 0).Bottom, view.GetCellRectangle(0, 4).Top);
+                Assert.Equal(4, view.GetRowAt(new Point(5, view.GetCellRectangle(0, 4).Top + 2)));
+                grid.SelectCell(0, 0, Keys.None);
+                grid.Press(Keys.Down);
+                Assert.Equal(4, grid.SelectedRow);
+                grid.Press(Keys.Down);
+                Assert.Equal(4, grid.SelectedRow);
+                grid.Press(Keys.Up);
+                Assert.Equal(0, grid.SelectedRow);
+            }
+        }
+
+        [Fact]
         public void AColumnAddedAfterTheRowsGivesEveryRowACellAndEditingWritesTheCell()
         {
             using (TestGrid grid = MakeGrid(2))
