@@ -39,6 +39,14 @@ namespace WelroNix
 		}
 
 		/// <summary>
+		/// The parser that evaluates the formulas the grid's cells hold.
+		/// </summary>
+		internal nxFormulaParser Parser
+		{
+			get { return FParser; }
+		}
+
+		/// <summary>
 		/// Recomputes the visible cells that are not evaluated, through nxGridBridge, and repaints
 		/// the grid. The sheet's parser is joined to the grid on the first call.
 		/// </summary>

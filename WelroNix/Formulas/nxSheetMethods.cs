@@ -48,14 +48,13 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// What formulas read from a cell: the computed result while the sheet cell is current,
-		/// otherwise the grid cell's value.
+		/// What formulas read from a cell: its result, brought up to date first with the sheet's
+		/// parser, so a formula reads the result of a formula cell it refers to.
 		/// </summary>
 		public static object ValueInSheet(NextGrid grid, int x, int y)
 		{
-			object value = GridValue(grid, x, y);
-			nxSheetCell cell = grid.Sheet.Cells[y, x];
-			return cell.Evaluated && Equals(cell.Value, value) ? cell.Result : value;
+			RecalcValue(grid, x, y, grid.Sheet.Parser);
+			return grid.Sheet.Cells[y, x].Result;
 		}
 
 		static object GridValue(NextGrid grid, int x, int y)

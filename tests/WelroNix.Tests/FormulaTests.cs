@@ -92,6 +92,23 @@ namespace WelroNix.Tests
             }
         }
 
+        [Fact]
+        public void SheetFormulasReadTheResultsOfTheFormulaCellsTheyReferTo()
+        {
+            using (NextGrid grid = new NextGrid())
+            {
+                grid.Columns.Add(new nxNumberColumn("Number"));
+                nxSheetColumn sheet = new nxSheetColumn("Sheet");
+                grid.Columns.Add(sheet);
+                grid.Rows.Add(2.0, "=Cell(1, 1) * 10");
+                grid.Rows.Add(3.0, "=Sum(\"r1c1:r2c1\") + Cell(2, 1)");
+                grid.Rows.Add(4.0, "=Cell(2, 3) + 1");
+                Assert.Equal("25", sheet.GetDisplayText(grid.Data[1, 1].Value));
+                // A cell that refers to itself reads its last result instead of looping.
+                Assert.Equal("2", sheet.GetDisplayText(grid.Data[1, 2].Value));
+            }
+        }
+
         [Theory]
         [InlineData("(1 + 2", 101)]
         [InlineData("1 2", 101)]
