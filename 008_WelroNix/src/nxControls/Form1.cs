@@ -9,7 +9,7 @@ namespace nxControls
     using System.IO;
     using System.Windows.Forms;
 
-    public class Form1 : Form
+    public partial class Form1 : Form
     {
         private TabControl tabControl1;
         private TabPage tabPage1;
@@ -241,9 +241,9 @@ namespace nxControls
         {
             // Only nxPromptLabel1 may show the indicator. For that label CanIndicate is left as
             // the indicator set it.
-            if (e.Control != this.nxPromptLabel1)
+            if (e.Target != this.nxPromptLabel1)
             {
-                e.CanIndicate = false;
+                e.CanIndicateFocus = false;
             }
         }
 
@@ -251,7 +251,7 @@ namespace nxControls
         {
             // Both values are read from the dialog object even if it was never shown, so they
             // reflect its current state.
-            MessageBox.Show("dialogResult " + this.nxGuidPickerControl1.PickerDialog.DialogResult.ToString() + " Value " + this.nxGuidPickerControl1.PickerDialog.Value.ToString());
+            MessageBox.Show("dialogResult " + this.nxGuidPickerControl1.DialogResult.ToString() + " Value " + this.nxGuidPickerControl1.Value.ToString());
         }
 
         private void button5_Click (object sender, EventArgs e)
@@ -288,12 +288,12 @@ namespace nxControls
 
         private void nxTimePickerControl1_ValueChanged (object sender, EventArgs e)
         {
-            MessageBox.Show("TimeSpan " + this.nxTimePickerControl1.TimeSpan.ToString());
+            MessageBox.Show("TimeSpan " + this.nxTimePickerControl1.Value.ToString());
         }
 
         private void nxDatePickerControl1_ValueChanged (object sender, EventArgs e)
         {
-            MessageBox.Show("DateTime " + this.nxDatePickerControl1.DateTime.ToString());
+            MessageBox.Show("DateTime " + this.nxDatePickerControl1.Value.ToString());
         }
 
         private void nxFontPickerControl1_ValueChanged (object sender, EventArgs e)
@@ -310,14 +310,14 @@ namespace nxControls
 
         private void nxBox_ValidatingMsg (object sender, nxValidatingMsgArgs e)
         {
-            MessageBox.Show("ErrMsg " + e.ErrMsg);
+            MessageBox.Show("ErrMsg " + e.ValidatingMsg);
         }
 
         private void nxGuidPicker1_ValueChanged (object sender, EventArgs e)
         {
             // Unboxing requires the value to be a boxed Guid. A null value throws
             // NullReferenceException, and any other type throws InvalidCastException.
-            this.nxFilePicker1.Value = (Guid)this.nxGuidPicker1.Value;
+            this.nxFilePicker1.Value = ((Guid)this.nxGuidPicker1.Value).ToString();
         }
 
         private void nxGuidPickerControl1_ValueChanged (object sender, EventArgs e)
@@ -329,7 +329,7 @@ namespace nxControls
         {
             // This passes the list picker's value on unchanged. The guid picker receives whatever
             // object the list holds.
-            this.nxGuidPicker1.Value = this.nxListBoxPicker1.Value;
+            this.nxGuidPicker1.Value = (Guid)this.nxListBoxPicker1.Value;
         }
 
         private void nxTimePicker1_ValueChanged (object sender, EventArgs e)
@@ -343,7 +343,7 @@ namespace nxControls
         {
             // The date value is handed to the time picker, so a date change also drives the time,
             // list, guid and file pickers.
-            this.nxTimePicker1.Value = this.nxDatePicker1.Value;
+            this.nxTimePicker1.Value = this.nxDatePicker1.Value.TimeOfDay;
         }
 
         private void nxFontPicker1_ValueChanged (object sender, EventArgs e)
@@ -598,8 +598,8 @@ namespace nxControls
             this.button1.TabIndex = 6;
             this.button1.Text = "3. Change Font";
             this.button1.UseVisualStyleBackColor = true;
-            this.nxFocusIndicator1.LinkedTo = this.nxPromptLabel1;
-            this.nxFocusIndicator1.OnCanIndicateFocus += new nxFocusIndicator.nxCanIndicateFocusEventHandler(this.nxFocusIndicator1_OnCanIndicateFocus);
+            this.nxFocusIndicator1.Linkedto = this.nxPromptLabel1;
+            this.nxFocusIndicator1.OnCanIndicateFocus += new nxCanIndicateFocusEvent(this.nxFocusIndicator1_OnCanIndicateFocus);
             this.textBox1.Font = new Font("Sylfaen", 10f, FontStyle.Regular, GraphicsUnit.Pixel, 0);
             this.textBox1.Location = new Point(0x55, 9);
             this.textBox1.Name = "textBox1";
@@ -620,7 +620,7 @@ namespace nxControls
             this.propertyGrid1.BackColor = SystemColors.Control;
             this.propertyGrid1.Location = new Point(0xac, 0);
             this.propertyGrid1.Name = "propertyGrid1";
-            this.propertyGrid1.ShowCategories = false;
+            this.propertyGrid1.PropertySort = PropertySort.Alphabetical;
             this.propertyGrid1.Size = new Size(0xb0, 0xcf);
             this.propertyGrid1.TabIndex = 5;
             this.tabPage2.Controls.Add(this.pictureBox1);
@@ -683,7 +683,7 @@ namespace nxControls
             this.propertyGrid2.BackColor = SystemColors.Control;
             this.propertyGrid2.Location = new Point(0xdb, 2);
             this.propertyGrid2.Name = "propertyGrid2";
-            this.propertyGrid2.ShowCategories = false;
+            this.propertyGrid2.PropertySort = PropertySort.Alphabetical;
             this.propertyGrid2.Size = new Size(0xb0, 0xcf);
             this.propertyGrid2.TabIndex = 5;
             this.tabPage3.Controls.Add(this.nxTabControl1);
@@ -775,7 +775,7 @@ namespace nxControls
             this.propertyGrid3.BackColor = SystemColors.Control;
             this.propertyGrid3.Location = new Point(0x6a, 10);
             this.propertyGrid3.Name = "propertyGrid3";
-            this.propertyGrid3.ShowCategories = false;
+            this.propertyGrid3.PropertySort = PropertySort.Alphabetical;
             this.propertyGrid3.Size = new Size(0xb0, 0xcf);
             this.propertyGrid3.TabIndex = 5;
             this.tabPage6.Controls.Add(this.groupBox4);
@@ -811,7 +811,7 @@ namespace nxControls
             this.propertyGrid4.BackColor = SystemColors.Control;
             this.propertyGrid4.Location = new Point(0x6e, 2);
             this.propertyGrid4.Name = "propertyGrid4";
-            this.propertyGrid4.ShowCategories = false;
+            this.propertyGrid4.PropertySort = PropertySort.Alphabetical;
             this.propertyGrid4.Size = new Size(0xb0, 0xcf);
             this.propertyGrid4.TabIndex = 5;
             this.tabPage7.Controls.Add(this.groupBox5);
@@ -846,7 +846,7 @@ namespace nxControls
             this.propertyGrid5.BackColor = SystemColors.Control;
             this.propertyGrid5.Location = new Point(0x74, 3);
             this.propertyGrid5.Name = "propertyGrid5";
-            this.propertyGrid5.ShowCategories = false;
+            this.propertyGrid5.PropertySort = PropertySort.Alphabetical;
             this.propertyGrid5.Size = new Size(0xb0, 0xcf);
             this.propertyGrid5.TabIndex = 5;
             this.nxPromptLabel3.AutoMargin = true;
@@ -1134,7 +1134,7 @@ namespace nxControls
             {
                 get
                 {
-                    return this.nxControl.LinkedTo;
+                    return this.nxControl.Linkedto;
                 }
             }
 

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 namespace nxControls
 {
-    static class Program
+    static partial class Program
     {
         /// <summary>
         /// The main entry point for the application.

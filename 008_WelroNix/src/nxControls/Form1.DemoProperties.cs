@@ -1,0 +1,173 @@
+namespace nxControls
+{
+    using WelroNix;
+    using System;
+    using System.ComponentModel;
+
+    // The wrappers that Form1_Load hands to the property grids of the list picker, the time picker
+    // and the int and float boxes, shaped like the ones beside InitializeComponent.
+    public partial class Form1
+    {
+        /// <summary>
+        /// The list picker through the picker base wrapper; Value is the list picker's own, which
+        /// also selects the item in its list.
+        /// </summary>
+        public class nxListBoxPickerDemoProperties : nxBasePickerDemoProperties
+        {
+            public nxListBoxPickerDemoProperties ()
+            {
+            }
+
+            public nxListBoxPickerDemoProperties (nxListBoxPicker control) : base(control)
+            {
+            }
+
+            public override object Value
+            {
+                get
+                {
+                    return ((nxListBoxPicker)this.nxControl).Value;
+                }
+                set
+                {
+                    ((nxListBoxPicker)this.nxControl).Value = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The time picker through the picker base wrapper; Value converts to and from the
+        /// picker's TimeSpan.
+        /// </summary>
+        public class nxTimePickerDemoProperties : nxBasePickerDemoProperties
+        {
+            public nxTimePickerDemoProperties ()
+            {
+            }
+
+            public nxTimePickerDemoProperties (nxTimePicker control) : base(control)
+            {
+            }
+
+            public override object Value
+            {
+                get
+                {
+                    return ((nxTimePicker)this.nxControl).Value;
+                }
+                set
+                {
+                    ((nxTimePicker)this.nxControl).Value = (TimeSpan)value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Value and its range are passed straight to the box, which keeps Value inside the range.
+        /// </summary>
+        public class nxIntBoxDemoProperties
+        {
+            public nxIntBoxDemoProperties ()
+            {
+            }
+
+            public nxIntBoxDemoProperties (nxIntBox control)
+            {
+                this.nxControl = control;
+            }
+
+            [Category("WelroNix")]
+            public nxIntBox nxControl { get; private set; }
+
+            public int Maximum
+            {
+                get
+                {
+                    return this.nxControl.Maximum;
+                }
+                set
+                {
+                    this.nxControl.Maximum = value;
+                }
+            }
+
+            public int Minimum
+            {
+                get
+                {
+                    return this.nxControl.Minimum;
+                }
+                set
+                {
+                    this.nxControl.Minimum = value;
+                }
+            }
+
+            public int Value
+            {
+                get
+                {
+                    return this.nxControl.Value;
+                }
+                set
+                {
+                    this.nxControl.Value = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Value and its range are passed straight to the box, which keeps Value inside the range.
+        /// </summary>
+        public class nxFloatBoxDemoProperties
+        {
+            public nxFloatBoxDemoProperties ()
+            {
+            }
+
+            public nxFloatBoxDemoProperties (nxFloatBox control)
+            {
+                this.nxControl = control;
+            }
+
+            [Category("WelroNix")]
+            public nxFloatBox nxControl { get; private set; }
+
+            public double Maximum
+            {
+                get
+                {
+                    return this.nxControl.Maximum;
+                }
+                set
+                {
+                    this.nxControl.Maximum = value;
+                }
+            }
+
+            public double Minimum
+            {
+                get
+                {
+                    return this.nxControl.Minimum;
+                }
+                set
+                {
+                    this.nxControl.Minimum = value;
+                }
+            }
+
+            public double Value
+            {
+                get
+                {
+                    return this.nxControl.Value;
+                }
+                set
+                {
+                    this.nxControl.Value = value;
+                }
+            }
+        }
+    }
+}
