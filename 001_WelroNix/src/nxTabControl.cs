@@ -60,6 +60,7 @@ namespace WelroNix
 
         private bool FShowtabs = true;
         Dictionary<TabPage, Boolean> PageVisibility = new Dictionary<TabPage, Boolean>();
+        private nxPromptLabel FPromptLabel;
 
         public nxTabControl()
         {
@@ -67,6 +68,26 @@ namespace WelroNix
             this.ControlAdded += new ControlEventHandler(nxTabControl_ControlAdded);
             this.ControlRemoved += new ControlEventHandler(nxTabControl_ControlRemoved);
             this.ParentChanged += new EventHandler(nxTabControl_ParentChanged);
+        }
+
+        /// <summary>
+        /// The label that prompts for this tab control: it stands before the control and follows it.
+        /// </summary>
+        [DefaultValue(null)]
+        public nxPromptLabel PromptLabel
+        {
+            get
+            {
+                return FPromptLabel;
+            }
+            set
+            {
+                if (FPromptLabel != null)
+                    FPromptLabel.Follow(null);
+                FPromptLabel = value;
+                if (FPromptLabel != null)
+                    FPromptLabel.Follow(this);
+            }
         }
 
         [DefaultValue(true)]
@@ -236,8 +257,8 @@ namespace WelroNix
         void nxTabControl_ParentChanged(object sender, EventArgs e)
         {
             // When the control's top edge lands within 25 pixels of the screen top, the tab strip
-            // is turned off.
-            if (this.PointToScreen(new Point(0, 0)).Y < 25)
+            // is turned off. A control whose window is not shown yet has no place on the screen.
+            if (this.TopLevelControl != null && this.TopLevelControl.Visible && this.PointToScreen(new Point(0, 0)).Y < 25)
                 this.ShowTabs = false;
         }
 

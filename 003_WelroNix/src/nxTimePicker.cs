@@ -278,6 +278,8 @@ namespace WelroNix
                     if (BasePickerControl != null)
                     {
                         BasePickerControl.Value = value;
+                        // The box shows the time as the drop-down writes it.
+                        this.Text = BasePickerControl.timeText;
                     }
                 }
                 catch

@@ -167,6 +167,10 @@ namespace WelroNix
                     // Style is overwritten outright, not OR-ed, so window styles set by
                     // base.CreateParams are dropped.
                     CreateParams createParams = base.CreateParams;
+                    // Only a drop-down, which has no parent, is a popup window; a control placed
+                    // on a form stays a plain child.
+                    if (this.Parent != null)
+                        return createParams;
                     createParams.ExStyle |= 0x80;
                     createParams.Style = -2080374784;
                     createParams.X = 0;
@@ -210,6 +214,32 @@ namespace WelroNix
         /// </summary>
         [Category("WelroNix"), DefaultValue(Border3DStyle.Flat)]
         public Border3DStyle Border3DStyle { get; set; } = Border3DStyle.Flat;
+
+        /// <summary>
+        /// The picture that stands for this drop-down where it is shown as a button, as in the
+        /// Buttons of a list picker control.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue(null)]
+        public Image Image { get; set; }
+
+        private Form FParentForm;
+
+        /// <summary>
+        /// The form this control belongs to. A drop-down shown as a top-level window has no parent
+        /// form, so the designer sets it; when none was set, the form found from its parents.
+        /// </summary>
+        [Browsable(false)]
+        public new Form ParentForm
+        {
+            get
+            {
+                return this.FParentForm ?? base.ParentForm;
+            }
+            set
+            {
+                this.FParentForm = value;
+            }
+        }
 
         /// <summary>
         /// The value picked here; subclasses that hold their own value return it.
@@ -366,12 +396,13 @@ namespace WelroNix
             }
         }
         /// <summary>
-        /// In spite of its name, this ends the popup: it raises ValueChanged first, then hides.
+        /// In spite of its name, this ends the popup: it raises ValueChanged first, then hides
+        /// and raises Close, so the picker takes the value and knows it is closed.
         /// </summary>
         protected virtual void OnPopup()
         {
             this.DoValueChanged();
-            this.DoHide();
+            this.DoClose();
         }
 
         protected override void WndProc(ref Message msg)
@@ -420,6 +451,9 @@ namespace WelroNix
         }
         private void DoHide()
         {
+            // A control placed on a form stays shown; only a drop-down window hides.
+            if (!this.GetTopLevel())
+                return;
             base.Hide();
         }
         private void DoPreviewKeyDown(object sender, PreviewKeyDownEventArgs e)

@@ -34,6 +34,10 @@ namespace WelroNix {
 			}
 			set {
 				((nxFontPickerControl)this.DropDownControl).Value = value;
+				// The box shows the font picked, as Refresh writes it; a font the drop list does not
+				// hold reads back as null and leaves the box as it is.
+				if (Value != null)
+					Refresh();
 			}
 		}
 		#endregion

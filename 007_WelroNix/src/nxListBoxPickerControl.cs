@@ -17,6 +17,9 @@ namespace WelroNix
 
 		ArrayList FItems;
 		int FDropDownCount;
+		bool FImageOnly;
+		bool FUseTextForAutoComplete;
+		ButtonCollection FButtons;
 
 		public nxListBoxPickerControl()
 		{
@@ -27,6 +30,7 @@ namespace WelroNix
 			// The adapter wraps listBox1.Items, so adding or removing through Items changes the
 			// visible list. Assigning a new list to Items breaks that link.
 			FItems = ArrayList.Adapter(listBox1.Items);
+			FButtons = new ButtonCollection(this);
 		}
 
 		public nxListBoxPickerControl(Control Owner, Control[] ExtraControls)
@@ -94,6 +98,11 @@ namespace WelroNix
 		{
 			get
 			{
+				// A bound list gives the BoundProperty of the selected row.
+				if (listBox1.DataSource != null)
+				{
+					return listBox1.SelectedValue;
+				}
 				// Returns null when nothing is selected, which is index -1.
 				if (ItemExist(listBox1.SelectedIndex))
 				{
@@ -107,7 +116,172 @@ namespace WelroNix
 			}
 			set
 			{
+				if (listBox1.DataSource != null)
+				{
+					listBox1.SelectedValue = value;
+					return;
+				}
 				listBox1.SelectedItem = value;
+			}
+		}
+
+		/// <summary>
+		/// The rows the list shows instead of Items.
+		/// </summary>
+		[Category("WelroNix"), DefaultValue(null)]
+		public BindingSource BindingSource
+		{
+			get
+			{
+				return listBox1.DataSource as BindingSource;
+			}
+			set
+			{
+				listBox1.DataSource = value;
+			}
+		}
+
+		/// <summary>
+		/// The property of each row of BindingSource that the list shows and Value gives.
+		/// </summary>
+		[Category("WelroNix"), DefaultValue("")]
+		public string BoundProperty
+		{
+			get
+			{
+				return listBox1.ValueMember;
+			}
+			set
+			{
+				listBox1.DisplayMember = value;
+				listBox1.ValueMember = value;
+			}
+		}
+
+		/// <summary>
+		/// When set, the control shows Image in place of the list.
+		/// </summary>
+		[Category("WelroNix"), DefaultValue(false)]
+		public bool ImageOnly
+		{
+			get
+			{
+				return FImageOnly;
+			}
+			set
+			{
+				FImageOnly = value;
+				listBox1.Visible = !value;
+				Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// When set, Text selects the first item of the list that starts with it.
+		/// </summary>
+		[Category("WelroNix"), DefaultValue(false)]
+		public bool UseTextForAutoComplete
+		{
+			get
+			{
+				return FUseTextForAutoComplete;
+			}
+			set
+			{
+				FUseTextForAutoComplete = value;
+			}
+		}
+
+		/// <summary>
+		/// Drop-down controls reached from buttons at the right of the list: each shows as a
+		/// button with its Image, and a click drops the control down under its button.
+		/// </summary>
+		[Browsable(false)]
+		public ButtonCollection Buttons
+		{
+			get
+			{
+				return FButtons;
+			}
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (FUseTextForAutoComplete)
+			{
+				listBox1.SelectedIndex = listBox1.FindString(Text);
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (FImageOnly && Image != null)
+			{
+				e.Graphics.DrawImage(Image, (Width - Image.Width) / 2, (Height - Image.Height) / 2, Image.Width, Image.Height);
+			}
+		}
+
+		/// <summary>
+		/// The controls of Buttons; adding one puts its button at the right of the list.
+		/// </summary>
+		public class ButtonCollection : System.Collections.ObjectModel.Collection<Control>
+		{
+			private readonly nxListBoxPickerControl FOwner;
+
+			internal ButtonCollection(nxListBoxPickerControl owner)
+			{
+				FOwner = owner;
+			}
+
+			protected override void InsertItem(int index, Control item)
+			{
+				base.InsertItem(index, item);
+				Button button = new Button();
+				button.Dock = DockStyle.Right;
+				// As wide as the picture and its border, or as the control without one.
+				button.Width = item is nxBasePickerControl && ((nxBasePickerControl)item).Image != null ? ((nxBasePickerControl)item).Image.Width + 2 : item.Width;
+				button.Image = (item as nxBasePickerControl)?.Image;
+				button.Click += delegate { DropDown(item, button); };
+				FOwner.Controls.Add(button);
+				// The list fills what the buttons leave.
+				FOwner.listBox1.BringToFront();
+				nxBasePickerControl picker = item as nxBasePickerControl;
+				if (picker != null)
+				{
+					picker.DoInitBaseControl(button, null);
+				}
+			}
+
+			/// <summary>
+			/// Shows the control under its button, at the size its parts need, or hides it when it
+			/// is shown.
+			/// </summary>
+			private static void DropDown(Control item, Button button)
+			{
+				if (item.Visible)
+				{
+					item.Hide();
+					return;
+				}
+				Rectangle parts = Rectangle.Empty;
+				foreach (Control part in item.Controls)
+				{
+					parts = Rectangle.Union(parts, part.Bounds);
+				}
+				item.Size = new Size(parts.Right + 1, parts.Bottom + 1);
+				Point location = button.PointToScreen(new Point(0, button.Height));
+				nxBasePickerControl picker = item as nxBasePickerControl;
+				if (picker != null)
+				{
+					picker.Popup(location);
+				}
+				else
+				{
+					item.Location = location;
+					item.Show();
+				}
 			}
 		}
 

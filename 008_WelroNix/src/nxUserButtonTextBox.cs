@@ -274,6 +274,37 @@ namespace WelroNix
         {
             get { return this; }
         }
+
+        private Form FParentForm;
+
+        /// <summary>
+        /// The form the picker stands on; when none was set, the form found from its parents.
+        /// </summary>
+        [Browsable(false)]
+        public Form ParentForm
+        {
+            get { return FParentForm ?? FindForm(); }
+            set { FParentForm = value; }
+        }
+
+        private nxPromptLabel FPromptLabel;
+
+        /// <summary>
+        /// The label that prompts for this picker: it stands before the picker and follows it.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue(null)]
+        public nxPromptLabel PromptLabel
+        {
+            get { return FPromptLabel; }
+            set
+            {
+                if (FPromptLabel != null)
+                    FPromptLabel.Follow(null);
+                FPromptLabel = value;
+                if (FPromptLabel != null)
+                    FPromptLabel.Follow(this);
+            }
+        }
         #endregion
 
         #region protected virtual void BeforeDrop

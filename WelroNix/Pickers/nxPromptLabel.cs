@@ -15,6 +15,7 @@ namespace WelroNix
         private bool FAutoMargin = true;
         private string FPrompt = string.Empty;
         private int FSpacing = 3;
+        private Control FFollowed;
         private TextRowCentered FTextRowCentered = TextRowCentered.Never;
 
         public nxPromptLabel()
@@ -47,6 +48,7 @@ namespace WelroNix
             {
                 this.FAutoMargin = value;
                 this.UpdateMargin();
+                this.UpdatePosition();
             }
         }
 
@@ -106,6 +108,7 @@ namespace WelroNix
             {
                 this.FSpacing = value;
                 this.UpdateMargin();
+                this.UpdatePosition();
             }
         }
 
@@ -127,6 +130,55 @@ namespace WelroNix
             {
                 TextRenderer.DrawText(e.Graphics, this.FPrompt, this.Font, this.ClientRectangle, SystemColors.GrayText, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
             }
+        }
+
+        /// <summary>
+        /// Makes this the label of control (the control's PromptLabel); null lets it go.
+        /// </summary>
+        internal void Follow(Control control)
+        {
+            if (this.FFollowed != null)
+            {
+                this.FFollowed.LocationChanged -= this.Followed_Changed;
+                this.FFollowed.SizeChanged -= this.Followed_Changed;
+                this.FFollowed.ParentChanged -= this.Followed_Changed;
+            }
+            this.FFollowed = control;
+            if (this.FFollowed != null)
+            {
+                this.FFollowed.LocationChanged += this.Followed_Changed;
+                this.FFollowed.SizeChanged += this.Followed_Changed;
+                this.FFollowed.ParentChanged += this.Followed_Changed;
+            }
+            this.UpdatePosition();
+        }
+
+        protected override void OnParentChanged(System.EventArgs e)
+        {
+            base.OnParentChanged(e);
+            this.UpdatePosition();
+        }
+
+        protected override void OnSizeChanged(System.EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            this.UpdatePosition();
+        }
+
+        private void Followed_Changed(object sender, System.EventArgs e)
+        {
+            this.UpdatePosition();
+        }
+
+        /// <summary>
+        /// With AutoMargin the label ends Spacing pixels before the control it prompts for, on the
+        /// control's top line. A label on another parent than the control keeps its place.
+        /// </summary>
+        private void UpdatePosition()
+        {
+            if (!this.FAutoMargin || this.FFollowed == null || this.Parent == null || this.FFollowed.Parent != this.Parent)
+                return;
+            this.Location = new Point(this.FFollowed.Left - this.FSpacing - this.Width, this.FFollowed.Top);
         }
 
         private void UpdateMargin()

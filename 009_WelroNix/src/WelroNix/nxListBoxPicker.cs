@@ -103,6 +103,8 @@ namespace WelroNix
 						}
 					}
 					base.Value = value;
+					// The box shows the value, as the 008 copy's Value does.
+					Text = Convert.ToString(value);
 					if (PickerControl != null)
 						PickerControl.DoValueChange(Value);
 					if ((DesignMode == false)&&
