@@ -147,6 +147,7 @@ namespace nxControls
         public Form1()
         {
             this.InitializeComponent();
+            this.InitializeShowcasePages();
         }
 
         /// <summary>

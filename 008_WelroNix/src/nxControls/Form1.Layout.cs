@@ -1,0 +1,145 @@
+namespace nxControls
+{
+    using WelroNix;
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    // The part of the layout that InitializeComponent lacks: it sets up the pickers and boxes
+    // that Form1 declares and Form1_Load uses but InitializeComponent never creates, and puts
+    // them, with those it creates but places on no page, on the tab of their kind. Each tab holds
+    // its controls at the left and the property grid that Form1_Load fills at the right.
+    public partial class Form1
+    {
+        private void InitializeShowcasePages()
+        {
+            this.nxListBoxPicker1 = new nxListBoxPicker();
+            this.nxListBoxPickerControl1 = new nxListBoxPickerControl();
+            this.propertyGrid7 = new PropertyGrid();
+            this.tabPage9 = new TabPage();
+            this.tabPage10 = new TabPage();
+            this.nxGuidPicker1 = new nxGuidPicker();
+            this.nxGuidPickerControl1 = new nxGuidPickerControl();
+            this.tabPage11 = new TabPage();
+            this.nxIntBox1 = new nxIntBox();
+            this.nxFloatBox1 = new nxFloatBox();
+            this.nxEditBox1 = new nxEditBox();
+            this.nxTimeBox1 = new nxTimeBox();
+            this.propertyGrid10 = new PropertyGrid();
+            this.propertyGrid11 = new PropertyGrid();
+            this.tabControl1.SuspendLayout();
+            // FocusIndicator - PromptLabel: the indicator frames the prompt label it is linked to.
+            this.nxFocusIndicator1.Container = this;
+            this.tabPage1.Controls.Add(this.nxFocusIndicator1);
+            this.tabPage1.Controls.Add(this.nxPromptLabel1);
+            // DatePickerControl: the drop-down control stands beside the grid, where it fits.
+            this.ShowcaseInPlace(this.nxDatePickerControl1, new Point(0x12c, 9));
+            this.tabPage6.Controls.Add(this.nxDatePicker1);
+            this.tabPage6.Controls.Add(this.nxDatePickerControl1);
+            // FontPickerControl.
+            this.ShowcaseInPlace(this.nxFontPickerControl1, new Point(0x12c, 0));
+            this.tabPage7.Controls.Add(this.nxFontPicker1);
+            this.tabPage7.Controls.Add(this.nxFontPickerControl1);
+            // nxListBoxPicker: the picker lists the kinds of the table in Form1_Load.
+            this.nxListBoxPicker1.Items.AddRange(new object[] { "sunset", "dawn", "morning", "noon", "afternoon" });
+            this.nxListBoxPicker1.Location = new Point(11, 9);
+            this.nxListBoxPicker1.Name = "nxListBoxPicker1";
+            this.nxListBoxPicker1.Size = new Size(0x7d, 20);
+            this.nxListBoxPickerControl1.Items.Clear();
+            this.nxListBoxPickerControl1.Items.AddRange(new object[] { "sunset", "dawn", "morning", "noon", "afternoon" });
+            this.nxListBoxPickerControl1.Location = new Point(11, 0x28);
+            this.nxListBoxPickerControl1.Name = "nxListBoxPickerControl1";
+            this.nxListBoxPickerControl1.Size = new Size(0xd0, 0x90);
+            this.ShowcaseGrid(this.propertyGrid7, "propertyGrid7");
+            this.tabPage8.Controls.Add(this.nxListBoxPicker1);
+            this.tabPage8.Controls.Add(this.nxListBoxPickerControl1);
+            this.tabPage8.Controls.Add(this.propertyGrid7);
+            // TimePicker: the picker and its label come from the hidden panel below the tabs.
+            this.nxTimePicker1.Location = new Point(0x60, 9);
+            this.ShowcaseInPlace(this.nxTimePickerControl1, new Point(11, 0x28));
+            this.ShowcaseGrid(this.propertyGrid8, "propertyGrid8");
+            this.ShowcasePage(this.tabPage9, "tabPage9", "TimePicker", 8);
+            this.tabPage9.Controls.Add(this.nxPromptLabel3);
+            this.tabPage9.Controls.Add(this.nxTimePicker1);
+            this.tabPage9.Controls.Add(this.nxTimePickerControl1);
+            this.tabPage9.Controls.Add(this.propertyGrid8);
+            // GuidPicker.
+            this.nxGuidPicker1.Location = new Point(11, 9);
+            this.nxGuidPicker1.Name = "nxGuidPicker1";
+            this.nxGuidPicker1.Size = new Size(0x110, 20);
+            this.nxGuidPickerControl1.Location = new Point(11, 0x28);
+            this.nxGuidPickerControl1.Name = "nxGuidPickerControl1";
+            this.ShowcasePage(this.tabPage10, "tabPage10", "GuidPicker", 9);
+            this.tabPage10.Controls.Add(this.nxGuidPicker1);
+            this.tabPage10.Controls.Add(this.nxGuidPickerControl1);
+            // Edit boxes: the boxes place their own prompt and units beside them; below them the
+            // masked text boxes after their prompt labels. The grids show the int and float boxes.
+            this.ShowcaseBox(this.nxIntBox1, "nxIntBox1", 9);
+            this.ShowcaseBox(this.nxFloatBox1, "nxFloatBox1", 0x23);
+            this.ShowcaseBox(this.nxTimeBox1, "nxTimeBox1", 0x3d);
+            this.ShowcaseBox(this.nxEditBox1, "nxEditBox1", 0x57);
+            this.ShowcaseMasked(this.nxPromptLabel5, this.nxTextBox1, 0x71);
+            this.ShowcaseMasked(this.nxPromptLabel6, this.nxTextBox2, 0x8b);
+            this.ShowcaseMasked(this.nxPromptLabel7, this.nxTextBox3, 0xa5);
+            this.ShowcaseGrid(this.propertyGrid10, "propertyGrid10");
+            this.ShowcaseGrid(this.propertyGrid11, "propertyGrid11");
+            this.propertyGrid10.Location = new Point(0xf4, 2);
+            this.ShowcasePage(this.tabPage11, "tabPage11", "Edit boxes", 10);
+            this.tabPage11.Controls.Add(this.propertyGrid10);
+            this.tabPage11.Controls.Add(this.propertyGrid11);
+            this.tabControl1.ResumeLayout(false);
+        }
+
+        private void ShowcasePage(TabPage page, string name, string text, int tabIndex)
+        {
+            page.Name = name;
+            page.Padding = new Padding(3);
+            page.Size = new Size(0x25c, 0xf7);
+            page.TabIndex = tabIndex;
+            page.Text = text;
+            page.UseVisualStyleBackColor = true;
+            this.tabControl1.Controls.Add(page);
+        }
+
+        private void ShowcaseGrid(PropertyGrid grid, string name)
+        {
+            grid.Dock = DockStyle.None;
+            grid.HelpVisible = false;
+            grid.Location = new Point(0x1a8, 2);
+            grid.Name = name;
+            grid.PropertySort = PropertySort.Alphabetical;
+            grid.Size = new Size(0xb0, 0xe8);
+        }
+
+        /// <summary>
+        /// A drop-down control placed on a page gets the size its parts need, which its designer
+        /// size (a picker's height) cuts off.
+        /// </summary>
+        private void ShowcaseInPlace(Control control, Point location)
+        {
+            Rectangle parts = Rectangle.Empty;
+            foreach (Control part in control.Controls)
+            {
+                parts = Rectangle.Union(parts, part.Bounds);
+            }
+            control.Location = location;
+            control.Size = new Size(parts.Right + 1, parts.Bottom + 1);
+        }
+
+        private void ShowcaseBox(TextBox box, string name, int top)
+        {
+            box.Location = new Point(0x50, top);
+            box.Name = name;
+            box.Size = new Size(0x50, 20);
+            this.tabPage11.Controls.Add(box);
+        }
+
+        private void ShowcaseMasked(nxPromptLabel label, nxTextBox box, int top)
+        {
+            label.Location = new Point(11, top);
+            label.Size = new Size(0x56, 0x14);
+            box.Location = new Point(0x64, top);
+            this.tabPage11.Controls.Add(label);
+            this.tabPage11.Controls.Add(box);
+        }
+    }
+}
