@@ -201,7 +201,7 @@ namespace WelroNix
             }
 
             // Send handled * left over key events back for default handling!
-            e.Handled = invalidChar;
+            e.Handled |= invalidChar;
         }
 
         /// <summary>

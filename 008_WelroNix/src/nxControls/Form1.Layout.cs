@@ -27,6 +27,10 @@ namespace nxControls
             this.propertyGrid10 = new PropertyGrid();
             this.propertyGrid11 = new PropertyGrid();
             this.tabControl1.SuspendLayout();
+            // The empty pictures that fill their pages stand behind the other controls.
+            this.pictureBox1.SendToBack();
+            this.pictureBox2.SendToBack();
+            this.pictureBox3.SendToBack();
             // FocusIndicator - PromptLabel: the indicator frames the prompt label it is linked to.
             this.nxFocusIndicator1.Container = this;
             this.tabPage1.Controls.Add(this.nxFocusIndicator1);

@@ -1,0 +1,109 @@
+// Pending: belongs in tests/WelroNix.Tests/NxControlsTests.cs once nxControls builds, which needs
+// the grid (Form1 holds an nxFilePicker and an nxFilePickerControl). Then add to
+// tests/WelroNix.Tests/WelroNix.Tests.csproj:
+//   <ProjectReference Include="..\..\008_WelroNix\src\nxControls\nxControls.csproj" />
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using WelroNix;
+using Xunit;
+
+namespace WelroNix.Tests
+{
+    /// <summary>
+    /// The showcase's jobs through Form1 as Program.Main creates it.
+    /// </summary>
+    public class NxControlsTests
+    {
+        static T Field<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        static void Raise(Control control, string method, EventArgs e)
+        {
+            Type t = control.GetType();
+            MethodInfo m = null;
+            while (m == null && t != null)
+            {
+                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                t = t.BaseType;
+            }
+            m.Invoke(control, new object[] { e });
+        }
+
+        static Form Show()
+        {
+            var form = new nxControls.Form1 { ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        static void Select(Form form, string tab)
+        {
+            TabControl tabs = Field<TabControl>(form, "tabControl1");
+            foreach (TabPage page in tabs.TabPages)
+            {
+                if (page.Text == tab)
+                    tabs.SelectedTab = page;
+            }
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void PickingADateShowsItInTheDatePickersBox()
+        {
+            using (Form form = Show())
+            {
+                Select(form, "DatePickerControl");
+                var picker = Field<nxDatePicker>(form, "nxDatePicker1");
+                picker.DroppedDown = true;
+                var drop = (nxDatePickerControl)picker.PickerControl;
+                DateTime day = DateTime.Today.AddDays(3);
+                Rectangle r = drop.GetDayRectangle(day);
+                var p = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+                Raise(drop, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                Raise(drop, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+
+                Assert.Equal(day.ToShortDateString(), picker.Text);
+                Assert.False(picker.DroppedDown);
+            }
+        }
+
+        [Fact]
+        public void TheListPickerTabListsTheKindsAndWritesThePickInItsBox()
+        {
+            using (Form form = Show())
+            {
+                Select(form, "nxListBoxPicker");
+                var picker = Field<nxListBoxPicker>(form, "nxListBoxPicker1");
+                picker.DroppedDown = true;
+                var drop = (nxListBoxDropDown)picker.PickerControl;
+                Assert.Equal(5, drop.Items.Count);
+                drop.Value = "noon";
+                Raise(drop.Controls[0], "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+
+                Assert.Equal("noon", picker.Text);
+                // Form1_Load gave the list control the time, date and font pickers as buttons.
+                Assert.Equal(3, Field<nxListBoxPickerControl>(form, "nxListBoxPickerControl1").Buttons.Count);
+            }
+        }
+
+        [Fact]
+        public void TheIntBoxGridKeepsTheBoxInsideItsRange()
+        {
+            using (Form form = Show())
+            {
+                Select(form, "Edit boxes");
+                PropertyGrid grid = Field<PropertyGrid>(form, "propertyGrid10");
+                var properties = System.ComponentModel.TypeDescriptor.GetProperties(grid.SelectedObject);
+                properties["Maximum"].SetValue(grid.SelectedObject, 50);
+                properties["Value"].SetValue(grid.SelectedObject, 70);
+
+                Assert.Equal("50", Field<nxIntBox>(form, "nxIntBox1").Text);
+            }
+        }
+    }
+}

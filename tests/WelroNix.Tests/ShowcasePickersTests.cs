@@ -1,0 +1,162 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WelroNix.Tests
+{
+    /// <summary>
+    /// The rules the nxControls showcase rests on: drop-downs that close from the keyboard, a
+    /// drop-down control used in place, the time drop-down's pages, prompt labels that follow
+    /// their control, and the float box's key checks.
+    /// </summary>
+    public class ShowcasePickersTests
+    {
+        static void Raise(object target, string method, params object[] args)
+        {
+            Type t = target.GetType();
+            MethodInfo m = null;
+            while (m == null && t != null)
+            {
+                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                t = t.BaseType;
+            }
+            m.Invoke(target, args);
+        }
+
+        static Form Host(params Control[] controls)
+        {
+            var form = new Form { ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new Point(0, 100) };
+            form.Controls.AddRange(controls);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void EnterClosesADropDownAndThePickerTakesItsValue()
+        {
+            var picker = new nxDatePicker { Width = 120 };
+            using (Form form = Host(picker))
+            {
+                picker.Value = new DateTime(2026, 3, 10);
+                picker.DroppedDown = true;
+                var drop = (nxDatePickerControl)picker.PickerControl;
+                drop.Value = new DateTime(2026, 3, 12);
+
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Enter));
+
+                Assert.Equal(nxClosingReason.Enter, drop.ReasonOfClosing);
+                Assert.False(drop.Visible);
+                Assert.False(picker.DroppedDown);
+                Assert.Equal(new DateTime(2026, 3, 12), picker.Value);
+            }
+        }
+
+        [Fact]
+        public void DropDownControlPlacedOnAFormStaysAfterADayIsPicked()
+        {
+            var calendar = new nxDatePickerControl();
+            using (Form form = Host(calendar))
+            {
+                DateTime day = DateTime.Today;
+                Rectangle r = calendar.GetDayRectangle(day);
+                var p = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+                Raise(calendar, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                Raise(calendar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+
+                Assert.Equal(day, calendar.Value);
+                Assert.Same(form, calendar.Parent);
+                Assert.True(calendar.Visible);
+            }
+        }
+
+        [Fact]
+        public void TimeDropDownKeepsItsPagesAndHandsBackTheTime()
+        {
+            var picker = new nxTimePicker();
+            using (Form form = Host(picker))
+            {
+                picker.DroppedDown = true;
+                var drop = (nxTimePickerControl)picker.PickerControl;
+                var pages = (nxTabControl)typeof(nxTimePickerControl).GetField("tabControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drop);
+                Assert.Equal(2, pages.TabPages.Count);
+                Assert.True(pages.Height > 100);
+
+                drop.Value = new TimeSpan(7, 45, 30);
+                ((Button)typeof(nxTimePickerControl).GetField("button1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drop)).PerformClick();
+
+                Assert.Equal(new TimeSpan(7, 45, 30), picker.Value);
+                Assert.Equal("07:45:30.000", picker.Text);
+                Assert.False(picker.DroppedDown);
+            }
+        }
+
+        [Fact]
+        public void PromptLabelStandsSpacingBeforeItsPickerAndFollowsIt()
+        {
+            var label = new nxPromptLabel { AutoSize = false, Size = new Size(50, 20), Spacing = 4 };
+            var picker = new nxTimePicker { Location = new Point(100, 30) };
+            using (Form form = Host(label, picker))
+            {
+                picker.PromptLabel = label;
+                Assert.Equal(new Point(46, 30), label.Location);
+
+                picker.Location = new Point(150, 60);
+                Assert.Equal(new Point(96, 60), label.Location);
+
+                // Without AutoMargin the label stays where it is put.
+                label.AutoMargin = false;
+                picker.Location = new Point(200, 60);
+                Assert.Equal(new Point(96, 60), label.Location);
+            }
+        }
+
+        [Fact]
+        public void FloatBoxRefusesASecondSeparatorAndASignInsideTheNumber()
+        {
+            var box = new nxFloatBox { Left = 80 };
+            using (Form form = Host(box))
+            {
+                string sep = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                box.Text = "1" + sep + "5";
+                box.SelectionStart = box.Text.Length;
+                var second = new KeyPressEventArgs(sep[0]);
+                Raise(box, "OnKeyPress", second);
+                Assert.True(second.Handled);
+
+                var minus = new KeyPressEventArgs('-');
+                Raise(box, "OnKeyPress", minus);
+                Assert.True(minus.Handled);
+
+                box.SelectionStart = 0;
+                var leading = new KeyPressEventArgs('-');
+                Raise(box, "OnKeyPress", leading);
+                Assert.False(leading.Handled);
+            }
+        }
+
+        [Fact]
+        public void ListControlButtonDropsItsControlDownBelowIt()
+        {
+            var list = new nxListBoxPickerControl { Size = new Size(200, 140) };
+            var calendar = new nxDatePickerControl { Image = new Bitmap(16, 16) };
+            using (Form form = Host(list))
+            {
+                list.Buttons.Add(calendar);
+                var button = (Button)list.Controls[1];
+                Assert.Equal(18, button.Width);
+
+                button.PerformClick();
+                Application.DoEvents();
+                Assert.True(calendar.Visible);
+                Assert.Null(calendar.Parent);
+                Assert.Equal(button.PointToScreen(new Point(0, button.Height)), calendar.Location);
+
+                button.PerformClick();
+                Assert.False(calendar.Visible);
+            }
+        }
+    }
+}
