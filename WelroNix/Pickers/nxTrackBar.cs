@@ -39,6 +39,7 @@ namespace WelroNix
     public class nxTrackBar : TrackBar
     {
         private nxTrackBarStyle FStyle = nxTrackBarStyle.Normal;
+        private int FAskedHeight;
 
         public nxTrackBar()
         {
@@ -58,7 +59,18 @@ namespace WelroNix
                 this.FStyle = value;
                 this.AutoSize = value != nxTrackBarStyle.Thin;
                 this.TickStyle = value == nxTrackBarStyle.Thin ? TickStyle.None : TickStyle.BottomRight;
+                // A designer sets Size before Style, while the bar still sizes itself: the thin bar
+                // takes back the height it was given.
+                if (value == nxTrackBarStyle.Thin && this.FAskedHeight > 0)
+                    this.Height = this.FAskedHeight;
             }
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if ((specified & BoundsSpecified.Height) != 0)
+                this.FAskedHeight = height;
+            base.SetBoundsCore(x, y, width, height, specified);
         }
 
         /// <summary>

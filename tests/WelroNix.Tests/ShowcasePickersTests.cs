@@ -83,6 +83,10 @@ namespace WelroNix.Tests
                 var pages = (nxTabControl)typeof(nxTimePickerControl).GetField("tabControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drop);
                 Assert.Equal(2, pages.TabPages.Count);
                 Assert.True(pages.Height > 100);
+                // The thin sliders keep their designed height and leave the spin fields below them
+                // in sight.
+                var hours = (nxTrackBar)typeof(nxTimePickerControl).GetField("trackHours", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drop);
+                Assert.Equal(16, hours.Height);
 
                 drop.Value = new TimeSpan(7, 45, 30);
                 ((Button)typeof(nxTimePickerControl).GetField("button1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drop)).PerformClick();
