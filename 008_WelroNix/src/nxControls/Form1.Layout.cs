@@ -79,6 +79,8 @@ namespace nxControls
             // masked text boxes after their prompt labels. The grids show the int and float boxes.
             this.ShowcaseBox(this.nxIntBox1, "nxIntBox1", 9);
             this.ShowcaseBox(this.nxFloatBox1, "nxFloatBox1", 0x23);
+            // An empty float box does not validate, and a form does not close over it.
+            this.nxFloatBox1.Value = 0;
             this.ShowcaseBox(this.nxTimeBox1, "nxTimeBox1", 0x3d);
             this.ShowcaseBox(this.nxEditBox1, "nxEditBox1", 0x57);
             this.ShowcaseMasked(this.nxPromptLabel5, this.nxTextBox1, 0x71);
