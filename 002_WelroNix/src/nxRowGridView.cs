@@ -238,6 +238,7 @@ namespace WelroNix
 				// The insert row is the top band of the body, InsertRowHeight tall. BodyRectangle
 				// has already been shifted down by that same height when ShowInsertRow is on.
 				Rectangle rc = BodyRectangle;
+				rc.Y = rc.Y - InsertRowHeight;
 				rc.Height = InsertRowHeight;
 				return rc;
 			}

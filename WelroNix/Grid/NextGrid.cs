@@ -33,6 +33,7 @@ namespace WelroNix
         private bool fInserting = false;
         private bool fInsertRowSelected = false;
         private bool fInvertSelectedCell = false;
+        private bool fAssigning = false;
         private bool fMultiSelect = false;
         private bool fOptimizeBigListing = false;
         private nxGridRows fRows;
@@ -1060,8 +1061,11 @@ namespace WelroNix
         /// </summary>
         public void AssignEditing(bool endEditing)
         {
-            if (fInplaceEdit == null || fEditingCell.X < 0)
+            // The row added for the insert row scrolls the grid, which commits the editor again:
+            // that nested call is skipped.
+            if (fInplaceEdit == null || fEditingCell.X < 0 || fAssigning)
                 return;
+            fAssigning = true;
             fInplaceEdit.AssignEditing();
             string text = fInplaceEdit.Text;
             nxCellEventArgs args = new nxCellEventArgs(fEditingCell.X, fEditingCell.Y);
@@ -1080,6 +1084,7 @@ namespace WelroNix
                 NodeContentChanged(this, args);
             if (AfterEdit != null)
                 AfterEdit(this, args, text);
+            fAssigning = false;
             if (endEditing)
                 EndInplaceEdit();
             Invalidate();
@@ -1113,10 +1118,10 @@ namespace WelroNix
 
         private InxInplaceEdit EditorOf(nxUserColumn column)
         {
+            // A column makes its editor on first use; the grid joins it the first time it shows it.
             InxInplaceEdit edit = column.InplaceEdit;
-            if (edit == null)
+            if (edit.Parent != this)
             {
-                edit = column.CreateInplaceEdit();
                 column.BeginEdit(edit);
                 edit.KeyDown += new KeyEventHandler(OnInplaceEditKeyDown);
                 Control control = edit as Control;
