@@ -61,6 +61,11 @@ namespace WelroNix
             {
                 FValue = value;
                 if (OnValueChanged != null) OnValueChanged(this, EventArgs.Empty);
+                // A cell of a column that updates immediately has its grid repainted at once.
+                NextGrid grid = FCells == null || FCells.Row == null ? null : FCells.Row.Grid;
+                int column = grid == null ? -1 : FCells.IndexOf(this);
+                if (grid != null && grid.Columns.Exists(column) && grid.Columns[column].UpdateImmediate)
+                    grid.Redraw();
             }
         }
 

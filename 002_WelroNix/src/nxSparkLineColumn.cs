@@ -46,6 +46,8 @@ namespace WelroNix {
         
         private nxYAxisScalingValue YAxisScalingValue;
 
+        private System.Collections.Generic.List<IComponent> fSparkLines = new System.Collections.Generic.List<IComponent>();
+
         /// <summary>
         /// The constructor for the column
         /// </summary>
@@ -154,6 +156,14 @@ namespace WelroNix {
         public bool ShowXAxis {
             get { return fShowXAxis; }
             set { fShowXAxis = value; }
+        }
+        /// <summary>
+        /// Components that go with the column's spark lines, such as a slide or a histogram column
+        /// over the same values. The column keeps them; its view draws the line itself.
+        /// </summary>
+        [Category("SparkLine"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public System.Collections.Generic.List<IComponent> SparkLines {
+            get { return fSparkLines; }
         }
         /// <summary>
         /// The color for the XAxis in the SparkLine

@@ -5,8 +5,9 @@ using System.Drawing.Drawing2D;
 namespace WelroNix {
 	/// <summary>
 	/// The member bodies that nxSparkLineColumnView reaches through Module.Invoke. A cell's value
-	/// is a series (double[]); it is drawn as a line across the cell, inside the column's Margin,
-	/// from its lowest value at the bottom to its highest at the top, in the column's colours.
+	/// is a series (double[], or a NextGridEntry's Values); it is drawn as a line across the cell,
+	/// inside the column's Margin, from its lowest value at the bottom to its highest at the top
+	/// (an nxSparkLine's range instead), in the column's colours.
 	/// Moving the mouse over the line shows the value under it, as nxHistogramColumnView does.
 	/// </summary>
 	public partial class nxSparkLineColumnView {
@@ -29,6 +30,10 @@ namespace WelroNix {
 		/// The series of value, null when it holds no number.
 		/// </summary>
 		private static double[] SeriesOf(object value) {
+			if (value is nxSparkLine)
+				value = ((nxSparkLine)value).Entry;
+			if (value is NextGridEntry)
+				value = ((NextGridEntry)value).Values;
 			double[] series = value as double[];
 			return series == null || series.Length == 0 ? null : series;
 		}
@@ -56,11 +61,12 @@ namespace WelroNix {
 		}
 
 		/// <summary>
-		/// A series of equal values is drawn across the middle.
+		/// A series of equal values is drawn across the middle, a value outside min to max at the
+		/// edge it passes.
 		/// </summary>
 		private static float YOf(Rectangle plot, double value, double min, double max) {
 			if (max == min) return plot.Top + plot.Height / 2f;
-			return (float)(plot.Bottom - (value - min) * plot.Height / (max - min));
+			return (float)(plot.Bottom - (Math.Max(min, Math.Min(max, value)) - min) * plot.Height / (max - min));
 		}
 
 		/// <summary>
@@ -94,6 +100,10 @@ namespace WelroNix {
 			Range(series, out min, out max);
 			if (double.IsNaN(min))
 				return;
+			if (value is nxSparkLine) {
+				min = ((nxSparkLine)value).MinimumValue;
+				max = ((nxSparkLine)value).MaximumValue;
+			}
 			InxSparkLineColumm column = self.SparkLineColumn;
 			Rectangle plot = PlotRectangle(self);
 			if (column.ShowXAxis) {

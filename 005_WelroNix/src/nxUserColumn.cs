@@ -341,6 +341,13 @@ namespace WelroNix
             set { if (FWrapKind != value) { FWrapKind = value; Changed(ColumnChangeKind.Style); } } }
         nxWrapKind FWrapKind = nxWrapKind.Ellipsis;
 
+        /// <summary>
+        /// Whether the grid is repainted as soon as a cell of the column is set.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool UpdateImmediate {get{return FUpdateImmediate;}set{FUpdateImmediate=value;}}
+        bool FUpdateImmediate;
+
         public virtual Type ValueType { get { return typeof(object); } }
 
         [Browsable(false)]

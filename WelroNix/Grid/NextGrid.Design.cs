@@ -13,7 +13,7 @@ namespace WelroNix
     /// view read: the slides, the collections the editors open, the caption colour and the image
     /// lists written to and read from XML.
     /// </summary>
-    public partial class NextGrid
+    public partial class NextGrid : ISupportInitialize
     {
         private bool fAddDefaultColumns = false;
         private bool fAutoGenerateColumns = false;
@@ -225,6 +225,20 @@ namespace WelroNix
         public nxGridRows Nodes
         {
             get { return fRows; }
+        }
+
+        /// <summary>
+        /// Designer code sets the grid up between BeginInit and EndInit: the grid is laid out and
+        /// painted once, at EndInit.
+        /// </summary>
+        public void BeginInit()
+        {
+            BeginUpdate();
+        }
+
+        public void EndInit()
+        {
+            EndUpdate();
         }
 
         /// <summary>

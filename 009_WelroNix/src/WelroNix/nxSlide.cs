@@ -62,6 +62,12 @@ namespace WelroNix
                 }
             }
         }
+        /// <summary>
+        /// The slides view that shows the slide.
+        /// </summary>
+        [DefaultValue(null)]
+        public nxSlidesGridView View { get; set; }
+
         public string Xml
         {
             get

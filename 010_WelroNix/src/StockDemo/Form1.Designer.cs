@@ -54,7 +54,7 @@ namespace StockDemo
             // 
             // nextGrid1
             // 
-            this.nextGrid1.Columns.AddRange(new WelroNix.nxDataColumn[] {
+            this.nextGrid1.Columns.AddRange(new WelroNix.nxUserColumn[] {
             this.nxTextColumn1,
             this.nxSparkLineColumn1,
             this.nxSparkLineColumn2});
@@ -67,27 +67,27 @@ namespace StockDemo
             // 
             // nxTextColumn1
             // 
-            this.nxTextColumn1.HeaderText = "Column1";
-            this.nxTextColumn1.Name = "nxTextColumn1";
+            this.nxTextColumn1.Header.Text = "Column1";
+            this.nxTextColumn1.ColumnName = "nxTextColumn1";
             this.nxTextColumn1.UpdateImmediate = true;
             // 
             // nxReportGridView1
             // 
-            this.nxReportGridView1.GridLines = WelroNix.nxLines.Both;
+            this.nxReportGridView1.GridLinesStyle = WelroNix.nxGridLinesStyle.Normal;
             this.nxReportGridView1.Rows.DefaultSize = 30;
             // 
             // nxSparkLineColumn1
             // 
-            this.nxSparkLineColumn1.HeaderVerticalAlignment = System.Windows.Forms.VisualStyles.VerticalAlignment.Center;
-            this.nxSparkLineColumn1.Name = "nxSparkLineColumn1";
+            this.nxSparkLineColumn1.Header.Alignment = System.Drawing.ContentAlignment.MiddleLeft;
+            this.nxSparkLineColumn1.ColumnName = "nxSparkLineColumn1";
             this.nxSparkLineColumn1.SparkLines.Add(this.nxSlide1);
             this.nxSparkLineColumn1.UpdateImmediate = true;
             this.nxSparkLineColumn1.Width = 125;
             // 
             // nxSparkLineColumn2
             // 
-            this.nxSparkLineColumn2.HeaderVerticalAlignment = System.Windows.Forms.VisualStyles.VerticalAlignment.Center;
-            this.nxSparkLineColumn2.Name = "nxSparkLineColumn2";
+            this.nxSparkLineColumn2.Header.Alignment = System.Drawing.ContentAlignment.MiddleLeft;
+            this.nxSparkLineColumn2.ColumnName = "nxSparkLineColumn2";
             this.nxSparkLineColumn2.SparkLines.Add(this.nxHistogramColumn4);
             this.nxSparkLineColumn2.UpdateImmediate = true;
             this.nxSparkLineColumn2.Width = 125;
@@ -108,8 +108,8 @@ namespace StockDemo
             // 
             // nxListGridView1
             // 
-            this.nxListGridView1.Rows.Default.GridLines = WelroNix.nxLines.Both;
-            this.nxListGridView1.Rows.DefaultSize = 30;
+            this.nxListGridView1.GridLinesStyle = WelroNix.nxGridLinesStyle.Normal;
+            this.nxListGridView1.RowHeight = 30;
             // 
             // Form1
             // 

@@ -95,7 +95,7 @@ namespace StockDemo
             var wc = new WebClient();
             var ls = new List<string>();
             // list of S&P500 stocks
-            foreach (var l in wc.DownloadString("http://en.wikipedia.org/wiki/List_of_S%26P_500_companies")
+            foreach (var l in wc.DownloadString(Properties.Settings.Default.ListAddress)
                 .Split(new char[] { '\r', '\n' }))
             {
                 // Only lines carrying a nasdaq symbol link are taken as list rows. Every other
@@ -106,7 +106,7 @@ namespace StockDemo
                     // depends on the exact markup order. It is stored lowercased.
                     var symb = l.Split(new char[] { '>', '<' })[14].ToLower();
                     ls.Add(symb);
-                    nextGrid1.Rows.Add(new WelroNix.nxDataRow() { Cells = new Object[] { symb } });
+                    nextGrid1.Rows.Add(new Object[] { symb });
                  }
             }
             wc.Dispose();
@@ -131,7 +131,7 @@ namespace StockDemo
         private void button2_Click(object sender, EventArgs e)
         {
 
-            nxListGridView1.Rows.Default.GridLines = nxLines.Both;
+            nxListGridView1.GridLinesStyle = nxGridLinesStyle.Normal;
         }
     }
 }

@@ -12,5 +12,14 @@ namespace StockDemo.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://en.wikipedia.org/wiki/List_of_S%26P_500_companies")]
+        public string ListAddress {
+            get {
+                return ((string)(this["ListAddress"]));
+            }
+        }
     }
 }
