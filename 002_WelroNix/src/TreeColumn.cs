@@ -99,6 +99,16 @@ namespace WelroNix {
     } // OnNCPaint
 
     protected override void OnPaintContent(PaintEventArgs e, Color foreColor) {
+      // The row's image from the column's image list, then the text beside it.
+      Rectangle text = ContentRectangle;
+      if (ImageList != null && Row != null && Row.ImageIndex >= 0 && Row.ImageIndex < ImageList.Images.Count) {
+        Size size = ImageList.ImageSize;
+        e.Graphics.DrawImage(ImageList.Images[Row.ImageIndex], text.Left, text.Top + (text.Height - size.Height) / 2, size.Width, size.Height);
+        text = new Rectangle(text.Left + size.Width + 2, text.Top, text.Width - size.Width - 2, text.Height);
+      }
+      if (Value != null)
+        using (SolidBrush sb = new SolidBrush(foreColor))
+          e.Graphics.DrawString(Value.ToString(), Font, sb, text, Column.Format);
     } // OnPaintContent
 
     protected virtual void PaintLines(PaintEventArgs e, Rectangle cr, nxGridRow paintingRow) {

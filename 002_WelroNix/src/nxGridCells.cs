@@ -198,6 +198,14 @@ namespace WelroNix
         }
 
         /// <summary>
+        /// The first cell called name, or null when none is.
+        /// </summary>
+        public nxGridCell this[string name]
+        {
+            get { return Find(cell => cell.Name == name); }
+        }
+
+        /// <summary>
         /// Makes the cell at index the current one, or none when index is out of range.
         /// </summary>
         public void SetCurrent(int index)

@@ -305,5 +305,21 @@ namespace WelroNix
     public NextGrid Grid {
       get { nxTreeNode<nxGridCells> Root = this; while (Root.Parent != null) Root = Root.Parent; var Data = Root as nxGridData; return Data == null ? null : Data.Grid; }
     }
+    nxColorPair FColorStyle = new nxColorPair(Color.Empty, Color.Empty);
+    Color FAlternateColor = Color.Empty;
+    // Gets the row's own back and fore colours; an empty colour leaves the cell's, the column's or the view's.
+    public nxColorPair ColorStyle {
+      get { return FColorStyle; }
+    }
+    // Gets or sets the back colour of every second row, when this row is a grid's DefaultRow.
+    public Color AlternateColor {
+      get { return FAlternateColor; }
+      set { FAlternateColor = value; }
+    }
+    // Gets or sets the row's value: the text of its first cell, the one a tree column shows.
+    public string Value {
+      get { return Cells.Count > 0 ? Convert.ToString(Cells[0].Value) : ""; }
+      set { if (Cells.Count > 0) Cells[0].Value = value; else Cells.Add(new nxGridCell(Cells, value)); }
+    }
   }
 }

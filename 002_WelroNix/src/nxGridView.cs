@@ -462,15 +462,39 @@ namespace WelroNix
 		/// Color.Empty, then the view's BackColor for negative coordinates.
 		/// </summary>
 		public Color GetActualCellBackColor(int x, int y) {
+			// A row's own colour comes first; then, for a row without one, the colours of the grid's
+			// DefaultRow (its AlternateColor on every second row).
+			Color rowColor = GetRowColor(x, y, true);
+			if (!rowColor.IsEmpty)
+				return rowColor;
 			return((x >= 0) && (y >= 0) ? 
 				this[x, y].BackColor != Color.Empty ?this[x, y].BackColor : 
 					this.Columns[x].BackColor : BackColor);
 		}
 
 		public Color GetActualCellForeColor(int x, int y) {
+			Color rowColor = GetRowColor(x, y, false);
+			if (!rowColor.IsEmpty)
+				return rowColor;
 			return((x >= 0) && (y >= 0) ? 
 				this.Columns[x].ForeColor != Color.Empty ? this.Columns[x].ForeColor : 
 					ForeColor : ForeColor);
+		}
+
+		/// <summary>
+		/// The back (or fore) colour row y sets for its cells: its own ColorStyle's, else the one of
+		/// the grid's DefaultRow; empty when neither sets one.
+		/// </summary>
+		private Color GetRowColor(int x, int y, bool back) {
+			NextGrid grid = GridControl as NextGrid;
+			if ((x < 0) || (grid == null) || !Data.Exists(y))
+				return Color.Empty;
+			nxColorPair own = Data[y].ColorStyle, common = grid.DefaultRow.ColorStyle;
+			if (!back)
+				return own.ForeColor.IsEmpty ? common.ForeColor : own.ForeColor;
+			if (!own.BackColor.IsEmpty)
+				return own.BackColor;
+			return (y % 2 == 1) && !grid.DefaultRow.AlternateColor.IsEmpty ? grid.DefaultRow.AlternateColor : common.BackColor;
 		}
 
 		public virtual Point GetCellAt(Point location) {

@@ -22,6 +22,46 @@ namespace WelroNix
             this.wildCard = "*.*";
         }
 
+        /// <summary>
+        /// The drop-down, made by CreatePickerControl when the picker is built.
+        /// </summary>
+        private nxFilePickerControl BasePickerControl
+        {
+            get { return PickerControl as nxFilePickerControl; }
+        }
+
+        /// <summary>
+        /// The name of the file picked in the drop-down; setting it selects that file there.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue("")]
+        public string FileName
+        {
+            get { return this.BasePickerControl.FileName; }
+            set
+            {
+                if (this.BasePickerControl != null)
+                {
+                    BasePickerControl.FileName = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The number, from 1, of the pattern in searchPattern whose files the drop-down lists.
+        /// </summary>
+        [Category("WelroNix"), DefaultValue(1)]
+        public int FilterIndex
+        {
+            get { return this.BasePickerControl.FilterIndex; }
+            set
+            {
+                if (this.BasePickerControl != null)
+                {
+                    BasePickerControl.FilterIndex = value;
+                }
+            }
+        }
+
         [Category("WelroNix"), DefaultValue(".")]
         public string baseDirectory
         {
@@ -328,12 +368,16 @@ namespace WelroNix
         {
             try
             {
-                // Only a file picker control sends its selection. Text takes the string form of
-                // the selected row's tag before the base close runs.
+                // Only a file picker control sends its selection. Text takes the picked file's
+                // path, the drop-down's Value, before the base close runs.
                 nxFilePickerControl control = sender as nxFilePickerControl;
                 if (control != null)
                 {
-                    this.Text = control.SelectedRow.Tag.ToString();
+                    this.Text = control.Value;
+                    if (control.DialogResult == DialogResult.OK)
+                    {
+                        DoValueChanged();
+                    }
                 }
                 base.DropDownControl_Close(sender, e);
             }

@@ -360,7 +360,7 @@ namespace nxControls
         {
             // FilterIndex and FileName are shown together with Value so a change to any of them
             // can be checked in one message.
-            MessageBox.Show("DialogResult: " + this.nxFilePickerControl1.PickerDialog.DialogResult.ToString() + " \r\n Value: " + this.nxFilePickerControl1.Value.ToString() + " \r\n FileName: " + this.nxFilePickerControl1.FileName + " \r\n FilterIndex: " +  this.nxFilePickerControl1.FilterIndex.ToString());
+            MessageBox.Show("DialogResult: " + this.nxFilePickerControl1.DialogResult.ToString() + " \r\n Value: " + this.nxFilePickerControl1.Value.ToString() + " \r\n FileName: " + this.nxFilePickerControl1.FileName + " \r\n FilterIndex: " +  this.nxFilePickerControl1.FilterIndex.ToString());
         }
 
         private void nxFilePicker1_ValueChanged (object sender, EventArgs e)

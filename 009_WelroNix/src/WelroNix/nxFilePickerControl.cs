@@ -131,40 +131,44 @@ namespace WelroNix
         private nxTextColumn nxTextColumn1;
         private nxTextColumn nxTextColumn2;
         private nxTreeColumn nxTreeColumn1;
+        private nxTextColumn nxTextColumn3;
       
         private void InitializeComponent()
         {
             this.nextGrid1 = new WelroNix.NextGrid();
-            this.nxReportGridView1 = new WelroNix.nxReportGridView(this.nextGrid1);
+            this.nxReportGridView1 = new WelroNix.nxReportGridView();
             this.nxTreeColumn1 = new WelroNix.nxTreeColumn();
             this.nxTextColumn1 = new WelroNix.nxTextColumn();
             this.nxTextColumn2 = new WelroNix.nxTextColumn();
+            this.nxTextColumn3 = new WelroNix.nxTextColumn();
             this.SuspendLayout();
            
-            this.nextGrid1.BorderColor = System.Drawing.SystemColors.ActiveBorder;
-            this.nextGrid1.DragReorder = false;
-            this.nextGrid1.HeaderDragReorder = false;
-            this.nextGrid1.HeaderVisible = true;
+            this.nxReportGridView1.GridLinesColor = System.Drawing.SystemColors.ActiveBorder;
+            this.nxReportGridView1.ReadOnly = true;
+            this.nxReportGridView1.ReadOnly = true;
+            this.nxReportGridView1.ShowHeader = true;
             this.nextGrid1.Location = new System.Drawing.Point(16, 3);
             this.nextGrid1.Name = "nextGrid1";
             this.nextGrid1.View = this.nxReportGridView1;
-            this.nextGrid1.HeaderStyle.MinHeaderHeight = 25;
-            this.nextGrid1.HeaderStyle.Size = 25;
-            this.nextGrid1.SelectionChanged += new WelroNix.nxCellEventHandler(this.nextGrid1_SelectionChanged);
+            this.nxReportGridView1.HeaderHeight = 25;
+            this.nxReportGridView1.HeaderHeight = 25;
+            this.nextGrid1.SelectionChanged += new WelroNix.nxCellEvent(this.nextGrid1_SelectionChanged);
             this.nextGrid1.MouseDoubleClick += new MouseEventHandler(this.nextGrid1_MouseDoubleClick);
             this.nextGrid1.BackColor = System.Drawing.SystemColors.Control;
             this.nextGrid1.SelectionForeColor = System.Drawing.SystemColors.WindowText;
-            this.nextGrid1.SelectionBackColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.nextGrid1.SelectionColor = System.Drawing.SystemColors.GradientInactiveCaption;
 
             this.nxReportGridView1.Columns.Add(this.nxTreeColumn1);
             this.nxReportGridView1.Columns.Add(this.nxTextColumn1);
             this.nxReportGridView1.Columns.Add(this.nxTextColumn2);
+            this.nxReportGridView1.Columns.Add(this.nxTextColumn3);
 
             nxTreeColumn1.Width = 250;
-            nxTreeColumn1.HeaderText = "Name";
+            nxTreeColumn1.Header.Text = "Name";
 
-            nxTextColumn1.HeaderText = "Size";
-            nxTextColumn2.HeaderText = "Type";
+            nxTextColumn1.Header.Text = "Size";
+            nxTextColumn2.Header.Text = "Type";
+            nxTextColumn3.Header.Text = "Path";
 
             this.Controls.Add(this.nextGrid1);
             this.Size = new System.Drawing.Size(388, 294);
@@ -182,7 +186,7 @@ namespace WelroNix
         public string baseDirectory
         {
             get { return baseDir; }
-            set { baseDir = value; }
+            set { baseDir = value; Fill(); }
         }
 
         /// <summary>
@@ -263,20 +267,20 @@ namespace WelroNix
                 var found = false;
                 // The grid selection is cleared first, so a value that matches no row leaves
                 // nothing selected.
-                nextGrid1.SelectedIndex = -1;
-                nextGrid1.FirstSelectedIndex = -1;
+                nextGrid1.SelectedRow = -1;
+                nextGrid1.SelectedRow = -1;
                 for (int j = 0; j < nextGrid1.Rows.Count; j++ )
                 {
                     if (value.Trim() == nextGrid1.Rows[j].Value.Trim())
                     {
                         found = true;
-                        // When the matching row is already selected, no event is raised and the
-                        // loop goes on scanning.
+                        // The selection was cleared above, so the matching row is selected again
+                        // and the event raised even when it was the selected one.
                         if (j != selectedIndex)
                         {
                             selectedIndex = j;
-                            nextGrid1.SelectedIndex = j;
-                            nextGrid1.FirstSelectedIndex = j;
+                            nextGrid1.SelectedRow = j;
+                            nextGrid1.SelectedRow = j;
                             onSelectionChanged(new EventArgs());
                             break;
                         }
@@ -286,7 +290,7 @@ namespace WelroNix
                 if (!found)
                 {
                     // Add Item if needed
-                    if (value.Length > ((string)nextGrid1.Cells[CurrentIndex,PathIndex].Value).Length)
+                    if (value.Length > Value.Length)
                     {
                         // A value not in the list is appended as a new row rather than rejected.
                         nxDataRow DataRow = new nxDataRow(nextGrid1.Columns.Count);
@@ -296,9 +300,36 @@ namespace WelroNix
                         DataRow.ColorStyle.BackColor = Color.White;
                         nextGrid1.Rows.Add(DataRow);
                         DataRow.Cells["value"].Value = value;
+                        // The value also stands as the row's path, which Value hands back when
+                        // the row is picked.
+                        DataRow.Cells[PathIndex].Value = value;
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Gets the name of the selected file, "" when none is selected; setting it selects the
+        /// file of that name, as Value does.
+        /// </summary>
+        [Category("WelroNix")]
+        [DefaultValue("")]
+        public string FileName
+        {
+            get { return selectedIndex != -1 ? nextGrid1.Rows[selectedIndex].Value : ""; }
+            set { Value = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the number, from 1, of the pattern in searchPattern (patterns parted by
+        /// ';') whose files the list shows; a number that names no pattern takes the first.
+        /// </summary>
+        [Category("WelroNix")]
+        [DefaultValue(1)]
+        public int FilterIndex
+        {
+            get { return filterIndex; }
+            set { filterIndex = value; Fill(); }
         }
 
         /// <summary>
@@ -338,14 +369,25 @@ namespace WelroNix
         #region Events
         private void nextGrid1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            // A folder row opens its folder in the list instead of being picked.
+            nxDataRow row = selectedIndex != -1 ? nextGrid1.Rows[selectedIndex] as nxDataRow : null;
+            if (row != null && row.Group)
+            {
+                baseDirectory = (string)row.Cells[PathIndex].Value;
+                return;
+            }
             OnDropControlClosed(EventArgs.Empty);
         }
 
         private void nextGrid1_SelectionChanged(object sender, nxCellEventArgs e)
         {
-            if (nextGrid1.SelectedIndex != -1)
+            // Only Windows has the shell that names a file's type and icon; elsewhere (Mono) the
+            // row keeps its placeholder icon.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
+            if (nextGrid1.SelectedRow != -1)
             {
-                var ndx = nextGrid1.SelectedIndex;
+                var ndx = nextGrid1.SelectedRow;
                 // Only the extension is the cache key, so all files of one type share the first
                 // file's type name and icon.
                 if (!cacheInfo.ContainsKey(Path.GetExtension((string)nextGrid1.Cells[CurrentIndex,ndx].Value)))
@@ -356,7 +398,7 @@ namespace WelroNix
                         IntPtr val = SHGetFileInfo((string)nextGrid1.Cells[CurrentIndex,ndx].Value, 0, out sfi,
                            (uint)Marshal.SizeOf(sfi), SHGFI.SmallIcon | SHGFI.Icon | SHGFI.TypeName | SHGFI.DisplayName);
                         nextGrid1.Rows[ndx].Tag = sfi.szTypeName;
-                        nextGrid1.Cells[CurrentIndex,IconIndex].Value = Icon.FromHandle(sfi.hIcon).ToBitmap();
+                        nextGrid1.Rows[ndx].ImageIndex = IconIndex(Path.GetExtension((string)nextGrid1.Cells[CurrentIndex,ndx].Value), Icon.FromHandle(sfi.hIcon).ToBitmap());
                         cacheInfo.Add(Path.GetExtension((string)nextGrid1.Cells[CurrentIndex,ndx].Value), sfi);
                     };
                     // The shell lookup is marshalled to the UI thread when called from another
@@ -373,7 +415,7 @@ namespace WelroNix
                     // The icon is applied from the cache only when the cached entry has a
                     // non-negative icon index.
                     if (sfi.iIcon >= 0)
-                        nextGrid1.Cells[CurrentIndex,IconIndex].Value = Icon.FromHandle(sfi.hIcon).ToBitmap();
+                        nextGrid1.Rows[ndx].ImageIndex = IconIndex(Path.GetExtension((string)nextGrid1.Cells[CurrentIndex,ndx].Value), Icon.FromHandle(sfi.hIcon).ToBitmap());
                 }
             }
         }
@@ -388,6 +430,43 @@ namespace WelroNix
         private SearchOption searchOpt;
         private string pathSearch;
         private string wildcard;
+        private int filterIndex = 1;
+        private bool bshowSize = true;
+        private bool bshowType = true;
+
+        /// <summary>
+        /// The columns of the list: the name (a tree column, with the row's icon), the size, the
+        /// type and the full path, kept for lookup but never shown.
+        /// </summary>
+        private const int SizeIndex = 1;
+        private const int TypeIndex = 2;
+        private const int PathIndex = 3;
+
+        /// <summary>
+        /// The column of the value a row stands for, the one Value hands back: its full path.
+        /// </summary>
+        private const int CurrentIndex = PathIndex;
+
+        /// <summary>
+        /// The index of the selected row, -1 for none: the grid's selected row.
+        /// </summary>
+        private int selectedIndex
+        {
+            get { return nextGrid1.SelectedRow; }
+            set { nextGrid1.SelectedRow = value; }
+        }
+
+        /// <summary>
+        /// The pattern of searchPattern that FilterIndex names, or the first one.
+        /// </summary>
+        private string Filter
+        {
+            get
+            {
+                string[] patterns = pathSearch.Split(';');
+                return filterIndex >= 1 && filterIndex <= patterns.Length ? patterns[filterIndex - 1] : patterns[0];
+            }
+        }
         #endregion
         #region Methods
         private void DoInitPickerControl()
@@ -395,6 +474,69 @@ namespace WelroNix
             nextGrid1.DefaultRow.ColorStyle.ForeColor = Color.Black;
             nextGrid1.DefaultRow.AlternateColor = Color.FromArgb(255, 255, 238);
             nextGrid1.DefaultRow.ColorStyle.BackColor = Color.FromArgb(255, 255, 238);
+            nextGrid1.Dock = DockStyle.Fill;
+            nxTreeColumn1.ImageList = new ImageList();
+            Fill();
+        }
+
+        /// <summary>
+        /// Lists baseDirectory again: a ".." row for its parent folder and a row for each of its
+        /// folders, then its files (Traverse). Nothing is listed until both the directory and the
+        /// search pattern are set.
+        /// </summary>
+        private void Fill()
+        {
+            if (baseDir == null || pathSearch == null)
+                return;
+            nextGrid1.Rows.Clear();
+            var CurrentDirectory = new DirectoryInfo(baseDir);
+            if (CurrentDirectory.Parent != null)
+                AddFolderRow("..", CurrentDirectory.Parent.FullName);
+            foreach (DirectoryInfo folder in CurrentDirectory.GetDirectories())
+                AddFolderRow(folder.Name, folder.FullName);
+            Traverse(baseDir, nextGrid1.Rows.Count);
+        }
+
+        private void AddFolderRow(string name, string path)
+        {
+            nxDataRow DataRow = new nxDataRow(nextGrid1.Columns.Count);
+            DataRow.Value = name;
+            DataRow.Group = true;
+            nextGrid1.Rows.Add(DataRow);
+            DataRow.Cells[PathIndex].Value = path;
+        }
+
+        /// <summary>
+        /// The index in the name column's image list of the icon for a kind of file (its
+        /// extension); the first icon given for a kind is the one kept.
+        /// </summary>
+        private int IconIndex(string kind, Image icon)
+        {
+            // The list takes no empty key, and a file may have no extension.
+            string key = "icon" + kind;
+            ImageList images = nxTreeColumn1.ImageList;
+            if (!images.Images.ContainsKey(key))
+                images.Images.Add(key, icon);
+            return images.Images.IndexOfKey(key);
+        }
+
+        /// <summary>
+        /// A file was selected in the list by Value: ValueChanged is raised.
+        /// </summary>
+        private void onSelectionChanged(EventArgs e)
+        {
+            DoValueChanged();
+        }
+
+        /// <summary>
+        /// The selected file is picked: the result is OK, ValueChanged is raised and the drop-down
+        /// closes, so that its picker takes the file.
+        /// </summary>
+        private void OnDropControlClosed(EventArgs e)
+        {
+            DialogResult = DialogResult.OK;
+            DoValueChanged();
+            DoClose();
         }
        
         private void Traverse(string dir, int ndx)
@@ -402,7 +544,7 @@ namespace WelroNix
             // The listing always starts from baseDir; the dir argument only prefixes the stored
             // paths.
             var CurrentDirectory = new DirectoryInfo(baseDir);
-            var folders = CurrentDirectory.GetFiles(pathSearch, searchOpt);
+            var folders = CurrentDirectory.GetFiles(Filter, searchOpt);
             int i = 0;
             nextGrid1.BeginUpdate();
             foreach (FileInfo file in folders)
@@ -417,26 +559,26 @@ namespace WelroNix
                     nextGrid1.Rows.Add(DataRow);
                     // Each row first gets a placeholder icon; the real one is filled in when the
                     // row is selected.
-                    nextGrid1.Cells[CurrentIndex,IconIndex].Value = System.Drawing.Icon.ExtractAssociatedIcon("notepad.exe").ToBitmap();
-                    nextGrid1.Cells[CurrentIndex,PathIndex].Value = Path.Combine(dir, DataRow.Value).Trim();
-                    nextGrid1.Cells[CurrentIndex,SizeIndex].Value = ToFileSize(file.Length);
-                    nextGrid1.Cells[CurrentIndex,TypeIndex].Value = "";
+                    DataRow.ImageIndex = IconIndex("*", System.Drawing.SystemIcons.Application.ToBitmap());
+                    DataRow.Cells[PathIndex].Value = Path.Combine(dir, DataRow.Value).Trim();
+                    DataRow.Cells[SizeIndex].Value = ToFileSize(file.Length);
+                    DataRow.Cells[TypeIndex].Value = "";
             }
             nextGrid1.EndUpdate();
             // The full path column is kept for lookup but never shown.
-            nextGrid1.Cells[CurrentIndex,PathIndex].Column.Visible = false;
+            nextGrid1.Columns[PathIndex].Visible = false;
             if (showSize)
-                nextGrid1.Cells[CurrentIndex,SizeIndex].Column.Visible = true;
+                nextGrid1.Columns[SizeIndex].Visible = true;
             else
-                nextGrid1.Cells[CurrentIndex,SizeIndex].Column.Visible = false;
+                nextGrid1.Columns[SizeIndex].Visible = false;
             if (showType)
-                nextGrid1.Cells[CurrentIndex,TypeIndex].Column.Visible = true;
+                nextGrid1.Columns[TypeIndex].Visible = true;
             else
-                nextGrid1.Cells[CurrentIndex,TypeIndex].Column.Visible = false;
+                nextGrid1.Columns[TypeIndex].Visible = false;
             // The first file is selected only when at least one was found, so an empty folder
             // leaves no selection.
             if (i!=0)
-                nextGrid1.SelectedIndex = 0;	            
+                nextGrid1.SelectedRow = ndx;	            
         }
 
         #endregion
