@@ -374,6 +374,7 @@ namespace WelroNix
                 if (control != null)
                 {
                     this.Text = control.Value;
+                    // A file picked in the drop-down (not one left with Escape) is a new value.
                     if (control.DialogResult == DialogResult.OK)
                     {
                         DoValueChanged();
