@@ -196,9 +196,19 @@ namespace WelroNix {
   } // nxTreeColumnView
 
   public class nxReportGridView : nxRowGridView {
+    private string fBands = string.Empty;
 
     public nxReportGridView()
       : base() {
+    }
+
+    /// <summary>
+    /// The report's bands as the designer keeps them, as text. The view stores it only.
+    /// </summary>
+    [DefaultValue("")]
+    public string Bands {
+      get { return fBands; }
+      set { fBands = value; }
     }
 
     public override Size PageSize {

@@ -674,6 +674,8 @@ namespace WelroNix
             {
                 nxDrawing.ScrollPos = new Point(HorzScrollBar.Position, VertScrollBar.Position);
                 fStylePaint.PaintArgs = e;
+                if (fAntiAliasingText)
+                    e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 fActiveView.OnPaint(e);
             }
             if (fBorderWidth > 0)
