@@ -922,14 +922,20 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// Resolves both colours before painting, then passes them to OnGetCellColor for the host.
-		/// The fill uses the local backColor, so changes a handler makes to the event args reach
-		/// the fill only if the args share that value.
+		/// Resolves both colours before painting (the grid's AlternatingRowColor for the odd rows),
+		/// then passes them to OnGetCellColor for the host; the colours the handler leaves in the
+		/// event args are the ones the cell is painted with.
 		/// </summary>
 		protected void PaintCellBackground(PaintEventArgs e, Rectangle cellRectangle, int x, int y, ref Color backColor, ref Color foreColor) {
 			backColor = GetActualCellBackColor(x, y);
 			foreColor = GetActualCellForeColor(x, y);
-			OnGetCellColor(new nxCellColorEventArgs(x, y, backColor, foreColor));
+			NextGrid lGrid = GridControl as NextGrid;
+			if ((y % 2 == 1) && (lGrid != null) && !lGrid.AlternatingRowColor.IsEmpty)
+				backColor = lGrid.AlternatingRowColor;
+			nxCellColorEventArgs lColorArgs = new nxCellColorEventArgs(x, y, backColor, foreColor);
+			OnGetCellColor(lColorArgs);
+			backColor = lColorArgs.BackColor;
+			foreColor = lColorArgs.ForeColor;
 			// Widens the rectangle by GridLinesThickness on each side and fills it with
 			// BorderBrush, then shrinks it back by the same amount for the back colour. The border
 			// brush therefore shows only in the strips at the left and right edges.
