@@ -373,7 +373,7 @@ namespace WelroNix
 
 		/// <summary>
 		/// This must run before any other member is used, because RowCount, ColCount and Cell read
-		/// the stored grid. Calling it twice attaches the error handler twice.
+		/// the stored grid. Calling it again with the same parser leaves one error handler on it.
 		/// </summary>
 		public static void Init(nxFormulaParser fp, NextGrid ng)
 		{
@@ -383,6 +383,7 @@ namespace WelroNix
 				throw new Exception("NextGrid parameter cannot be null.");
 			parser = fp;
 			nextgrid = ng;
+			parser.OnEvaluationError -= parser_OnEvaluationError;
 			parser.OnEvaluationError += parser_OnEvaluationError;
 		}
 

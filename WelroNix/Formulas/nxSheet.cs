@@ -40,11 +40,12 @@ namespace WelroNix
 
 		/// <summary>
 		/// Recomputes the visible cells that are not evaluated, through nxGridBridge, and repaints
-		/// the grid. The sheet's parser is joined to the grid on the first call.
+		/// the grid. The bridge reads one grid at a time, so it is joined to this sheet's grid and
+		/// parser on each call: another sheet or column may have been evaluated since.
 		/// </summary>
 		public void Refresh()
 		{
-			FParser.Grid = FGrid;
+			nxGridBridge.Init(FParser, FGrid);
 			nxGridBridge.RecalcSheet();
 			FGrid.Invalidate();
 		}
