@@ -7,9 +7,10 @@ namespace CurrencyDemo
         private WelroNix.nxTextColumn nxTextColumn1;
         private WelroNix.nxTextColumn nxTextColumn2;
         private WelroNix.nxNumberColumn nxNumberColumn1;
-        private WelroNix.nxReportGridView nxReportGridView1;
+        private WelroNix.NextGrid nxReportGridView1;
         private WelroNix.nxDateColumn nxDateColumn1;
         private WelroNix.nxDateColumn nxDateColumn2;
+        private WelroNix.nxTextColumn nxTextColumn3;
         private System.Windows.Forms.CheckBox checkBox1;
 
         /// <summary>

@@ -10,6 +10,12 @@ namespace CurrencyDemo
         public Form1()
         {
             InitializeComponent();
+            // The rows the grids show: amounts in the first, orders with their dates in the report.
+            for (int i = 1; i <= 6; i++)
+            {
+                nextGrid1.Rows.Add(i * 100.0, "Item " + i, i * 12.5);
+                nxReportGridView1.Rows.Add("Order " + i, new DateTime(2024, 1, i), new DateTime(2024, 1, i + 3));
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -17,15 +23,17 @@ namespace CurrencyDemo
             if (nextGrid1.Sheet != null)
             {
                 // Clearing Evaluated on row 0, columns 0 to 2, of both sheets marks those cells to
-                // be evaluated again. The report sheet is reached through its first band, so Bands
-                // must hold at least one entry.
+                // be evaluated again; refreshing the sheets then evaluates them.
                 nextGrid1.Sheet.Cells[0, 0].Evaluated = false;
                 nextGrid1.Sheet.Cells[0, 1].Evaluated = false;
                 nextGrid1.Sheet.Cells[0, 2].Evaluated = false;
 
-                nxReportGridView1.Report.Bands[0].Sheet.Cells[0, 0].Evaluated = false;
-                nxReportGridView1.Report.Bands[0].Sheet.Cells[0, 1].Evaluated = false;
-                nxReportGridView1.Report.Bands[0].Sheet.Cells[0, 2].Evaluated = false;
+                nxReportGridView1.Sheet.Cells[0, 0].Evaluated = false;
+                nxReportGridView1.Sheet.Cells[0, 1].Evaluated = false;
+                nxReportGridView1.Sheet.Cells[0, 2].Evaluated = false;
+
+                nextGrid1.Sheet.Refresh();
+                nxReportGridView1.Sheet.Refresh();
             }
         }
 
@@ -33,7 +41,7 @@ namespace CurrencyDemo
         {
             // The value is converted only while the check box is ticked; otherwise it passes
             // through unchanged.
-            if ((e.Column == nxReportGridView1.Columns[0]) && (checkBox1.Checked == true))
+            if ((e.X == 0) && (checkBox1.Checked == true))
             {
                 double curAmount = Convert.ToDouble(value);
                 // Convert to Usd and format the returned string bigger and bolder.
@@ -53,11 +61,10 @@ namespace CurrencyDemo
             // and then set the colors accordingly. 
 
             // In this example, we want to paint odd number rows yellow
-            if (e.RowIndex % 2 != 0)
+            if (e.Y % 2 != 0)
             {
                 e.BackColor = System.Drawing.Color.Yellow;
                 e.ForeColor = System.Drawing.Color.Blue;
-                e.Handled = true;
             }
         }
 
@@ -74,11 +81,11 @@ namespace CurrencyDemo
                 // for evaluation.
                 nextGrid1.Sheet.Refresh();
 
-                nxReportGridView1.Report.Bands[0].Sheet.Cells[0, 0].Evaluated = false;
-                nxReportGridView1.Report.Bands[0].Sheet.Cells[0, 1].Evaluated = false;
-                nxReportGridView1.Report.Bands[0].Sheet.Cells[0, 2].Evaluated = false;
+                nxReportGridView1.Sheet.Cells[0, 0].Evaluated = false;
+                nxReportGridView1.Sheet.Cells[0, 1].Evaluated = false;
+                nxReportGridView1.Sheet.Cells[0, 2].Evaluated = false;
 
-                nxReportGridView1.Report.Refresh();
+                nxReportGridView1.Sheet.Refresh();
             }
         }
 
@@ -105,86 +112,59 @@ namespace CurrencyDemo
             this.nxTextColumn2 = new WelroNix.nxTextColumn();
             this.nxNumberColumn1 = new WelroNix.nxNumberColumn();
             this.button1 = new System.Windows.Forms.Button();
-            this.nxReportGridView1 = new WelroNix.nxReportGridView();
+            this.nxReportGridView1 = new WelroNix.NextGrid();
             this.nxDateColumn1 = new WelroNix.nxDateColumn();
             this.nxDateColumn2 = new WelroNix.nxDateColumn();
+            this.nxTextColumn3 = new WelroNix.nxTextColumn();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.nextGrid1.ReportView.BeginInit();
-            this.nxReportGridView1.BeginInit();
+            this.nextGrid1.BeginUpdate();
+            this.nxReportGridView1.BeginUpdate();
             this.SuspendLayout();
             // 
             // nextGrid1
             // 
             this.nextGrid1.AlternatingRowColor = System.Drawing.Color.Honeydew;
             this.nextGrid1.AntiAliasingText = true;
-            this.nextGrid1.Columns.AddRange(new WelroNix.nxTextColumn[] {
+            this.nextGrid1.Columns.AddRange(new WelroNix.nxUserColumn[] {
             this.nxTextColumn1,
             this.nxTextColumn2,
             this.nxNumberColumn1});
             this.nextGrid1.Location = new System.Drawing.Point(12, 51);
             this.nextGrid1.ReportView.Bands = resources.GetString("resource.Bands");
-            this.nextGrid1.ReportView.CellView = this.nextGrid1;
-            this.nextGrid1.ReportView.Columns.AddRange(new WelroNix.nxColumnView[] {
-            this.nxTextColumn1,
-            this.nxTextColumn2,
-            this.nxNumberColumn1});
-            this.nextGrid1.ReportView.Groups.AddRange(new WelroNix.nxGroupingColumn[] {
-            this.nxDateColumn1,
-            this.nxDateColumn2});
-            this.nextGrid1.ReportView.Parameters = null;
-            this.nextGrid1.ReportView.RootReportBand = null;
+            this.nextGrid1.View = this.nextGrid1.ReportView;
             this.nextGrid1.ReportView.ShowHeader = false;
             this.nextGrid1.Size = new System.Drawing.Size(336, 216);
             this.nextGrid1.TabIndex = 1;
-            this.nextGrid1.GetCellValue += new WelroNix.nxCellValueEventHandler(this.nextGrid1_GetCellValue);
+            this.nextGrid1.GetCellValue += new WelroNix.nxGetCellValueEvent(this.nextGrid1_GetCellValue);
             // 
             // nxTextColumn1
             // 
-            this.nxTextColumn1.AllowUserResize = true;
-            this.nxTextColumn1.AutoWidth = false;
-            this.nxTextColumn1.Column.Name = "";
-            this.nxTextColumn1.Column.Width = 120;
+            this.nxTextColumn1.Resizeable = true;
+            this.nxTextColumn1.AutoSize = false;
             this.nxTextColumn1.Font = null;
             this.nxTextColumn1.ForeColor = System.Drawing.Color.Empty;
-            this.nxTextColumn1.Header.Name = "";
-            this.nxTextColumn1.HeaderText = "Number";
-            this.nxTextColumn1.Name = "";
+            this.nxTextColumn1.Header.Text = "Number";
             this.nxTextColumn1.Width = 120;
-            this.nxTextColumn1.Window.Name = "";
-            this.nxTextColumn1.Window.Width = 120;
             // 
             // nxTextColumn2
             // 
-            this.nxTextColumn2.AllowUserResize = true;
-            this.nxTextColumn2.AutoWidth = false;
-            this.nxTextColumn2.Column.Name = "";
-            this.nxTextColumn2.Column.Width = 120;
+            this.nxTextColumn2.Resizeable = true;
+            this.nxTextColumn2.AutoSize = false;
             this.nxTextColumn2.Font = null;
             this.nxTextColumn2.ForeColor = System.Drawing.Color.Empty;
-            this.nxTextColumn2.Header.Name = "";
-            this.nxTextColumn2.HeaderText = "String";
-            this.nxTextColumn2.Name = "";
+            this.nxTextColumn2.Header.Text = "String";
             this.nxTextColumn2.Width = 120;
-            this.nxTextColumn2.Window.Name = "";
-            this.nxTextColumn2.Window.Width = 120;
             // 
             // nxNumberColumn1
             // 
-            this.nxNumberColumn1.AllowUserResize = true;
-            this.nxNumberColumn1.AutoWidth = false;
-            this.nxNumberColumn1.Column.Name = "";
-            this.nxNumberColumn1.Column.Width = 120;
-            this.nxNumberColumn1.DefaultFormatString = "";
+            this.nxNumberColumn1.Resizeable = true;
+            this.nxNumberColumn1.AutoSize = false;
+            this.nxNumberColumn1.Format = "";
             this.nxNumberColumn1.Font = null;
             this.nxNumberColumn1.ForeColor = System.Drawing.Color.Empty;
-            this.nxNumberColumn1.Format.AlignContent = System.Drawing.ContentAlignment.MiddleRight;
-            this.nxNumberColumn1.Format.Name = "";
-            this.nxNumberColumn1.Header.Name = "";
-            this.nxNumberColumn1.HeaderText = "Currency";
-            this.nxNumberColumn1.Name = "";
+            this.nxNumberColumn1.Alignment = System.Drawing.ContentAlignment.MiddleRight;
+            this.nxNumberColumn1.Header.Text = "Currency";
             this.nxNumberColumn1.Width = 120;
-            this.nxNumberColumn1.Window.Name = "";
-            this.nxNumberColumn1.Window.Width = 120;
             // 
             // button1
             // 
@@ -198,38 +178,32 @@ namespace CurrencyDemo
             // 
             // nxReportGridView1
             // 
-            this.nxReportGridView1.AlternateRowColor = System.Drawing.Color.Honeydew;
             this.nxReportGridView1.AlternatingRowColor = System.Drawing.Color.Empty;
-            this.nxReportGridView1.Bands.ContainerBeginText = null;
-            this.nxReportGridView1.Bands.ContainerEndText = null;
-            this.nxReportGridView1.Bands.DetailBeginText = null;
-            this.nxReportGridView1.Bands.DetailEndText = null;
-            this.nxReportGridView1.Bands.FooterBeginText = null;
-            this.nxReportGridView1.Bands.FooterEndText = null;
-            this.nxReportGridView1.Bands.HeaderBeginText = "";
-            this.nxReportGridView1.Bands.HeaderEndText = null;
-            this.nxReportGridView1.Bands.ItemBeginText = null;
-            this.nxReportGridView1.Bands.ItemEndText = null;
-            this.nxReportGridView1.Bands.SubFooterBeginText = null;
-            this.nxReportGridView1.Bands.SubFooterEndText = null;
-            this.nxReportGridView1.Bands.SubHeaderBeginText = null;
-            this.nxReportGridView1.Bands.SubHeaderEndText = null;
-            this.nxReportGridView1.CellBorderColor = System.Drawing.Color.LightGray;
-            this.nxReportGridView1.Groups.AddRange(new WelroNix.nxGroupingColumn[] {
+            this.nxReportGridView1.GridLinesColor = System.Drawing.Color.LightGray;
+            this.nxReportGridView1.Columns.AddRange(new WelroNix.nxUserColumn[] {
+            this.nxTextColumn3,
             this.nxDateColumn1,
             this.nxDateColumn2});
             this.nxReportGridView1.Location = new System.Drawing.Point(364, 51);
             this.nxReportGridView1.Name = "nxReportGridView1";
-            this.nxReportGridView1.Orientation = System.Windows.Forms.Orientation.Horizontal;
-            this.nxReportGridView1.OutlineColor = System.Drawing.Color.Empty;
-            this.nxReportGridView1.Parameters = null;
-            this.nxReportGridView1.Printer = null;
-            this.nxReportGridView1.PrinterSettings = null;
-            this.nxReportGridView1.Sort = null;
             this.nxReportGridView1.Size = new System.Drawing.Size(336, 132);
             this.nxReportGridView1.TabIndex = 2;
-            this.nxReportGridView1.View = null;
-            this.nxReportGridView1.GetCellColor += new WelroNix.nxCellColorEventHandler(this.nxReportGridView1_GetCellColor);
+            this.nxReportGridView1.View.GetCellColor += new WelroNix.nxGetCellColorEvent(this.nxReportGridView1_GetCellColor);
+            // 
+            // nxTextColumn3
+            // 
+            this.nxTextColumn3.Header.Text = "Order";
+            this.nxTextColumn3.Width = 70;
+            // 
+            // nxDateColumn1
+            // 
+            this.nxDateColumn1.Header.Text = "Ordered";
+            this.nxDateColumn1.Width = 125;
+            // 
+            // nxDateColumn2
+            // 
+            this.nxDateColumn2.Header.Text = "Delivered";
+            this.nxDateColumn2.Width = 125;
             // 
             // checkBox1
             // 
@@ -255,8 +229,8 @@ namespace CurrencyDemo
             this.Name = "Form1";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "WelroNix \'Currency\' Demo";
-            this.nextGrid1.ReportView.EndInit();
-            this.nxReportGridView1.EndInit();
+            this.nextGrid1.EndUpdate();
+            this.nxReportGridView1.EndUpdate();
             this.ResumeLayout(false);
             this.PerformLayout();
 
