@@ -287,6 +287,15 @@ namespace WelroNix
         }
 
         /// <summary>
+        /// Whether value is one of the views.
+        /// </summary>
+        public bool Contains(object value)
+        {
+            nxGridView view = value as nxGridView;
+            return view != null && base.Contains(view);
+        }
+
+        /// <summary>
         /// Adds a new report view and returns its index.
         /// </summary>
         public int AddNew()

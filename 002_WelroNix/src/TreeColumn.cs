@@ -443,6 +443,32 @@ namespace WelroNix {
 
     // public properties
     public Int32 Y { get; private set; }
+
+    /// <summary>
+    /// The grid that raised the event; NextGrid sets it before passing the event on.
+    /// </summary>
+    public NextGrid Grid { get; set; }
+
+    /// <summary>
+    /// The column of the cell, X.
+    /// </summary>
+    public Int32 ColumnIndex {
+      get { return X; }
+    }
+
+    /// <summary>
+    /// The cell at (X, Y) of Grid, or null without a grid.
+    /// </summary>
+    public nxGridCell Cell {
+      get { return Grid == null ? null : Grid.Data[X, Y]; }
+    }
+
+    /// <summary>
+    /// The row Y of Grid, or null without a grid.
+    /// </summary>
+    public nxGridRow Row {
+      get { return Grid == null ? null : Grid.Data[Y]; }
+    }
   }
 
   public class nxCellColorEventArgs : nxCellEventArgs {

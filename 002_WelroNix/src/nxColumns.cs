@@ -1076,6 +1076,40 @@ using System.Collections.Generic;
     }
 
     /// <summary>
+    /// Adds Column, marked as one of the grid's own columns when isInternal is set.
+    /// </summary>
+    public void AddInternal(bool isInternal, nxUserColumn Column)
+    {
+      Column.Internal = isInternal;
+      Add(Column);
+    }
+
+    /// <summary>
+    /// Removes the user's columns and keeps the grid's own (Internal) ones.
+    /// </summary>
+    public void ClearWithoutInternals()
+    {
+      for (int i = Count - 1; i >= 0; i--)
+        if (!this[i].Internal)
+          RemoveAt(i);
+    }
+
+    /// <summary>
+    /// Writes each column as a UserColumn element: its type in "type" and its settings as
+    /// attributes named after its properties.
+    /// </summary>
+    public void WriteXml(System.Xml.XmlWriter writer)
+    {
+      foreach (nxUserColumn Column in this)
+      {
+        writer.WriteStartElement("UserColumn");
+        writer.WriteAttributeString("type", Column.GetType().FullName);
+        Column.WriteXmlAsAttribute(writer);
+        writer.WriteEndElement();
+      }
+    }
+
+    /// <summary>
     /// The last visible column in display order, null when none is visible.
     /// </summary>
     public nxUserColumn GetLastVisibleColumn()

@@ -301,6 +301,14 @@ namespace WelroNix
       for (int i = 0; i < Cells.Count && i < Grid.Columns.Count; i++)
         if (Grid.Columns[i].ReadOnly) Cells[i].FState |= nxCellState.ReadOnly; else Cells[i].FState &= ~nxCellState.ReadOnly;
     }
+    // Gets the position of the row among the rows of its parent: 2 for the third top-level row.
+    public int Index {
+      get { return Parent == null ? -1 : Parent.Children.IndexOf(this); }
+    }
+    // Gets the view the grid shows the row in: the grid's active view.
+    public nxGridView View {
+      get { var Grid = this.Grid; return Grid == null ? null : Grid.ActiveView; }
+    }
     // Gets the grid that shows the row: the one of the nxGridData at the root of the row's tree.
     public NextGrid Grid {
       get { nxTreeNode<nxGridCells> Root = this; while (Root.Parent != null) Root = Root.Parent; var Data = Root as nxGridData; return Data == null ? null : Data.Grid; }

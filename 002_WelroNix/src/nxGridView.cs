@@ -148,6 +148,20 @@ namespace WelroNix
 		}
 
 		/// <summary>
+		/// The grid that holds this view, when it is a NextGrid.
+		/// </summary>
+		internal NextGrid fGrid {
+			get {return GridControl as NextGrid;}
+		}
+
+		/// <summary>
+		/// The object the editors of this view's columns are opened on: the grid holding the view.
+		/// </summary>
+		internal object gType {
+			get {return fGrid;}
+		}
+
+		/// <summary>
 		/// Gets or sets color which displayed Cell boarders Default ButtonFace Gray 
 		/// </summary>
 		[ DefaultValue(typeof(Color), "ButtonFace")]

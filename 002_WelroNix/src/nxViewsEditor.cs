@@ -7,6 +7,9 @@ using System.Reflection.Emit;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
 using System.Drawing.Imaging;
+// The cells and rows of the views grid.
+using Cell = WelroNix.nxGridCell;
+using Row = WelroNix.nxGridRow;
 
 namespace WelroNix
 {
@@ -26,6 +29,7 @@ namespace WelroNix
 
         private nxTextColumn nameColumn;
         private nxTextColumn typeColumn; 
+        private nxTextColumn editColumn;
 
         private ToolStrip toolStrip1;
         private ToolStripButton AddNxReportViewBtn;
@@ -350,8 +354,9 @@ namespace WelroNix
             {
                 int ix = ViewsGrid.Rows.Add();
 
-                Cell r = ViewsGrid.Cells[ix, 0];
+                Cell r = ViewsGrid.Cells[0, ix];
                 r.Tag = View;
+                ViewsGrid.Rows[ix].Tag = View;
 
                 UpdateRow(View, ix);
             }
@@ -398,7 +403,7 @@ namespace WelroNix
         private void UpdateRow(nxGridView View, int rowIndex)
         {
             Row r = ViewsGrid.Rows[rowIndex];
-            r.Data.ImageIndex = GetIndexOfViewImage(GetName(View));
+            r.ImageIndex = GetIndexOfViewImage(GetName(View));
             if (this.fCheckBox.Checked)
             {
                 r.Cells[1].Value = View.Name;
@@ -451,6 +456,14 @@ namespace WelroNix
             }            
         }
         /// <summary>
+        /// The grid's CustomDrawCell passes the cell's paint state; this reads it as selected and
+        /// focused.
+        /// </summary>
+        private void ViewsGrid_CustomDrawCell(object sender, PaintEventArgs e, int x, int y, Rectangle cellRectangle, nxCellPaintState cellState)
+        {
+            ViewsGrid_CustomDrawCell(sender, e, x, y, cellRectangle, (cellState & nxCellPaintState.Selected) != 0, (cellState & nxCellPaintState.Focused) != 0);
+        }
+        /// <summary>
         /// With several selected rows the property grid ends up showing the last matching view. If
         /// no selected row holds a view, it is cleared.
         /// </summary>
@@ -491,6 +504,7 @@ namespace WelroNix
             this.ViewsGrid = new NextGrid();
             this.nameColumn = new nxTextColumn();
             this.typeColumn = new nxTextColumn();
+            this.editColumn = new nxTextColumn();
             this.nxReportGridView1 = new nxReportGridView();
             this.splitContainer1 = new SplitContainer();
             this.pgrViewProperties = new nxPropertyEditor();
@@ -619,6 +633,10 @@ namespace WelroNix
             this.ViewsGrid.Views.Add(this.nxReportGridView1);
             this.ViewsGrid.Columns.Add(this.nameColumn);
             this.ViewsGrid.Columns.Add(this.typeColumn);
+            this.ViewsGrid.Columns.Add(this.editColumn);
+            this.nameColumn.Header.Text = "Name";
+            this.typeColumn.Header.Text = "Type";
+            this.editColumn.Header.Text = "Columns";
             this.ViewsGrid.CellDoubleClick += this.ViewsGrid_CellDoubleClick;
             this.ViewsGrid.CustomDrawCell += this.ViewsGrid_CustomDrawCell;
             this.ViewsGrid.SelectionChanged += this.ViewsGrid_SelectionChanged;

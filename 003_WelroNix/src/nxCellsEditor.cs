@@ -5,6 +5,8 @@ using System.Xml;
 using System.Reflection;
 using System.IO;
 using System.Drawing;
+// The cell views are the views the columns make.
+using nxGridCellView = WelroNix.InxColumnView;
 
 namespace WelroNix
 {
@@ -230,6 +232,15 @@ namespace WelroNix
             {
                 this.CellsGrid.DefaultRow.Height = 24;
             }
+        }
+
+        /// <summary>
+        /// The grid's CustomDrawCell passes the cell's paint state; this reads it as selected and
+        /// focused.
+        /// </summary>
+        private void CellsGrid_CustomDrawCell(object sender, PaintEventArgs e, int x, int y, Rectangle cellRectangle, nxCellPaintState cellState)
+        {
+            CellsGrid_CustomDrawCell(sender, e, x, y, cellRectangle, (cellState & nxCellPaintState.Selected) != 0, (cellState & nxCellPaintState.Focused) != 0);
         }
 
         private void CellsGrid_SelectionChanged(object sender, nxCellEventArgs e)
@@ -478,7 +489,7 @@ namespace WelroNix
             cell.ColumnName = "View";
             nxGridCellView view = cell.View;
             string name = view == null ? null : view.GetType().Name;
-            if (name != null)
+            if (name != null && this.fGrid.ImageList != null && this.GetIndexOfViewImage(name) < this.fGrid.ImageList.Images.Count)
             {
                 int intIndex = this.GetIndexOfViewImage(name);
                 cell.Image = this.fGrid.ImageList.Images[intIndex];
@@ -656,6 +667,8 @@ namespace WelroNix
             this.CellsGrid.Dock = DockStyle.Fill;
             this.CellsGrid.Name = "CellsGrid";
             this.CellsGrid.TabIndex = 0;
+            this.CellsGrid.Columns.Add(new nxCheckBoxColumn());
+            this.CellsGrid.Columns.Add(new nxTextColumn("View"));
             this.CellsGrid.CellDoubleClick += this.CellsGrid_CellDoubleClick;
             this.CellsGrid.SelectionChanged += this.CellsGrid_SelectionChanged;
             this.CellsGrid.CustomDrawCell += this.CellsGrid_CustomDrawCell;

@@ -839,13 +839,11 @@ namespace WelroNix
                 write.Optional("InsertCaption", InsertCaption, "", delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Inserting", Inserting, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Left", Left, 0, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("MinWidth", MinWidth, 8, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Resizeable", Resizeable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Search", Search, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Selectable", Selectable, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("ShowTextFitToolTip", ShowTextFitToolTip, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Sortable", Sortable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("Sorted", Sorted, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("SortKind", SortKind, nxSortKind.Ascending, delegate(VariantPropWriter sender, XmlWriter writer1, string name, nxSortKind val) { sender.WriteEnum(writer1, name, val); });
                 write.Optional("WrapKind", WrapKind, nxWrapKind.Ellipsis, delegate(VariantPropWriter sender, XmlWriter writer1, string name, nxWrapKind val) { sender.WriteEnum(writer1, name, val); });
             }
@@ -915,6 +913,20 @@ namespace WelroNix
 
         [Browsable(false)]
         public NextGrid Grid { get { return FLocation == null ? null : FLocation.GridControl as NextGrid; } }
+
+        /// <summary>
+        /// The column's name, as ColumnName.
+        /// </summary>
+        [Browsable(false)]
+        public string Name { get { return ColumnName; } set { ColumnName = value; } }
+
+        bool FInternal = false;
+        /// <summary>
+        /// Set on the columns the grid adds for itself; the editors keep them when they rebuild the
+        /// user's columns.
+        /// </summary>
+        [Browsable(false), DefaultValue(false)]
+        public bool Internal { get { return FInternal; } set { FInternal = value; } }
 
         [Browsable(false)]
         public bool ReadOnly { get { return !IsEditable(); } }

@@ -1,47 +1,34 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
+using System.ComponentModel.Design;
 using System.Windows.Forms;
 
 namespace WelroNix
 {
     /// <summary>
-    /// The dialog the grid's type editors open: the items of one of the grid's collections
-    /// (cells, columns, slides or views) listed on the left, the properties of the chosen item on
-    /// the right. Filter narrows the list to the items whose text contains it; the settings are
-    /// read by Initialize, so they are set before it is called.
+    /// What the grid's type editors open: the editor form for one of the grid's collections, the
+    /// cells editor for its data, the columns, slides or views editor for those collections.
+    /// Initialize makes the form from the settings, which are set before it; ShowDialog shows it
+    /// and returns how it was closed. The form works on the grid itself, with the services of the
+    /// grid's designer when the grid is sited.
     /// </summary>
-    public class CustomFormDesignerForm : Form, ISupportInitialize
+    public class CustomFormDesignerForm : Component, ISupportInitialize
     {
         private nxCategory fCategories;
         private object fEdited;
+        private Form fEditor;
         private string fFilter = string.Empty;
         private bool fFilterAnyCell;
         private bool fFilterColumn;
         private bool fFilterProperties;
         private NextGrid fGrid;
         private bool fInitializing;
-        private ListBox fItems;
-        private PropertyGrid fProperties;
+        private string fTitle = string.Empty;
 
         public CustomFormDesignerForm(NextGrid grid, object edited)
         {
             fGrid = grid;
             fEdited = edited;
-            Size = new Size(640, 420);
-            StartPosition = FormStartPosition.CenterParent;
-            ShowInTaskbar = false;
-            MinimizeBox = false;
-            fProperties = new PropertyGrid();
-            fProperties.Dock = DockStyle.Fill;
-            fItems = new ListBox();
-            fItems.Dock = DockStyle.Left;
-            fItems.Width = 200;
-            fItems.SelectedIndexChanged += new EventHandler(OnItemSelected);
-            Controls.Add(fProperties);
-            Controls.Add(fItems);
         }
 
         /// <summary>
@@ -54,7 +41,16 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Only the items whose text contains this are listed; empty lists them all.
+        /// The editor form Initialize made; null before.
+        /// </summary>
+        public Form Editor
+        {
+            get { return fEditor; }
+        }
+
+        /// <summary>
+        /// The name of what is edited ("Cells", "Columns"); with FilterProperties set, the
+        /// editor's property grids show only the properties of this category.
         /// </summary>
         public string Filter
         {
@@ -63,7 +59,7 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// With a filter, a cell is listed when any cell of its row matches, not only itself.
+        /// Whether a filter on cells takes a row when any of its cells matches.
         /// </summary>
         public bool FilterAnyCell
         {
@@ -72,7 +68,7 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// With a filter, a cell is listed when its column's caption matches.
+        /// Whether a filter on cells takes a cell when its column's caption matches.
         /// </summary>
         public bool FilterColumn
         {
@@ -81,7 +77,7 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// The filter also selects the properties shown: only those whose name contains it.
+        /// Whether Filter narrows the editor's property grids to its category.
         /// </summary>
         public bool FilterProperties
         {
@@ -89,10 +85,13 @@ namespace WelroNix
             set { fFilterProperties = value; }
         }
 
+        /// <summary>
+        /// The caption of the editor form; empty keeps the editor's own.
+        /// </summary>
         public string Title
         {
-            get { return Text; }
-            set { Text = value; }
+            get { return fTitle; }
+            set { fTitle = value ?? string.Empty; }
         }
 
         public void BeginInit()
@@ -106,66 +105,61 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Fills the list with the items that pass the filter and shows the first one.
+        /// Makes the editor form for the edited collection, as the settings say. Nothing happens
+        /// between BeginInit and EndInit, nor for an object no editor is made for.
         /// </summary>
         public void Initialize()
         {
             if (fInitializing)
                 return;
-            fItems.BeginUpdate();
-            fItems.Items.Clear();
-            foreach (object item in Items())
-                if (Matches(item))
-                    fItems.Items.Add(item);
-            fItems.EndUpdate();
+            if (fEditor != null)
+                fEditor.Dispose();
+            IDesignerHost host = fGrid.Site == null ? null : (IDesignerHost)fGrid.Site.GetService(typeof(IDesignerHost));
+            ITypeDescriptorContext context = new StandardValueEditorContext(fGrid);
+            if (fEdited is nxGridData)
+                fEditor = new nxCellsEditor(host, context);
+            else if (fEdited is nxColumns)
+                fEditor = new nxColumnsEditor(host, context);
+            else if (fEdited is nxGridViews)
+                fEditor = new nxViewsEditor(host, context);
+            else
+                fEditor = null;
+            if (fEditor == null)
+                return;
+            if (fTitle.Length > 0)
+                fEditor.Text = string.IsNullOrEmpty(fGrid.Name) ? fTitle : fTitle + " - " + fGrid.Name;
             if (fFilterProperties && fFilter.Length > 0)
-                fProperties.BrowsableAttributes = new AttributeCollection(new CategoryAttribute(fFilter));
-            if (fItems.Items.Count > 0)
-                fItems.SelectedIndex = 0;
+                FilterPropertyGrids(fEditor);
         }
 
-        private IEnumerable Items()
+        /// <summary>
+        /// Shows the editor form until it is closed; Cancel when Initialize made none.
+        /// </summary>
+        public DialogResult ShowDialog()
         {
-            nxGridData data = fEdited as nxGridData;
-            if (data != null)
+            return fEditor == null ? DialogResult.Cancel : fEditor.ShowDialog();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && fEditor != null)
             {
-                List<object> cells = new List<object>();
-                foreach (nxGridRow row in data)
-                    foreach (nxGridCell cell in row.Cells)
-                        cells.Add(cell);
-                return cells;
+                fEditor.Dispose();
+                fEditor = null;
             }
-            IEnumerable items = fEdited as IEnumerable;
-            return items != null ? items : new object[] { fEdited };
+            base.Dispose(disposing);
         }
 
-        private bool Matches(object item)
+        private void FilterPropertyGrids(Control parent)
         {
-            if (fFilter.Length == 0 || fFilterProperties)
-                return true;
-            if (Contains(item))
-                return true;
-            nxGridCell cell = item as nxGridCell;
-            if (cell == null)
-                return false;
-            if (fFilterColumn && fGrid.Columns.Exists(cell.Location.X) && Contains(fGrid.Columns[cell.Location.X].Header.Text))
-                return true;
-            if (fFilterAnyCell && fGrid.Data.Exists(cell.Location.Y))
-                foreach (nxGridCell other in fGrid.Data[cell.Location.Y].Cells)
-                    if (Contains(other))
-                        return true;
-            return false;
-        }
-
-        private bool Contains(object item)
-        {
-            string text = Convert.ToString(item);
-            return text != null && text.IndexOf(fFilter, StringComparison.CurrentCultureIgnoreCase) >= 0;
-        }
-
-        private void OnItemSelected(object sender, EventArgs e)
-        {
-            fProperties.SelectedObject = fItems.SelectedItem;
+            foreach (Control control in parent.Controls)
+            {
+                PropertyGrid grid = control as PropertyGrid;
+                if (grid != null)
+                    grid.BrowsableAttributes = new AttributeCollection(new CategoryAttribute(fFilter));
+                else
+                    FilterPropertyGrids(control);
+            }
         }
     }
 }

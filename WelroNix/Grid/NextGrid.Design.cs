@@ -81,11 +81,11 @@ namespace WelroNix
         /// The selected cell first, then the cells marked selected.
         /// </summary>
         [Browsable(false)]
-        public System.Collections.IList SelectedCells
+        public System.Collections.Generic.List<nxGridCell> SelectedCells
         {
             get
             {
-                System.Collections.ArrayList result = new System.Collections.ArrayList();
+                System.Collections.Generic.List<nxGridCell> result = new System.Collections.Generic.List<nxGridCell>();
                 nxGridCell current = fData[fData.SelectedColumn, fData.SelectedRow];
                 if (current != null)
                     result.Add(current);

@@ -408,11 +408,11 @@ namespace WelroNix
         /// The selected rows, the one of the selected cell first.
         /// </summary>
         [Browsable(false)]
-        public IList SelectedRows
+        public System.Collections.Generic.List<nxGridRow> SelectedRows
         {
             get
             {
-                ArrayList result = new ArrayList();
+                System.Collections.Generic.List<nxGridRow> result = new System.Collections.Generic.List<nxGridRow>();
                 if (fData.Exists(fData.SelectedRow))
                     result.Add(fData[fData.SelectedRow]);
                 foreach (nxGridRow row in fData)
@@ -831,6 +831,7 @@ namespace WelroNix
 
         protected virtual void OnSelectionChanged(nxCellEventArgs e)
         {
+            e.Grid = this;
             if (fActiveView != null && e.X >= 0 && e.Y >= 0)
                 fActiveView.OnSelectionChanged(e.X, e.Y);
             if (SelectionChanged != null)
@@ -1372,6 +1373,7 @@ namespace WelroNix
 
         public virtual void OnCellDoubleClick(nxCellEventArgs e)
         {
+            e.Grid = this;
             if (CellDoubleClick != null)
                 CellDoubleClick(this, e);
         }

@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel.Design;
 using System.Globalization;
 
 namespace WelroNix
@@ -18,6 +20,23 @@ namespace WelroNix
             if (trailingZeroes)
                 return value.ToString("F" + decimals, CultureInfo.CurrentCulture);
             return value.ToString("0." + new string('#', decimals), CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// A new instance of type. With a designer host the host creates it, sited in the designed
+        /// form under a name made of ownerName, the type's name and a number
+        /// ("nextGrid1nxReportGridView1"); without one it is made with the type's default
+        /// constructor.
+        /// </summary>
+        public static object CreateTypeInstance(Type type, string ownerName, IDesignerHost host)
+        {
+            if (host == null)
+                return Activator.CreateInstance(type);
+            string prefix = ownerName + type.Name;
+            int number = 1;
+            while (host.Container.Components[prefix + number] != null)
+                number++;
+            return host.CreateComponent(type, prefix + number);
         }
 
         /// <summary>
