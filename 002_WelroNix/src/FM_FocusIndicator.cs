@@ -50,6 +50,15 @@ namespace WelroNix
             BackColor = Color.Transparent;
         }
 
+        /// <summary>
+        /// An indicator that container disposes with its other components.
+        /// </summary>
+        public nxFocusIndicator(System.ComponentModel.IContainer container)
+            : this()
+        {
+            container.Add(this);
+        }
+
         [Category("WelroNix")]
 
         public event nxCanIndicateFocusEvent OnCanIndicateFocus

@@ -19,6 +19,20 @@ namespace WelroNix {
       Header.Text = headerText;
     }
 
+    /// <summary>
+    /// Whether every row is to get the tree's lines and buttons, not only the rows with children.
+    /// The tree view draws by the rows' children, so the setting is kept for designer code only.
+    /// </summary>
+    [DefaultValue(false)]
+    public bool AllRows { get; set; }
+
+    /// <summary>
+    /// Whether the tree cells are to show a check box. The tree view draws none, so the setting is
+    /// kept for designer code only.
+    /// </summary>
+    [DefaultValue(false)]
+    public bool ShowCheckBox { get; set; }
+
     public override nxColumnStyle ColumnStyle {
       get {
         return nxColumnStyle.Text;
@@ -421,6 +435,95 @@ namespace WelroNix {
     public override void ScrollToColumn(Int32 index) {
       base.ScrollToColumn(index);
     } // ScrollToColumn
+
+    /// <summary>
+    /// The height of a row, as RowHeight.
+    /// </summary>
+    [Browsable(false)]
+    public int DefaultRowSize {
+      get { return RowHeight; }
+      set { RowHeight = value; }
+    }
+
+    /// <summary>
+    /// The colour of the lines between cells, as GridLinesColor.
+    /// </summary>
+    [Browsable(false)]
+    public Color GridColor {
+      get { return GridLinesColor; }
+      set { GridLinesColor = value; }
+    }
+
+    /// <summary>
+    /// The grid the view is in. Setting a grid adds the view to its views; null leaves the view
+    /// where it is (a view leaves its grid through the grid's Views).
+    /// </summary>
+    [Browsable(false)]
+    public new InxGridControl GridControl {
+      get { return base.GridControl; }
+      set {
+        if (value != null && value != base.GridControl)
+          value.Views.Add(this);
+      }
+    }
+
+    private Font FHeaderFont;
+    /// <summary>
+    /// The font of the column headers of the view's grid; setting it sets the grid's HeaderFont.
+    /// </summary>
+    [DefaultValue(null)]
+    public Font HeaderFont {
+      get { return FHeaderFont; }
+      set {
+        FHeaderFont = value;
+        NextGrid grid = GridControl as NextGrid;
+        if (grid != null) grid.HeaderFont = value;
+      }
+    }
+
+    private Color FHeaderForeColor = Color.Empty;
+    /// <summary>
+    /// The colour of the header texts; setting it gives it to the headers of every column of the
+    /// view's grid.
+    /// </summary>
+    public Color HeaderForeColor {
+      get { return FHeaderForeColor; }
+      set {
+        FHeaderForeColor = value;
+        if (GridControl != null)
+          for (int i = 0; i < GridControl.Columns.Count; i++)
+            GridControl.Columns[i].Header.ForeColor = value;
+      }
+    }
+
+    /// <summary>
+    /// The column whose cells name the rows.
+    /// </summary>
+    [DefaultValue(null)]
+    public nxUserColumn NameColumn { get; set; }
+
+    /// <summary>
+    /// Holds back the painting of the view's grid until ResumeLayout, as designer code brackets
+    /// its settings.
+    /// </summary>
+    public void SuspendLayout() {
+      if (GridControl is NextGrid) ((NextGrid)GridControl).BeginUpdate();
+    }
+
+    public void ResumeLayout(bool performLayout) {
+      if (GridControl is NextGrid) ((NextGrid)GridControl).EndUpdate();
+      if (performLayout) PerformLayout();
+    }
+
+    /// <summary>
+    /// Lays the view's grid out again: its scroll bars and its painting.
+    /// </summary>
+    public void PerformLayout() {
+      if (GridControl is NextGrid) {
+        ((NextGrid)GridControl).UpdateScrollBars();
+        ((NextGrid)GridControl).Invalidate();
+      }
+    }
   } // nxReportGridView
 
   public class nxColumnEventArgs : EventArgs {

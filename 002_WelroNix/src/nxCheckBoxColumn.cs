@@ -17,6 +17,16 @@ namespace WelroNix
 			Header.Text = header;
 		}
 
+		/// <summary>
+		/// The texts that stand for checked and unchecked where the values are text. The check box
+		/// view reads the values as booleans, so the settings are kept for designer code only.
+		/// </summary>
+		[DefaultValue("True")]
+		public string ValueChecked { get; set; } = "True";
+
+		[DefaultValue("False")]
+		public string ValueUnchecked { get; set; } = "False";
+
 		public override InxColumnView CreateView() 
 		{
 			nxCheckBoxColumnView view = new nxCheckBoxColumnView();

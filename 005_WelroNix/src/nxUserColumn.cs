@@ -427,6 +427,9 @@ namespace WelroNix
         /// </summary>
         protected void Changed(ColumnChangeKind Kind) {
             try {
+                // A column in no grid yet (designer code sets it up before adding it) has nothing
+                // to lay out.
+                if (Location == null) return;
                 Location.UpdateSizes();
                 switch (Kind) {
                     case ColumnChangeKind.All:
@@ -543,6 +546,7 @@ namespace WelroNix
         private void OnWidthChanged(int oldWidth, int Width) {
             try {
                 Changed(ColumnChangeKind.All);
+                if (FLocation == null) return;
                 FLocation.GridControl.UpdateScrollBars();
                 // The parent is laid out again only when the column grows and sits in the header
                 // area. Shrinking updates locations and scroll bars only.
@@ -738,9 +742,7 @@ namespace WelroNix
             }
         }
         /// <summary>
-        /// Call this only after the column has a location. Position moves through FLocation, and
-        /// Width, Span, Visible, Enabled and the other layout setters call Changed, which uses
-        /// FLocation without a null check.
+        /// Call this only after the column has a location: Position moves through FLocation.
         /// </summary>
         public virtual void ReadXmlAsAttribute(XmlReader reader)
         {
@@ -915,10 +917,10 @@ namespace WelroNix
         public NextGrid Grid { get { return FLocation == null ? null : FLocation.GridControl as NextGrid; } }
 
         /// <summary>
-        /// The column's name, as ColumnName.
+        /// The column's name, as ColumnName; empty when it has none.
         /// </summary>
         [Browsable(false)]
-        public string Name { get { return ColumnName; } set { ColumnName = value; } }
+        public string Name { get { return ColumnName ?? string.Empty; } set { ColumnName = value; } }
 
         bool FInternal = false;
         /// <summary>
@@ -929,7 +931,7 @@ namespace WelroNix
         public bool Internal { get { return FInternal; } set { FInternal = value; } }
 
         [Browsable(false)]
-        public bool ReadOnly { get { return !IsEditable(); } }
+        public bool ReadOnly { get { return !IsEditable(); } set { Editing = !value; } }
 
         /// <summary>
         /// Whether the column's cells may be changed: it is editable (Editing, Visible, Enabled).

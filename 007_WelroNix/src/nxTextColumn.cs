@@ -32,6 +32,12 @@ namespace WelroNix
 			this.Header.Text = headerText;
 		}
 
+		/// <summary>
+		/// What the cells' text box takes; String takes any text, as the text box does.
+		/// </summary>
+		[DefaultValue(nxTextBoxMode.String)]
+		public nxTextBoxMode Mode { get; set; }
+
 		[Category("Filtering")]
 		[DefaultValue("")]
 		public string Filter

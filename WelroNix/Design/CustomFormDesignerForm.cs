@@ -120,6 +120,8 @@ namespace WelroNix
                 fEditor = new nxCellsEditor(host, context);
             else if (fEdited is nxColumns)
                 fEditor = new nxColumnsEditor(host, context);
+            else if (fEdited is nxSlides)
+                fEditor = new nxSlidesEditor(host, context);
             else if (fEdited is nxGridViews)
                 fEditor = new nxViewsEditor(host, context);
             else

@@ -17,7 +17,7 @@ namespace WelroNix
     /// One slide of a grid. Its layout is a list of slide controls that round-trip through the Xml
     /// property, so designer serialization goes through Xml and not through SlideControls.
     /// </summary>
-    public class nxSlide : nxCollectionItem<nxSlide, InxGridControl>, IComponent
+    public partial class nxSlide : nxCollectionItem<nxSlide, InxGridControl>, IComponent
     {
         public nxSlide()
         {

@@ -157,7 +157,7 @@ namespace WelroNix
       nxReportGridView2.Rows.Add();
       nxReportGridView2.Rows[num].Tag = Slide;
       UpdateRow(Slide, num);
-      SlidesGrid.Rows[num].SelectedColumns["Name"] = true;
+      SlidesGrid.SelectCell(nameColumn.Index, num, Keys.None);
       tabControl1.SelectedIndex = 0;
     
     }
@@ -205,9 +205,9 @@ namespace WelroNix
           ForeColor = column.ForeColor,
           BackColor = column.BackColor,
           Dock = DockStyle.Fill,
-          DisplayMember = nameof(nxComboBoxColumn.Options),
+          DisplayMember = nameof(nxComboBoxColumn.Items),
         };
-        ((nxComboBoxColumn)column).Options.Dopulate(fComboBox);
+        foreach (object option in ((nxComboBoxColumn)column).Items) fComboBox.Items.Add(option);
         ((Panel)fEditSlideControl.SlideControl).Controls.Add(fComboBox);
         // Setting SelectedIndex to 0 throws if the column has no options. It runs before the
         // handler is attached, so this first selection does not raise it.
@@ -239,7 +239,7 @@ namespace WelroNix
         Location = new Point(hor, ver),
       };
       slide.Controls.Add(cellControl);
-      nxEditSlideControl fEditSlideControl = new nxEditSlideControl(cellControl, nxSlideControlTypes.Label, fGrid.Columns.IndexOf(column))
+      nxEditSlideControl fEditSlideControl = new nxEditSlideControl(cellControl, nxSlideControlTypes.sctLabel, fGrid.Columns.IndexOf(column))
       {
         Location = cellControl.Location,
         Size = cellControl.Size
@@ -327,7 +327,7 @@ namespace WelroNix
     private void DoSelectControl(object sender)
     {
       Control control = sender as Control;
-      nxSlide slide = control == null ? null : control.Parent as nxSlide;
+      nxSlide slide = control == null ? null : nxSlide.FromControl(control.Parent);
       nxEditSlideControl slideControl = slide == null ? null : slide.Find(control);
       if (slideControl != null && pgrSlideControlProperties.SelectedObject != slideControl)
       {
@@ -645,7 +645,7 @@ namespace WelroNix
     private void UpdateRow(nxSlide Slide, int rowIndex)
     {
 
-      foreach (nxReportGridColumn column in nxReportGridView2.Columns)
+      foreach (nxUserColumn column in nxReportGridView2.Columns)
       {
         // Matches report columns to slide properties by column name with spaces removed, for
         // example "Slides Height" to SlidesHeight. The Type column is skipped because AddSlide
@@ -811,7 +811,7 @@ namespace WelroNix
       // 
       // AddNxSlideItemBtn
       // 
-      this.AddNxSlideItemBtn.Image = ((System.Drawing.Image)(resources.GetObject("AddNxSlideItemBtn.Image")));
+      this.AddNxSlideItemBtn.Image = WelroNix.Properties.Resources._1428430603_add;
       this.AddNxSlideItemBtn.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.AddNxSlideItemBtn.Name = "AddNxSlideItemBtn";
       this.AddNxSlideItemBtn.Size = new System.Drawing.Size(119, 22);
@@ -821,7 +821,7 @@ namespace WelroNix
       // AddNxOther
       // 
       this.AddNxOther.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-      this.AddNxOther.Image = ((System.Drawing.Image)(resources.GetObject("AddNxOther.Image")));
+      this.AddNxOther.Image = WelroNix.Properties.Resources._1433452937_cabinet;
       this.AddNxOther.ImageTransparentColor = System.Drawing.Color.White;
       this.AddNxOther.Name = "AddNxOther";
       this.AddNxOther.Size = new System.Drawing.Size(29, 22);
@@ -829,7 +829,7 @@ namespace WelroNix
       // 
       // UpButton
       // 
-      this.UpButton.Image = ((System.Drawing.Image)(resources.GetObject("UpButton.Image")));
+      this.UpButton.Image = WelroNix.Properties.Resources._1435573302_up4;
       this.UpButton.Name = "UpButton";
       this.UpButton.Size = new System.Drawing.Size(51, 22);
       this.UpButton.Text = "Up";
@@ -837,7 +837,7 @@ namespace WelroNix
       // 
       // DownButton
       // 
-      this.DownButton.Image = ((System.Drawing.Image)(resources.GetObject("DownButton.Image")));
+      this.DownButton.Image = WelroNix.Properties.Resources._1435573315_actions_down;
       this.DownButton.Name = "DownButton";
       this.DownButton.Size = new System.Drawing.Size(61, 22);
       this.DownButton.Text = "Down";
@@ -845,7 +845,7 @@ namespace WelroNix
       // 
       // DelColumnBtn
       // 
-      this.DelColumnBtn.Image = ((System.Drawing.Image)(resources.GetObject("DelColumnBtn.Image")));
+      this.DelColumnBtn.Image = WelroNix.Properties.Resources._1434586705_stop;
       this.DelColumnBtn.Name = "DelColumnBtn";
       this.DelColumnBtn.Size = new System.Drawing.Size(108, 22);
       this.DelColumnBtn.Text = "Clear slide area";
@@ -854,7 +854,7 @@ namespace WelroNix
       // ClrColumnBtn
       // 
       this.ClrColumnBtn.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-      this.ClrColumnBtn.Image = ((System.Drawing.Image)(resources.GetObject("ClrColumnBtn.Image")));
+      this.ClrColumnBtn.Image = WelroNix.Properties.Resources._1423329532_trash;
       this.ClrColumnBtn.Name = "ClrColumnBtn";
       this.ClrColumnBtn.Size = new System.Drawing.Size(98, 22);
       this.ClrColumnBtn.Text = "Clear slides list";
@@ -863,7 +863,7 @@ namespace WelroNix
       // loadSlideBtn
       // 
       this.loadSlideBtn.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-      this.loadSlideBtn.Image = ((System.Drawing.Image)(resources.GetObject("loadSlideBtn.Image")));
+      this.loadSlideBtn.Image = WelroNix.Properties.Resources._1434586543_attachments_00;
       this.loadSlideBtn.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.loadSlideBtn.Name = "loadSlideBtn";
       this.loadSlideBtn.Size = new System.Drawing.Size(106, 22);
@@ -873,7 +873,7 @@ namespace WelroNix
       // saveSlideBtn
       // 
       this.saveSlideBtn.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-      this.saveSlideBtn.Image = ((System.Drawing.Image)(resources.GetObject("saveSlideBtn.Image")));
+      this.saveSlideBtn.Image = WelroNix.Properties.Resources._1434586528_save;
       this.saveSlideBtn.ImageTransparentColor = System.Drawing.Color.White;
       this.saveSlideBtn.Name = "saveSlideBtn";
       this.saveSlideBtn.Size = new System.Drawing.Size(94, 22);
@@ -898,7 +898,7 @@ namespace WelroNix
       this.SlidesGrid.Rows.DefaultSize = 22;
       this.SlidesGrid.Size = new System.Drawing.Size(2218, 563);
       this.SlidesGrid.TabIndex = 1;
-      this.SlidesGrid.SelectionChanged += new WelroNix.nxCellEventHandler(this.SlidesGrid_SelectionChanged);
+      this.SlidesGrid.SelectionChanged += new WelroNix.nxCellEvent(this.SlidesGrid_SelectionChanged);
       // 
       // nameColumn
       // 
@@ -907,7 +907,7 @@ namespace WelroNix
       // nxTreeColumn1
       // 
       this.nxTreeColumn1.AllRows = true;
-      this.nxTreeColumn1.Format = "";
+      this.nxTreeColumn1.FormatMask = "";
       this.nxTreeColumn1.Mode = WelroNix.nxTextBoxMode.String;
       this.nxTreeColumn1.Name = "Type";
       this.nxTreeColumn1.ShowCheckBox = false;
@@ -915,23 +915,24 @@ namespace WelroNix
       // 
       // nxCheckBoxColumn1
       // 
-      this.nxCheckBoxColumn1.Format = "";
+      this.nxCheckBoxColumn1.FormatMask = "";
       this.nxCheckBoxColumn1.Name = "Enable";
       this.nxCheckBoxColumn1.Width = 22;
       this.nxCheckBoxColumn1.ValueChecked = "True";
       this.nxCheckBoxColumn1.ValueUnchecked = "False";
-      this.nxCheckBoxColumn1.CellValueChanged += new WelroNix.nxCellEventHandler(this.nxCheckBoxColumn1_CellValueChanged);
+      this.nxCheckBoxColumn1.CellValueChanged += new WelroNix.CellChangedEvent(this.nxCheckBoxColumn1_CellValueChanged);
       // 
       // nxTextColumn1
       // 
-      this.nxTextColumn1.Format = "";
+      this.nxTextColumn1.FormatMask = "";
       this.nxTextColumn1.Mode = WelroNix.nxTextBoxMode.String;
       this.nxTextColumn1.Name = "Value";
       this.nxTextColumn1.Width = 22;
       // 
       // nxReportGridView1
       // 
-      this.nxReportGridView1.Columns.AddRange(new WelroNix.nxReportGridColumn[] {
+      this.nxReportGridView1.GridControl = this.SlidesGrid;
+      this.nxReportGridView1.Columns.AddRange(new WelroNix.nxUserColumn[] {
             this.nxTextColumn1});
       this.nxReportGridView1.DefaultRowSize = 22;
       this.nxReportGridView1.GridColor = System.Drawing.Color.FromArgb(((int)(((byte)(166)))), ((int)(((byte)(166)))), ((int)(((byte)(166)))));
@@ -942,7 +943,7 @@ namespace WelroNix
       // 
       // nxReportGridView2
       // 
-      this.nxReportGridView2.Columns.AddRange(new WelroNix.nxReportGridColumn[] {
+      this.nxReportGridView2.Columns.AddRange(new WelroNix.nxUserColumn[] {
             this.typeColumn});
       this.nxReportGridView2.DefaultRowSize = 25;
       this.nxReportGridView2.GridColor = System.Drawing.Color.FromArgb(((int)(((byte)(166)))), ((int)(((byte)(166)))), ((int)(((byte)(166)))));
@@ -952,7 +953,7 @@ namespace WelroNix
       // 
       // typeColumn
       // 
-      this.typeColumn.MinimumWidth = 50;
+      this.typeColumn.MinWidth = 50;
       this.typeColumn.Name = "Type";
       this.typeColumn.ReadOnly = true;
       this.typeColumn.Width = 50;
@@ -1121,7 +1122,7 @@ namespace WelroNix
       // 
       // nxFocusIndicator1
       // 
-      this.nxFocusIndicator1.Location = null;
+      this.nxFocusIndicator1.Location = System.Drawing.Point.Empty;
       this.nxFocusIndicator1.Size = new System.Drawing.Size(0, 0);
       this.nxFocusIndicator1.Visible = false;
       // 
