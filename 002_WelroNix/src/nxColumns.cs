@@ -52,6 +52,8 @@ using System.Collections.Generic;
     {
       try
       {
+        // Into the display order at the same place, as Add puts it at the end.
+        PositionList.Insert(index, Column);
 				base.Insert(index, (nxUserColumn)Column); return index;
       }
       catch

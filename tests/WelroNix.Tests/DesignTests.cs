@@ -1,0 +1,284 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using System.Linq;
+using System.Windows.Forms;
+using WelroNix.NextCollection;
+using Xunit;
+
+namespace WelroNix.Tests
+{
+    public class DesignTests
+    {
+        /// <summary>
+        /// Opens the "…" editor of the grid's property as a property grid does and, once the
+        /// editor form of type T is up, hands it to act and closes it.
+        /// </summary>
+        static void EditInPropertyGrid<T>(NextGrid grid, string property, Action<T> act) where T : Form
+        {
+            using (PropertyGrid propertyGrid = new PropertyGrid())
+            {
+                propertyGrid.SelectedObject = grid;
+                GridItem root = propertyGrid.SelectedGridItem;
+                while (root.Parent != null)
+                    root = root.Parent;
+                GridItem item = Find(root, property);
+                UITypeEditor editor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+                Assert.Equal(UITypeEditorEditStyle.Modal, editor.GetEditStyle((ITypeDescriptorContext)item));
+                Exception failure = null;
+                Timer timer = new Timer();
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (form == null || !form.Visible)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        act(form);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    form.Close();
+                };
+                timer.Start();
+                editor.EditValue((ITypeDescriptorContext)item, (IServiceProvider)item, item.Value);
+                timer.Dispose();
+                if (failure != null)
+                    throw failure;
+            }
+        }
+
+        static GridItem Find(GridItem item, string label)
+        {
+            if (item.Label == label)
+                return item;
+            foreach (GridItem child in item.GridItems)
+            {
+                GridItem found = Find(child, label);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        static void ClickButton(Control parent, string name)
+        {
+            foreach (ToolStrip strip in Controls<ToolStrip>(parent))
+                foreach (ToolStripItem item in strip.Items)
+                    if (item.Name == name)
+                        item.PerformClick();
+        }
+
+        static System.Collections.Generic.IEnumerable<TControl> Controls<TControl>(Control parent) where TControl : Control
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is TControl)
+                    yield return (TControl)control;
+                foreach (TControl inner in Controls<TControl>(control))
+                    yield return inner;
+            }
+        }
+
+        static NextGrid NewGrid()
+        {
+            NextGrid grid = new NextGrid();
+            grid.Columns.Add(new nxTextColumn("Name"));
+            grid.Rows.Add("first");
+            return grid;
+        }
+
+        [Fact]
+        public void ColumnsEditorAddsColumnsToTheGrid()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                EditInPropertyGrid<nxColumnsEditor>(grid, "DesignerColumns", editor =>
+                {
+                    ClickButton(editor, "AddNxTextColumnBtn");
+                    ClickButton(editor, "AddNxCheckBoxColumnBtn");
+                });
+
+                Assert.Equal(3, grid.Columns.Count);
+                Assert.IsType<nxTextColumn>(grid.Columns[1]);
+                Assert.Equal("nxTextColumn1", grid.Columns[1].Header.Text);
+                Assert.IsType<nxCheckBoxColumn>(grid.Columns[2]);
+                Assert.Equal("nxCheckBoxColumn1", grid.Columns[2].Name);
+            }
+        }
+
+        [Fact]
+        public void ViewsEditorAddsAViewToTheGrid()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                int views = grid.Views.Count;
+
+                EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor => ClickButton(editor, "AddNxSlideViewBtn"));
+
+                Assert.Equal(views + 1, grid.Views.Count);
+                Assert.IsType<nxSlidesGridView>(grid.Views[views]);
+            }
+        }
+
+        [Fact]
+        public void CellsEditorAddsARowOfCellsToTheGrid()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                EditInPropertyGrid<nxCellsEditor>(grid, "DesignerCells", editor => ClickButton(editor, "AddNxRowBtn"));
+
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.IsAssignableFrom<InxColumnView>(grid.Rows[1].Cells[1].Value);
+            }
+        }
+
+        [Fact]
+        public void SlidesEditorAddsASlideToTheGrid()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                EditInPropertyGrid<nxSlidesEditor>(grid, "DesignerSlides", editor => ClickButton(editor, "AddNxSlideItemBtn"));
+
+                Assert.Equal(1, grid.Slides.Count);
+                Assert.Equal(50, grid.Slides[0].SlidesHeight);
+            }
+        }
+
+        [Fact]
+        public void DesignSurfaceGivesTheGridItsSmartTagAndThePanelCollectionItsActions()
+        {
+            using (DesignSurface surface = new DesignSurface(typeof(Form)))
+            {
+                IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+                NextGrid grid = (NextGrid)host.CreateComponent(typeof(NextGrid), "nextGrid1");
+                ComponentDesigner designer = (ComponentDesigner)host.GetDesigner(grid);
+
+                Assert.IsType<NextGridControlDesigner>(designer);
+                DesignerActionItemCollection items = designer.ActionLists[0].GetSortedActionItems();
+                string[] names = items.OfType<DesignerActionMethodItem>().Select(i => i.MemberName).ToArray();
+                Assert.Equal(new[] { "EditCells", "EditColumns", "EditSlides", "EditViews", "ShowVersion" }, names);
+                Assert.Equal(new[] { "ActiveView", "DockInParent", "MultiSelect" },
+                    items.OfType<DesignerActionPropertyItem>().Select(i => i.MemberName).ToArray());
+
+                nxPanelCollection collection = (nxPanelCollection)host.CreateComponent(typeof(nxPanelCollection), "panelCollection1");
+                ComponentDesigner panelsDesigner = (ComponentDesigner)host.GetDesigner(collection);
+                Assert.IsType<nxPanelCollectionDesigner>(panelsDesigner);
+                Assert.NotEmpty(panelsDesigner.ActionLists[0].GetSortedActionItems());
+            }
+        }
+
+        [Fact]
+        public void SmartTagDockInParentSetsTheGridThroughTheDesigner()
+        {
+            using (DesignSurface surface = new DesignSurface(typeof(Form)))
+            {
+                IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+                NextGrid grid = (NextGrid)host.CreateComponent(typeof(NextGrid), "nextGrid1");
+                IComponentChangeService changes = (IComponentChangeService)host.GetService(typeof(IComponentChangeService));
+                int changed = 0;
+                changes.ComponentChanged += delegate { changed++; };
+                DesignerActionList list = ((ComponentDesigner)host.GetDesigner(grid)).ActionLists[0];
+                PropertyDescriptor dock = TypeDescriptor.GetProperties(list)["DockInParent"];
+
+                dock.SetValue(list, true);
+                dock.SetValue(list, true);
+
+                Assert.Equal(DockStyle.Fill, grid.Dock);
+                Assert.True((bool)dock.GetValue(list));
+                Assert.True(changed >= 1);
+            }
+        }
+
+        [Fact]
+        public void ConvertersExpandAndConvertInAPropertyGrid()
+        {
+            using (nxDivider divider = new nxDivider())
+            using (PropertyGrid propertyGrid = new PropertyGrid())
+            {
+                propertyGrid.SelectedObject = divider;
+                GridItem root = propertyGrid.SelectedGridItem;
+                while (root.Parent != null)
+                    root = root.Parent;
+                GridItem line = null;
+                foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(divider))
+                    if (property.PropertyType == typeof(nxLineStyle))
+                        line = Find(root, property.DisplayName);
+
+                Assert.True(line.Expandable);
+                GridItem width = line.GridItems.Cast<GridItem>().Single(i => i.Label == "Width");
+                width.PropertyDescriptor.SetValue(line.Value, width.PropertyDescriptor.Converter.ConvertFromString("3"));
+                Assert.Equal(3, ((nxLineStyle)line.Value).Width);
+                Assert.Equal("3", width.PropertyDescriptor.Converter.ConvertToString(((nxLineStyle)line.Value).Width));
+            }
+        }
+
+        [Fact]
+        public void ViewsEditorShowsTheViewOfTheChosenRow()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                grid.Views.Add(new nxSlidesGridView());
+                object shown = null;
+
+                EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor =>
+                {
+                    NextGrid list = Controls<NextGrid>(editor).Single();
+                    list.SelectCell(0, 1, Keys.None);
+                    shown = Controls<nxPropertyEditor>(editor).Single().SelectedObject;
+                });
+
+                Assert.Same(grid.Views[1], shown);
+            }
+        }
+
+        [Fact]
+        public void ColumnsEditorMovesAndDeletesTheChosenColumn()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                nxUserColumn first = grid.Columns[0];
+                nxNumberColumn second = new nxNumberColumn();
+                grid.Columns.Add(second);
+
+                EditInPropertyGrid<nxColumnsEditor>(grid, "DesignerColumns", editor =>
+                {
+                    Controls<NextGrid>(editor).Single().SelectCell(0, 1, Keys.None);
+                    ClickButton(editor, "UpButton");
+                    Assert.Same(second, grid.Columns[0]);
+                    Assert.Same(second, Controls<nxPropertyEditor>(editor).Single().SelectedObject);
+                    ClickButton(editor, "DelColumnBtn");
+                });
+
+                Assert.Equal(1, grid.Columns.Count);
+                Assert.Same(first, grid.Columns[0]);
+            }
+        }
+
+        [Fact]
+        public void AColumnIsSetUpBeforeItJoinsAGridAndItsGridWritesItsXml()
+        {
+            using (NextGrid grid = new NextGrid())
+            {
+                nxTextColumn column = new nxTextColumn("Wide");
+                column.Width = 120;
+                column.MinWidth = 20;
+                grid.Columns.Add(column);
+                grid.Rows.Add("a");
+
+                string xml = grid.Xml;
+                grid.Xml = xml;
+
+                Assert.Equal(1, grid.Columns.Count);
+                Assert.Equal(120, grid.Columns[0].Width);
+                Assert.Equal(20, grid.Columns[0].MinWidth);
+                Assert.Equal("a", grid.Rows[0].Cells[0].Value);
+            }
+        }
+    }
+}
