@@ -6,8 +6,8 @@ using WelroNix.NextCollection;
 namespace WelroNix.Example
 {
     /// <summary>
-    /// The panels and buttons of the library with plain settings, and a property grid that shows
-    /// the control last clicked.
+    /// The panels and buttons of the library with plain settings, a grid, and a property grid that
+    /// shows the control last clicked.
     /// </summary>
     public class ExampleForm : Form
     {
@@ -77,7 +77,18 @@ namespace WelroNix.Example
             ellipseButton.Linkedto = textBox;
             textBox.Location = new Point(290, 90);
 
-            foreach (Control control in new Control[] { panelCollection, linkLabel, flipPanel, headerPanel, collapseButton, messagePanel, divider, ellipseButton })
+            // The grid's Designer... properties open its cells, columns, slides and views editors
+            // from the "..." buttons of the property grid.
+            NextGrid grid = new NextGrid();
+            grid.Name = "grid";
+            grid.Bounds = new Rectangle(290, 124, 290, 250);
+            grid.Columns.Add(new nxTextColumn("Name"));
+            grid.Columns.Add(new nxTextColumn("City"));
+            grid.Rows.Add("Anna", "Lyon");
+            grid.Rows.Add("Piet", "Utrecht");
+            Controls.Add(grid);
+
+            foreach (Control control in new Control[] { panelCollection, linkLabel, flipPanel, headerPanel, collapseButton, messagePanel, divider, ellipseButton, grid })
                 SelectOnClick(control, control);
             propertyGrid.SelectedObject = panelCollection;
         }
