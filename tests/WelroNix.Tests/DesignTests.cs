@@ -26,31 +26,46 @@ namespace WelroNix.Tests
                 GridItem item = Find(root, property);
                 UITypeEditor editor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
                 Assert.Equal(UITypeEditorEditStyle.Modal, editor.GetEditStyle((ITypeDescriptorContext)item));
-                Exception failure = null;
-                Timer timer = new Timer();
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-                    if (form == null || !form.Visible)
-                        return;
-                    timer.Stop();
-                    try
-                    {
-                        act(form);
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
-                    form.Close();
-                };
-                timer.Start();
-                editor.EditValue((ITypeDescriptorContext)item, (IServiceProvider)item, item.Value);
-                timer.Dispose();
-                if (failure != null)
-                    throw failure;
+                WhileOpen<T>(() => editor.EditValue((ITypeDescriptorContext)item, (IServiceProvider)item, item.Value), act);
             }
+        }
+
+        /// <summary>
+        /// Runs open, which shows a form of type T modally; once the form is up, hands it to act
+        /// and closes it.
+        /// </summary>
+        static void WhileOpen<T>(Action open, Action<T> act) where T : Form
+        {
+            Exception failure = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null || !form.Visible)
+                    return;
+                timer.Stop();
+                try
+                {
+                    act(form);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                form.Close();
+            };
+            timer.Start();
+            try
+            {
+                open();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            if (failure != null)
+                throw failure;
         }
 
         static GridItem Find(GridItem item, string label)
@@ -170,6 +185,27 @@ namespace WelroNix.Tests
                 ComponentDesigner panelsDesigner = (ComponentDesigner)host.GetDesigner(collection);
                 Assert.IsType<nxPanelCollectionDesigner>(panelsDesigner);
                 Assert.NotEmpty(panelsDesigner.ActionLists[0].GetSortedActionItems());
+            }
+        }
+
+        [Fact]
+        public void SmartTagOpensTheColumnsEditorOnTheDesignedGrid()
+        {
+            using (DesignSurface surface = new DesignSurface(typeof(Form)))
+            {
+                IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+                NextGrid grid = (NextGrid)host.CreateComponent(typeof(NextGrid), "nextGrid1");
+                DesignerActionList list = ((ComponentDesigner)host.GetDesigner(grid)).ActionLists[0];
+                DesignerActionMethodItem editColumns = list.GetSortedActionItems().OfType<DesignerActionMethodItem>().Single(i => i.MemberName == "EditColumns");
+                // The smart tag panel calls the item's method on its list by name (Mono's
+                // DesignerActionMethodItem.Invoke is not implemented).
+                System.Reflection.MethodInfo method = list.GetType().GetMethod(editColumns.MemberName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+
+                WhileOpen<nxColumnsEditor>(() => method.Invoke(list, null), editor => ClickButton(editor, "AddNxTextColumnBtn"));
+
+                Assert.Equal(1, grid.Columns.Count);
+                Assert.Same(host.Container, grid.Columns[0].Site.Container);
+                Assert.EndsWith("nxTextColumn1", grid.Columns[0].Site.Name);
             }
         }
 
