@@ -52,6 +52,8 @@ using System.Collections.Generic;
     {
       try
       {
+        // Into the display order at the same place, as Add puts it at the end.
+        PositionList.Insert(index, Column);
 				base.Insert(index, (nxUserColumn)Column); return index;
       }
       catch
@@ -1073,6 +1075,40 @@ using System.Collections.Generic;
     {
       foreach (nxUserColumn Column in columns)
         Add(Column);
+    }
+
+    /// <summary>
+    /// Adds Column, marked as one of the grid's own columns when isInternal is set.
+    /// </summary>
+    public void AddInternal(bool isInternal, nxUserColumn Column)
+    {
+      Column.Internal = isInternal;
+      Add(Column);
+    }
+
+    /// <summary>
+    /// Removes the user's columns and keeps the grid's own (Internal) ones.
+    /// </summary>
+    public void ClearWithoutInternals()
+    {
+      for (int i = Count - 1; i >= 0; i--)
+        if (!this[i].Internal)
+          RemoveAt(i);
+    }
+
+    /// <summary>
+    /// Writes each column as a UserColumn element: its type in "type" and its settings as
+    /// attributes named after its properties.
+    /// </summary>
+    public void WriteXml(System.Xml.XmlWriter writer)
+    {
+      foreach (nxUserColumn Column in this)
+      {
+        writer.WriteStartElement("UserColumn");
+        writer.WriteAttributeString("type", Column.GetType().FullName);
+        Column.WriteXmlAsAttribute(writer);
+        writer.WriteEndElement();
+      }
     }
 
     /// <summary>

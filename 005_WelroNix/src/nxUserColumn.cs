@@ -434,6 +434,9 @@ namespace WelroNix
         /// </summary>
         protected void Changed(ColumnChangeKind Kind) {
             try {
+                // A column in no grid yet (designer code sets it up before adding it) has nothing
+                // to lay out.
+                if (Location == null) return;
                 Location.UpdateSizes();
                 switch (Kind) {
                     case ColumnChangeKind.All:
@@ -550,6 +553,7 @@ namespace WelroNix
         private void OnWidthChanged(int oldWidth, int Width) {
             try {
                 Changed(ColumnChangeKind.All);
+                if (FLocation == null) return;
                 FLocation.GridControl.UpdateScrollBars();
                 // The parent is laid out again only when the column grows and sits in the header
                 // area. Shrinking updates locations and scroll bars only.
@@ -745,9 +749,7 @@ namespace WelroNix
             }
         }
         /// <summary>
-        /// Call this only after the column has a location. Position moves through FLocation, and
-        /// Width, Span, Visible, Enabled and the other layout setters call Changed, which uses
-        /// FLocation without a null check.
+        /// Call this only after the column has a location: Position moves through FLocation.
         /// </summary>
         public virtual void ReadXmlAsAttribute(XmlReader reader)
         {
@@ -846,13 +848,11 @@ namespace WelroNix
                 write.Optional("InsertCaption", InsertCaption, "", delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Inserting", Inserting, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Left", Left, 0, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("MinWidth", MinWidth, 8, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Resizeable", Resizeable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Search", Search, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Selectable", Selectable, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("ShowTextFitToolTip", ShowTextFitToolTip, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Sortable", Sortable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("Sorted", Sorted, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("SortKind", SortKind, nxSortKind.Ascending, delegate(VariantPropWriter sender, XmlWriter writer1, string name, nxSortKind val) { sender.WriteEnum(writer1, name, val); });
                 write.Optional("WrapKind", WrapKind, nxWrapKind.Ellipsis, delegate(VariantPropWriter sender, XmlWriter writer1, string name, nxWrapKind val) { sender.WriteEnum(writer1, name, val); });
             }
@@ -923,8 +923,22 @@ namespace WelroNix
         [Browsable(false)]
         public NextGrid Grid { get { return FLocation == null ? null : FLocation.GridControl as NextGrid; } }
 
+        /// <summary>
+        /// The column's name, as ColumnName; empty when it has none.
+        /// </summary>
         [Browsable(false)]
-        public bool ReadOnly { get { return !IsEditable(); } }
+        public string Name { get { return ColumnName ?? string.Empty; } set { ColumnName = value; } }
+
+        bool FInternal = false;
+        /// <summary>
+        /// Set on the columns the grid adds for itself; the editors keep them when they rebuild the
+        /// user's columns.
+        /// </summary>
+        [Browsable(false), DefaultValue(false)]
+        public bool Internal { get { return FInternal; } set { FInternal = value; } }
+
+        [Browsable(false)]
+        public bool ReadOnly { get { return !IsEditable(); } set { Editing = !value; } }
 
         /// <summary>
         /// Whether the column's cells may be changed: it is editable (Editing, Visible, Enabled).
