@@ -1,8 +1,3 @@
-// Pending: move to tests/WelroNix.Tests/NxControlsTests.cs once nxControls builds, which needs the
-// grid (Form1 holds an nxFilePicker and an nxFilePickerControl); kept as .pending so that nothing
-// compiles it before. Then add to
-// tests/WelroNix.Tests/WelroNix.Tests.csproj:
-//   <ProjectReference Include="..\..\008_WelroNix\src\nxControls\nxControls.csproj" />
 using System;
 using System.Drawing;
 using System.Reflection;
