@@ -5,7 +5,8 @@ namespace nxControls
     using System.ComponentModel;
 
     // The wrappers that Form1_Load hands to the property grids of the list picker, the time picker
-    // and the int and float boxes, shaped like the ones beside InitializeComponent.
+    // and the int and float boxes, and those the layout half hands to the guid and file pickers'
+    // grids, shaped like the ones beside InitializeComponent.
     public partial class Form1
     {
         /// <summary>
@@ -58,6 +59,58 @@ namespace nxControls
                 set
                 {
                     ((nxTimePicker)this.nxControl).Value = (TimeSpan)value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The guid picker through the picker base wrapper; Value is the picker's Guid.
+        /// </summary>
+        public class nxGuidPickerDemoProperties : nxBasePickerDemoProperties
+        {
+            public nxGuidPickerDemoProperties ()
+            {
+            }
+
+            public nxGuidPickerDemoProperties (nxGuidPicker control) : base(control)
+            {
+            }
+
+            public override object Value
+            {
+                get
+                {
+                    return ((nxGuidPicker)this.nxControl).Value;
+                }
+                set
+                {
+                    ((nxGuidPicker)this.nxControl).Value = (Guid)value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The file picker through the picker base wrapper; Value is the file picker's own path.
+        /// </summary>
+        public class nxFilePickerDemoProperties : nxBasePickerDemoProperties
+        {
+            public nxFilePickerDemoProperties ()
+            {
+            }
+
+            public nxFilePickerDemoProperties (nxFilePicker control) : base(control)
+            {
+            }
+
+            public override object Value
+            {
+                get
+                {
+                    return ((nxFilePicker)this.nxControl).Value;
+                }
+                set
+                {
+                    ((nxFilePicker)this.nxControl).Value = (string)value;
                 }
             }
         }

@@ -26,7 +26,25 @@ namespace nxControls
             this.nxTimeBox1 = new nxTimeBox();
             this.propertyGrid10 = new PropertyGrid();
             this.propertyGrid11 = new PropertyGrid();
+            this.guidPickerGrid = new PropertyGrid();
             this.tabControl1.SuspendLayout();
+            // Form1_Load hands the wrapper of the first prompt label to propertyGrid2, of the
+            // second to propertyGrid4, of the date picker to propertyGrid5 and of the font picker
+            // to propertyGrid6: each grid goes to the tab of its control, in the place of the one
+            // it follows there. The box below the tabs that held propertyGrid6 is then empty, and
+            // the form ends below the tabs.
+            this.propertyGrid2.Location = new Point(0x1a8, 0);
+            this.tabPage1.Controls.Add(this.propertyGrid2);
+            this.propertyGrid4.Location = new Point(0xdb, 2);
+            this.tabPage2.Controls.Add(this.propertyGrid4);
+            this.propertyGrid5.Location = new Point(0x6e, 2);
+            this.tabPage6.Controls.Add(this.propertyGrid5);
+            this.ShowcaseGrid(this.propertyGrid6, "propertyGrid6");
+            this.propertyGrid6.Location = new Point(0x74, 3);
+            this.propertyGrid6.Size = new Size(0xb0, 0xcf);
+            this.tabPage7.Controls.Add(this.propertyGrid6);
+            this.groupBox6.Visible = false;
+            this.Load += new System.EventHandler(this.ShowcaseLoad);
             // The empty pictures that fill their pages stand behind the other controls.
             this.pictureBox1.SendToBack();
             this.pictureBox2.SendToBack();
@@ -73,8 +91,11 @@ namespace nxControls
             this.nxGuidPickerControl1.Location = new Point(11, 0x28);
             this.nxGuidPickerControl1.Name = "nxGuidPickerControl1";
             this.ShowcasePage(this.tabPage10, "tabPage10", "GuidPicker", 9);
+            this.ShowcaseGrid(this.guidPickerGrid, "guidPickerGrid");
+            this.guidPickerGrid.SelectedObject = new nxGuidPickerDemoProperties(this.nxGuidPicker1);
             this.tabPage10.Controls.Add(this.nxGuidPicker1);
             this.tabPage10.Controls.Add(this.nxGuidPickerControl1);
+            this.tabPage10.Controls.Add(this.guidPickerGrid);
             // Edit boxes: the boxes place their own prompt and units beside them; below them the
             // masked text boxes after their prompt labels. The grids show the int and float boxes.
             this.ShowcaseBox(this.nxIntBox1, "nxIntBox1", 9);
@@ -92,7 +113,48 @@ namespace nxControls
             this.ShowcasePage(this.tabPage11, "tabPage11", "Edit boxes", 10);
             this.tabPage11.Controls.Add(this.propertyGrid10);
             this.tabPage11.Controls.Add(this.propertyGrid11);
+            // FilePicker: the picker, its drop-down control in place below it, and the buttons
+            // that set the picker's FileName and FilterIndex from code.
+            this.nxFilePicker1 = new nxFilePicker();
+            this.nxFilePickerControl1 = new nxFilePickerControl();
+            this.tabPage13 = new TabPage();
+            this.button9 = new Button();
+            this.button10 = new Button();
+            this.filePickerGrid = new PropertyGrid();
+            this.nxFilePicker1.Location = new Point(11, 9);
+            this.nxFilePicker1.Name = "nxFilePicker1";
+            this.nxFilePicker1.Size = new Size(0x110, 20);
+            this.nxFilePickerControl1.Location = new Point(11, 0x28);
+            this.nxFilePickerControl1.Name = "nxFilePickerControl1";
+            this.nxFilePickerControl1.Size = new Size(0x190, 0xa0);
+            this.ShowcaseButton(this.button9, "button9", "FileName = bb", 11);
+            this.button9.Click += new System.EventHandler(this.button9_Click);
+            this.ShowcaseButton(this.button10, "button10", "FilterIndex = 2", 0x6b);
+            this.button10.Click += new System.EventHandler(this.button10_Click);
+            this.ShowcaseGrid(this.filePickerGrid, "filePickerGrid");
+            this.filePickerGrid.SelectedObject = new nxFilePickerDemoProperties(this.nxFilePicker1);
+            this.ShowcasePage(this.tabPage13, "tabPage13", "FilePicker", 11);
+            this.tabPage13.Controls.Add(this.nxFilePicker1);
+            this.tabPage13.Controls.Add(this.nxFilePickerControl1);
+            this.tabPage13.Controls.Add(this.button9);
+            this.tabPage13.Controls.Add(this.button10);
+            this.tabPage13.Controls.Add(this.filePickerGrid);
             this.tabControl1.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// The grids of the guid and file pickers' tabs, which Form1 does not declare.
+        /// </summary>
+        private PropertyGrid guidPickerGrid;
+        private PropertyGrid filePickerGrid;
+
+        /// <summary>
+        /// Below the tabs there is nothing left to show: the form ends with them, once the form
+        /// has scaled them to its font.
+        /// </summary>
+        private void ShowcaseLoad(object sender, System.EventArgs e)
+        {
+            this.ClientSize = new Size(this.ClientSize.Width, this.tabControl1.Bottom);
         }
 
         private void ShowcasePage(TabPage page, string name, string text, int tabIndex)
@@ -129,6 +191,15 @@ namespace nxControls
             }
             control.Location = location;
             control.Size = new Size(parts.Right + 1, parts.Bottom + 1);
+        }
+
+        private void ShowcaseButton(Button button, string name, string text, int left)
+        {
+            button.Location = new Point(left, 0xd0);
+            button.Name = name;
+            button.Size = new Size(0x5a, 0x17);
+            button.Text = text;
+            button.UseVisualStyleBackColor = true;
         }
 
         private void ShowcaseBox(TextBox box, string name, int top)
