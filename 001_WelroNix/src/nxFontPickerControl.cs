@@ -121,6 +121,14 @@ namespace WelroNix
 
         #endregion Properties
 
+        /// <summary>
+        /// Dropped down, the control takes the size its layout keeps as its picker size.
+        /// </summary>
+        protected override void OnBeforePopup()
+        {
+            this.Size = this.Stored<Size>("PickerSize");
+        }
+
         #region Methods
 
         /// <summary>
@@ -566,7 +574,7 @@ namespace WelroNix
             this.Store("PickerSize", new Size(264, 328));
             this.BackColor = Color.Transparent;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.Controls.AddRange(new Control[] { this.groupBox1, this.groupBox2, this.comboBox1, this.nxPromptLabel1, this.nxPromptLabel2, this.nxPromptLabel3, this.nxPromptLabel4, this.textBox1, this.textBox2, this.listBox1, this.listBox2, this.textBox3, this.listBox3, this.checkBox1, this.checkBox2 });
+            this.Controls.AddRange(new Control[] { this.comboBox1, this.nxPromptLabel3, this.checkBox1, this.checkBox2, this.groupBox1, this.groupBox2 });
             this.ResumeLayout(false);
             this.PerformLayout();
             this.checkBox1.Visible = true;

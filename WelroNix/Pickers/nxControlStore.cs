@@ -18,5 +18,14 @@ namespace WelroNix
         {
             stores.GetOrCreateValue(control)[name] = value;
         }
+
+        /// <summary>
+        /// The value kept under name with the control, or the type's default when none is.
+        /// </summary>
+        public static T Stored<T>(this Control control, string name)
+        {
+            object value;
+            return stores.GetOrCreateValue(control).TryGetValue(name, out value) ? (T)value : default(T);
+        }
     }
 }
