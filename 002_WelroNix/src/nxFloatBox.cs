@@ -230,9 +230,9 @@ namespace WelroNix
         protected virtual void DrawTextPrompt(Graphics g)
         {
             // The prompt label's text is set before the early returns, so it follows Prompt and
-            // Units even when nothing is drawn. The prompt is centred vertically: Height 20 with
-            // text 14 high gives y 3.
-            Rectangle rc = new Rectangle(2, 1, Width, Height); string prompt = fPrompt; if (fShowUnits) prompt += " (" + fUnits + ")"; if (fPromptLabel != null) fPromptLabel.Text = prompt; if (!fDrawPrompt) return; if ((g == null) | (fPrompt == "")) return; SizeF sf = g.MeasureString(prompt + " ", Font); Color color = Color.FromKnownColor(KnownColor.Window); g.FillRectangle(new SolidBrush(color), rc); color = Color.FromKnownColor(KnownColor.GrayText); Pen pen = new Pen(color); g.DrawString(prompt, Font, pen.Brush, rc.X, (Height - sf.Height) / 2);
+            // Units even when nothing is drawn. The prompt stands in the box only while the box
+            // is empty, as a cue. It is centred vertically: Height 20 with text 14 high gives y 3.
+            Rectangle rc = new Rectangle(2, 1, Width, Height); string prompt = fPrompt; if (fShowUnits) prompt += " (" + fUnits + ")"; if (fPromptLabel != null) fPromptLabel.Text = prompt; if (!fDrawPrompt || Text != "") return; if ((g == null) | (fPrompt == "")) return; SizeF sf = g.MeasureString(prompt + " ", Font); Color color = Color.FromKnownColor(KnownColor.Window); g.FillRectangle(new SolidBrush(color), rc); color = Color.FromKnownColor(KnownColor.GrayText); Pen pen = new Pen(color); g.DrawString(prompt, Font, pen.Brush, rc.X, (Height - sf.Height) / 2);
         }
 
         protected override void WndProc(ref Message m)
@@ -310,8 +310,9 @@ namespace WelroNix
 
             // apply gui font and size to the prompt
             fPromptLabel.Font = Font;
-            // Allows about 8 pixels per padding character, so 56 spaces give 444 pixels.
-            fPromptLabel.Size = new Size(fPromptLabel.Text.Length * 8 - 4, Height);
+            // One pixel per padding character, about the width ExpandPrompt measured, so the label
+            // ends about where the box begins instead of covering it: 56 spaces give 52 pixels.
+            fPromptLabel.Size = new Size(fPromptLabel.Text.Length - 4, Height);
 
             // show prompt
             fPromptLabel.Visible = true;
@@ -334,13 +335,16 @@ namespace WelroNix
 
             // apply gui font and size to the units
             fUnitsLabel.Font = Font;
-            fUnitsLabel.Size = new Size(fUnitsLabel.Text.Length * 8, Height);
+            fUnitsLabel.Size = new Size(fUnitsLabel.Text.Length, Height);
 
             // show units
             fUnitsLabel.Visible = fShowUnits;
 
             // get rid of underline for label controls
             if (Application.MessageLoop) { fUnitsLabel.UseMnemonic = false; }
+
+            // The box stands over the edge of its prompt label, so its text is seen whole.
+            BringToFront();
         }
 
         /// <summary>
