@@ -175,10 +175,7 @@ namespace WelroNix
                     createParams.Style = -2080374784;
                     createParams.X = 0;
                     createParams.Y = 0;
-                    // The initial window is 117 x 67. Size is set separately in
-                    // InitializeComponent.
-                    createParams.Width = 0x75;
-                    createParams.Height = 0x43;
+                    // The window keeps the size the control was given.
                     return createParams;
                 }
                 catch
