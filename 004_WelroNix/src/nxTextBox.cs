@@ -167,7 +167,7 @@ namespace WelroNix
                 return;
             e.Handled = true;
             int start = SelectionStart;
-            if (start < MaskedProperties.Mask.Length && MaskedProperties.IsGrowing(start))
+            if (MaskedProperties.IsGrowing(start))
                 MaskedProperties.Add(e.KeyChar);
             else
                 MaskedProperties.TryInput(e.KeyChar);

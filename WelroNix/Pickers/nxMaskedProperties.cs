@@ -70,10 +70,28 @@ namespace WelroNix
             }
         }
 
+        /// <summary>
+        /// True where the caret stands in a number that grows: at its mask character or anywhere
+        /// after it.
+        /// </summary>
         public bool IsGrowing(int position)
         {
-            char c = this.FMask[position];
-            return c == 'n' || c == 'I';
+            int m = MaskIndex(position);
+            return m < this.FMask.Length && (this.FMask[m] == 'n' || this.FMask[m] == 'I');
+        }
+
+        /// <summary>
+        /// The mask character that stands for text position p: a number that grows takes every
+        /// position from its own on.
+        /// </summary>
+        private int MaskIndex(int p)
+        {
+            for (int i = 0; i < p && i < this.FMask.Length; i++)
+            {
+                if (this.FMask[i] == 'n' || this.FMask[i] == 'I')
+                    return i;
+            }
+            return p;
         }
 
         /// <summary>
@@ -83,9 +101,9 @@ namespace WelroNix
         public bool Add(char ch)
         {
             int p = this.FOwner.SelectionStart;
-            if (p >= this.FMask.Length || !IsGrowing(p))
+            if (!IsGrowing(p))
                 return false;
-            bool ok = char.IsDigit(ch) || (this.FMask[p] == 'n' && (ch == '-' || ch == '+' || ch == '.' || ch == ','));
+            bool ok = char.IsDigit(ch) || (this.FMask[MaskIndex(p)] == 'n' && (ch == '-' || ch == '+' || ch == '.' || ch == ','));
             if (!ok)
                 return false;
             this.FOwner.SelectedText = ch.ToString();
