@@ -170,7 +170,8 @@ namespace nxControls
         }
 
         /// <summary>
-        /// Value and its range are passed straight to the box, which keeps Value inside the range.
+        /// Value and its range are passed straight to the box, which takes any Value and checks it
+        /// against the range when it is validated.
         /// </summary>
         public class nxFloatBoxDemoProperties
         {

@@ -38,6 +38,8 @@ namespace nxControls
             this.propertyGrid4.Location = new Point(0xdb, 2);
             this.tabPage2.Controls.Add(this.propertyGrid4);
             this.propertyGrid5.Location = new Point(0x6e, 2);
+            // The TabControl's grid stood under the tab control; it goes beside the group box.
+            this.propertyGrid3.Location = new Point(0x140, 2);
             this.tabPage6.Controls.Add(this.propertyGrid5);
             this.ShowcaseGrid(this.propertyGrid6, "propertyGrid6");
             this.propertyGrid6.Location = new Point(0x74, 3);
@@ -50,11 +52,13 @@ namespace nxControls
             this.pictureBox2.SendToBack();
             this.pictureBox3.SendToBack();
             // FocusIndicator - PromptLabel: the indicator frames the prompt label it is linked to.
+            // It stands behind the label, which a window that cannot be transparent (Mono) would
+            // otherwise hide.
             this.nxFocusIndicator1.Container = this;
-            this.tabPage1.Controls.Add(this.nxFocusIndicator1);
             this.tabPage1.Controls.Add(this.nxPromptLabel1);
+            this.tabPage1.Controls.Add(this.nxFocusIndicator1);
             // DatePickerControl: the drop-down control stands beside the grid, where it fits.
-            this.ShowcaseInPlace(this.nxDatePickerControl1, new Point(0x12c, 9));
+            this.ShowcaseInPlace(this.nxDatePickerControl1, new Point(0x150, 9));
             this.tabPage6.Controls.Add(this.nxDatePicker1);
             this.tabPage6.Controls.Add(this.nxDatePickerControl1);
             // FontPickerControl.
@@ -76,7 +80,7 @@ namespace nxControls
             this.tabPage8.Controls.Add(this.nxListBoxPickerControl1);
             this.tabPage8.Controls.Add(this.propertyGrid7);
             // TimePicker: the picker and its label come from the hidden panel below the tabs.
-            this.nxTimePicker1.Location = new Point(0x60, 9);
+            this.nxTimePicker1.Location = new Point(0x70, 9);
             this.ShowcaseInPlace(this.nxTimePickerControl1, new Point(11, 0x28));
             this.ShowcaseGrid(this.propertyGrid8, "propertyGrid8");
             this.ShowcasePage(this.tabPage9, "tabPage9", "TimePicker", 8);
@@ -107,9 +111,13 @@ namespace nxControls
             this.ShowcaseMasked(this.nxPromptLabel5, this.nxTextBox1, 0x71);
             this.ShowcaseMasked(this.nxPromptLabel6, this.nxTextBox2, 0x8b);
             this.ShowcaseMasked(this.nxPromptLabel7, this.nxTextBox3, 0xa5);
+            // The grids stand right of the units the boxes show after them.
             this.ShowcaseGrid(this.propertyGrid10, "propertyGrid10");
             this.ShowcaseGrid(this.propertyGrid11, "propertyGrid11");
-            this.propertyGrid10.Location = new Point(0xf4, 2);
+            this.propertyGrid10.Location = new Point(0x108, 2);
+            this.propertyGrid10.Width = 0xa8;
+            this.propertyGrid11.Location = new Point(0x1b2, 2);
+            this.propertyGrid11.Width = 0xa8;
             this.ShowcasePage(this.tabPage11, "tabPage11", "Edit boxes", 10);
             this.tabPage11.Controls.Add(this.propertyGrid10);
             this.tabPage11.Controls.Add(this.propertyGrid11);
