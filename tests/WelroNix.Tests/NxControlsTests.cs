@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using WelroNix;
@@ -84,6 +86,72 @@ namespace WelroNix.Tests
                 Assert.Equal("noon", picker.Text);
                 // Form1_Load gave the list control the time, date and font pickers as buttons.
                 Assert.Equal(3, Field<nxListBoxPickerControl>(form, "nxListBoxPickerControl1").Buttons.Count);
+            }
+        }
+
+        [Fact]
+        public void EachTabsGridEditsAControlOnThatTab()
+        {
+            using (Form form = Show())
+            {
+                TabControl tabs = Field<TabControl>(form, "tabControl1");
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    int grids = 0;
+                    foreach (Control c in page.Controls)
+                    {
+                        var grid = c as PropertyGrid;
+                        if (grid == null)
+                            continue;
+                        grids++;
+                        var edited = (Control)TypeDescriptor.GetProperties(grid.SelectedObject)["nxControl"].GetValue(grid.SelectedObject);
+                        while (edited != null && edited != page)
+                            edited = edited.Parent;
+                        Assert.True(edited == page, grid.Name + " on " + page.Text);
+                    }
+                    Assert.True(grids > 0, page.Text);
+                }
+                // The focus indicator stands behind the label it frames.
+                TabPage first = tabs.TabPages[0];
+                Assert.True(first.Controls.GetChildIndex(Field<nxFocusIndicator>(form, "nxFocusIndicator1")) > first.Controls.GetChildIndex(Field<nxPromptLabel>(form, "nxPromptLabel1")));
+            }
+        }
+
+        [Fact]
+        public void TheFilePickerTabsGridSetsTheFolderAndTheFilePickedShowsInThePicker()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "NxControlsTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "notes.txt"), "notes");
+            try
+            {
+                using (Form form = Show())
+                {
+                    Select(form, "FilePicker");
+                    PropertyGrid grid = Field<PropertyGrid>(form, "filePickerGrid");
+                    object picked = TypeDescriptor.GetProperties(grid.SelectedObject)["nxControl"].GetValue(grid.SelectedObject);
+                    TypeDescriptor.GetProperties(picked)["baseDirectory"].SetValue(picked, dir);
+
+                    var picker = Field<nxFilePicker>(form, "nxFilePicker1");
+                    picker.DroppedDown = true;
+                    var drop = (nxFilePickerControl)picker.PickerControl;
+                    var files = (NextGrid)typeof(nxFilePickerControl).GetField("nextGrid1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drop);
+                    Application.DoEvents();
+                    Assert.Equal("notes.txt", files.Rows[1].Value);
+                    Rectangle r = files.ActiveView.GetCellRectangle(0, 1);
+                    var e = new MouseEventArgs(MouseButtons.Left, 1, r.Left + r.Width / 2, r.Top + r.Height / 2, 0);
+                    Raise(files, "OnMouseDown", e);
+                    Raise(files, "OnMouseUp", e);
+                    Raise(files, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, e.X, e.Y, 0));
+
+                    Assert.Equal(Path.Combine(dir, "notes.txt"), picker.Text);
+                    Assert.Equal(Path.Combine(dir, "notes.txt"), TypeDescriptor.GetProperties(grid.SelectedObject)["Value"].GetValue(grid.SelectedObject));
+                    Assert.False(picker.DroppedDown);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         }
 

@@ -194,6 +194,8 @@ namespace WelroNix.Tests
                 form.Show();
                 picker.DroppedDown = true;
                 var drop = (nxGuidPickerControl)picker.PickerControl;
+                // The drop-down window keeps the size of its box and button.
+                Assert.Equal(new System.Drawing.Size(304, 24), drop.ClientSize);
                 Guid g = Guid.NewGuid();
                 drop.Value = g;
                 typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)

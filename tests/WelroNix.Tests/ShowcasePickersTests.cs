@@ -8,8 +8,9 @@ namespace WelroNix.Tests
 {
     /// <summary>
     /// The rules the nxControls showcase rests on: drop-downs that close from the keyboard, a
-    /// drop-down control used in place, the time drop-down's pages, prompt labels that follow
-    /// their control, and the float box's key checks.
+    /// drop-down control used in place, the time drop-down's pages, the font drop-down's lists,
+    /// prompt labels that follow their control, the float box's key checks and labels, and the
+    /// masked box's growing number.
     /// </summary>
     public class ShowcasePickersTests
     {
@@ -138,6 +139,70 @@ namespace WelroNix.Tests
                 var leading = new KeyPressEventArgs('-');
                 Raise(box, "OnKeyPress", leading);
                 Assert.False(leading.Handled);
+            }
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        [Fact]
+        public void FontDropDownOpensAtItsSizeWithItsListsInSightAndThePickShowsInTheBox()
+        {
+            var picker = new nxFontPicker { Width = 150 };
+            using (Form form = Host(picker))
+            {
+                picker.DroppedDown = true;
+                var drop = (nxFontPickerControl)picker.PickerControl;
+                Assert.Equal(new Size(264, 328), drop.Size);
+                var families = Field<ListBox>(drop, "listBox1");
+                var sizes = Field<ListBox>(drop, "listBox2");
+                Assert.Same(Field<GroupBox>(drop, "groupBox1"), families.Parent);
+                Assert.Same(Field<GroupBox>(drop, "groupBox1"), sizes.Parent);
+
+                families.SelectedIndex = 0;
+                sizes.SelectedItem = "12";
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Enter));
+
+                Assert.False(picker.DroppedDown);
+                Assert.Equal((string)families.SelectedItem, picker.Value.Name);
+                Assert.Equal(12f, picker.Value.SizeInPoints);
+                Assert.StartsWith(families.SelectedItem + ",", picker.Text);
+            }
+        }
+
+        [Fact]
+        public void FloatBoxStandsInFrontOfItsPromptAndItsUnitsLeaveTheNextControlInSight()
+        {
+            var box = new nxFloatBox { Location = new Point(80, 10), Width = 80 };
+            var next = new Button { Location = new Point(200, 10) };
+            using (Form form = Host(box, next))
+            {
+                box.Value = 12.5;
+                var prompt = Field<Label>(box, "fPromptLabel");
+                var units = Field<Label>(box, "fUnitsLabel");
+
+                Assert.True(prompt.Left < box.Left);
+                Assert.True(form.Controls.GetChildIndex(box) < form.Controls.GetChildIndex(prompt));
+                Assert.True(prompt.Right < box.Left + box.Width / 4);
+                Assert.Equal(box.Right + 1, units.Left);
+                Assert.False(units.Bounds.IntersectsWith(next.Bounds));
+            }
+        }
+
+        [Fact]
+        public void MaskedNumberGrowsAsItIsTypedAndRefusesLetters()
+        {
+            var box = new nxTextBox { Mask = "n", Width = 80 };
+            using (Form form = Host(box))
+            {
+                foreach (char c in "-2.5a7")
+                {
+                    Raise(box, "OnKeyPress", new KeyPressEventArgs(c));
+                }
+
+                Assert.Equal("-2.57", box.Text);
             }
         }
 
