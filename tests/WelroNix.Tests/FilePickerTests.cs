@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static WelroNix.Tests.Ui;
 
 namespace WelroNix.Tests
 {
@@ -27,18 +28,6 @@ namespace WelroNix.Tests
         public void Dispose()
         {
             Directory.Delete(dir, true);
-        }
-
-        static void Raise(object target, string method, params object[] args)
-        {
-            Type t = target.GetType();
-            MethodInfo m = null;
-            while (m == null && t != null)
-            {
-                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                t = t.BaseType;
-            }
-            m.Invoke(target, args);
         }
 
         static NextGrid GridOf(nxFilePickerControl control)

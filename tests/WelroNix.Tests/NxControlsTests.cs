@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using WelroNix;
 using Xunit;
+using static WelroNix.Tests.Ui;
 
 namespace WelroNix.Tests
 {
@@ -17,18 +18,6 @@ namespace WelroNix.Tests
         static T Field<T>(Form form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        static void Raise(Control control, string method, EventArgs e)
-        {
-            Type t = control.GetType();
-            MethodInfo m = null;
-            while (m == null && t != null)
-            {
-                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                t = t.BaseType;
-            }
-            m.Invoke(control, new object[] { e });
         }
 
         static Form Show()

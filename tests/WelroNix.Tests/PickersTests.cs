@@ -3,23 +3,12 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static WelroNix.Tests.Ui;
 
 namespace WelroNix.Tests
 {
     public class PickersTests
     {
-        static void Raise(Control control, string method, EventArgs e)
-        {
-            Type t = control.GetType();
-            MethodInfo m = null;
-            while (m == null && t != null)
-            {
-                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                t = t.BaseType;
-            }
-            m.Invoke(control, new object[] { e });
-        }
-
         static Form Host(Control control)
         {
             var form = new Form { ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };

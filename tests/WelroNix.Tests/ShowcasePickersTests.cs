@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static WelroNix.Tests.Ui;
 
 namespace WelroNix.Tests
 {
@@ -14,18 +15,6 @@ namespace WelroNix.Tests
     /// </summary>
     public class ShowcasePickersTests
     {
-        static void Raise(object target, string method, params object[] args)
-        {
-            Type t = target.GetType();
-            MethodInfo m = null;
-            while (m == null && t != null)
-            {
-                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                t = t.BaseType;
-            }
-            m.Invoke(target, args);
-        }
-
         static Form Host(params Control[] controls)
         {
             var form = new Form { ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new Point(0, 100) };

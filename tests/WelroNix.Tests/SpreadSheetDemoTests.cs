@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static WelroNix.Tests.Ui;
 
 namespace WelroNix.Tests
 {
@@ -12,12 +13,6 @@ namespace WelroNix.Tests
         /// <summary>
         /// Hands a control one of its own protected input events, as Windows Forms does.
         /// </summary>
-        static void Raise(Control control, string method, EventArgs e)
-        {
-            MethodInfo handler = typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
-            handler.Invoke(control, new object[] { e });
-        }
-
         static void Click(Control control, Point location)
         {
             Raise(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, location.X, location.Y, 0));
