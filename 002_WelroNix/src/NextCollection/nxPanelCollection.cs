@@ -134,9 +134,7 @@ namespace WelroNix.NextCollection
 			{
 				if (value!=fSelectedPanel)
 				{
-					// Before the handle exists, a new selection is ignored entirely and no event
-					// is raised.
-					if ((value != fSelectedPanel) && (this.IsHandleCreated)) {
+					if (value != fSelectedPanel) {
 						fSelectedPanel = value;
 						if (value != null)
 						{
