@@ -59,9 +59,11 @@ namespace WelroNix.NextCollection
                 int height;
                 Rectangle r1 = Border3DPaint.GetClientRectangle(this);
                 // The image is clipped to the padded client area; a 32x32 image in a 24x18 padded
-                // area gives 24x18. A null Image throws here.
-                int num3 = Math.Min(r1.Width - this.Padding.Horizontal, this.Image.Width);
-                height = Math.Min(r1.Height - this.Padding.Vertical, this.Image.Height);
+                // area gives 24x18. Without an Image the content is empty and the text starts at
+                // the left padding.
+                Size image = (this.Image == null) ? Size.Empty : this.Image.Size;
+                int num3 = Math.Min(r1.Width - this.Padding.Horizontal, image.Width);
+                height = Math.Min(r1.Height - this.Padding.Vertical, image.Height);
                 return new Size(num3, height);
             }
         }
@@ -191,12 +193,10 @@ namespace WelroNix.NextCollection
 			// decoration.
 			if (State == nxButtonState.Normal && !Focused)
 			{
-				e.Graphics.DrawImage(Image, rectangle);
-				Brush brush = new SolidBrush(_FocusedStyle.Color);
+				if (Image != null) e.Graphics.DrawImage(Image, rectangle);
+				Brush brush = new SolidBrush(_FocusedStyle.Color.IsEmpty ? ForeColor : _FocusedStyle.Color);
 				if (_FocusedStyle.TextDecoration == nxTextDecoration.Inherit)
 				{
-					// Only a single style flag matches a case; combined styles such as Bold|Italic
-					// draw no text.
 					switch (Font.Style)
 					{
 						case FontStyle.Regular:
@@ -207,8 +207,9 @@ namespace WelroNix.NextCollection
                         case FontStyle.Bold:
                         case FontStyle.Italic:
                         case FontStyle.Strikeout:
+                        default:
                         {
-                            // Any one of bold, italic or strikeout is drawn as bold underlined,
+                            // Bold, italic, strikeout or a combination is drawn as bold underlined,
                             // whatever the base style.
                             e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
                             break;
@@ -232,6 +233,7 @@ namespace WelroNix.NextCollection
                                     case FontStyle.Bold:
                                     case FontStyle.Italic:
                                     case FontStyle.Strikeout:
+                                    default:
                                         e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
                                         break;
                                     case FontStyle.Underline:
@@ -253,7 +255,8 @@ namespace WelroNix.NextCollection
 							e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Italic), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Underline:
-							e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Regular), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                            default:
+							e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, Font.Style & ~FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
 						}
 						break;
@@ -265,8 +268,8 @@ namespace WelroNix.NextCollection
 			{
 				// Compared with the branch above, focused text also goes through ToCapwords after
 				// the style's own transform.
-				e.Graphics.DrawImage(Image, rectangle);
-				Brush brush = new SolidBrush(_FocusedStyle.Color);
+				if (Image != null) e.Graphics.DrawImage(Image, rectangle);
+				Brush brush = new SolidBrush(_FocusedStyle.Color.IsEmpty ? ForeColor : _FocusedStyle.Color);
 				if (_FocusedStyle.TextDecoration == nxTextDecoration.Inherit)
 				{
 					switch (Font.Style)
@@ -277,6 +280,7 @@ namespace WelroNix.NextCollection
                         case FontStyle.Bold:
                         case FontStyle.Italic:
                         case FontStyle.Strikeout:
+                        default:
                         e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 				        break;
 						case FontStyle.Underline:
@@ -305,19 +309,19 @@ namespace WelroNix.NextCollection
 							e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Italic), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Underline:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Regular), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                            default:
+							e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, Font.Style & ~FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
 						}
 						break;
 					}
 				brush.Dispose();
 			}
-			else if (State == nxButtonState.Hot && !Focused)
+			else
 			{
-				// The hot style is used only when the label is not focused; a focused, hovered
-				// label draws nothing.
-				e.Graphics.DrawImage(Image, rectangle);
-				Brush brush = new SolidBrush(_HotStyle.Color);
+				// A hovered label, focused or not, is drawn in the hot style.
+				if (Image != null) e.Graphics.DrawImage(Image, rectangle);
+				Brush brush = new SolidBrush(_HotStyle.Color.IsEmpty ? ForeColor : _HotStyle.Color);
 				if (_HotStyle.TextDecoration == nxTextDecoration.Inherit)
 				{
 					switch (Font.Style)
@@ -328,6 +332,7 @@ namespace WelroNix.NextCollection
                         case FontStyle.Bold:
                         case FontStyle.Italic:
                         case FontStyle.Strikeout:
+                        default:
                         e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 						break;
 						case FontStyle.Underline:
@@ -355,7 +360,8 @@ namespace WelroNix.NextCollection
 							e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Italic), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Underline:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Regular), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                            default:
+							e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, Font.Style & ~FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
 						}
 						break;
