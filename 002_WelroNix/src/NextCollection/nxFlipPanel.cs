@@ -14,8 +14,8 @@ namespace WelroNix.NextCollection
 	public partial class nxFlipPanel : nxUserHeaderPanel 
 	{
 		/// <summary>
-		/// _FullHeight stays 0 until a mouse toggle records a height. Until then, setting Expanded
-		/// changes nothing.
+		/// _FullHeight is the height recorded when the panel collapses, by the button or by
+		/// Expanded, and given back when it expands.
 		/// </summary>
 		private nxFlipButtonStyle _ButtonStyle = nxFlipButtonStyle.Triangle;
 		private bool _Expanded = true;
@@ -53,17 +53,16 @@ namespace WelroNix.NextCollection
 			set {
 				if (this._Expanded != value) {
 					if (!_Flipping) {
-						if (_FullHeight != 0) {
-							// Expanding restores the recorded height before showing the content.
-							// Collapsing only hides the content and leaves Height as it is.
-							if (value) {
-								Height = _FullHeight;
-								Flip();
-							}
-							else
-								Flip();
-
-						}
+						// Expanding restores the recorded height before showing the content.
+						// Collapsing records the height, hides the content, then shrinks to the
+						// header (once collapsed, OnResize records nothing).
+						if (value)
+							Height = _FullHeight;
+						else
+							_FullHeight = Height;
+						Flip();
+						if (!value)
+							Height = HeaderHeight;
 					}
 
 					else
@@ -269,10 +268,7 @@ namespace WelroNix.NextCollection
 		
 		protected override void OnPaintHeader(PaintEventArgs e, Rectangle r) {
 			base.OnPaintHeader(e, r);
-			// The flat button border is drawn over the whole header after the base paint, then the
-			// flip button goes on top.
-			ControlPaint.DrawButton(e.Graphics, r, ButtonState.Flat);
-
+			// The flip button goes on top of the header, right of its text.
 			OnPaintButton(e, GetButtonRect());
 		}
 
