@@ -137,7 +137,6 @@ namespace WelroNix.NextCollection
             set
             {
                 this.fAuto = value;
-                // The flag is stored here, but positioning in this class does not read it.
                 this.PerformLayout();
             }
         }
@@ -220,6 +219,9 @@ namespace WelroNix.NextCollection
 
                 if (Linkedto != null)
                 {
+                    // The size to give back on expanding.
+                    fExpandedWidth = Linkedto.Width;
+                    fExpandedHeight = Linkedto.Height;
                     switch (fCollapseDirection)
                     {
                         case CollapseDirections.Diagonal:
@@ -250,8 +252,24 @@ namespace WelroNix.NextCollection
             }
             else
             {
-                // Expanding swaps the glyph and clears the flag between the two events.
+                // Expanding gives the linked control back the size it had before collapsing,
+                // swaps the glyph and clears the flag between the two events.
                 OnExpanding(EventArgs.Empty);
+                if (Linkedto != null)
+                {
+                    switch (fCollapseDirection)
+                    {
+                        case CollapseDirections.Diagonal:
+                            Linkedto.Size = new Size(fExpandedWidth, fExpandedHeight);
+                            break;
+                        case CollapseDirections.Horizontal:
+                            Linkedto.Size = new Size(fExpandedWidth, Linkedto.Size.Height);
+                            break;
+                        case CollapseDirections.Vertical:
+                            Linkedto.Size = new Size(Linkedto.Size.Width, fExpandedHeight);
+                            break;
+                    }
+                }
                 pictureBox1.Image = minus;
                 fCollapsed = false;
                 CollapseButton_UpdatePosition(); 
@@ -301,9 +319,13 @@ namespace WelroNix.NextCollection
 
         // Private Methods (1) 
 
+        /// <summary>
+        /// Places the button at its Alignment on the linked control while Auto is on; with Auto
+        /// off it stays where it is put.
+        /// </summary>
         private void CollapseButton_UpdatePosition()
         {
-            if (this.fControl != null)
+            if (this.fControl != null && this.fAuto)
             {
                 Point A = new Point(this.fControl.Location.X, this.fControl.Location.Y);
                 float newx = 0;
