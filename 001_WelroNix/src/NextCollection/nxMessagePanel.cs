@@ -193,11 +193,11 @@ namespace WelroNix.NextCollection
 				throw(new Exception("The Text property cannot be set to string whose size is greater than that of the control."));
 			}
 			
-			rect.X = left;
-			rect.Y = 0;
-			// Text is drawn on a single line in a column as wide as the glyph, inset by
-			// VertSpacing.
-			rect.Size = new Size(bitmap.Width, Math.Abs(this.Height - ((_Separator == true) ? 2 : 0)));
+			rect.X = Math.Max(left, bitmap.Width);
+			rect.Y = (_Caption != null) ? (_VertSpacing * 2) + (int)_CaptionFont.GetHeight() : 0;
+			// Text is drawn on a single line right of the glyph, across the panel, under the
+			// caption, inset by VertSpacing.
+			rect.Size = new Size(this.Width - rect.X, Math.Abs(this.Height - ((_Separator == true) ? 2 : 0) - rect.Y));
 			rect.Inflate(-_VertSpacing, -_VertSpacing);
 			e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(color), rect, new StringFormat(StringFormatFlags.LineLimit | StringFormatFlags.NoWrap));
 					
