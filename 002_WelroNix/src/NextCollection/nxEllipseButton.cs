@@ -70,14 +70,20 @@ namespace WelroNix.NextCollection
         }
 
         /// <summary>
-        /// Each assignment adds another set of handlers to the new control, and the setter never
-        /// removes any.
+        /// Each assignment moves the handlers from the old control to the new one.
         /// </summary>
         public Control Linkedto
         {
             get { return fControl; }
             set
             {                
+                if (fControl != null)
+                {
+                    fControl.ParentChanged -= new EventHandler(EllipseButton_ParentChanged);
+                    fControl.LocationChanged -= new EventHandler(Control_LocationChanged);
+                    fControl.Move -= new EventHandler(Control_Move);
+                    fControl.SizeChanged -= new EventHandler(Control_SizeChanged);
+                }
                 fControl = value;
                 if (fControl != null)
                 {
