@@ -32,7 +32,7 @@ using System.Security.Permissions;
 			}
 
 			if (DividerLine)
-				e.Graphics.DrawLine(new Pen(DividerLineColor), this.Left, Bottom, Right, Bottom);
+				e.Graphics.DrawLine(new Pen(DividerLineColor), r.Left, r.Bottom - 1, r.Right, r.Bottom - 1);
 
 			int textIndent = HeaderIndent;
 
