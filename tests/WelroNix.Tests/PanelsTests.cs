@@ -23,17 +23,35 @@ namespace WelroNix.Tests
             wndProc.Invoke(control, new object[] { Message.Create(control.Handle, WM_LBUTTONUP, IntPtr.Zero, lParam) });
         }
 
+        /// <summary>
+        /// The number of dark (text coloured) pixels the control's OnPaint leaves in the area.
+        /// </summary>
+        static int DarkPixels(Control control, Rectangle area)
+        {
+            using (Bitmap shot = new Bitmap(control.Width, control.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                    Ui.Raise(control, "OnPaint", new PaintEventArgs(g, control.ClientRectangle));
+                int dark = 0;
+                for (int x = area.Left; x < Math.Min(area.Right, shot.Width); x++)
+                    for (int y = area.Top; y < Math.Min(area.Bottom, shot.Height); y++)
+                        if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                            dark++;
+                return dark;
+            }
+        }
+
         [Fact]
         public void PanelCollectionSwitchesItsSelectedPanel()
         {
             using (nxPanelCollection collection = new nxPanelCollection())
             {
-                IntPtr handle = collection.Handle;
                 nxPanel first = new nxPanel();
                 nxPanel second = new nxPanel();
                 collection.Controls.Add(first);
                 collection.Controls.Add(second);
                 Assert.Same(first, collection.SelectedPanel);
+                Assert.Equal(0, collection.SelectedIndex);
                 int changes = 0;
                 collection.SelectedIndexChanged += delegate { changes++; };
 
@@ -53,6 +71,12 @@ namespace WelroNix.Tests
             using (nxFlipPanel panel = new nxFlipPanel())
             {
                 panel.Size = new Size(200, 100);
+                panel.Expanded = false;
+                Assert.Equal(panel.HeaderHeight, panel.Height);
+                Assert.False(panel.FlipContent.Visible);
+                panel.Expanded = true;
+                Assert.Equal(100, panel.Height);
+                Assert.True(panel.FlipContent.Visible);
                 Point button = new Point(panel.ButtonRectangle.X + 4, 4);
 
                 Click(panel, button);
@@ -70,7 +94,7 @@ namespace WelroNix.Tests
         [Fact]
         public void CollapseButtonCollapsesItsLinkedControl()
         {
-            using (Panel target = new Panel())
+            using (nxHeaderPanel target = new nxHeaderPanel())
             using (nxCollapseButton button = new nxCollapseButton())
             {
                 target.Size = new Size(200, 100);
@@ -82,6 +106,71 @@ namespace WelroNix.Tests
 
                 Assert.Equal(new Size(200, button.CollapsedHeight), target.Size);
                 Assert.Equal(1, collapsed);
+
+                Click(button.Controls[0], new Point(2, 2));
+                Assert.Equal(new Size(200, 100), target.Size);
+            }
+        }
+
+        [Fact]
+        public void CollapseButtonWithoutAutoStaysWherePut()
+        {
+            using (Panel target = new Panel())
+            using (nxCollapseButton button = new nxCollapseButton())
+            {
+                target.Location = new Point(50, 50);
+                button.Linkedto = target;
+                button.Auto = false;
+
+                button.Location = new Point(5, 5);
+                target.Location = new Point(60, 60);
+
+                Assert.Equal(new Point(5, 5), button.Location);
+            }
+        }
+
+        [Fact]
+        public void EllipseButtonFollowsOnlyItsCurrentControl()
+        {
+            using (TextBox a = new TextBox())
+            using (TextBox b = new TextBox())
+            using (nxEllipseButton button = new nxEllipseButton())
+            {
+                button.Linkedto = b;
+                b.Bounds = new Rectangle(10, 50, 100, 23);
+                Point beside = button.Location;
+                Assert.Equal(113, beside.X);
+                button.Linkedto = a;
+
+                b.Location = new Point(300, 300);
+
+                Assert.Equal(beside, button.Location);
+            }
+        }
+
+        [Fact]
+        public void FlipPanelShowsItsHeaderText()
+        {
+            using (nxFlipPanel panel = new nxFlipPanel())
+            {
+                panel.Size = new Size(200, 100);
+                panel.HeaderText = "Flip panel";
+
+                Assert.True(DarkPixels(panel, new Rectangle(0, 0, 150, panel.HeaderHeight)) > 0);
+            }
+        }
+
+        [Fact]
+        public void MessagePanelShowsItsTextBesideTheGlyph()
+        {
+            using (nxMessagePanel panel = new nxMessagePanel())
+            {
+                panel.Caption = "Message panel";
+                panel.Size = new Size(300, 48);
+                panel.Text = "The text of the message";
+                int captionBox = 8 + (int)panel.CaptionFont.GetHeight();
+
+                Assert.True(DarkPixels(panel, new Rectangle(Defaults.Images.Internet256.Width, captionBox, 300, 48 - captionBox)) > 0);
             }
         }
 
@@ -97,6 +186,33 @@ namespace WelroNix.Tests
                 Click(label, new Point(30, 10));
 
                 Assert.Equal(1, clicks);
+            }
+        }
+
+        [Fact]
+        public void LinkLabelDrawsItsTextInEachState()
+        {
+            using (Form form = new Form())
+            {
+                nxLinkLabel label = new nxLinkLabel();
+                label.Text = "Next panel";
+                form.Controls.Add(label);
+                form.Show();
+                Rectangle text = new Rectangle(17, 0, 83, 20);
+                Assert.True(DarkPixels(label, text) > 0);
+
+                label.Image = new Bitmap(16, 16);
+                label.Font = new Font(label.Font, FontStyle.Bold | FontStyle.Italic);
+                Assert.True(DarkPixels(label, text) > 0);
+
+                label.Font = new Font(label.Font, FontStyle.Strikeout);
+                label.FocusedStyle.TextDecoration = nxTextDecoration.None;
+                Assert.True(DarkPixels(label, text) > 0);
+
+                label.Focus();
+                Ui.Raise(label, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 30, 10, 0));
+                Assert.True(label.Focused);
+                Assert.True(DarkPixels(label, text) > 0);
             }
         }
     }
