@@ -33,7 +33,6 @@ namespace WelroNix.Example
             nxLinkLabel linkLabel = new nxLinkLabel();
             linkLabel.Text = "Next panel";
             linkLabel.Image = SystemIcons.Information.ToBitmap();
-            linkLabel.FocusedStyle.Color = Color.Blue;
             linkLabel.HotStyle.Color = Color.Red;
             linkLabel.Bounds = new Rectangle(12, 118, 160, 20);
             linkLabel.Click += new EventHandler(linkLabel_Click);
@@ -47,6 +46,7 @@ namespace WelroNix.Example
 
             nxHeaderPanel headerPanel = new nxHeaderPanel();
             headerPanel.HeaderText = "Header panel";
+            headerPanel.DividerLine = true;
             headerPanel.FlipContent.Controls.Add(NewLabel("The button at the top right collapses this panel."));
             Controls.Add(headerPanel);
 
@@ -60,8 +60,10 @@ namespace WelroNix.Example
             headerPanel.Bounds = new Rectangle(12, 266, 260, 110);
 
             nxMessagePanel messagePanel = new nxMessagePanel();
-            messagePanel.Bounds = new Rectangle(290, 12, 290, 48);
+            // Caption sets the height to the caption's, so the bounds come after it.
             messagePanel.Caption = "Message panel";
+            messagePanel.Text = "A line of text beside the glyph.";
+            messagePanel.Bounds = new Rectangle(290, 12, 290, 48);
             messagePanel.Separator = true;
             Controls.Add(messagePanel);
 
