@@ -245,10 +245,9 @@ namespace WelroNix
 			if (num2 > 0 && num3 > 0)
 			{
 				Point offsetXY = nextgrid.OffsetXY;
-				// OffsetXY is used both as a pixel offset in this division and as a cell index in
-				// the loops below.
-				int num4 = (int) Math.Floor((offsetXY.Y + (double) nextgrid.Height)/num3);
-				int num5 = (int) Math.Floor((offsetXY.X + (double) nextgrid.Width)/num2);
+				// OffsetXY is a cell index: the cells that fit in the grid's size follow it.
+				int num4 = offsetXY.Y + (int) Math.Floor(nextgrid.Height/num3);
+				int num5 = offsetXY.X + (int) Math.Floor(nextgrid.Width/num2);
 				for (int i = offsetXY.Y; i < num4; i++)
 				{
 					for (int j = offsetXY.X; j < num5; j++)

@@ -300,6 +300,7 @@ namespace WelroNix
 					case nxWrapKind.WordWrap : Result |= TextFormatFlags.WordBreak; break;
 					case nxWrapKind.WordEllipsis : Result |= TextFormatFlags.WordEllipsis; break;
 					case nxWrapKind.PathEllipsis : Result |= TextFormatFlags.PathEllipsis; break;
+          case nxWrapKind.Ellipsis :
           case nxWrapKind.EndEllipsis : Result |= TextFormatFlags.EndEllipsis; break;
 				}
 				return Result;
@@ -335,6 +336,7 @@ namespace WelroNix
 						TextRenderer.DrawText(Graphics, Text, Font, Rectangle, TextColor, PrepareFlags(Alignment, WrapKind, WordWrap));
 						break;
 					}
+					case nxWrapKind.Ellipsis :
 					case nxWrapKind.EndEllipsis :
 					{
 						TextRenderer.DrawText(Graphics, Text, Font, Rectangle, TextColor, PrepareFlags(Alignment, WrapKind, WordWrap));

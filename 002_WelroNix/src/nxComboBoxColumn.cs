@@ -10,8 +10,8 @@ namespace WelroNix {
 		ComboBox.ObjectCollection FItems;
 		
 		public nxComboBoxColumn() {
-			// The list has no owning ComboBox.
-			FItems = new ComboBox.ObjectCollection(null);
+			// The list is kept by a ComboBox of its own, which is never shown; the editor gets a copy.
+			FItems = new ComboBox.ObjectCollection(new ComboBox());
 		}
 		
 		public nxComboBoxColumn(string headerText) : this() {

@@ -26,8 +26,8 @@ namespace WelroNix
 
 		protected override void OnPaintContent(PaintEventArgs e, Color foreColor)
 		{
-			var c = this.Cell;
-			var o = c.Value;
+			// The value the grid hands in: for a virtual column the one its OnCellData gives.
+			var o = this.Value;
 			if (o == null)
 			{
 				return;

@@ -40,8 +40,8 @@ namespace WelroNix
         /// </summary>
         public nxHistogramColumn()
         {
-            // Both scalings start at None. With None, the view's FindMaxValue returns 0 as the top
-            // of the value range.
+            // Both scalings start at None. With None, the view's FindMaxValue takes the largest
+            // value as the top of the value range.
             this.XAxisScaling = nxXAxisScalingValue.None;
             this.YAxisScaling = nxYAxisScalingValue.None;
         }
@@ -330,10 +330,10 @@ namespace WelroNix
             foreach (int Value in values)
             {
                 // Bin index is noofbins*(v-min)/span, truncated toward zero. Example: min 0, max
-                // 10, 5 bins, v 7 gives 3.5, so bin 3. v equal to max gives 5 and is dropped.
+                // 10, 5 bins, v 7 gives 3.5, so bin 3. v equal to max counts in the last bin, 4.
                 // Truncation toward zero puts values less than one bin width below min (v -1 gives
                 // -0.5, so 0) into bin 0.
-                int index = (int)((noofbins * ((double)(Value) - min)) / (span));
+                int index = Value == max ? noofbins - 1 : (int)((noofbins * ((double)(Value) - min)) / (span));
                 // Out-of-range indexes are skipped silently, so the counts can total less than
                 // values.Length.
                 if ((index >= 0) && index < noofbins)
@@ -360,8 +360,8 @@ namespace WelroNix
             foreach (double Value in values)
             {
                 // Same binning as the int[] overload: min 0, max 10, 5 bins maps 7.0 to bin 3 and
-                // drops 10.0.
-                int index = (int)((noofbins * (Value - min)) / (span));
+                // 10.0 to bin 4.
+                int index = Value == max ? noofbins - 1 : (int)((noofbins * (Value - min)) / (span));
                 if ((index >= 0) && index < noofbins)
                     result[index]++;
             }

@@ -93,8 +93,8 @@ namespace WelroNix
                 return;
             double[] ValueArray = ((double[])value);
             int MaxOnAxis = ValueArray.Length;
-            // max depends on YAxisScaling: the largest value for Max, the sum for Percentage, 0
-            // for None. min is the smallest non-NaN value.
+            // max depends on YAxisScaling: the sum for Percentage, otherwise the largest value.
+            // min is the smallest non-NaN value.
             double max = this.FindMaxValue(ValueArray), min = double.NaN, spread;
             min = double.NaN;
             foreach (double d in ValueArray)
@@ -216,7 +216,8 @@ namespace WelroNix
                 return this.MaxValue(histogram);
             else if (this.HistogramColumn.YAxisScaling == nxYAxisScalingValue.Percentage)
                 return histogram.Sum();
-            return 0;
+            // None (the column's default) and Always scale the bars to the largest value too.
+            return this.MaxValue(histogram);
         }
         private double MaxValue(double[] histogram)
         {
