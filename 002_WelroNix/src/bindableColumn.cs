@@ -62,9 +62,10 @@ namespace WelroNix {
         /// </summary>
         [DefaultValue("{bof}")]
         public string BofMsg {
-            get { return unboundValue as string; }
-            set { unboundValue = value; Refresh(); }
+            get { return bofMsg; }
+            set { bofMsg = value; Refresh(); }
         }
+        string bofMsg;
         /// <summary>
         /// Provides the BindingContext used to access the Bound Component
         /// </summary>

@@ -216,9 +216,8 @@ namespace WelroNix {
 			}else if(value is int) {
 				progress = (int)value;
 			}
-			// The cast truncates only progress*100; dividing by Maximum - Minimum gives a double,
-			// so decimals can appear, and a zero range gives infinity or NaN.
-			return display + " " + ((int)(progress * 100) / (Maximum - Minimum)) + "%";
+			// The value's share of Minimum..Maximum in whole percent: 100 on 50..150 gives 50%.
+			return display + " " + (int)(100 * (progress - Minimum) / (Maximum - Minimum)) + "%";
 		}
 		
 		public override string GetHintText(object value) {

@@ -46,18 +46,15 @@ namespace WelroNix {
 		protected void DrawProgressBar(Graphics g, object value, Color backColor, Color foreColor) {
 			string display = ProgressColumn.GetDisplayText(value);
 			double progress = 0;
-			// The value is scaled by 10 before Minimum is subtracted.
 			if(value is double) {
-				progress = 10 * (double)value;
+				progress = (double)value;
 			}else if(value is float) {
-				progress = 10 * (float)value;
+				progress = (float)value;
 			}else if(value is int) {
-				progress = 10 * (int)value;
+				progress = (int)value;
 			}
-			progress -= ProgressColumn.Minimum;
-			// Divides by 10 once, plus once more per unit of |Minimum|: with Minimum 0, a value of
-			// 50 gives 500 and then 50.
-			for(int i = 0; i <= Math.Abs(ProgressColumn.Minimum); i++) progress /= 10;
+			// The bar is as long as the value's share of Minimum..Maximum.
+			double share = (progress - ProgressColumn.Minimum) / (ProgressColumn.Maximum - ProgressColumn.Minimum);
 			Rectangle innerRect = this.ClientRectangle;
 			
 			innerRect.X += 1;
@@ -73,11 +70,11 @@ namespace WelroNix {
 					g.FillRectangle(brush, innerRect);
 				}
 			}
-			// The band is chosen by comparing the scaled progress with LowBound and HighBound.
+			// The band is chosen by comparing the value with LowBound and HighBound.
 			// Only the fill colour differs between the three branches.
 			if(progress < ProgressColumn.LowBound){
 				innerRect.X += ProgressColumn.Margin;
-				innerRect.Width = (int)((innerRect.Width - ProgressColumn.Margin) * progress / 100);
+				innerRect.Width = (int)((innerRect.Width - ProgressColumn.Margin) * share);
 				innerRect.Height -= 2 * ProgressColumn.Margin;
 				if(ProgressColumn.ProgressHeight > 0) {
 					// With a set ProgressHeight the bar is centred vertically; with 0 it fills the
@@ -92,7 +89,7 @@ namespace WelroNix {
 				}
 			}else if(progress > ProgressColumn.HighBound){
 				innerRect.X += ProgressColumn.Margin;
-				innerRect.Width = (int)((innerRect.Width - ProgressColumn.Margin) * progress / 100);
+				innerRect.Width = (int)((innerRect.Width - ProgressColumn.Margin) * share);
 				innerRect.Height -= 2 * ProgressColumn.Margin;
 				if(ProgressColumn.ProgressHeight > 0) {
 					innerRect.Y += (innerRect.Height - ProgressColumn.ProgressHeight) / 2;
@@ -105,7 +102,7 @@ namespace WelroNix {
 				}
 			}else{
 				innerRect.X += ProgressColumn.Margin;
-				innerRect.Width = (int)((innerRect.Width - ProgressColumn.Margin) * progress / 100);
+				innerRect.Width = (int)((innerRect.Width - ProgressColumn.Margin) * share);
 				innerRect.Height -= 2 * ProgressColumn.Margin;
 				if(ProgressColumn.ProgressHeight > 0) {
 					innerRect.Y += (innerRect.Height - ProgressColumn.ProgressHeight) / 2;
@@ -154,9 +151,8 @@ namespace WelroNix {
 					}else{
 						using(StringFormat format = new StringFormat()) {
 							format.LineAlignment = StringAlignment.Center;
-							// Otherwise the text starts near the right edge, moved 8 pixels
-							// further left for each unit of |Minimum|.
-							int x = this.ClientRectangle.X + this.ClientRectangle.Width - 9 - ProgressColumn.Margin - (int)(8 * Math.Abs(ProgressColumn.Minimum));
+							// Otherwise the whole text ends near the right edge.
+							int x = this.ClientRectangle.Right - 2 - ProgressColumn.Margin - (int)Math.Ceiling(g.MeasureString(display, Font).Width);
 							g.DrawString(display, Font, brush, new Rectangle(x, this.ClientRectangle.Y, this.ClientRectangle.Width - ProgressColumn.Margin, this.ClientRectangle.Height), format);
 						}
 					}
