@@ -24,20 +24,17 @@ namespace WelroNix
             get
             {
                 Rectangle r = TrackRectangle;
-                r.Width = ThumbSize.Width;
-                // The thumb is placed by the value on a Minimum..100 scale; the rectangle is cut
-                // from the left when right-aligned, otherwise from the right.
-                if ( ColumnViewOwner.Figure.RightAlignedColumnHeaders )
-                    r = ColumnHelper.CutRectangle ( r,
-                                         ( int ) ( ( double ) r.Width
+                // The thumb is placed by the value on a Minimum..100 scale: the track is cut by
+                // the value's share of the room beside the thumb at the start (the right end when
+                // right-aligned) and by the rest at the other end.
+                int free = r.Width - ThumbSize.Width;
+                int at = ( int ) ( ( double ) free
                                          * ( CurrentValue.Value - SideEditColumn.Minimum )
-                                         / ( 100 - SideEditColumn.Minimum ) ), 0,
-                                        0, 0 );
+                                         / ( 100 - SideEditColumn.Minimum ) );
+                if ( ColumnViewOwner.Figure.RightAlignedColumnHeaders )
+                    r = ColumnHelper.CutRectangle ( r, free - at, 0, at, 0 );
                 else
-                    r = ColumnHelper.CutRectangle ( r, 0, 0,
-                                         ( int ) ( ( double ) r.Width
-                                         * ( 100 - ( double ) CurrentValue.Value )
-                                         / ( 100 - SideEditColumn.Minimum ) ), 0 );
+                    r = ColumnHelper.CutRectangle ( r, at, 0, free - at, 0 );
                 return r;
             }
         }
@@ -299,7 +296,7 @@ namespace WelroNix
             {
                 Point pt;
                 // The offset is taken from the track's left edge when right-aligned and from its
-                // right edge otherwise; GetValueAtPos negates the latter.
+                // right edge otherwise; GetValueAtPos counts from that edge.
                 if ( ColumnViewOwner.Figure.RightAlignedColumnHeaders )
                     pt = new Point ( e.X - TrackRectangle.Left, e.Y );
                 else
@@ -311,16 +308,12 @@ namespace WelroNix
                 ColumnViewOwner.InvalidateColumnCellAreas ( this, false, RefreshCell.InteractiveArea);
                 ColumnViewOwner.PerformItemClick ( Column );
 
-                // The cursor is moved onto the thumb centre only when the value actually changed.
+                // The cursor is moved onto the thumb centre, a point of the grid, only when the
+                // value actually changed.
                 if ( old != v.Value )
                 {
                     CurrentValue = v;
-                    if ( ColumnViewOwner.Figure.RightAlignedColumnHeaders )
-                        pt = new Point ( e.Location.X - ThumbSize.Width / 2 - TrackRectangle.Left, e.Location.Y );
-                    else
-                        pt = new Point ( e.Location.X + ThumbSize.Width / 2 - TrackRectangle.Right, e.Location.Y );
-                    // PointToScreen gets a point relative to the track, not one in owner
-                    // coordinates.
+                    pt = new Point ( ThumbRectangle.Left + ThumbSize.Width / 2, e.Location.Y );
                     Cursor.Position = ColumnViewOwner.PointToScreen ( pt );
                 }
 
@@ -349,17 +342,13 @@ namespace WelroNix
                 ValueViewState v = CurrentValue;
                 v.Value = GetValueAtPos ( pt );
 
-                // The cursor is moved before the value is stored, the reverse of the order in
-                // OnMouseDown.
+                // As in OnMouseDown, the value is stored and the cursor moved onto the thumb centre.
                 if ( CurrentValue.Value != v.Value )
                 {
                     ColumnViewOwner.InvalidateColumnCellAreas ( this, false, RefreshCell.InteractiveArea);
-                    if ( ColumnViewOwner.Figure.RightAlignedColumnHeaders )
-                        pt = new Point ( e.Location.X - ThumbSize.Width / 2 - TrackRectangle.Left, e.Location.Y );
-                    else
-                        pt = new Point ( e.Location.X + ThumbSize.Width / 2 - TrackRectangle.Right, e.Location.Y );
-                    Cursor.Position = ColumnViewOwner.PointToScreen ( pt );
                     CurrentValue = v;
+                    pt = new Point ( ThumbRectangle.Left + ThumbSize.Width / 2, e.Location.Y );
+                    Cursor.Position = ColumnViewOwner.PointToScreen ( pt );
                 }
             }
         }
@@ -373,10 +362,6 @@ namespace WelroNix
         public override void OnMouseUp ( MouseEventArgs e )
         {
             Rectangle r = TrackRectangle;
-            // On release the offset is measured from a rectangle shifted by TextWidth, which
-            // differs from the one used by down and move.
-            r.X += SideEditColumn.TextWidth;
-            r.Width -= SideEditColumn.TextWidth;
             Point pt;
             if ( ColumnViewOwner.Figure.RightAlignedColumnHeaders )
                 pt = new Point ( e.X - r.Left, e.Y );
@@ -439,16 +424,20 @@ namespace WelroNix
         protected double GetValueAtPos ( Point location )
         {
             Rectangle r = TrackRectangle;
+            // The value whose thumb centre stands at the point, as ThumbRectangle places it. For
+            // example, with Minimum 0, a track 200 pixels wide (its thumb 16) and a point 54 pixels
+            // from the start gives 25; the result is then clamped to Minimum..100.
+            double free = r.Width - ThumbSize.Width;
             double val;
             if ( ColumnViewOwner.Figure.RightAlignedColumnHeaders )
             {
-                // For example, with Minimum 0, a track 200 pixels wide and a point 50 pixels in
-                // gives 25; the result is then clamped to Minimum..100.
-                val = (double)(100 - SideEditColumn.Minimum) * (double)location.X / r.Width;
+                // location.X counts from the left end; the value grows leftwards.
+                val = SideEditColumn.Minimum + (double)(100 - SideEditColumn.Minimum) * (r.Width - ThumbSize.Width / 2 - (double)location.X) / free;
             }
             else
             {
-                val = (double)(100 - SideEditColumn.Minimum) * (double)-location.X / r.Width;
+                // location.X counts from the right end (it is negative); the value grows rightwards.
+                val = SideEditColumn.Minimum + (double)(100 - SideEditColumn.Minimum) * (r.Width - ThumbSize.Width / 2 + (double)location.X) / free;
             }
             if ( val < SideEditColumn.Minimum )
                 val = SideEditColumn.Minimum;
