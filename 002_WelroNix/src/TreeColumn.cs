@@ -103,18 +103,47 @@ namespace WelroNix {
     public virtual void OnKeyPress(KeyPressEventArgs e) {
     } // OnKeyPress
 
+    /// <summary>
+    /// A click on the row's button collapses or expands it; the grid then lays out its rows again.
+    /// </summary>
     public override void OnMouseDown(MouseEventArgs e) {
+      if (ButtonRectangle.Contains(e.Location)) {
+        Row.Expanded = !Row.Expanded;
+        if (Grid != null) {
+          Grid.UpdateScrollBars();
+          Grid.Invalidate();
+        }
+      }
     } // OnMouseDown
 
     public virtual void OnMouseMove(MouseEventArgs e) {
     } // OnMouseMove
 
+    /// <summary>
+    /// The tree part of the cell, left of the image and text: the lines, then the button of a row
+    /// with children, a minus while it is expanded and a plus while collapsed.
+    /// </summary>
     protected override void OnNCPaint(PaintEventArgs e) {
+      if (IndentWidth == 0)
+        return;
+      if (ShowLines)
+        PaintLines(e, ClientRectangle, Row);
+      Rectangle button = ButtonRectangle;
+      if (!button.IsEmpty) {
+        e.Graphics.FillRectangle(SystemBrushes.Window, button);
+        e.Graphics.DrawRectangle(SystemPens.GrayText, button);
+        int middle = button.Top + button.Height / 2, centre = button.Left + button.Width / 2;
+        e.Graphics.DrawLine(SystemPens.WindowText, button.Left + 2, middle, button.Right - 2, middle);
+        if (!Row.Expanded)
+          e.Graphics.DrawLine(SystemPens.WindowText, centre, button.Top + 2, centre, button.Bottom - 2);
+      }
     } // OnNCPaint
 
     protected override void OnPaintContent(PaintEventArgs e, Color foreColor) {
-      // The row's image from the column's image list, then the text beside it.
+      // The row's image from the column's image list, then the text beside it, both after the
+      // row's indent.
       Rectangle text = ContentRectangle;
+      text = new Rectangle(text.Left + IndentWidth, text.Top, text.Width - IndentWidth, text.Height);
       if (ImageList != null && Row != null && Row.ImageIndex >= 0 && Row.ImageIndex < ImageList.Images.Count) {
         Size size = ImageList.ImageSize;
         e.Graphics.DrawImage(ImageList.Images[Row.ImageIndex], text.Left, text.Top + (text.Height - size.Height) / 2, size.Width, size.Height);
@@ -125,7 +154,26 @@ namespace WelroNix {
           e.Graphics.DrawString(Value.ToString(), Font, sb, text, Column.Format);
     } // OnPaintContent
 
+    /// <summary>
+    /// Dotted lines in the slots of cr: in the row's own slot from the top to the middle and on to
+    /// the row's right (down to the bottom too when a sibling follows it), and down each parent's
+    /// slot whose parent has a sibling still to come.
+    /// </summary>
     protected virtual void PaintLines(PaintEventArgs e, Rectangle cr, nxGridRow paintingRow) {
+      using (Pen pen = new Pen(SystemColors.GrayText) { DashStyle = DashStyle.Dot }) {
+        int middle = cr.Top + cr.Height / 2;
+        nxGridRow row = paintingRow;
+        for (int level = row.Level; level >= 1; level--) {
+          int x = cr.Left + (level - 1) * LevelIndent + LevelIndent / 2;
+          bool next = row.NextVisibleSibling != null;
+          if (row == paintingRow) {
+            e.Graphics.DrawLine(pen, x, middle, x + LevelIndent / 2, middle);
+            e.Graphics.DrawLine(pen, x, cr.Top, x, next ? cr.Bottom : middle);
+          } else if (next)
+            e.Graphics.DrawLine(pen, x, cr.Top, x, cr.Bottom);
+          row = (nxGridRow)row.Parent;
+        }
+      }
     } // PaintLines
 
     public override Size GetBestSize(Graphics graphics) {
@@ -136,9 +184,33 @@ namespace WelroNix {
       return new Point(0, 0);
     }
 
+    /// <summary>
+    /// The row's button, 9 pixels square in the middle of the last slot of its indent; empty for a
+    /// row without children.
+    /// </summary>
     protected Rectangle ButtonRectangle {
       get {
-        return Rectangle.Empty;
+        if (IndentWidth == 0 || !Row.HasChildren)
+          return Rectangle.Empty;
+        Rectangle r = ClientRectangle;
+        return new Rectangle(r.Left + IndentWidth - LevelIndent + (LevelIndent - 9) / 2, r.Top + (r.Height - 9) / 2, 9, 9);
+      }
+    }
+
+    /// <summary>
+    /// Width of one level's slot of the indent.
+    /// </summary>
+    protected const int LevelIndent = 16;
+
+    /// <summary>
+    /// The row's indent: a slot per level (the top rows' level is 1), the last one for the row's
+    /// button, while any row of the grid has children; a flat list has none.
+    /// </summary>
+    protected int IndentWidth {
+      get {
+        if (Row == null || Grid == null || Grid.Data.NodeCount == Grid.Data.ChildCount)
+          return 0;
+        return Row.Level * LevelIndent;
       }
     }
 

@@ -29,17 +29,10 @@ namespace WelroNix
       // those are the only ones subscribed.
       get { return fSelCount > 1; }
     }
-    // Gets the count of nodes.
+    // Gets the count of nodes: every row, children included, the number of row indexes.
     public Int32 NodeCount {
-      get {
-        Int32 Result = 0; var Nodes = new Stack<nxTreeNode<nxGridCells>>(); Nodes.Push(this);
-        while (Nodes.Count > 0) {
-          var Node = Nodes.Pop();
-          // Counts every descendant; the buffer itself is not included.
-          if (Node.HasChildren == true) foreach (var Child in Node.Children) { Result++; Nodes.Push(Child); }
-        }
-        return Result;
-      }
+      // The tree's own count less the buffer itself.
+      get { return base.NodeCount - 1; }
     }
     // Gets the number of visible rows.
     public Int32 VisibleRowCount {
@@ -47,9 +40,22 @@ namespace WelroNix
     }
     // Gets the row at the specified index.
     public new nxGridRow this[Int32 row] {
-      // Only top-level rows can be indexed; out-of-range indexes read as null and writes to them
-      // are ignored.
-      get { return (row > -1 && row < Children.Count) ? ((nxGridRow) Children[row]) : null; }
+      // Rows are indexed in tree order, each row followed by its children, as a cell's Location
+      // counts them; out-of-range indexes read as null. Writes reach top-level rows only and are
+      // ignored out of range.
+      get {
+        if (row < 0 || row >= NodeCount) return null;
+        if (NodeCount == Children.Count) return (nxGridRow) Children[row];
+        // Steps over whole subtrees by their counts, and into the one that holds the row.
+        nxTreeNode<nxGridCells> Node = this;
+        for (int i = 0; Node.HasChildren && i < Node.Children.Count; i++) {
+          var Child = Node.Children[i];
+          if (row >= Child.NodeCount) { row -= Child.NodeCount; continue; }
+          if (row == 0) return (nxGridRow) Child;
+          row--; Node = Child; i = -1;
+        }
+        return null;
+      }
       set { if (row > -1 && row < Children.Count) Children[row] = value; }
     }
     // Gets or sets the cell value at the specified location.
@@ -65,9 +71,9 @@ namespace WelroNix
     }
     // Public =========
     // Removes all the rows of the object.
-    public void ClearRows() { Children.Clear(); OnChanged(nxRowChangeKind.rckChildren); }
+    public void ClearRows() { Children.Clear(); base.NodeCount = 1; OnChanged(nxRowChangeKind.rckChildren); }
     // Checks whether the specified row exists.
-    public Boolean Exists(Int32 index) { return (index > -1 && index < Children.Count); }
+    public Boolean Exists(Int32 index) { return (index > -1 && index < NodeCount); }
     // Checks whether the specified row and cell exist.
     public Boolean Exists(Int32 X, Int32 Y) { return Exists(X) && Y > -1 && Y < this[X].Cells.Count; }
     // Filter rows.

@@ -295,7 +295,7 @@ namespace WelroNix
 		/// </summary>
 		[ Browsable(false)]
 		public int RowCount {
-			get {return (Data == null ? 0 : Data.ChildCount);}
+			get {return (Data == null ? 0 : Data.NodeCount);}
 		}
 
 		/// <summary>

@@ -273,7 +273,7 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// The rows the view shows: the grid's rows.
+		/// The grid's top-level rows; the view shows them with their children, indexed as Data.
 		/// </summary>
 		[Browsable(false)]
 		public nxGridRows Rows
@@ -319,8 +319,8 @@ namespace WelroNix
 		/// </summary>
 		protected int GetMinHeight(int index)
 		{
-			if ((index >= 0) && (index < Rows.Count))
-				return Rows[index].Height;
+			if ((index >= 0) && (index < Count))
+				return Data[index].Height;
 			return RowHeight;
 		}
 
@@ -336,7 +336,7 @@ namespace WelroNix
 
 		protected override bool ShowRow(int index)
 		{
-			return (index >= 0) && (index < Count) && Rows[index].Shown;
+			return (index >= 0) && (index < Count) && Data[index].Shown;
 		}
 
 		/// <summary>
@@ -346,10 +346,9 @@ namespace WelroNix
 		/// </summary>
 		protected int RowAtOffset(int offset)
 		{
-			nxGridRows rows = Rows;
 			int top = 0;
 			int last = 0;
-			for (int i = 0; i < rows.Count; i++)
+			for (int i = 0; i < Count; i++)
 			{
 				if (!ShowRow(i))
 					continue;
@@ -367,9 +366,8 @@ namespace WelroNix
 		/// </summary>
 		protected int RowOffset(int index)
 		{
-			nxGridRows rows = Rows;
 			int result = 0;
-			for (int i = 0; (i < index) && (i < rows.Count); i++)
+			for (int i = 0; (i < index) && (i < Count); i++)
 				if (ShowRow(i))
 					result += GetItemHeight(i);
 			return result;

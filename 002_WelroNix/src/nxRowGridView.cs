@@ -1566,23 +1566,23 @@ namespace WelroNix
 		{
 			RefreshRow(index, true);
             if ((index >= 0) && (index < Count))
-                Rows[index].ApplyReadOnly();
+                Data[index].ApplyReadOnly();
 		}
 
 		public override void RefreshRow(int index, bool includeGrid)
 		{
             base.RefreshRow(index, includeGrid);
             if ((index >= 0) && (index < Count))
-                Rows[index].ApplyReadOnly();
+                Data[index].ApplyReadOnly();
 		}
 
         public override void RefreshRow(int fromPos, int toPos)
         {
             // Row toPos is included by this separate call. A toPos of 0 skips it.
             if (toPos > 0)
-                Rows[toPos].ApplyReadOnly();
+                Data[toPos].ApplyReadOnly();
             for (int i = fromPos; i < toPos; i++)
-                Rows[i].ApplyReadOnly();
+                Data[i].ApplyReadOnly();
             base.RefreshRow(fromPos, toPos);
         }
 

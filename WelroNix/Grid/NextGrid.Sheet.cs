@@ -12,12 +12,12 @@ namespace WelroNix
         double FDefaultColWidth = 80;
 
         /// <summary>
-        /// Number of rows of the grid data.
+        /// Number of rows of the grid data, children of rows included.
         /// </summary>
         [Browsable(false)]
         public int RowCount
         {
-            get { return Data.ChildCount; }
+            get { return Data.NodeCount; }
         }
 
         /// <summary>

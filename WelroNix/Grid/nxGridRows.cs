@@ -37,7 +37,7 @@ namespace WelroNix
             {
                 if (index < 0 || index >= Count)
                     throw new ArgumentOutOfRangeException("index");
-                return fGrid.Data[index];
+                return (nxGridRow)fGrid.Data.Children[index];
             }
         }
 
@@ -117,7 +117,7 @@ namespace WelroNix
         public IEnumerator GetEnumerator()
         {
             for (int i = 0; i < Count; i++)
-                yield return fGrid.Data[i];
+                yield return this[i];
         }
 
         private void Prepare(nxGridRow row)
