@@ -357,5 +357,210 @@ namespace WelroNix.Tests
                 Assert.True(CountPixels(bitmap.Clone(new Rectangle(160, 0, 40, 24), bitmap.PixelFormat), Dark) > 10);
             }
         }
+
+        [Fact]
+        public void ComboBoxColumnOffersItsItemsInItsEditorAndAPickSetsTheCell()
+        {
+            var column = new nxComboBoxColumn("Colour") { Editing = true };
+            using (NextGrid grid = Grid(column, "red"))
+            {
+                column.Items.AddRange(new object[] { "red", "green", "blue" });
+                grid.EditCell(0, 0, (object)"red");
+                var combo = (ComboBox)grid.InplaceEdit;
+                Assert.Equal(3, combo.Items.Count);
+                combo.SelectedIndex = 2;
+                grid.AssignEditing(true);
+                Assert.Equal("blue", grid.Cells[0, 0].Value);
+            }
+        }
+
+        [Fact]
+        public void HistogramColumnDrawsTheBarsOfARowWithItsOwnSettings()
+        {
+            var column = new nxHistogramColumn("Hist") { StartColor = Color.Red, EndColor = Color.Red, ShowXAxis = false, ShowMaxLine = false };
+            var values = new double[] { 3, 7, 5, 9 };
+            using (NextGrid grid = Grid(column, values))
+            using (Bitmap bitmap = Paint(grid, 0, 0, values))
+                Assert.True(CountPixels(bitmap, c => c.R > 200 && c.G < 60 && c.B < 60) > 100);
+        }
+
+        [Fact]
+        public void HistogramPopulateCountsTheLargestValuesInTheLastBin()
+        {
+            Assert.Equal(new double[] { 1, 0, 1, 1, 2 }, nxHistogramColumn.Populate(new double[] { 0, 5, 10, 10, 7 }, 0, 10, 5));
+            Assert.Equal(new double[] { 1, 0, 1 }, nxHistogramColumn.Populate(new[] { 0, 9 }, 0, 9, 3));
+        }
+
+        [Fact]
+        public void VirtualColumnPaintsTheValueItsHandlerGives()
+        {
+            var column = new nxVirtualColumn("Virt");
+            column.OnCellData += (sender, cell) => "virt-" + cell.Location.Y;
+            using (NextGrid grid = Grid(column, null, null))
+            {
+                object value = column.GetColumnValue(grid.Data[0, 1]);
+                Assert.Equal("virt-1", value);
+                using (Bitmap bitmap = Paint(grid, 0, 1, value))
+                    Assert.True(CountPixels(bitmap, Dark) > 20);
+            }
+        }
+
+        static int LeftmostDark(Bitmap shot, Rectangle r)
+        {
+            for (int x = r.Left; x < r.Right; x++)
+                for (int y = r.Top; y < r.Bottom; y++)
+                    if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                        return x;
+            return -1;
+        }
+
+        [Fact]
+        public void TreeColumnShowsTheChildrenOfAnExpandedRowIndentedAndItsButtonCollapsesThem()
+        {
+            using (var form = new Form { Size = new Size(400, 300) })
+            {
+                var grid = new NextGrid { Size = new Size(300, 200) };
+                form.Controls.Add(grid);
+                grid.Columns.Add(new nxTreeColumn("Tree") { Width = 200 });
+                nxGridRow parent = grid.Rows.Add("Parent");
+                var child = new nxGridRow();
+                parent.AddChild(child.Fill("Child"));
+                grid.Rows.Add("Next");
+                form.Show();
+                Assert.Equal(3, grid.RowCount);
+                Assert.Same(child, grid.Data[1]);
+                nxGridView view = grid.ActiveView;
+                Rectangle first = view.GetCellRectangle(0, 0), second = view.GetCellRectangle(0, 1);
+                using (var shot = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(shot, new Rectangle(Point.Empty, grid.Size));
+                    // The child's text stands a level further in than the next top row's.
+                    Assert.True(LeftmostDark(shot, second) > LeftmostDark(shot, view.GetCellRectangle(0, 2)) + 10);
+                }
+
+                var press = new MouseEventArgs(MouseButtons.Left, 1, first.Left + 7, first.Top + first.Height / 2, 0);
+                Ui.Raise(grid, "OnMouseDown", press);
+                Ui.Raise(grid, "OnMouseUp", press);
+                Assert.False(parent.Expanded);
+                Assert.Equal(second.Top, view.GetCellRectangle(0, 2).Top);
+                Ui.Raise(grid, "OnMouseDown", press);
+                Assert.True(parent.Expanded);
+                Assert.True(view.GetCellRectangle(0, 2).Top > second.Top);
+            }
+        }
+
+        [Fact]
+        public void TrackBarThumbStandsAtItsValueAndAClickPutsValueThumbAndPointerTogether()
+        {
+            using (var form = new Form { Size = new Size(400, 300) })
+            {
+                var column = new nxTrackBarColumn { ActiveColor = Color.Lime };
+                var grid = new NextGrid { Size = new Size(300, 200) };
+                form.Controls.Add(grid);
+                grid.Columns.Add(column);
+                column.Width = 200;
+                grid.Rows.Add(10.0);
+                grid.Rows.Add(80.0);
+                grid.Rows.Add(0.0);
+                form.Show();
+                // The right end of the active part of the track: the thumb's left, 5 pixels short
+                // of its centre.
+                Func<int, int> end = row =>
+                {
+                    Rectangle r = grid.ActiveView.GetCellRectangle(0, row);
+                    using (var shot = new Bitmap(grid.Width, grid.Height))
+                    {
+                        grid.DrawToBitmap(shot, new Rectangle(Point.Empty, grid.Size));
+                        for (int x = r.Right - 1; x >= r.Left; x--)
+                            for (int y = r.Top; y < r.Bottom; y++)
+                                if (shot.GetPixel(x, y).ToArgb() == Color.Lime.ToArgb())
+                                    return x;
+                    }
+                    return -1;
+                };
+                int low = end(0), high = end(1);
+                Assert.True(high - low > 50);
+
+                Rectangle cell = grid.ActiveView.GetCellRectangle(0, 0);
+                var p = new Point((low + high) / 2 + 5, cell.Top + cell.Height / 2);
+                var press = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+                Ui.Raise(grid, "OnMouseDown", press);
+                Ui.Raise(grid, "OnMouseUp", press);
+                // Half way between 10 and 80, the thumb under the pointer and the pointer left there.
+                Assert.InRange((double)grid.Cells[0, 0].Value, 43, 47);
+                // The selection's colour, which the click gave the row, goes to another row.
+                grid.SelectCell(0, 2, Keys.None);
+                Assert.InRange(end(0), p.X - 7, p.X - 3);
+                Assert.InRange(Cursor.Position.X, grid.PointToScreen(p).X - 2, grid.PointToScreen(p).X + 2);
+            }
+        }
+
+        [Fact]
+        public void DrawTextDrawsTextCutWithTheUserColumnsEllipsis()
+        {
+            var column = new nxTextColumn("Name");
+            Assert.Equal(TextFormatFlags.EndEllipsis, DrawCommon.PrepareFlags(ContentAlignment.MiddleLeft, column.WrapKind, false) & TextFormatFlags.EndEllipsis);
+            using (var bitmap = new Bitmap(100, 20))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                DrawCommon.DrawText(g, new Rectangle(0, 0, 100, 20), "A rather long text that does not fit", SystemFonts.DefaultFont, Color.Black, ContentAlignment.MiddleLeft, column.WrapKind, false);
+                Assert.True(CountPixels(bitmap, Dark) > 20);
+            }
+        }
+
+        [Fact]
+        public void SheetRecalculatesTheRowsInViewOfAGridScrolledDown()
+        {
+            using (var form = new Form { Size = new Size(400, 300) })
+            {
+                var grid = new NextGrid { Size = new Size(300, 200) };
+                form.Controls.Add(grid);
+                grid.Columns.Add(new nxNumberColumn("N"));
+                grid.Columns.Add(new nxSheetColumn("Sheet"));
+                for (int i = 0; i < 60; i++)
+                    grid.Rows.Add((double)i, "=Cell(1, " + (i + 1) + ") * 2");
+                form.Show();
+                grid.VertScrollBar.Position = grid.VertScrollBar.Max;
+                int first = grid.FirstVisibleRow;
+                Assert.True(first > 20);
+                grid.Sheet.Refresh();
+                for (int row = first; row < 60; row++)
+                    Assert.True(grid.Sheet.Cells[row, 1].Evaluated, "row " + row);
+            }
+        }
+
+        [Fact]
+        public void ProgressColumnShowsTheValuesShareOfItsRangeInTextAndBar()
+        {
+            var column = new nxProgressColumn("Done") { Minimum = 50, Maximum = 150 };
+            using (NextGrid grid = Grid(column, 100.0))
+            {
+                Assert.Equal("100 50%", column.GetDisplayText(100.0));
+                using (Bitmap bitmap = Paint(grid, 0, 0, 100.0))
+                {
+                    int bar = 0;
+                    for (int x = 0; x < bitmap.Width; x++)
+                        if (bitmap.GetPixel(x, 12).ToArgb() == column.HighValueColor.ToArgb())
+                            bar++;
+                    Assert.InRange(bar, 90, 105);
+                }
+                column.Minimum = 0;
+                column.Maximum = 3;
+                Assert.Equal("1 33%", column.GetDisplayText(1.0));
+            }
+        }
+
+        [Fact]
+        public void UnboundBindableColumnKeepsItsBofMessageApartFromItsValue()
+        {
+            var column = new nxBindableColumn("Bound");
+            using (NextGrid grid = Grid(column, null, null))
+            {
+                Assert.Equal("{bof}", column.BofMsg);
+                Assert.Null(column.GetColumnValue(grid.Data[0, 1]));
+                Assert.Equal("", column.GetDisplayText(null));
+            }
+        }
     }
 }
