@@ -448,6 +448,10 @@ namespace WelroNix
             if ( FFilter == "" )
                 return true;
 
+            // an empty cell is not a match
+            if ( value == null )
+                return false;
+
             //evaluate expression
             double D = ( double ) value;
 
@@ -458,14 +462,15 @@ namespace WelroNix
             //Current Value
             S = S.Replace ( "()", D.ToString () );
 
-            // Grammar: an operator (!, <, <=, >, >=, =) and then a number or range. Several terms
-            // are separated by commas, and each term overwrites result, so the last term decides.
+            // Grammar: an operator (!, <, <=, >, >=, =) and then a number or range; a number with
+            // no operator is compared for equality. Several terms are separated by commas, and
+            // the value must match every term.
             S = S.Trim ();
 
             // evaluate with AND ",",
             // S : ws + [!];[Relation]Vn; ...  
 
-            bool result = false;
+            bool result = true;
             int j;
             string eval = "";
 
@@ -486,8 +491,8 @@ namespace WelroNix
                 switch ( state )
                 {
                     case 0: //state 0 read next character
-                        // Any character other than the listed operators is consumed in state 0 and
-                        // ignored.
+                        // Any character other than the listed operators and the comma starts an
+                        // operand with no operator: it is put back for state 1 to read.
                         eval = S.Substring ( 0, 1 );
                         S = S.Remove ( 0, 1 );
                         switch ( eval )
@@ -521,19 +526,25 @@ namespace WelroNix
                                 kind = nxEvalKind.Equal;
                                 break;
                         }
-                        // Only an operator moves the parser on to reading an operand; commas and
-                        // other characters stay in state 0.
+                        // An operator, or the first character of an operand with none, moves the
+                        // parser on to reading the operand; a comma stays in state 0.
                         if ( eval == "!" || eval == "<" || eval == ">" || eval == "=" )
                         {
                             n = 0;
+                            state = 1;
+                        }
+                        else if ( eval != "," )
+                        {
+                            S = eval + S;
                             state = 1;
                         }
                         break;
 
                     case 1:
 
+                        // The operand's first character is only looked at: the operand is read
+                        // whole below.
                         eval = S.Substring ( 0, 1 );
-                        S = S.Remove ( 0, 1 );
 
                         // Both branches set n to 1 only while no operator has been read.
                         if ( eval == "." )
@@ -553,9 +564,10 @@ namespace WelroNix
                                 kind = nxEvalKind.Equal;
                             }
                             else
-                                if ( kind == nxEvalKind.None )
                             {
-                                kind = nxEvalKind.Equal;
+                                // An operator, or none (equality), takes a single number.
+                                if ( kind == nxEvalKind.None )
+                                    kind = nxEvalKind.Equal;
                                 n = 1;
                             }
                         }
@@ -572,14 +584,14 @@ namespace WelroNix
                                 //v2
                             case 1:
                                 // The operand runs to the next comma; a value that is not numeric
-                                // leaves the old v2 in place.
+                                // fails the term.
                                 j = S.IndexOf ( ',' );
                                 if ( j > -1 )
                                     eval = S.Substring ( 0, j );
                                 else
                                     eval = S;
                                 if ( StrUtils.StrIsInt ( eval ) || StrUtils.StrIsFloat ( eval ) )
-                                    v2 = double.Parse ( eval );
+                                    v1 = double.Parse ( eval );
                                 else
                                     result = false;
                                 break;
@@ -671,8 +683,12 @@ namespace WelroNix
                                 break;
                         }
 
+                        // The operand is consumed up to the next comma.
+                        j = S.IndexOf ( ',' );
+                        S = ( j > -1 ) ? S.Substring ( j ) : "";
+
                         // Negation : Eval | !Eval
-                        result = Evaluate ( kind, S, D, v1, v2, result, Negation );
+                        result = Evaluate ( kind, S, D, v1, v2, result, Negation ) && result;
                         state = 0;
                         n = 0;
                         j = 0;
@@ -726,7 +742,7 @@ namespace WelroNix
                         break;
 
                     case 3:
-                        result = Evaluate ( kind, S, D, v1, v2, result, Negation );
+                        result = Evaluate ( kind, S, D, v1, v2, result, Negation ) && result;
                         state = 0;
                         kind = nxEvalKind.None;
                         Negation = false;
@@ -737,7 +753,7 @@ namespace WelroNix
             // Evaluates a term that was left pending after a trailing comma.
             if ( ! EvalDone )
             {
-                result = Evaluate ( kind, S, D, v1, v2, result, Negation );
+                result = Evaluate ( kind, S, D, v1, v2, result, Negation ) && result;
                 state = 0;
                 kind = nxEvalKind.None;
                 Negation = false;
