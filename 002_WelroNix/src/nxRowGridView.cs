@@ -1339,7 +1339,6 @@ namespace WelroNix
 			// column drag.
 			FMouseDownLocation.X = -1;
 			FMouseDownLocation.Y = -1;
-			PressedHeaderButton = null;
 			if (fShowInsertRow)
 			{
 				if (InsertRowRectangle.Contains(e.Location))
@@ -1353,6 +1352,8 @@ namespace WelroNix
 				OnHeaderMouseUp(e);
 				return;
 			}
+			// The header's release reads the pressed button (to open its filter) and clears it.
+			PressedHeaderButton = null;
 			if (ResizingColumn != null)
 			{
 				OnColumnResized(e);
@@ -1479,6 +1480,8 @@ namespace WelroNix
 					if (Column != null)
 					{
 						Column.DoDrawCaption(e.Graphics, rc);
+						if (Column.ProtectedFilterButtonVisible)
+							StylePaint.OnPaintFilterButton(GetHeaderButtonRect(Column), (Column == FPressedHeaderButton) ? nxButtonState.Pressed : ((Column == FHotHeaderButton) ? nxButtonState.Hot : nxButtonState.Normal));
 					}
 				}
 				#region Draw SortColumn
@@ -1724,6 +1727,7 @@ namespace WelroNix
 			FFilterPopup.UserColumn = column;
 			if (FFilterPopup.UserColumn != null)
 			{
+				FFilterPopup.Location = PointToScreen(new Point(GetHeaderButtonRect(column).Left, HeaderRectangle.Bottom));
 				FFilterPopup.Visible = true;
 			}
 			else

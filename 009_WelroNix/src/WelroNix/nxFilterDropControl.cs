@@ -7,7 +7,7 @@ namespace WelroNix
 {
     /// <summary>
     /// Drop-down picker with a "Filter:" label over a text box, in a fixed 180 by 200 pixel area.
-    /// The owner argument is not used.
+    /// It drops down for its owner, the grid; Enter or Escape in the text box closes it.
     /// </summary>
     public partial class nxFilterDropControl : nxBasePickerControl
     {
@@ -30,6 +30,7 @@ namespace WelroNix
 
            this.Width = 180;
             this.Height = 200;
+            DoInitBaseControl(Owner, new Control[] { FilterTextBox });
         }
 
 
