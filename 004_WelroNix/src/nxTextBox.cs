@@ -33,9 +33,8 @@ namespace WelroNix
             }
             set
             {
-                // The cast fails with an exception for any non-string value; null gives a null
-                // Text.
-                Text = (string)(value);
+                // A value that is not a string is edited as its text; null gives an empty Text.
+                Text = Convert.ToString(value);
             }
         }
 
