@@ -135,10 +135,14 @@ namespace WelroNix {
 		}
 		
 		/// <summary>
-		/// UserDefined and None fall through and match every row. The other cases cast value to
-		/// DateTime and throw for int or null values.
+		/// UserDefined and None fall through and match every row. The other cases read an int as
+		/// the day offset the column shows as a date, and an empty cell matches none of them.
 		/// </summary>
 		public override bool IsMatchFilter(object value) {			
+			if(value is int)
+				value = DateTime.Now.AddDays((int)value);
+			else if(value == null)
+				return FFilterOptions == nxDateFilterOptions.UserDefined || FFilterOptions == nxDateFilterOptions.None;
 			switch(FFilterOptions) {
 				case nxDateFilterOptions.Today : {
 					return ((DateTime)value).Date == DateTime.Today;
