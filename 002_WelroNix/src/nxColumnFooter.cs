@@ -147,6 +147,45 @@ namespace WelroNix
 		}
 
 		/// <summary>
+		/// Works out FormulaValue from the column's cells in the rows the grid shows, as
+		/// FormulaKind says; Expression and Custom keep the value they were given.
+		/// </summary>
+		public void CalculateFooter()
+		{
+			if (Column == null || Column.Grid == null)
+				return;
+			double sum = 0, max = double.MinValue, min = double.MaxValue;
+			int count = 0, numbers = 0;
+			System.Collections.Generic.List<object> distinct = new System.Collections.Generic.List<object>();
+			for (int i = 0; i < Column.Grid.Data.Children.Count; i++)
+			{
+				nxGridCell cell = Column.Grid.Data[Column.Index, i];
+				if (!Column.Grid.Data[i].Shown || cell == null || cell.Value == null)
+					continue;
+				count++;
+				if (!distinct.Contains(cell.Value))
+					distinct.Add(cell.Value);
+				if (cell.Value is double || cell.Value is float || cell.Value is decimal || cell.Value is int || cell.Value is long)
+				{
+					double value = Convert.ToDouble(cell.Value);
+					sum += value;
+					max = Math.Max(max, value);
+					min = Math.Min(min, value);
+					numbers++;
+				}
+			}
+			switch (FormulaKind)
+			{
+				case nxFormulaKind.Sum: FormulaValue = sum; break;
+				case nxFormulaKind.Average: FormulaValue = numbers > 0 ? sum / numbers : 0.0; break;
+				case nxFormulaKind.Count: FormulaValue = count; break;
+				case nxFormulaKind.Distinct: FormulaValue = distinct.Count; break;
+				case nxFormulaKind.Maximum: FormulaValue = numbers > 0 ? max : 0.0; break;
+				case nxFormulaKind.Minimum: FormulaValue = numbers > 0 ? min : 0.0; break;
+			}
+		}
+
+		/// <summary>
 		/// Returns null
 		/// </summary>
 		/// <returns>Always returns null.</returns>

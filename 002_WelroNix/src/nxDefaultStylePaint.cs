@@ -403,8 +403,9 @@ namespace WelroNix
                 r.X += 2 + img.Width;
                 r.Width -= 2 + img.Width;
             }
-            // An empty footer text skips creating the format and brush altogether.
-            if (Column.Footer.Text != string.Empty)
+            // An empty footer text skips creating the format and brush altogether. The text is
+            // the footer's formula result, or its Text when it has no formula.
+            if (Column.Footer.FormulaText != string.Empty)
             {
                 ContentAlignment LAlign = Column.Footer.Alignment;
                 StringFormat st = new StringFormat();
@@ -414,7 +415,7 @@ namespace WelroNix
                 st.Alignment = ToStringAlignment(GetHorizontalAlignment(LAlign));
                 st.LineAlignment = ToStringAlignment(GetVerticalAlignment(LAlign));                
                 Brush br = new SolidBrush(fForeColor);
-                g.DrawString(Column.Footer.Text, Column.Footer.Font, br, r, st);
+                g.DrawString(Column.Footer.FormulaText, Column.Footer.Font != null ? Column.Footer.Font : Column.Font, br, r, st);
                 br.Dispose();
             }
         }

@@ -1449,6 +1449,22 @@ namespace WelroNix
 		{
 			Rectangle rc = FooterRectangle;
 			Rectangle footerRect = rc;
+			// Each column's footer is drawn by the grid's painter under its cells, with its
+			// formula worked out first.
+			rc.X = HeaderRectangle.X - OffsetX;
+			foreach (nxUserColumn Column in Columns)
+			{
+				if (!Column.Visible)
+					continue;
+				rc.Width = Column.ProtectedWidth;
+				Column.Footer.CalculateFooter();
+				StylePaint.Column = Column;
+				StylePaint.ForeColor = Column.Footer.ForeColor;
+				StylePaint.OnPaintFooter(e, rc);
+				if (StylePaint is nxDefaultStylePaint)
+					((nxDefaultStylePaint)StylePaint).PaintFooterContent(e.Graphics, rc);
+				rc.X = rc.X + rc.Width;
+			}
 			Pen footerLinePen;
 			footerLinePen = new Pen(GridLinesColor);
             e.Graphics.DrawLine(footerLinePen, footerRect.Left, footerRect.Bottom - 1, footerRect.Left + footerRect.Width, footerRect.Bottom - 1);
