@@ -1339,7 +1339,6 @@ namespace WelroNix
 			// column drag.
 			FMouseDownLocation.X = -1;
 			FMouseDownLocation.Y = -1;
-			PressedHeaderButton = null;
 			if (fShowInsertRow)
 			{
 				if (InsertRowRectangle.Contains(e.Location))
@@ -1353,6 +1352,8 @@ namespace WelroNix
 				OnHeaderMouseUp(e);
 				return;
 			}
+			// The header's release reads the pressed button (to open its filter) and clears it.
+			PressedHeaderButton = null;
 			if (ResizingColumn != null)
 			{
 				OnColumnResized(e);
@@ -1448,6 +1449,22 @@ namespace WelroNix
 		{
 			Rectangle rc = FooterRectangle;
 			Rectangle footerRect = rc;
+			// Each column's footer is drawn by the grid's painter under its cells, with its
+			// formula worked out first.
+			rc.X = HeaderRectangle.X - OffsetX;
+			foreach (nxUserColumn Column in Columns)
+			{
+				if (!Column.Visible)
+					continue;
+				rc.Width = Column.ProtectedWidth;
+				Column.Footer.CalculateFooter();
+				StylePaint.Column = Column;
+				StylePaint.ForeColor = Column.Footer.ForeColor;
+				StylePaint.OnPaintFooter(e, rc);
+				if (StylePaint is nxDefaultStylePaint)
+					((nxDefaultStylePaint)StylePaint).PaintFooterContent(e.Graphics, rc);
+				rc.X = rc.X + rc.Width;
+			}
 			Pen footerLinePen;
 			footerLinePen = new Pen(GridLinesColor);
             e.Graphics.DrawLine(footerLinePen, footerRect.Left, footerRect.Bottom - 1, footerRect.Left + footerRect.Width, footerRect.Bottom - 1);
@@ -1479,6 +1496,8 @@ namespace WelroNix
 					if (Column != null)
 					{
 						Column.DoDrawCaption(e.Graphics, rc);
+						if (Column.ProtectedFilterButtonVisible)
+							StylePaint.OnPaintFilterButton(GetHeaderButtonRect(Column), (Column == FPressedHeaderButton) ? nxButtonState.Pressed : ((Column == FHotHeaderButton) ? nxButtonState.Hot : nxButtonState.Normal));
 					}
 				}
 				#region Draw SortColumn
@@ -1724,6 +1743,7 @@ namespace WelroNix
 			FFilterPopup.UserColumn = column;
 			if (FFilterPopup.UserColumn != null)
 			{
+				FFilterPopup.Location = PointToScreen(new Point(GetHeaderButtonRect(column).Left, HeaderRectangle.Bottom));
 				FFilterPopup.Visible = true;
 			}
 			else
