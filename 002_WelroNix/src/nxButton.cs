@@ -114,10 +114,36 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Nothing is drawn here and base.OnPaint is not called, so no Paint event handlers run.
+        /// Draws the face (lighter while hot, sunken while pressed), then the glyph and the text
+        /// as DisplayMode says, side by side, placed by Alignment; then the Paint handlers run.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
+            Rectangle rect = ClientRectangle;
+            using (Brush face = new SolidBrush(FHover && !FPressed ? ControlPaint.Light(BackColor) : BackColor))
+                e.Graphics.FillRectangle(face, rect);
+            ControlPaint.DrawBorder3D(e.Graphics, rect, FPressed ? Border3DStyle.Sunken : Border3DStyle.Raised);
+            Bitmap glyph = FDisplayMode != DisplayMode.TextOnly ? FGlyph : null;
+            string text = FDisplayMode != DisplayMode.ImageOnly ? Text : string.Empty;
+            Size textSize = string.IsNullOrEmpty(text) ? Size.Empty : TextRenderer.MeasureText(e.Graphics, text, Font);
+            Size glyphSize = glyph == null ? Size.Empty : glyph.Size;
+            int gap = glyph != null && textSize.Width > 0 ? 4 : 0;
+            int height = Math.Max(glyphSize.Height, textSize.Height);
+            Point at = DrawCommon.PosInRect(glyphSize.Width + gap + textSize.Width, height, new nxCellPadding(4), rect, FAlignment);
+            // A pressed face moves its content one pixel down and right.
+            if (FPressed)
+                at.Offset(1, 1);
+            if (glyph != null)
+            {
+                if (Enabled)
+                    e.Graphics.DrawImage(glyph, at.X, at.Y + (height - glyphSize.Height) / 2, glyphSize.Width, glyphSize.Height);
+                else
+                    ControlPaint.DrawImageDisabled(e.Graphics, glyph, at.X, at.Y + (height - glyphSize.Height) / 2, BackColor);
+            }
+            if (textSize.Width > 0)
+                TextRenderer.DrawText(e.Graphics, text, Font, new Point(at.X + glyphSize.Width + gap, at.Y + (height - textSize.Height) / 2),
+                    Enabled ? ForeColor : SystemColors.GrayText);
+            base.OnPaint(e);
         }
 
         private void InitializeComponent()
