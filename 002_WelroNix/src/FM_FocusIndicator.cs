@@ -100,7 +100,8 @@ namespace WelroNix
             set
             {
                 this.fContainer = value;
-                Invalidate();
+                // Registers the message filter when FollowFocus was set first.
+                this.FollowFocus = this.fFollowFocus;
             }
         }
         [Category("WelroNix")]
@@ -112,18 +113,12 @@ namespace WelroNix
             set
             {
                 this.fFollowFocus = value;
-                // The filter is only added or removed while Container is set. Setting Container
-                // after FollowFocus does not register it.
-                if (!(Container is null))
+                // The filter is registered once, while both FollowFocus and Container are set,
+                // whichever of them is set last.
+                Application.RemoveMessageFilter(this);
+                if (!(Container is null) && this.FollowFocus)
                 {
-                    if (this.FollowFocus)
-                    {
-                        Application.AddMessageFilter(this);
-                    }
-                    else
-                    {
-                        Application.RemoveMessageFilter(this);
-                    }
+                    Application.AddMessageFilter(this);
                 };
                 Invalidate();
             }
@@ -228,12 +223,13 @@ namespace WelroNix
                 return false;
             }
 
-            // get Control under mouse:
-            var target = this.Container.GetChildAtPoint(nxLicensingSupport.ReadMousePosition(),
+            // get Control under mouse (the mouse position is in screen coordinates):
+            var target = this.Container.GetChildAtPoint(this.Container.PointToClient(nxLicensingSupport.ReadMousePosition()),
                                                                      GetChildAtPointSkip.Invisible | GetChildAtPointSkip.Disabled);
 
-            // Check if target control can indicate focus:
-            if (this.DoCanIndicateFocus(target, this.FollowFocus))
+            // Check if target control can indicate focus; the indicator itself, standing in front
+            // of the control it frames, is never followed:
+            if (target != this && this.DoCanIndicateFocus(target, this.FollowFocus))
             {
                 this.Linkedto = target;
             }
