@@ -17,9 +17,13 @@ namespace WelroNix
 		{
 			get 
 			{
-				CreateParams cp = new CreateParams();
+				// The control's own parameters (Mono cannot create a window without their caption),
+				// as a window of its own at its bounds on the screen rather than a child window.
+				CreateParams cp = base.CreateParams;
 				// A zero class style drops any window class styles the base control would ask for.
 				cp.ClassStyle = 0;
+				cp.Style &= ~0x40000000;
+				cp.Parent = System.IntPtr.Zero;
 				return cp;
 			}
 		}
