@@ -122,9 +122,10 @@ namespace WelroNix
         //Make the ColorScheme component available to the outer world while ensuring only a single instance exists
         public static nxColorScheme Instance { get { return _instance; } }
         /// <summary>
-        /// The setter stores the value but raises no change event.
+        /// The setter stores the value, applies the scheme's mapped values to the registered
+        /// controls and raises nxColorSchemeChanged.
         /// </summary>
-        public nxColorSchemes ActiveScheme { get { return fActiveScheme; } set { fActiveScheme = value; } }
+        public nxColorSchemes ActiveScheme { get { return fActiveScheme; } set { fActiveScheme = value; OnNxColorSchemeChanged(); } }
         #endregion
 
         #region StaticMembers
@@ -241,6 +242,12 @@ namespace WelroNix
         #endregion
         protected void OnNxColorSchemeChanged()
         {
+            // Each registered control takes the active scheme's value of every mapping made for
+            // its type, in the order the mappings were added.
+            foreach (Control control in RegisteredControls)
+                foreach (PropertyMap map in ControlPropertyMaping)
+                    if (map.Target.IsInstanceOfType(control))
+                        SetPropertyByName(control, map.PropName, map.Scheme.GetValue(fActiveScheme));
             if (nxColorSchemeChangedEvent != null)
                 nxColorSchemeChangedEvent();
         }
