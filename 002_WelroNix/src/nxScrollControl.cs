@@ -390,8 +390,8 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Handles the standard Win32 scroll, size and extra-mouse messages itself before and after
-        /// the base window procedure runs.
+        /// Handles the standard Win32 scroll and extra-mouse messages itself before the base window
+        /// procedure runs.
         /// </summary>
         protected override void WndProc(ref Message msg)
         {
@@ -438,18 +438,30 @@ namespace WelroNix
                 }
             
 
-            // The size branch below runs after the base procedure, so ClientSize already reflects
-            // the new size when the bars are laid out.
             base.WndProc(ref msg);
-            // WM_SIZE. LParam packs the new client width in its low word and the height in its
-            // high word, e.g. 0x00C80190 gives width 400 and height 200.
-            if (msg.Msg == 0x5)
+        }
+
+        /// <summary>
+        /// Lays the bars out after every resize, from the new client size (Mono sends no WM_SIZE,
+        /// and a resize is raised on every platform).
+        /// </summary>
+        protected override void OnResize(EventArgs args)
+        {
+            base.OnResize(args);
             {
 
                 {
-                    int val = msg.LParam.ToInt32();
+                    // Packs the client width in the low word and the height in the high word, as
+                    // WM_SIZE does, e.g. 0x00C80190 gives width 400 and height 200.
+                    int val = (int)BuildWParam((ushort)ClientSize.Width, (ushort)ClientSize.Height);
                     try
                     {
+                        // A bar shows while the content is larger than the client area; its clip
+                        // rectangle is the strip it takes along its edge.
+                        fHorzScrollBar.Visible = scrollsize.Width > ClientSize.Width;
+                        fVertScrollBar.Visible = scrollsize.Height > ClientSize.Height;
+                        fHorzScrollClipRect = fHorzScrollBar.Visible ? new Rectangle(0, ClientSize.Height - fHorzScrollBar.Height, ClientSize.Width, fHorzScrollBar.Height) : Rectangle.Empty;
+                        fVertScrollClipRect = fVertScrollBar.Visible ? new Rectangle(ClientSize.Width - fVertScrollBar.Width, 0, fVertScrollBar.Width, ClientSize.Height) : Rectangle.Empty;
                         // Each bar's length leaves room for the clip rectangle of the other bar at
                         // the corner where they meet.
                         fHorzScrollBar.Width = fHorzScrollBar.Orientation == nxScrollBarOrientation.Horizontal ?  LowWord((uint)val)- fVertScrollClipRect.Width : Math.Min(ClientSize.Width, scrollsize.Width);
@@ -475,7 +487,7 @@ namespace WelroNix
                         else
                         {
                        
-                            fVertScrollBar.Width = (HighWord((uint)val) - fHorzScrollClipRect.Width) - 1;
+                            fVertScrollBar.Height = (HighWord((uint)val) - fHorzScrollClipRect.Height) - 1;
                             fHorzScrollBar.Width = (LowWord((uint)val) - fVertScrollClipRect.Width);
 
                         }
@@ -487,6 +499,9 @@ namespace WelroNix
                         // One page step equals the visible extent of the bar.
                         fHorzScrollBar.PageSize = fHorzScrollBar.Width;
                         fVertScrollBar.PageSize = fVertScrollBar.Height;
+                        // The bars run along the bottom and the right edge.
+                        fHorzScrollBar.Location = new Point(0, ClientSize.Height - fHorzScrollBar.Height);
+                        fVertScrollBar.Location = new Point(ClientSize.Width - fVertScrollBar.Width, 0);
                     }
                     catch (Exception e)
                     {
