@@ -22,10 +22,11 @@ namespace WelroNix.NorsaLia
             // 200 has decayed to about 200 * 0.368 = 73.
             TimeConstant = 650;
             TargetControl = null;
-            HorizontalScrollBarName = "VertScrollBar";
+            HorizontalScrollBarName = "HorzScrollBar";
             VerticalScrollBarName = "VertScrollBar";
             MaxPropertyName = "Max";
             ValuePropertyName = "Value";
+            kinetic.Tick += kinetic_Tick;
         }
         public nxKinetics(Control target)
             : this()
@@ -88,6 +89,9 @@ namespace WelroNix.NorsaLia
             internal int step;
         }
         int amplitude = 0;
+        // The bar being scrolled and its value property, which the tick writes.
+        object kineticBar;
+        PropertyInfo kineticValue;
         System.DateTime timestamp;
         Timer kinetic = new Timer();
         public void KineticScroll(nxScrollBarData descr)
@@ -97,6 +101,8 @@ namespace WelroNix.NorsaLia
             // 200.
             kineticTravel = (int)((descr.step + (descr.Direction == ScrollDirection.UpWards ? -1 : 1)) * InitialVelocity * ScaleFactor);
             //Calculate the position
+            kineticBar = descr.ScrollBar;
+            kineticValue = descr.ValuePropertyInfo;
             targetpos = (int)descr.ValuePropertyInfo.GetValue(descr.ScrollBar, new object[] { }) - kineticTravel;
             // This timestamp is time zero for the decay computed in the tick; it must be set
             // before the timer starts.
@@ -115,10 +121,12 @@ namespace WelroNix.NorsaLia
             v = InitialVelocity;
             q = (int)ScaleFactor;
             System.Reflection.PropertyInfo propMax = TargetControl.GetType().GetProperty(VerticalScrollBarName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-            object hsb = propMax.GetValue(TargetControl, new object[] { });
-            // The cast truncates: 0.5 * 400 = 200, but 0.3 * 5 = 1.5 becomes 1.
-            kineticTravel = (int)(v * q);
-            targetpos = (int)((System.Windows.Forms.VScrollBar)hsb).Value + kineticTravel;
+            kineticBar = propMax.GetValue(TargetControl, new object[] { });
+            kineticValue = kineticBar.GetType().GetProperty(ValuePropertyName, BindingFlags.Instance | BindingFlags.Public);
+            // The cast truncates: 0.5 * 400 = 200, but 0.3 * 5 = 1.5 becomes 1. The travel is
+            // taken from the position, so a travel down or right is negative.
+            kineticTravel = -(int)(v * q);
+            targetpos = (int)kineticValue.GetValue(kineticBar, new object[] { }) - kineticTravel;
             timestamp = DateTime.Now;
             kinetic.Start();
             return;
@@ -132,9 +140,10 @@ namespace WelroNix.NorsaLia
             v = InitialVelocity;
             q = (int)ScaleFactor;
             System.Reflection.PropertyInfo propMax = TargetControl.GetType().GetProperty(HorizontalScrollBarName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-            object hsb = propMax.GetValue(TargetControl, new object[] { });
+            kineticBar = propMax.GetValue(TargetControl, new object[] { });
+            kineticValue = kineticBar.GetType().GetProperty(ValuePropertyName, BindingFlags.Instance | BindingFlags.Public);
             kineticTravel = (int)(v * q);
-            targetpos = (int)((System.Windows.Forms.VScrollBar)hsb).Value - kineticTravel;
+            targetpos = (int)kineticValue.GetValue(kineticBar, new object[] { }) - kineticTravel;
             timestamp = DateTime.Now;
             kinetic.Start();
             return;
@@ -148,9 +157,10 @@ namespace WelroNix.NorsaLia
             v = InitialVelocity;
             q = (int)ScaleFactor;
             System.Reflection.PropertyInfo propMax = TargetControl.GetType().GetProperty(HorizontalScrollBarName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-            object hsb = propMax.GetValue(TargetControl, new object[] { });
-            kineticTravel = (int)(v * q);
-            targetpos = (int)((System.Windows.Forms.VScrollBar)hsb).Value + kineticTravel;
+            kineticBar = propMax.GetValue(TargetControl, new object[] { });
+            kineticValue = kineticBar.GetType().GetProperty(ValuePropertyName, BindingFlags.Instance | BindingFlags.Public);
+            kineticTravel = -(int)(v * q);
+            targetpos = (int)kineticValue.GetValue(kineticBar, new object[] { }) - kineticTravel;
             timestamp = DateTime.Now;
             kinetic.Start();
             return;
@@ -164,9 +174,10 @@ namespace WelroNix.NorsaLia
             v = InitialVelocity;
             q = (int)ScaleFactor;
             System.Reflection.PropertyInfo propMax = TargetControl.GetType().GetProperty(VerticalScrollBarName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-            object hsb = propMax.GetValue(TargetControl, new object[] { });
+            kineticBar = propMax.GetValue(TargetControl, new object[] { });
+            kineticValue = kineticBar.GetType().GetProperty(ValuePropertyName, BindingFlags.Instance | BindingFlags.Public);
             kineticTravel = (int)(v * q);
-            targetpos = (int)((System.Windows.Forms.VScrollBar)hsb).Value - kineticTravel;
+            targetpos = (int)kineticValue.GetValue(kineticBar, new object[] { }) - kineticTravel;
             timestamp = DateTime.Now;
             kinetic.Start();
             return;
@@ -182,9 +193,15 @@ namespace WelroNix.NorsaLia
         [Description("Update Frequency in [Hz]")]
         public uint Hz
         {
-            get;
-            set;
+            get { return hz; }
+            set
+            {
+                hz = value;
+                // One tick per update.
+                kinetic.Interval = (int)(1000 / value);
+            }
         }
+        uint hz;
         [DefaultValue(0.5)]
         [Description("Initial velocity in [increments/update interval]")]
         public double InitialVelocity
@@ -240,6 +257,7 @@ namespace WelroNix.NorsaLia
             //Calculate the position in an exponentially decaying fashion
             amplitude = (int)(kineticTravel * Math.Exp(-(double)_ms / (double)TimeConstant));
             int currpos = (int)(targetpos + amplitude);
+            kineticValue.SetValue(kineticBar, currpos, null);
 
             //if currpos is the target position, timemer needs to stop
             if (currpos == targetpos)
