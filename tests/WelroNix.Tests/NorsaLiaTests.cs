@@ -124,3 +124,66 @@ namespace WelroNix.Tests
         }
     }
 }
+
+namespace WelroNix.Tests
+{
+    using System;
+    using System.Diagnostics;
+    using System.Windows.Forms;
+
+    public class KineticsTests
+    {
+        class Bars : Control
+        {
+            public VScrollBar VertScrollBar { get; } = new VScrollBar { Maximum = 1000, Value = 500 };
+            public HScrollBar HorzScrollBar { get; } = new HScrollBar { Maximum = 1000, Value = 500 };
+        }
+
+        class Scrolled : nxScrollControl
+        {
+            public Scrolled() { ScrollSize = new Size(1000, 1000); }
+        }
+
+        /// <summary>
+        /// Starts one kinetic scroll, runs the timer until it stops and answers where the bar is.
+        /// </summary>
+        static int Run(Action scroll, Func<int> position)
+        {
+            scroll();
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < 1000)
+                Application.DoEvents();
+            return position();
+        }
+
+        [Fact]
+        public void KineticsMovesTheBarInEachDirectionAndStops()
+        {
+            using (Bars target = new Bars())
+            {
+                nxKinetics kinetics = new nxKinetics(target) { Hz = 100, TimeConstant = 40 };
+                VScrollBar vert = target.VertScrollBar;
+                HScrollBar horz = target.HorzScrollBar;
+                Assert.Equal(700, Run(kinetics.KineticScrollDown, () => vert.Value));
+                Assert.Equal(500, Run(kinetics.KineticScrollUp, () => vert.Value));
+                Assert.Equal(300, Run(kinetics.KineticScrollLeft, () => horz.Value));
+                Assert.Equal(500, Run(kinetics.KineticScrollRight, () => horz.Value));
+                Assert.Equal(500, vert.Value);
+            }
+        }
+
+        [Fact]
+        public void KineticsScrollsTheNamedBarThroughTheNamedValue()
+        {
+            using (Form form = new Form())
+            {
+                Scrolled target = new Scrolled { Size = new Size(200, 150) };
+                form.Controls.Add(target);
+                form.Show();
+                nxKinetics kinetics = new nxKinetics(target, "HorzScrollBar", "VertScrollBar", "Max", "Position") { Hz = 100, TimeConstant = 40 };
+                Assert.Equal(200, Run(kinetics.KineticScrollRight, () => target.HorzScrollBar.Position));
+                Assert.Equal(200, Run(kinetics.KineticScrollDown, () => target.VertScrollBar.Position));
+            }
+        }
+    }
+}
