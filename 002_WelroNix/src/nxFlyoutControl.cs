@@ -22,6 +22,7 @@ namespace WelroNix
 				CreateParams cp = base.CreateParams;
 				// A zero class style drops any window class styles the base control would ask for.
 				cp.ClassStyle = 0;
+				// Not WS_CHILD, and no parent window.
 				cp.Style &= ~0x40000000;
 				cp.Parent = System.IntPtr.Zero;
 				return cp;
