@@ -635,8 +635,8 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// The scroll control sizes its bars after every WM_SIZE; the grid lays them out again
-        /// from its content afterwards.
+        /// The scroll control sizes its bars on every resize; the grid lays them out again from
+        /// its content afterwards, here after a WM_SIZE as in OnResize.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
