@@ -68,26 +68,31 @@ namespace WelroNix {
     }
 
     public override void ReadXmlAsAttribute(XmlReader reader) {
+      base.ReadXmlAsAttribute(reader);
       // bool.Parse throws when the attribute is absent or is not "True"/"False", so files must be
       // written by WriteXmlAsAttribute.
       FShowLines = bool.Parse(reader.GetAttribute("ShowLines"));
     }
 
     public override void ReadXmlAsElement(XmlReader reader) {
-      if (reader.Name == "ImageList") {
+      base.ReadXmlAsElement(reader);
+      // The image list is a child of the element, read once the column is in its grid.
+      if (reader.ReadToDescendant("ImageList")) {
         // Passed by ref so the grid can replace the column's image list with the one it reads.
         this.Grid.ReadImageList(reader, ref this.FImageList);
       }
     }
 
     public override void WriteXmlAsAttribute(XmlWriter writer) {
+      base.WriteXmlAsAttribute(writer);
       writer.WriteAttributeString("ShowLines", FShowLines.ToString());
     }
 
     public override void WriteXmlAsElement(XmlWriter writer) {
-      // Written even when no image list is set; ReadXmlAsElement acts only on an element named
-      // "ImageList".
-      this.Grid.WriteImageList(writer, "ImageList", FImageList, false);
+      base.WriteXmlAsElement(writer);
+      // Written only when an image list is set.
+      if (FImageList != null)
+        this.Grid.WriteImageList(writer, "ImageList", FImageList, false);
     }
   } // nxTreeColumn
 

@@ -187,6 +187,7 @@ namespace WelroNix
 		public virtual void ReadXmlAsElement(XmlReader reader)
 		{
 			VariantPropReader read = new VariantPropReader(this);
+			read.Do(reader, "Text", delegate(VariantPropReader sender, XmlReader reader1) { Text = sender.ReadString(reader1); });
 			read.Do(reader, "BackColor", delegate(VariantPropReader sender, XmlReader reader1) { BackColor = sender.ReadColor(reader1); });
 			read.Do(reader, "Font", delegate(VariantPropReader sender, XmlReader reader1) { Font = sender.ReadFont(reader1); });
 			read.Do(reader, "ForeColor", delegate(VariantPropReader sender, XmlReader reader1) { ForeColor = sender.ReadColor(reader1); });

@@ -46,8 +46,8 @@ namespace WelroNix {
 			// Items are stored as a single string split on ';', so an item containing ';' becomes
 			// several items when read back.
 			if(reader.MoveToAttribute("Items")) {
-				// Items read here are appended to the existing list, so reading twice duplicates
-				// them.
+				// Items read here replace the list.
+				FItems.Clear();
 				FItems.AddRange(reader.Value.Split(new char[] {';'}));
 			}
 		}
@@ -60,6 +60,8 @@ namespace WelroNix {
 				FItems.AddRange(reader.Value.Split(new char[] {';'}));
 			}else {
 				reader.MoveToElement();
+				// The Item elements replace what the attribute form read (it splits items on ';').
+				FItems.Clear();
 				if(!reader.IsEmptyElement) {
 					string name = reader.Name;					
 					while(reader.Read()) {
@@ -79,8 +81,8 @@ namespace WelroNix {
 			base.WriteXmlAsAttribute(writer);
 			
 			string[] strs = new string[FItems.Count];
-			// CopyTo into a string array throws if any item is not a string.
-			FItems.CopyTo(strs, 0);
+			// Each item as its text, as the element form writes it.
+			for(int i = 0; i < strs.Length; i++) strs[i] = Convert.ToString(FItems[i]);
 			
 			writer.WriteAttributeString("Items", string.Join(";", strs));
 		}

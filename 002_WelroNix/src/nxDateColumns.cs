@@ -217,19 +217,18 @@ namespace WelroNix {
 				while(reader.Read()) {
 					// Stops at this column's own end tag.
 					if(reader.NodeType == XmlNodeType.EndElement && reader.Name == name) break;
-					// reader.Value is read on the node named after the setting; an element node
-					// has an empty Value.
+					// The text of the element named after the setting; ReadString stops on its end tag.
 					switch(reader.Name) {
 						case "FilterOptions": {
-							FFilterOptions = (nxDateFilterOptions)int.Parse(reader.Value);
+							FFilterOptions = (nxDateFilterOptions)int.Parse(reader.ReadString());
 							break; 
 						}
 						case "TextAfter": {
-							FTextAfter = reader.Value;
+							FTextAfter = reader.ReadString();
 							break;
 						}
 						case "TextBefore": {
-							FTextBefore = reader.Value;
+							FTextBefore = reader.ReadString();
 							break;
 						}
 					}

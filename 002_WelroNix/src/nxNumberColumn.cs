@@ -784,8 +784,8 @@ namespace WelroNix
             FDecimals = Convert.ToInt32 ( reader.GetAttribute ( "Decimals") ) ;
             FFilter = reader.GetAttribute ( "Filter") ;
             FHideTrailingZeros = Convert.ToBoolean ( reader.GetAttribute ( "HideTrailingZeros") ) ;
-            FMaximum = Convert.ToDouble ( reader.GetAttribute ( "Maximum") );
-            FMinimum = Convert.ToDouble ( reader.GetAttribute ( "Minimum") );
+            FMaximum = Convert.ToDouble ( reader.GetAttribute ( "Maximum"), System.Globalization.CultureInfo.InvariantCulture );
+            FMinimum = Convert.ToDouble ( reader.GetAttribute ( "Minimum"), System.Globalization.CultureInfo.InvariantCulture );
             FSigns = Convert.ToBoolean ( reader.GetAttribute ( "Signs") );
             FTextAfter = reader.GetAttribute ( "TextAfter") ;
             FTextBefore = reader.GetAttribute ( "TextBefore") ;
@@ -801,12 +801,11 @@ namespace WelroNix
         {
             base.ReadXmlAsElement ( reader);
             // Element reading relies on the exact order WriteXmlAsElement writes in; changing
-            // either side breaks stored files.
+            // either side breaks stored files. The settings are children of the element.
+            reader.ReadStartElement ();
             FDecimals = reader.ReadElementContentAsInt ();
             FFilter = reader.ReadElementContentAsString ();
             FHideTrailingZeros = reader.ReadElementContentAsBoolean ();
-            // The doubles are written with culture-dependent ToString() but read back as invariant
-            // XML doubles, so a comma-separator culture can fail to round-trip them.
             FMaximum = reader.ReadElementContentAsDouble ();
             FMinimum = reader.ReadElementContentAsDouble ();
             FSigns = reader.ReadElementContentAsBoolean ();
@@ -828,8 +827,8 @@ namespace WelroNix
             writer.WriteAttributeString ( "Decimals", FDecimals.ToString ());
             writer.WriteAttributeString ( "Filter", FFilter);
             writer.WriteAttributeString ( "HideTrailingZeros", FHideTrailingZeros.ToString ());
-            writer.WriteAttributeString ( "Maximum", FMaximum.ToString ());
-            writer.WriteAttributeString ( "Minimum", FMinimum.ToString ());
+            writer.WriteAttributeString ( "Maximum", FMaximum.ToString (System.Globalization.CultureInfo.InvariantCulture));
+            writer.WriteAttributeString ( "Minimum", FMinimum.ToString (System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteAttributeString ( "Signs", FSigns.ToString ());
             writer.WriteAttributeString ( "TextAfter", FTextAfter);
             writer.WriteAttributeString ( "TextBefore", FTextBefore);
@@ -846,10 +845,10 @@ namespace WelroNix
             base.WriteXmlAsElement ( writer);
             writer.WriteElementString ( "Decimals", FDecimals.ToString ());
             writer.WriteElementString ( "Filter", FFilter);
-            writer.WriteElementString ( "HideTrailingZeros", FHideTrailingZeros.ToString ());
-            writer.WriteElementString ( "Maximum", FMaximum.ToString ());
-            writer.WriteElementString ( "Minimum", FMinimum.ToString ());
-            writer.WriteElementString ( "Signs", FSigns.ToString ());
+            writer.WriteElementString ( "HideTrailingZeros", XmlConvert.ToString (FHideTrailingZeros));
+            writer.WriteElementString ( "Maximum", XmlConvert.ToString (FMaximum));
+            writer.WriteElementString ( "Minimum", XmlConvert.ToString (FMinimum));
+            writer.WriteElementString ( "Signs", XmlConvert.ToString (FSigns));
             writer.WriteElementString ( "TextAfter", FTextAfter);
             writer.WriteElementString ( "TextBefore", FTextBefore);
         }

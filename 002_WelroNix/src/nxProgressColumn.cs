@@ -258,7 +258,8 @@ namespace WelroNix {
 			if(reader.MoveToAttribute("Margin")) {
 				fMargin = byte.Parse(reader.Value);
 			}
-			if(reader.MoveToAttribute("ShowText")) {
+			// The side-edit column writes its own ShowText.
+			if(reader.MoveToAttribute("ProgressShowText")) {
 				FShowText = bool.Parse(reader.Value);
 			}
 		}
@@ -300,48 +301,48 @@ namespace WelroNix {
 				}
 			}else {
 				reader.MoveToElement();
-				string name = reader.Name;
-				while(reader.Read()) {
-					if(reader.NodeType == XmlNodeType.EndElement && reader.Name == name) break;
+				// The side-edit settings before these are read one after another, so the reader
+				// stands on the first of these elements: each one's text is read up to its end tag.
+				for(; reader.NodeType == XmlNodeType.Element; reader.Read()) {
 					switch(reader.Name) {
 						case "ProgressColor": {
-							fProgressColor = Color.FromArgb(int.Parse(reader.Value));
+							fProgressColor = Color.FromArgb(int.Parse(reader.ReadString()));
 							break;
 						}
 						case "HighColor": {
-							fHighValueColor = Color.FromArgb(int.Parse(reader.Value));
+							fHighValueColor = Color.FromArgb(int.Parse(reader.ReadString()));
 							break;
 						}
 						case "LowColor": {
-							fLowValueColor = Color.FromArgb(int.Parse(reader.Value));
+							fLowValueColor = Color.FromArgb(int.Parse(reader.ReadString()));
 							break;
 						}
 						case "BorderColor": {
-							fBorderColor = Color.FromArgb(int.Parse(reader.Value));
+							fBorderColor = Color.FromArgb(int.Parse(reader.ReadString()));
 							break;
 						}
 						case "HighBound": {
-							fHighBound = double.Parse(reader.Value);
+							fHighBound = double.Parse(reader.ReadString());
 							break;
 						}
 						case "LowBound": {
-							fLowBound = double.Parse(reader.Value);
+							fLowBound = double.Parse(reader.ReadString());
 							break;
 						}
 						case "Transparent": {
-							FTransparent = bool.Parse(reader.Value);
+							FTransparent = bool.Parse(reader.ReadString());
 							break;
 						}
 						case "ProgressStyle": {
-							FProgressStyle = (nxProgressBarStyle)Enum.Parse(typeof(nxProgressBarStyle), reader.Value);
+							FProgressStyle = (nxProgressBarStyle)Enum.Parse(typeof(nxProgressBarStyle), reader.ReadString());
 							break;
 						}
 						case "Margin": {
-							fMargin = byte.Parse(reader.Value);
+							fMargin = byte.Parse(reader.ReadString());
 							break;
 						}
 						case "ShowText": {
-							FShowText = bool.Parse(reader.Value);
+							FShowText = bool.Parse(reader.ReadString());
 							break;
 						}
 					}
@@ -362,7 +363,7 @@ namespace WelroNix {
 			writer.WriteAttributeString("Transparent", FTransparent.ToString());
 			writer.WriteAttributeString("ProgressStyle", FProgressStyle.ToString());
 			writer.WriteAttributeString("Margin", fMargin.ToString());
-			writer.WriteAttributeString("ShowText", FShowText.ToString());
+			writer.WriteAttributeString("ProgressShowText", FShowText.ToString());
 		}
 		
 		public override void WriteXmlAsElement(XmlWriter writer) {

@@ -121,7 +121,7 @@ namespace WelroNix
         public override void WriteXmlAsElement(XmlWriter writer)
         {
             base.WriteXmlAsElement ( writer);
-            writer.WriteElementString ( "ShowText", FShowText.ToString ());
+            writer.WriteElementString ( "ShowText", XmlConvert.ToString (FShowText));
             writer.WriteElementString ( "TextWidth", FTextWidth.ToString ());
         }
     }

@@ -247,9 +247,8 @@ namespace WelroNix
         [Description("Set Column Position")]
         public int Position {
             get {return FPosition;} 
-            // The setter hands the move to the location and never writes FPosition itself. Reading
-            // Position right after setting it returns whatever the move left in FPosition.
-            set { FLocation.Move(this, value); } }
+            // A column in no grid yet keeps the position; in a grid the location moves it there.
+            set { if (FLocation == null) FPosition = value; else FLocation.Move(this, value); } }
 
         [Browsable(false)]
         public nxUserColumn PrevColumn { get { return FLocation.PrevColumn; } }
@@ -748,9 +747,6 @@ namespace WelroNix
                 throw;
             }
         }
-        /// <summary>
-        /// Call this only after the column has a location: Position moves through FLocation.
-        /// </summary>
         public virtual void ReadXmlAsAttribute(XmlReader reader)
         {
             try{
@@ -769,17 +765,15 @@ namespace WelroNix
                 read.Do(reader, "AutoSize", delegate(VariantPropReader sender, XmlReader reader1){AutoSize=sender.ReadBoolean(reader1);});
                 read.Do(reader, "AutoSelect", delegate(VariantPropReader sender, XmlReader reader1){AutoSelect=sender.ReadBoolean(reader1);});
                 read.Do(reader, "BackColor", delegate(VariantPropReader sender, XmlReader reader1){BackColor=sender.ReadColor(reader1);});
-                // DefaultValue is also restored as a string, whatever type it had when written.
-                read.Do(reader, "DefaultValue", delegate(VariantPropReader sender, XmlReader reader1){DefaultValue=sender.ReadString(reader1);});
+                // DefaultValue and EmptyValue come back in the type of the column's own ones.
+                read.Do(reader, "DefaultValue", delegate(VariantPropReader sender, XmlReader reader1){DefaultValue=sender.ReadVariant(reader1, DefaultValue);});
                 read.Do(reader, "FormatType", delegate(VariantPropReader sender, XmlReader reader1){FormatType=sender.ReadColumnFormatType(reader1);});
                 read.Do(reader, "FormatMask", delegate(VariantPropReader sender, XmlReader reader1){FormatMask=sender.ReadString(reader1);});
                 read.Do(reader, "DefaultWidth", delegate(VariantPropReader sender, XmlReader reader1){DefaultWidth=sender.ReadInteger(reader1);});
                 read.Do(reader, "DrawingOptions", delegate(VariantPropReader sender, XmlReader reader1){DrawingOptions=sender.ReadDrawingOptions(reader1);});
                 read.Do(reader, "Editing", delegate(VariantPropReader sender, XmlReader reader1){Editing=sender.ReadBoolean(reader1);});
                 read.Do(reader, "EmptyText", delegate(VariantPropReader sender, XmlReader reader1){EmptyText=sender.ReadString(reader1);});
-                // EmptyValue always comes back as a string, whatever type was written. IsEmpty
-                // compares with Equals, so a loaded "0" will not match an int 0 cell value.
-                read.Do(reader, "EmptyValue", delegate(VariantPropReader sender, XmlReader reader1){EmptyValue=sender.ReadString(reader1);});
+                read.Do(reader, "EmptyValue", delegate(VariantPropReader sender, XmlReader reader1){EmptyValue=sender.ReadVariant(reader1, EmptyValue);});
                 read.Do(reader, "Enabled", delegate(VariantPropReader sender, XmlReader reader1){Enabled=sender.ReadBoolean(reader1);});
                 read.Do(reader, "FilterButton", delegate(VariantPropReader sender, XmlReader reader1){FilterButton=sender.ReadBoolean(reader1);});
                 read.Do(reader, "FilterEnabled", delegate(VariantPropReader sender, XmlReader reader1){FilterEnabled=sender.ReadBoolean(reader1);});
@@ -831,12 +825,12 @@ namespace WelroNix
                 write.Optional("BackColor", BackColor, SystemColors.Window, delegate(VariantPropWriter sender, XmlWriter writer1, string name, Color val) { sender.WriteColor(writer1, name, val);  });
                 write.Optional("DefaultValue", DefaultValue, null, delegate(VariantPropWriter sender, XmlWriter writer1, string name, object val) { sender.WriteVariant(writer1, name, val); });
                 write.Optional("FormatType", FormatType, nxColumnFormatType.Default, delegate(VariantPropWriter sender, XmlWriter writer1, string name, nxColumnFormatType val) { sender.WriteEnum(writer1, name, val); });
-                write.Optional("FormatMask", FormatMask, "", delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
+                write.Optional("FormatMask", FormatMask, delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("DefaultWidth", DefaultWidth, 80, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val); });
                 write.Optional("DrawingOptions", (int)DrawingOptions, 3, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Editing", Editing, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("EmptyText", EmptyText, "", delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("EmptyValue", EmptyValue, "", delegate(VariantPropWriter sender, XmlWriter writer1, string name, object val) { sender.WriteVariant(writer1, name, val); });
+                write.Optional("EmptyText", EmptyText, delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
+                write.Optional("EmptyValue", EmptyValue, null, delegate(VariantPropWriter sender, XmlWriter writer1, string name, object val) { sender.WriteVariant(writer1, name, val); });
                 write.Optional("Enabled", Enabled, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("FilterButton", FilterButton, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("FilterEnabled", FilterEnabled, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
@@ -845,7 +839,7 @@ namespace WelroNix
                 write.Optional("HideSelection", HideSelection, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("HideWhenEmpty", HideWhenEmpty, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("IncrementalSearch", IncrementalSearch, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("InsertCaption", InsertCaption, "", delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
+                write.Optional("InsertCaption", InsertCaption, delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Inserting", Inserting, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Left", Left, 0, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Resizeable", Resizeable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
@@ -861,6 +855,7 @@ namespace WelroNix
         public virtual void WriteXmlAsElement(XmlWriter writer) {
             try {
                 VariantPropWriter write = new VariantPropWriter(writer);
+                write.Optional("Text", Header.Text, delegate(VariantPropWriter sender, XmlWriter writer1, string name, string val) { sender.WriteAttributeString(writer1, name, val); });
                 write.Optional("BackColor", Header.BackColor, SystemColors.Window,
                     delegate(VariantPropWriter sender, XmlWriter writer1, string name, Color val) {
                         sender.WriteColor(writer1, name, val);

@@ -116,7 +116,11 @@ namespace WelroNix
                         writer.WriteStartElement("Column");
                         writer.WriteAttributeString("Type", column.GetType().FullName);
                         column.WriteXmlAsAttribute(writer);
+                        // The element part goes in an element of its own: both parts write
+                        // attributes (the header's settings under the column's own names).
+                        writer.WriteStartElement("Header");
                         column.WriteXmlAsElement(writer);
+                        writer.WriteEndElement();
                         writer.WriteEndElement();
                     }
                     writer.WriteEndElement();
@@ -125,7 +129,14 @@ namespace WelroNix
                     {
                         writer.WriteStartElement("Row");
                         foreach (nxGridCell cell in row.Cells)
-                            writer.WriteElementString("Cell", Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
+                        {
+                            // A value that is not text notes its type, to be read back as such.
+                            writer.WriteStartElement("Cell");
+                            if (cell.Value != null && !(cell.Value is string))
+                                writer.WriteAttributeString("Type", cell.Value.GetType().FullName);
+                            writer.WriteString(Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
+                            writer.WriteEndElement();
+                        }
                         writer.WriteEndElement();
                     }
                     writer.WriteEndElement();
@@ -142,6 +153,7 @@ namespace WelroNix
                     fColumns.Clear();
                     XmlDocument document = new XmlDocument();
                     document.LoadXml(value);
+                    System.Collections.Generic.List<int> positions = new System.Collections.Generic.List<int>();
                     foreach (XmlElement element in document.DocumentElement.SelectNodes("Columns/Column"))
                     {
                         nxUserColumn column = (nxUserColumn)Activator.CreateInstance(typeof(NextGrid).Assembly.GetType(element.GetAttribute("Type"), true));
@@ -149,25 +161,32 @@ namespace WelroNix
                         {
                             reader.MoveToContent();
                             column.ReadXmlAsAttribute(reader);
-                            if (!reader.IsEmptyElement)
+                        }
+                        // The column keeps the position it read until it is placed; its element
+                        // part (header, items, image list) is read in the grid.
+                        positions.Add(column.Position);
+                        fColumns.Add(column);
+                        foreach (XmlElement part in element.SelectNodes("Header"))
+                        {
+                            using (XmlReader reader = new XmlNodeReader(part))
                             {
-                                reader.Read();
-                                while (reader.NodeType != XmlNodeType.EndElement && !reader.EOF)
-                                {
-                                    if (reader.NodeType == XmlNodeType.Element)
-                                        column.ReadXmlAsElement(reader);
-                                    reader.Skip();
-                                }
+                                reader.MoveToContent();
+                                column.ReadXmlAsElement(reader);
                             }
                         }
-                        fColumns.Add(column);
                     }
+                    for (int position = 0; position < positions.Count; position++)
+                        if (positions.IndexOf(position) >= 0)
+                            fColumns[positions.IndexOf(position)].Position = position;
                     foreach (XmlElement element in document.DocumentElement.SelectNodes("Rows/Row"))
                     {
                         XmlNodeList cells = element.SelectNodes("Cell");
                         object[] values = new object[cells.Count];
                         for (int i = 0; i < values.Length; i++)
-                            values[i] = CellValueFromText(i, cells[i].InnerText);
+                        {
+                            string type = ((XmlElement)cells[i]).GetAttribute("Type");
+                            values[i] = CellValueFromText(i, cells[i].InnerText, type.Length > 0 ? typeof(object).Assembly.GetType(type) : null);
+                        }
                         fRows.Add(values);
                     }
                 }
@@ -179,16 +198,17 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// The value text stands for in column index: converted to the column's value type when
-        /// that type reads text, otherwise the text itself.
+        /// The value text stands for in column index: converted to type (the type the value had,
+        /// when the framework's core library holds it), or else to the column's value type, when
+        /// that type reads text; otherwise the text itself.
         /// </summary>
-        private object CellValueFromText(int index, string text)
+        private object CellValueFromText(int index, string text, Type type)
         {
             if (text.Length == 0)
                 return null;
-            if (!fColumns.Exists(index) || fColumns[index].ValueType == typeof(object))
+            if (type == null && (!fColumns.Exists(index) || fColumns[index].ValueType == typeof(object)))
                 return text;
-            TypeConverter converter = TypeDescriptor.GetConverter(fColumns[index].ValueType);
+            TypeConverter converter = TypeDescriptor.GetConverter(type ?? fColumns[index].ValueType);
             try
             {
                 return converter.CanConvertFrom(typeof(string)) ? converter.ConvertFromInvariantString(text) : text;

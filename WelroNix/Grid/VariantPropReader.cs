@@ -51,6 +51,19 @@ namespace WelroNix
             return reader.Value;
         }
 
+        /// <summary>
+        /// A value VariantPropWriter.WriteVariant wrote, in the type of like (the value it
+        /// replaces); a string when like is null. A type that reads no text (an array) was written
+        /// as its type name only: like is kept.
+        /// </summary>
+        public object ReadVariant(XmlReader reader, object like)
+        {
+            if (like == null)
+                return reader.Value;
+            TypeConverter converter = TypeDescriptor.GetConverter(like.GetType());
+            return converter.CanConvertFrom(typeof(string)) ? converter.ConvertFromInvariantString(reader.Value) : like;
+        }
+
         public int ReadInteger(XmlReader reader)
         {
             return XmlConvert.ToInt32(reader.Value);

@@ -69,7 +69,7 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Writes any value as its text; it is read back as a string.
+        /// Writes any value as its invariant text; VariantPropReader.ReadVariant reads it back.
         /// </summary>
         public void WriteVariant(XmlWriter writer, string name, object value)
         {

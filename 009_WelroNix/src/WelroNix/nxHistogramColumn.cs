@@ -245,9 +245,10 @@ namespace WelroNix
         /// <param name="reader">The reader.</param>
         public override void ReadXmlAsElement(XmlReader reader)
         {
-            // The element form carries only the five colors. Margin, spacing, flags and scaling
-            // keep whatever values they already have.
+            // The element form carries only the five colors, as children of the element. Margin,
+            // spacing, flags and scaling keep whatever values they already have.
             base.ReadXmlAsElement(reader);
+            reader.ReadStartElement();
             this.FAverageColor = GetElementDataAsColor(reader, "AverageColor");
             this.FEndColor = GetElementDataAsColor(reader, "EndColor");
             this.FLineColor = GetElementDataAsColor(reader, "LineColor");
