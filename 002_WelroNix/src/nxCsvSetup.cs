@@ -87,13 +87,15 @@ namespace WelroNix
                     parts.Add(UnescapeValue(part.ToString()));
                     break;
                 }
-                // Only the first char of LineSeparator is compared, so with CrLf the record stops
-                // at the CR and the LF is left unread in the reader.
+                // The record stops at the first char of LineSeparator; the separator is read, so
+                // that the next call starts on the next record.
                 if ((char)next == LineSeparator[0])
                 {
                     if (quotePart == false)
                     {
                         parts.Add(UnescapeValue(part.ToString()));
+                        for (var i = 0; i < LineSeparator.Length && reader.Peek() == LineSeparator[i]; i++)
+                            reader.Read();
                         break;
                     }
                 }

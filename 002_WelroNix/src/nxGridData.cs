@@ -143,11 +143,14 @@ namespace WelroNix
       while (true) {
         if (reader.Peek() == -1) break;
         nxGridRow Row = new nxGridRow();
+        // The row goes in through AddRow, so the buffer hears its changes, before it is read: a
+        // row with a detail delimiter then finds its parent among the rows before it.
+        AddRow(Row);
         Row.ReadCsv(reader, Setup);
-        // Rows that come back with no cells, such as blank lines, are dropped. These rows are
-        // added as children without AddRow, so the buffer does not subscribe to their change or
-        // selection events.
-        if (Row.Cells.Count > 0) AddChild(Row);
+        // Rows that come back with no cells, such as blank lines, are dropped; the others get a
+        // cell for each column, as the grid's rows have (WriteCsv leaves out empty last cells).
+        if (Row.Cells.Count == 0) RemoveRow(Row);
+        else while (Row.Cells.Count < Grid.Columns.Count) Row.Cells.Add(new nxGridCell(Row.Cells, null));
       }
       // done.
       Grid.Update(); Grid.InvalidateVirtualMode(); Filter();
@@ -156,11 +159,11 @@ namespace WelroNix
     public override void WriteCsv(TextWriter writer, nxCsvSetup Setup)
     {
       StringBuilder SB = new StringBuilder();
-      // writes column names if required
+      // writes column names if required: the header texts of the grid's columns
       if (Setup.Header == true) {
-        for (Int32 i = 0; i < Cells.Count; i++) {
+        for (Int32 i = 0; i < Grid.Columns.Count; i++) {
           if (i > 0) SB.Append(Setup.ValueSeparator);
-          var Name = Convert.ToString(Cells[i].Value);
+          var Name = Grid.Columns[i].Header.Text;
           if (String.IsNullOrEmpty(Name) == false) {
             // Names are always quoted, and quotes inside them are not doubled, unlike cell values.
             SB.Append(Setup.Quote); SB.Append(Name); SB.Append(Setup.Quote);

@@ -165,25 +165,24 @@ namespace WelroNix
     public virtual int ReadCsv(TextReader reader, nxCsvSetup Setup)
     {
       Cells.Clear(); Int32 Count = 0; Int32 Depth = 0; nxCsvState State = nxCsvState.rValue;
-      // Parents holds the chain of rows opened so far by detail lines; its count is the current
-      // depth.
+      // Parents holds the chain of rows opened so far by detail lines, from the row's parent (the
+      // buffer, for a row the buffer reads); its count is the current depth.
       Stack<nxGridRow> Parents = new Stack<nxGridRow>(); if (Parent != null) Parents.Push((nxGridRow) this.Parent);
       // anything but a linefeed, when not in quotes, adds the content to the cell
       Char[] Buffer = new Char[1]; var SB = new StringBuilder();
       while (reader.Read(Buffer, 0, 1) == 1) {
         if (State == nxCsvState.rValue) {
-          // A detail delimiter in an unquoted value starts a child row. The text read before it
-          // must be indentation, and its length divided by Setup.Indentation gives the depth.
-          // Example: 4 spaces with indentation 2 gives depth 2.
+          // A detail delimiter in an unquoted value gives the row's level. The text read before it
+          // must be indentation, and its length divided by Setup.Indentation gives the depth, the
+          // Level WriteCsv wrote. Example: 4 spaces with indentation 2 gives depth 2, a child of a
+          // top-level row: the row goes under the last row before it one level up.
           if (Buffer[0] == Setup.DetailDelimiter) {
             Int32 Value = SB.ToString().Length;
             if (Value > 0) {
               Depth = Value / Setup.Indentation;
-              while (Depth < Parents.Count) Parents.Pop();
-              var Row = new nxGridRow();
-              if (Depth > 0) Parents.Peek().AddChild(Row);
-              else AddChild(Row);
-              Parents.Push(Row);
+              for (var Row = PreviousSibling; Row != null && Parents.Count > 0 && Parents.Count < Depth; Row = Row.HasChildren ? Row.Children[Row.ChildCount - 1] : null)
+                Parents.Push((nxGridRow) Row);
+              if (Parents.Count > 0 && Parents.Peek() != Parent) { Parent.RemoveChild(this); Parents.Peek().AddChild(this); }
               SB.Length = 0;
               continue; }
             else continue;
@@ -200,11 +199,10 @@ namespace WelroNix
         if (State == nxCsvState.rValue) if (Buffer[0] == Setup.ValueSeparator[0]) State = nxCsvState.sDelimiter;
         if (State == nxCsvState.sDelimiter) { Cells.Add(SB.ToString(), SB.ToString()); SB.Length = 0; State = nxCsvState.rValue; Count++; continue; }
         else if (Buffer[0] == 10) {
-          // A line feed outside quotes ends this record. Inside quotes, line breaks are skipped
-          // rather than kept in the value.
+          // A line feed outside quotes ends this record. Inside quotes, line breaks are kept in
+          // the value.
           if (State == nxCsvState.rValue) { Cells.AddAt(Count, SB.ToString(), SB.ToString()); Count++; SB.Length = 0; State = nxCsvState.rValue; break; }
-          else continue;
-        } else if (Buffer[0] == 13) { if (reader.Peek() == 10) continue; if (State == nxCsvState.rValue) { State = nxCsvState.sEOF; break; } else continue; }
+        } else if (Buffer[0] == 13) { if (State == nxCsvState.rValue && reader.Peek() == 10) continue; if (State == nxCsvState.rValue) { State = nxCsvState.sEOF; break; } }
         if (Setup.DoubledQuote && Buffer[0] == Setup.Quote[0]) { SB.Append(Buffer[0]); State = nxCsvState.sDblQuote; continue; }
         SB.Append(Buffer[0]);
       }
@@ -222,8 +220,8 @@ namespace WelroNix
     public override String ToString() { StringBuilder Result = new StringBuilder(); foreach (nxGridCell Cell in Cells) { if (Result.Length > 0) Result.Append(Char.Parse("\t")); Result.Append(Cell); } return Result.ToString(); }
     public virtual void WriteCsv(TextWriter writer, nxCsvSetup Setup)
     {
-      // SameText and the current cell are saved before the trimming below and restored after the
-      // children are written.
+      // SameText and the current cell are saved before the cells are written and restored after
+      // the children are written.
       var Cells = this.Cells; String SameText = Cells.SameText; int CurrentIndex = Cells.CurrentIndex;
       StringBuilder SB = new StringBuilder();
 
@@ -234,10 +232,10 @@ namespace WelroNix
         writer.Write(Setup.DetailDelimiter);
       }
 
-      // trims all empty cells at the end of the row.
-      for (Int32 i = Cells.Count - 1; i >= 0; i--) { if (String.IsNullOrEmpty(Convert.ToString(Cells[i].Value))) Cells.RemoveAt(i); else break; }
+      // leaves out the empty cells at the end of the row; the row keeps them.
+      Int32 Count = Cells.Count; while (Count > 0 && String.IsNullOrEmpty(Convert.ToString(Cells[Count - 1].Value))) Count--;
       // proceeds to export the row cells.
-      foreach (nxGridCell Cell in Cells) {
+      foreach (nxGridCell Cell in Cells.GetRange(0, Count)) {
         var V = Convert.ToString(Cell.Value);
 
         // verifies if the value contains quote/delimiter/CR/LF, then wrap it with quotes.
