@@ -1,0 +1,140 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WelroNix.Tests
+{
+    public class XmlCsvTests
+    {
+        static string Texts(nxGridRow row)
+        {
+            string text = string.Join(";", row.Cells.ConvertAll(cell => Convert.ToString(cell.Value)).ToArray()).TrimEnd(';');
+            foreach (nxGridRow child in row.Children)
+                text += "[" + Texts(child) + "]";
+            return text;
+        }
+
+        [Fact]
+        public void AGridsXmlSetOnAnotherGridGivesTheSameColumnsInOrderWithTheirSettings()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (Form form = new Form())
+                using (NextGrid grid = new NextGrid { Dock = DockStyle.Fill })
+                using (NextGrid other = new NextGrid { Dock = DockStyle.Fill })
+                {
+                    grid.Columns.Add(new nxTextColumn("Name") { Width = 120, Editing = true, TextBefore = "#", Filter = "a" });
+                    nxNumberColumn price = new nxNumberColumn { Minimum = 0, Maximum = 99.5, Decimals = 2, TextAfter = " EUR" };
+                    price.Header.Text = "Price";
+                    grid.Columns.Add(price);
+                    grid.Columns.Add(new nxCheckBoxColumn("OK"));
+                    nxDateColumn when = new nxDateColumn { TextAfter = " d" };
+                    when.Header.Text = "When";
+                    grid.Columns.Add(when);
+                    nxTreeColumn tree = new nxTreeColumn("Tree") { ShowLines = false, ImageList = new ImageList() };
+                    tree.ImageList.Images.Add(new Bitmap(16, 16));
+                    grid.Columns.Add(tree);
+                    foreach (nxUserColumn column in new nxUserColumn[] { new nxProgressColumn { ShowText = false }, new nxSparkLineColumn(), new nxTrackBarColumn() })
+                    {
+                        column.Header.Text = column.GetType().Name;
+                        grid.Columns.Add(column);
+                    }
+                    grid.Columns[7].Position = 0;
+                    grid.Rows.Add("apple", 1.25, true, new DateTime(2024, 3, 1));
+                    form.Controls.Add(other);
+                    form.Show();
+
+                    string xml = grid.Xml;
+                    other.Xml = xml;
+                    Application.DoEvents();
+
+                    Assert.Equal(xml, other.Xml);
+                    Assert.Equal(grid.Columns.Count, other.Columns.Count);
+                    for (int i = 0; i < grid.Columns.Count; i++)
+                    {
+                        Assert.IsType(grid.Columns[i].GetType(), other.Columns[i]);
+                        Assert.Equal(grid.Columns[i].Header.Text, other.Columns[i].Header.Text);
+                        Assert.Equal(grid.Columns[i].Width, other.Columns[i].Width);
+                        Assert.Equal(grid.Columns[i].Position, other.Columns[i].Position);
+                    }
+                    Assert.Equal("#", ((nxTextColumn)other.Columns[0]).TextBefore);
+                    Assert.Equal(99.5, ((nxNumberColumn)other.Columns[1]).Maximum);
+                    Assert.Equal(0.0, other.Columns[1].DefaultValue);
+                    Assert.Equal(price.GetDisplayText(null), other.Columns[1].GetDisplayText(null));
+                    Assert.Equal(" d", ((nxDateColumn)other.Columns[3]).TextAfter);
+                    Assert.False(((nxTreeColumn)other.Columns[4]).ShowLines);
+                    Assert.Equal(1, ((nxTreeColumn)other.Columns[4]).ImageList.Images.Count);
+                    Assert.False(((nxProgressColumn)other.Columns[5]).ShowText);
+                    Assert.Equal(grid.Rows[0].Cells.ConvertAll(cell => cell.Value), other.Rows[0].Cells.ConvertAll(cell => cell.Value));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ACsvWrittenWithHeaderLevelsAndLineBreaksReadsBackAsTheGridWasAndLeavesTheGridAsItWas()
+        {
+            using (NextGrid grid = new NextGrid())
+            using (NextGrid copy = new NextGrid())
+            {
+                foreach (NextGrid g in new[] { grid, copy })
+                {
+                    g.Columns.Add(new nxTextColumn("Name"));
+                    g.Columns.Add(new nxTextColumn("Note"));
+                }
+                nxGridRow apple = grid.Rows.Add("apple", null);
+                nxGridRow child = new nxGridRow().Fill("pear; \"green\"", "a\nb");
+                apple.AddChild(child);
+                child.AddChild(new nxGridRow().Fill("seed", "x\r\ny"));
+                grid.Rows.Add("plum", "z");
+                var setup = new nxCsvSetup { Header = true, DetailDelimiter = '|' };
+                var writer = new StringWriter();
+                grid.Data.WriteCsv(writer, setup);
+
+                Assert.StartsWith("\"Name\";\"Note\"\r\n", writer.ToString());
+                Assert.Null(grid.Cells[1, 0].Value);
+                copy.Data.ReadCsv(new StringReader(writer.ToString()), setup);
+                Assert.Equal("Name;Note" + Texts(grid.Data), Texts(copy.Data));
+            }
+        }
+
+        [Fact]
+        public void HidingOrResizingARowReadFromACsvRepaintsTheGrid()
+        {
+            using (Form form = new Form())
+            using (NextGrid grid = new NextGrid())
+            {
+                grid.Columns.Add(new nxTextColumn("Name"));
+                form.Controls.Add(grid);
+                form.Show();
+                grid.Data.ReadCsv(new StringReader("a\r\nb\r\n"), new nxCsvSetup());
+                int repaints = 0;
+                grid.Invalidated += delegate { repaints++; };
+
+                grid.Data[0].Visible = false;
+                Assert.NotEqual(0, repaints);
+                repaints = 0;
+                grid.Data[1].Height = 40;
+                Assert.NotEqual(0, repaints);
+            }
+        }
+
+        [Fact]
+        public void CsvRecordsAreDecodedOneAfterAnother()
+        {
+            var reader = new StringReader("a;b\r\nc;\"d\"\r\n");
+            var setup = new nxCsvSetup();
+            Assert.Equal(new[] { "a", "b" }, setup.DecodeCsvRecord(reader));
+            Assert.Equal(new[] { "c", "d" }, setup.DecodeCsvRecord(reader));
+        }
+    }
+}
