@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -45,6 +46,9 @@ namespace WelroNix.Tests
                         column.Header.Text = column.GetType().Name;
                         grid.Columns.Add(column);
                     }
+                    nxComboBoxColumn combo = new nxComboBoxColumn("Combo");
+                    combo.Items.AddRange(new object[] { "a;b", 7 });
+                    grid.Columns.Add(combo);
                     grid.Columns[7].Position = 0;
                     grid.Rows.Add("apple", 1.25, true, new DateTime(2024, 3, 1));
                     form.Controls.Add(other);
@@ -71,6 +75,7 @@ namespace WelroNix.Tests
                     Assert.False(((nxTreeColumn)other.Columns[4]).ShowLines);
                     Assert.Equal(1, ((nxTreeColumn)other.Columns[4]).ImageList.Images.Count);
                     Assert.False(((nxProgressColumn)other.Columns[5]).ShowText);
+                    Assert.Equal(new object[] { "a;b", "7" }, ((nxComboBoxColumn)other.Columns[8]).Items.Cast<object>());
                     Assert.Equal(grid.Rows[0].Cells.ConvertAll(cell => cell.Value), other.Rows[0].Cells.ConvertAll(cell => cell.Value));
                 }
             }
