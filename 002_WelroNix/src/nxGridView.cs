@@ -551,10 +551,7 @@ namespace WelroNix
 		/// Gets grid line of a given position (range to line extreme) 
 		/// </summary>
 		public int GetGridSize(nxGridLinePosition position) {
-			// Passes a default-constructed style to GetGridSize instead of this view's
-			// GridLinesStyle.
-			nxGridLinesStyle gridLinesStyle = new nxGridLinesStyle();
-			return GetGridSize(position, gridLinesStyle);
+			return GetGridSize(position, GridLinesStyle);
 		}
 
 		public virtual int GetHorzScrollOffset(int fromPos, int toPos) {
@@ -668,7 +665,7 @@ namespace WelroNix
 
 
 		public virtual void OnMouseDown(MouseEventArgs e) {
-			switch(GetColumnAt(new Point(e.X, e.Y)).Area) {
+			switch(GetColumnAt(new Point(e.X, e.Y))?.Area ?? nxColumnArea.None) {
 				case nxColumnArea.Indicator: break;
 				case nxColumnArea.Header: break;
 				case nxColumnArea.Body: OnCellsMouseDown(e);break;										 
@@ -685,7 +682,7 @@ namespace WelroNix
 
 
 		public virtual void OnMouseMove(MouseEventArgs e) {
-			switch(GetColumnAt(new Point(e.X, e.Y)).Area) {
+			switch(GetColumnAt(new Point(e.X, e.Y))?.Area ?? nxColumnArea.None) {
 				case nxColumnArea.Body: OnCellsMouseMove(e); break;
 				case nxColumnArea.None: break;
 			}
@@ -696,7 +693,7 @@ namespace WelroNix
 		}
 
 		public virtual void OnMouseUp(MouseEventArgs e) {
-			switch(GetColumnAt(new Point(e.X, e.Y)).Area) {
+			switch(GetColumnAt(new Point(e.X, e.Y))?.Area ?? nxColumnArea.None) {
 				case nxColumnArea.Body: OnCellsMouseUp(e); break;
 			}
 		}
@@ -946,7 +943,8 @@ namespace WelroNix
 			// SelectedRow is one-based, while Y is a zero-based data row index, so row Y is the
 			// selected row when SelectedRow equals Y + 1. With SelectFullRow every cell in that
 			// row gets the selection pattern; without it, only the cell in SelectedColumn does.
-			if  ((SelectedRow == Y + 1) && ((X == SelectedColumn) || (SelectFullRow))) 
+			// Every cell of a row among the selected rows (MultiSelect) gets it too.
+			if  (((SelectedRow == Y + 1) && ((X == SelectedColumn) || (SelectFullRow))) || Data[Y].Selected) 
 				DrawPattern(e.Graphics, cellRectangle, GridControl.SelectionColor,
 					GridControl.SelectionColor, GridControl.SelectionUnfocusedColor,
 					GridControl.Focused, false);
@@ -1226,7 +1224,7 @@ namespace WelroNix
 			nxGridCell lCell = this[X, Y];
 			InxColumnView lView = lColumn.View;
 			object lValue = GridControl.OnGetCellValue(X, Y, lColumn.Virtual ? lColumn.GetColumnValue(lCell) : (lCell == null ? null : lCell.Value));
-			nxCellPaintState lState = (SelectedRow == Y + 1) && ((X == SelectedColumn) || SelectFullRow) ? nxCellPaintState.Selected : 0;
+			nxCellPaintState lState = ((SelectedRow == Y + 1) && ((X == SelectedColumn) || SelectFullRow)) || Data[Y].Selected ? nxCellPaintState.Selected : 0;
 			if (GridControl.Focused) lState |= nxCellPaintState.Focused;
 			if (lView != null) {
 				lView.Owner = GridControl as Control;
