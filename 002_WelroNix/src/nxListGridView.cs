@@ -6,8 +6,8 @@ namespace WelroNix
     using System.ComponentModel;
 
     /// <summary>
-    /// List view over nxRowGridView: the rows of this view are the grid's columns, and each one is
-    /// drawn as one item from column ListColumn.
+    /// List view over nxRowGridView: each row of the grid is one item, drawn as its cell in column
+    /// ListColumn, ColumnWidth wide.
     /// </summary>
     public class nxListGridView : nxRowGridView
     {
@@ -44,7 +44,7 @@ namespace WelroNix
         public override bool ShowIndicator => false;
         public override bool ShowInsertRow => false;
         [Browsable(false)]
-        public override Rectangle CellsRectangle => Rectangle.Empty;
+        public override Rectangle CellsRectangle => GetCellsRectangle(false);
         public override Point GetCellAt(Point location)
         {
             int xPos = base.GetCellAt(location).X;
@@ -81,20 +81,21 @@ namespace WelroNix
                 };
             };
 
-            // A column is returned only for hits in the first cell column, X == 0.
-            if ((yPos >= 0) && (yPos < Grid.Columns.Count) && (Grid.Columns[yPos].Visible) && (xPos == 0))
+            // A column is returned only for hits on an item.
+            if ((yPos >= 0) && (yPos < Grid.Columns.Count) && (Grid.Columns[yPos].Visible) && GetCellRectangle(0, GetRowAt(location)).Contains(location))
                 return Grid.Columns[yPos];
             return null;
         }
 
         /// <summary>
-        /// Every item takes its width from ColumnWidth and is placed at 0,0.
+        /// Every item takes its width from ColumnWidth and stands at the left of the data, where
+        /// its row is.
         /// </summary>
         public override Rectangle GetCellRectangle(int X, int Y)
         {
             Rectangle item = base.GetCellRectangle(X, Y);
             item.Size = new Size(ColumnWidth, item.Height);
-            item.Location = Point.Empty;
+            item.X = DataRectangle.Left;
             return item;
         }
         public virtual void RefreshItem(int index, bool includeGrid)
@@ -127,8 +128,7 @@ namespace WelroNix
             RefreshView(itemRect, MouseTimer.MouseOnHeader);
         }
         /// <summary>
-        /// The index here is a grid column index, and the height comes from that column's own
-        /// height. An index past the column count fails in the indexer.
+        /// Every item is a row high, with its grid line, or as high as the images when that is more.
         /// </summary>
         protected override int GetItemHeight(int index)
         {
@@ -144,10 +144,6 @@ namespace WelroNix
             itemRec.Inflate(1, 1);
             for (int i = FirstRowInPage; i <= LastRowInPage; i++)
             {
-                // Stops when the visible row range runs past the number of grid columns, because
-                // each row reads Grid.Columns[i].
-                if (i > Grid.Columns.Count - 1)
-                    break;
                 Rectangle nexItemRect = itemRec;
                 nexItemRect.Size = new Size(nexItemRect.Width, RowHeight + GridLinesThickness);
                 Rectangle imgRect = new Rectangle(nexItemRect.Left, nexItemRect.Top, nexItemRect.Width, nexItemRect.Height);
@@ -190,7 +186,7 @@ namespace WelroNix
                     var argslel1 = new nxPaintLinkLabelEventArgs(e, cellRect1, i, this.FListColumn, MouseTimer.MouseDown, MouseTimer.MouseOver);
                     this.DisplayLinkLabel(argslel1);
                 }
-                // Rows advance by each column's own height, so items can have different heights.
+                // Items advance by a row height and its grid line.
                 itemRec.Y = itemRec.Y + nexItemRect.Height;
             }
         }

@@ -773,7 +773,7 @@ namespace WelroNix
 		/// </summary>
 		protected void DisplayLinkLabel(nxPaintLinkLabelEventArgs e)
 		{
-			if (!Data.Exists(e.Column, e.Row))
+			if (!Data.Exists(e.Row, e.Column))
 				return;
 			object value = GridControl.OnGetCellValue(e.Column, e.Row, Data[e.Column, e.Row].Value);
 			string text = Columns[e.Column].GetDisplayText(value);

@@ -56,22 +56,24 @@ namespace WelroNix
         }
         /// <summary>
         /// Returns -1 when the slide height is not positive, which also avoids dividing by zero.
-        /// Otherwise it counts from the first visible row. For example, at Y 120 with height 50 and
-        /// first visible row 3, the row is 5.
+        /// Otherwise it counts from the first visible row, below the header. For example, 120
+        /// pixels below the header with height 50 and first visible row 3, the row is 5.
         /// </summary>
         public override int GetRowAt(Point location)
         {
-            if ((FSlidesHeight <= 0) || (location.Y < 0))
+            if ((FSlidesHeight <= 0) || (location.Y < CellsRectangle.Top))
                 return -1;
-            return (location.Y / FSlidesHeight) + FirstRowInPage;
+            return ((location.Y - CellsRectangle.Top) / FSlidesHeight) + FirstRowInPage;
         }
         /// <summary>
-        /// Returns an empty rectangle placed at X,Y, so any refresh that uses it covers only the
-        /// inflated margin.
+        /// The cell of column X in slide Y: the column's place across the slide, the slide's height.
         /// </summary>
         public override Rectangle GetCellRectangle(int X, int Y)
         {
-            return new Rectangle(X, Y, 0, 0);
+            Rectangle cell = GetRowRectangle(Y);
+            Columns.GetColumnRectangle(ref cell, X);
+            cell.X += CellsRectangle.Left;
+            return cell;
         }
         public override nxUserColumn GetColumnAt(Point location)
         {
@@ -197,23 +199,24 @@ namespace WelroNix
         }
         public override Rectangle GetRowRectangle(int index)
         {
-            // The slide is the control width less 4, never negative, at the position relative to
-            // the first visible row.
-            Rectangle slide = new Rectangle(0, 0, Math.Max(Width - 4, 0),
+            // The slide is the control width less 4, never negative, below the header at the
+            // position relative to the first visible row.
+            Rectangle slide = new Rectangle(CellsRectangle.Left, 0, Math.Max(Width - 4, 0),
             FSlidesHeight);
-            slide.Y = (index - FirstRowInPage) * FSlidesHeight;
+            slide.Y = CellsRectangle.Top + (index - FirstRowInPage) * FSlidesHeight;
             return slide;
         }
         protected override void OnPaintData(PaintEventArgs e)
         {
             if (Columns.Count < 1)
                 return;
-            Rectangle itemRec = GetCellRectangle(0, FirstRowInPage);
+            Rectangle itemRec = GetRowRectangle(FirstRowInPage);
             itemRec.Inflate(1, 1);
             for (int i = FirstRowInPage; i <= LastRowInPage; i++)
             {
                 Rectangle nexItemRect = itemRec;
-                // Each slide is drawn SlidesHeight high plus the grid line width.
+                // Each slide is drawn SlidesHeight high plus the grid line width, which it shares
+                // with the next slide.
                 nexItemRect.Size = new Size(nexItemRect.Width, FSlidesHeight + GridLinesThickness);
                 Rectangle imgRect = new Rectangle(nexItemRect.Left, nexItemRect.Top, nexItemRect.Width, nexItemRect.Height);
                 Rectangle cellRect1 = new Rectangle(new Point(imgRect.X, imgRect.Y), new Size(imgRect.Width - 1, imgRect.Height));
@@ -239,9 +242,12 @@ namespace WelroNix
                         Images.Draw(e.Graphics, imageRect.X, imageRect.Y, imageRect.Width, imageRect.Height, imageIndex);
                     cellRect1.Width -= imageRect.Width;
                 };
-                if ((CanFireEvents) && (Grid.Columns.Count > 0))
+                // Each cell's value is drawn at its column's place in the slide.
+                for (int c = 0; (CanFireEvents) && (c < Grid.Columns.Count); c++)
                 {
-                    var slexp3 = new nxPaintLinkLabelEventArgs(e, cellRect1, i, 0, MouseTimer.MouseDown, MouseTimer.MouseOver);
+                    if (!Columns[c].Visible)
+                        continue;
+                    var slexp3 = new nxPaintLinkLabelEventArgs(e, Rectangle.Intersect(GetCellRectangle(c, i), cellRect1), i, c, MouseTimer.MouseDown, MouseTimer.MouseOver);
                     DisplayLinkLabel(slexp3);
                 }
                 // The slide event gets the cell rectangle after it has been narrowed by the image
@@ -254,7 +260,7 @@ namespace WelroNix
                 else
                     OnDrawSlide(slexp2);
 
-                itemRec.Y += nexItemRect.Height;
+                itemRec.Y += FSlidesHeight;
             }
         }
 
