@@ -636,6 +636,9 @@ namespace WelroNix
 		{
 			if ((column == null) || !column.Sortable)
 				return;
+			// The column becomes the sorted one (and shows its arrow), ascending before the reverse.
+			if (!column.Sorted)
+				Columns.SetSorted(column);
 			column.ReverseSortKind();
 			SortRows(column.Index, column.SortKind == nxSortKind.Descending);
 		}

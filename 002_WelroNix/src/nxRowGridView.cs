@@ -1468,9 +1468,8 @@ namespace WelroNix
 				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
-				// rcButton is never assigned a real area, so the sort arrow is drawn into an empty
-				// rectangle.
-				Rectangle rcButton = Rectangle.Empty;
+				// The sort arrow stands at the right end of the header, left of its filter button.
+				Rectangle rcButton = new Rectangle(rc.Right - rc.Height - (Column.ProtectedFilterButtonVisible ? Column.FilterButtonWidth : 0), rc.Top, rc.Height, rc.Height);
 				if (e.ClipRectangle.IntersectsWith(rc))
 				{
 					#region Draw Back Ground
