@@ -84,7 +84,7 @@ namespace WelroNix
 			// A DragBoxMove handler takes over positioning entirely; without one the box follows
 			// the pointer itself.
 			if ( DragBoxMove != null )
-				DragBoxMove( this , e , Location ) ;
+				DragBoxMove( this , e , MousePosition ) ;
 			else 
 			{
 				Point pw = Location;
@@ -109,7 +109,7 @@ namespace WelroNix
 			// does nothing.
 			if ( DragBoxDrop  != null && Visible == true )
 			{
-				DragBoxDrop( this , e , Location );
+				DragBoxDrop( this , e , MousePosition );
 			}
 			base.OnMouseUp (e);
 		}
@@ -239,7 +239,7 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// Starts dragging column of view from location (grid client coordinates): the box takes
+		/// Starts dragging column of view from location (screen coordinates): the box takes
 		/// the size of the column's header, follows the mouse and reports its moves and the drop
 		/// to the view. Returns false when a drag is already running.
 		/// </summary>

@@ -194,11 +194,7 @@ using System.Collections.Generic;
 				}
         UpdateColumnsLocations();
         Owner.DoColumnDrawLayoutsChanged();
-				// Unlike other notifications, the Owner is not told when there are no subscribers.
-				if (FOnColumnsChanged != null)
-				{
-					DoColumnsChange(ColumnsChangeKind.Move, oldPosition, newPosition);
-				}
+				DoColumnsChange(ColumnsChangeKind.Move, oldPosition, newPosition);
 			}
 			catch
 			{

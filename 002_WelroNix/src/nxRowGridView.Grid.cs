@@ -725,7 +725,17 @@ namespace WelroNix
 			{
 				int position = GetNearestPosition(PressedHeader, FMovingPoint);
 				if ((position >= 0) && (position != PressedHeader.Index) && (position < Columns.Count))
-					Columns.ChangeIndex(PressedHeader.Index, position);
+				{
+					// Each row's cell moves with its column, so the column keeps its values.
+					int index = PressedHeader.Index;
+					foreach (nxGridRow row in Rows)
+					{
+						nxGridCell cell = row.Cells[index];
+						row.Cells.RemoveAt(index);
+						row.Cells.Insert(position, cell);
+					}
+					Columns.ChangeIndex(index, position);
+				}
 			}
 			PressedHeader = null;
 			Invalidate();

@@ -608,6 +608,9 @@ namespace WelroNix
 			if (column.Index >= ProtectedFixedCols)
 			{
 				Rectangle offsetRect = HeaderRectangle;
+				// The scan starts at the first column that is not fixed, right of the fixed ones.
+				position = ProtectedFixedCols;
+				offsetRect.Offset(FixedColsWidth, 0);
 				while (position < Columns.Count)
 				{
 					if (!Columns[position].Visible)
@@ -1125,19 +1128,13 @@ namespace WelroNix
 		{
 			if (PressedHeader == null)
 				return;
-			// While the pointer stays over the control, only the drop arrows move. Leaving the
-			// control ends tracking and starts a new drag at the screen location.
-			if (RectangleToScreen(ClientRectangle).Contains(location))
-			{
-				ShowDragArrows(PointToClient(location));
-				return;
-			}
+			// The box follows the pointer (screen coordinates); while the pointer is over the
+			// control, the drop arrows show where the column would go.
 			nxColumnDragBox dragBox = sender as nxColumnDragBox;
 			if (dragBox != null)
-			{
-				dragBox.EndTracking();
-				StartColumnDragging(location, PressedHeader);
-			}
+				dragBox.MoveToPointer(location);
+			if (RectangleToScreen(ClientRectangle).Contains(location))
+				ShowDragArrows(PointToClient(location));
 		}
 
 		protected virtual void OnHeaderDoubleClick(Point location)
@@ -1295,7 +1292,7 @@ namespace WelroNix
 				if ((Math.Abs(FMouseDownLocation.X - e.X) > dragDistance) ||
 					(Math.Abs(FMouseDownLocation.Y - e.Y) > dragDistance))
 				{
-                    StartColumnDragging(FMouseDownLocation, Columns.SelectedColumn);
+                    StartColumnDragging(PointToScreen(FMouseDownLocation), PressedHeader);
                     FMouseDownLocation.X = -1;
                     FMouseDownLocation.Y = -1;
 				}
@@ -1500,16 +1497,17 @@ namespace WelroNix
 			}
 			#endregion
 			#region 'Swap' Header
-			// The drag box's Actived flag is static, so it is shared by every grid in the process.
-			if (nxColumnDragBox.Actived)
+			// The drag box's Actived flag is static, so it is shared by every grid in the process:
+			// a grid paints the swap header only for the header it has pressed.
+			if (nxColumnDragBox.Actived && (PressedHeader != null))
 			{
-				String caption = Columns.SelectedColumn.Header.Text;
-				rc.Height = GetHeaderHeight(Columns.SelectedColumn);
+				String caption = PressedHeader.Header.Text;
+				rc.Height = GetHeaderHeight(PressedHeader);
 				if (FixedColsWidth > 0)
 					rc.X = rc.X + FixedColsWidth;
 				// A new Font is created on each paint of the swap header.
 				nxColumnDragBox.PaintBackground(e.Graphics, rc,
-					new Font(Columns.SelectedColumn.Font.Name, Columns.SelectedColumn.Font.Size),
+					new Font(PressedHeader.Font.Name, PressedHeader.Font.Size),
 					caption);
 			}
 			#endregion
