@@ -309,7 +309,7 @@ namespace WelroNix {
       // the last row.
       var I = FirstRowInPage;
       var Row = Rows[I];
-      var Top = GetRowTop(I) + CellsRectangle.Top;
+      var Top = GetRowTop(I);
 
       while (Top < CellsRectangle.Bottom) {
         // Resizing Enable allows resizing even on rows that are not Resizable; Default defers to
@@ -319,8 +319,8 @@ namespace WelroNix {
 
         if (++I >= RowCount)
           break;
-        Row = Rows[I];
         Top += Row.Height;
+        Row = Rows[I];
       }
 
       return null;
@@ -391,12 +391,13 @@ namespace WelroNix {
     }
 
     protected virtual void OnResizingRow(MouseEventArgs e) {
-      // Dragging below the anchor grows the row by the distance: height 20, anchor 100, mouse at
-      // 105 gives 25. Above it, the height is measured from the minimum height instead.
-      var NewHeight = e.Y >= FResizingLocation.Y ? ResizingRow.Height + e.Y - FResizingLocation.Y : ResizingRow.GetMinHeight() - FResizingLocation.Y + e.Y;
-      // The anchor is moved so the next move is measured from here, kept at least ResizingRange
-      // away when the height would fall below the minimum.
-      FResizingLocation = new Point(e.X, Math.Max(ResizingRow.GetMinHeight() - NewHeight, ResizingRow.ResizingRange) + e.Y);
+      // The row grows or shrinks by the distance from the anchor: height 20, anchor 100, mouse at
+      // 105 gives 25, at 95 gives 15.
+      var NewHeight = ResizingRow.Height + e.Y - FResizingLocation.Y;
+      // The anchor is moved so the next move is measured from here; below the minimum height it
+      // stays as far under the mouse as the height falls short, so the row follows again only
+      // once the mouse is back at its edge.
+      FResizingLocation = new Point(e.X, Math.Max(ResizingRow.GetMinHeight() - NewHeight, 0) + e.Y);
       ((InxCustomRow)ResizingRow).SetResizing(NewHeight);
     }
 
