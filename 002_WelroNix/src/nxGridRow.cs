@@ -29,8 +29,7 @@ namespace WelroNix
     public nxGridRow(object[] cells)
     {
       Payload = new nxGridCells();
-      // Cells added here get Payload as their owner, but Payload.Row is not set in this
-      // constructor, unlike the parameterless one.
+      Payload.Row = this;
       foreach (object Cell in cells)
         Payload.Add((Cell == null) ? new nxGridCell(Payload, Cell) : new nxGridCell(Payload, Cell));
     }
