@@ -134,9 +134,8 @@ namespace WelroNix
 			get { return FFixedCols; }
 			set
 			{
-				// The range check tests ProtectedFixedCols rather than the incoming value, so a
-				// new value outside 0..Count is stored without throwing.
-				if ((ProtectedFixedCols < 0) || (ProtectedFixedCols > Count))
+				// A value from 0 to the column count is taken.
+				if ((value < 0) || (value > Columns.Count))
                     throw new ArgumentOutOfRangeException("FixedCols");
                 if (FFixedCols != value)
                 {
@@ -758,14 +757,13 @@ namespace WelroNix
 			if (!DataRectangle.Contains(location))
 				return -1;
 			Rectangle rc = DataRectangle;
-			// The hit box is RowHeight tall but moves down by each row's own item height. With
-			// rows of varying height the box can drift away from the real row bounds.
-			rc.Height = RowHeight;
+			// The hit box of each shown row is as tall as the row and moves down by its height.
 			int i = FirstRowInPage;
 			while (i < Count)
 			{
 				if (ShowRow(i))
 				{
+					rc.Height = GetItemHeight(i);
 					if (rc.Contains(location))
 						return i;
 					rc.Offset(0, GetItemHeight(i));
