@@ -467,7 +467,7 @@ using System.Collections.Generic;
     {
       try
       {
-        // Range check through InvalidIndex on the base collection, not on PositionList's own
+        // Range check through Exists, on the collection's own count, not on PositionList's
         // count.
         if (!Exists(Index))
         {

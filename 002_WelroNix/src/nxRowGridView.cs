@@ -71,8 +71,8 @@ namespace WelroNix
 			{
                 // Start from the base body area and shrink it for each optional band. The
                 // indicator takes IndicatorWidth off the left, the insert row takes
-                // InsertRowHeight off the top, and the scroll bars and footer take their space off
-                // the right and bottom.
+                // InsertRowHeight off the top, and the horizontal scroll bar and footer take their
+                // height off the bottom (the base area already leaves out the vertical scroll bar).
                 Rectangle rc = base.BodyRectangle;
                 // Indicator
                 if (ShowIndicator)
