@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -39,6 +41,34 @@ namespace WelroNix.Tests
         static Point Centre(Rectangle r)
         {
             return new Point(r.Left + r.Width / 2, r.Top + r.Height / 2);
+        }
+
+        static Bitmap Paint(NextGrid grid)
+        {
+            Bitmap bitmap = new Bitmap(grid.Width, grid.Height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                Ui.Raise(grid, "OnPaint", new PaintEventArgs(g, new Rectangle(Point.Empty, grid.Size)));
+            return bitmap;
+        }
+
+        static int CountPixels(Bitmap bitmap, Rectangle area, Func<Color, bool> match)
+        {
+            int count = 0;
+            for (int x = Math.Max(0, area.Left); x < Math.Min(bitmap.Width, area.Right); x++)
+                for (int y = Math.Max(0, area.Top); y < Math.Min(bitmap.Height, area.Bottom); y++)
+                    if (match(bitmap.GetPixel(x, y)))
+                        count++;
+            return count;
+        }
+
+        static bool Dark(Color c)
+        {
+            return c.GetBrightness() < 0.5f;
+        }
+
+        static MouseEventArgs Mouse(MouseButtons button, int x, int y)
+        {
+            return new MouseEventArgs(button, 1, x, y, 0);
         }
 
         [Fact]
@@ -175,6 +205,188 @@ namespace WelroNix.Tests
                 grid.EditCell(2, 1, "third");
                 grid.CancelEditing();
                 Assert.Equal("second", grid.Cells[2, 1].Value);
+            }
+        }
+
+        [Fact]
+        public void AClickWhereNoColumnStandsThrowsNothingAndSelectsNothingNewInTheReportListAndSlidesViews()
+        {
+            foreach (nxGridView view in new nxGridView[] { null, new nxListGridView(), new nxSlidesGridView() })
+                using (TestGrid grid = MakeGrid(3))
+                {
+                    if (view != null)
+                        grid.View = view;
+                    grid.SelectCell(0, 1, Keys.None);
+                    grid.Click(new Point(grid.Columns[1].Left + grid.Columns[1].Width + 40, 30));
+                    Assert.Equal(1, grid.SelectedRow);
+                }
+        }
+
+        [Fact]
+        public void EveryRowOfAMultiSelectionIsPaintedSelected()
+        {
+            using (TestGrid grid = MakeGrid(8))
+            {
+                grid.MultiSelect = true;
+                grid.SelectCell(0, 2, Keys.None);
+                grid.SelectCell(0, 4, Keys.Shift);
+                grid.SelectCell(0, 6, Keys.Control);
+                Assert.Equal(4, grid.SelectedRows.Count);
+                nxGridView view = grid.ActiveView;
+                using (Bitmap bitmap = Paint(grid))
+                {
+                    // The left of the Amount cells, where the right-aligned numbers leave blank.
+                    Func<int, Color> left = row => bitmap.GetPixel(view.GetCellRectangle(1, row).Left + 4, view.GetCellRectangle(1, row).Top + 4);
+                    Color plain = left(5);
+                    foreach (int row in new[] { 2, 3, 4, 6 })
+                        Assert.NotEqual(plain.ToArgb(), left(row).ToArgb());
+                    Assert.Equal(plain.ToArgb(), left(1).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void TheListViewPaintsARowAsAnItemOfItsListColumnAndAClickSelectsTheItemUnderIt()
+        {
+            using (TestGrid grid = MakeGrid(8))
+            {
+                nxListGridView list = new nxListGridView();
+                list.ColumnWidth = 50;
+                grid.View = list;
+                Rectangle item = list.GetCellRectangle(0, 5);
+                Assert.Equal(new Rectangle(list.DataRectangle.Left, list.GetCellRectangle(0, 4).Bottom, 50, list.GetCellRectangle(0, 4).Height), item);
+                grid.Click(new Point(item.Right + 10, list.GetCellRectangle(0, 1).Top + 2));
+                Assert.Equal(-1, grid.SelectedRow);
+                grid.Click(Centre(item));
+                Assert.Equal(5, grid.SelectedRow);
+                using (Bitmap bitmap = Paint(grid))
+                {
+                    Assert.True(CountPixels(bitmap, list.GetCellRectangle(0, 7), Dark) > 10);
+                    Assert.True(CountPixels(bitmap, item, c => c.ToArgb() == grid.SelectionUnfocusedColor.ToArgb()) > item.Width * 4);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSlidesViewPaintsEachSlideAtItsHeightWithItsCellsValues()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                grid.Slides.Add(new nxSlide());
+                nxSlidesGridView slides = new nxSlidesGridView();
+                grid.View = slides;
+                Rectangle amount = slides.GetCellRectangle(1, 2);
+                Assert.Equal(new Rectangle(grid.Columns[1].Left + slides.CellsRectangle.Left, slides.CellsRectangle.Top + 2 * slides.SlidesHeight, grid.Columns[1].Width, slides.SlidesHeight), amount);
+                using (Bitmap bitmap = Paint(grid))
+                    Assert.True(CountPixels(bitmap, amount, Dark) > 10);
+                grid.Click(Centre(amount));
+                Assert.Equal(new Point(1, 2), new Point(grid.SelectedColumn, grid.SelectedRow));
+            }
+        }
+
+        [Fact]
+        public void AHeaderClickShowsTheSortArrowOfTheColumnAndTheGridLinesSizeFollowsTheViewsStyle()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                Rectangle amount = view.GetCellRectangle(1, 0);
+                grid.Click(new Point(amount.Left + 10, view.HeaderRectangle.Top + 5));
+                Rectangle arrow = Rectangle.FromLTRB(amount.Right - 14, view.HeaderRectangle.Top + 4, amount.Right - 4, view.HeaderRectangle.Bottom - 4);
+                using (Bitmap bitmap = Paint(grid))
+                    Assert.True(CountPixels(bitmap, arrow, c => c.ToArgb() == SystemColors.ControlDark.ToArgb()) > 5);
+                view.GridLinesStyle = nxGridLinesStyle.HorizontalOnly;
+                Assert.Equal(view.GridLinesThickness, view.GetGridSize(nxGridLinePosition.Top));
+                Assert.Equal(0, view.GetGridSize(nxGridLinePosition.Left));
+            }
+        }
+
+        [Fact]
+        public void AHeaderDraggedOntoAnotherTakesItsValuesThereTellsTheGridAndTheKeysWorkAfter()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                grid.SelectCell(0, 0, Keys.None);
+                int moves = 0;
+                grid.ColumnsChanged += (sender, e, kind, from, to) => moves += kind == ColumnsChangeKind.Move ? 1 : 0;
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                Point header = new Point(view.GetCellRectangle(1, 0).Left + 20, view.HeaderRectangle.Top + 5);
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, header.X, header.Y));
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, header.X - 10, header.Y));
+                nxColumnDragBox box = (nxColumnDragBox)typeof(nxRowGridView).GetField("FColumnDragBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                Cursor.Position = grid.PointToScreen(new Point(view.GetCellRectangle(0, 0).Left + 10, header.Y));
+                Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
+                Assert.True(box.Visible);
+                Assert.InRange(Cursor.Position.X, box.Left, box.Right);
+                Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
+                Assert.Equal("Amount", grid.Columns[0].Header.Text);
+                Assert.Equal(1.5, grid.Cells[0, 1].Value);
+                Assert.Equal(1, moves);
+                grid.Press(Keys.Down);
+                Assert.Equal(1, grid.SelectedRow);
+            }
+        }
+
+        [Fact]
+        public void ARowSizeGripDragFollowsTheMouseBothWays()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxReportGridView view = (nxReportGridView)grid.ActiveView;
+                view.RowResizing = true;
+                view.ShowIndicator = true;
+                // The indicator's strip right of the cells, beside the first row.
+                Point grip = new Point(view.DataRectangle.Right, view.GetCellRectangle(0, 0).Top + 8);
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.None, grip.X, grip.Y));
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
+                foreach (int dy in new[] { 10, 20, 15 })
+                    Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X, grip.Y + dy));
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X, grip.Y + 15));
+                Assert.Equal(16 + 15, grid.Rows[0].Height);
+                Assert.Equal(16, grid.Rows[1].Height);
+            }
+        }
+
+        [Fact]
+        public void AClickFindsTheRowAtItsOwnHeight()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                grid.Rows[0].Height = 40;
+                grid.Rows[1].Height = 8;
+                int top = view.DataRectangle.Top;
+                grid.Click(new Point(5, top + 30));
+                Assert.Equal(0, grid.SelectedRow);
+                grid.Click(new Point(5, top + 40 + 8 + 2));
+                Assert.Equal(2, grid.SelectedRow);
+            }
+        }
+
+        [Fact]
+        public void FixedColsTakesAValueUpToTheColumnCountWithoutRows()
+        {
+            using (TestGrid grid = MakeGrid(0))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                view.FixedCols = 1;
+                view.FixedCols = 2;
+                Assert.Equal(2, view.FixedCols);
+                Assert.Throws<ArgumentOutOfRangeException>(() => view.FixedCols = 3);
+            }
+        }
+
+        [Fact]
+        public void CellsOfARowMadeFromValuesKnowTheirRow()
+        {
+            using (TestGrid grid = MakeGrid(2))
+            {
+                grid.Rows.Add(new nxGridRow(new object[] { "Item 2", 3.0 }));
+                Assert.Same(grid.Rows[2], grid.Rows[2].Cells.Row);
+                Assert.Equal(new Point(1, 2), grid.Rows[2].Cells[1].Location);
             }
         }
     }
