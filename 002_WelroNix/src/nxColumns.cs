@@ -194,11 +194,7 @@ using System.Collections.Generic;
 				}
         UpdateColumnsLocations();
         Owner.DoColumnDrawLayoutsChanged();
-				// Unlike other notifications, the Owner is not told when there are no subscribers.
-				if (FOnColumnsChanged != null)
-				{
-					DoColumnsChange(ColumnsChangeKind.Move, oldPosition, newPosition);
-				}
+				DoColumnsChange(ColumnsChangeKind.Move, oldPosition, newPosition);
 			}
 			catch
 			{
@@ -471,7 +467,7 @@ using System.Collections.Generic;
     {
       try
       {
-        // Range check through InvalidIndex on the base collection, not on PositionList's own
+        // Range check through Exists, on the collection's own count, not on PositionList's
         // count.
         if (!Exists(Index))
         {

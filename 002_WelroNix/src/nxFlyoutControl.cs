@@ -10,6 +10,26 @@ namespace WelroNix
 	public class nxFlyoutControl :  Control
 	{
 		/// <summary>
+		/// A flyout starts hidden (a control without a parent counts as visible), so that showing
+		/// it makes its window appear.
+		/// </summary>
+		public nxFlyoutControl()
+		{
+			Visible = false;
+		}
+
+		/// <summary>
+		/// Showing the flyout makes its window and its children's: Mono does not make the window of
+		/// a control without a parent when it is shown.
+		/// </summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			base.SetVisibleCore(value);
+			if (value)
+				CreateControl();
+		}
+
+		/// <summary>
 		/// Returns required parameters for creation of the control.
 		/// </summary>
 		/// <value>A CreateParams.</value>

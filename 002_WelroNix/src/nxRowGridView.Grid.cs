@@ -634,6 +634,9 @@ namespace WelroNix
 		{
 			if ((column == null) || !column.Sortable)
 				return;
+			// The column becomes the sorted one (and shows its arrow), ascending before the reverse.
+			if (!column.Sorted)
+				Columns.SetSorted(column);
 			column.ReverseSortKind();
 			SortRows(column.Index, column.SortKind == nxSortKind.Descending);
 		}
@@ -720,7 +723,17 @@ namespace WelroNix
 			{
 				int position = GetNearestPosition(PressedHeader, FMovingPoint);
 				if ((position >= 0) && (position != PressedHeader.Index) && (position < Columns.Count))
-					Columns.ChangeIndex(PressedHeader.Index, position);
+				{
+					// Each row's cell moves with its column, so the column keeps its values.
+					int index = PressedHeader.Index;
+					foreach (nxGridRow row in Rows)
+					{
+						nxGridCell cell = row.Cells[index];
+						row.Cells.RemoveAt(index);
+						row.Cells.Insert(position, cell);
+					}
+					Columns.ChangeIndex(index, position);
+				}
 			}
 			PressedHeader = null;
 			Invalidate();
@@ -771,7 +784,7 @@ namespace WelroNix
 		/// </summary>
 		protected void DisplayLinkLabel(nxPaintLinkLabelEventArgs e)
 		{
-			if (!Data.Exists(e.Column, e.Row))
+			if (!Data.Exists(e.Row, e.Column))
 				return;
 			object value = GridControl.OnGetCellValue(e.Column, e.Row, Data[e.Column, e.Row].Value);
 			string text = Columns[e.Column].GetDisplayText(value);

@@ -71,8 +71,8 @@ namespace WelroNix
 			{
                 // Start from the base body area and shrink it for each optional band. The
                 // indicator takes IndicatorWidth off the left, the insert row takes
-                // InsertRowHeight off the top, and the scroll bars and footer take their space off
-                // the right and bottom.
+                // InsertRowHeight off the top, and the horizontal scroll bar and footer take their
+                // height off the bottom (the base area already leaves out the vertical scroll bar).
                 Rectangle rc = base.BodyRectangle;
                 // Indicator
                 if (ShowIndicator)
@@ -134,9 +134,8 @@ namespace WelroNix
 			get { return FFixedCols; }
 			set
 			{
-				// The range check tests ProtectedFixedCols rather than the incoming value, so a
-				// new value outside 0..Count is stored without throwing.
-				if ((ProtectedFixedCols < 0) || (ProtectedFixedCols > Count))
+				// A value from 0 to the column count is taken.
+				if ((value < 0) || (value > Columns.Count))
                     throw new ArgumentOutOfRangeException("FixedCols");
                 if (FFixedCols != value)
                 {
@@ -608,6 +607,9 @@ namespace WelroNix
 			if (column.Index >= ProtectedFixedCols)
 			{
 				Rectangle offsetRect = HeaderRectangle;
+				// The scan starts at the first column that is not fixed, right of the fixed ones.
+				position = ProtectedFixedCols;
+				offsetRect.Offset(FixedColsWidth, 0);
 				while (position < Columns.Count)
 				{
 					if (!Columns[position].Visible)
@@ -755,14 +757,13 @@ namespace WelroNix
 			if (!DataRectangle.Contains(location))
 				return -1;
 			Rectangle rc = DataRectangle;
-			// The hit box is RowHeight tall but moves down by each row's own item height. With
-			// rows of varying height the box can drift away from the real row bounds.
-			rc.Height = RowHeight;
+			// The hit box of each shown row is as tall as the row and moves down by its height.
 			int i = FirstRowInPage;
 			while (i < Count)
 			{
 				if (ShowRow(i))
 				{
+					rc.Height = GetItemHeight(i);
 					if (rc.Contains(location))
 						return i;
 					rc.Offset(0, GetItemHeight(i));
@@ -1125,19 +1126,13 @@ namespace WelroNix
 		{
 			if (PressedHeader == null)
 				return;
-			// While the pointer stays over the control, only the drop arrows move. Leaving the
-			// control ends tracking and starts a new drag at the screen location.
-			if (RectangleToScreen(ClientRectangle).Contains(location))
-			{
-				ShowDragArrows(PointToClient(location));
-				return;
-			}
+			// The box follows the pointer (screen coordinates); while the pointer is over the
+			// control, the drop arrows show where the column would go.
 			nxColumnDragBox dragBox = sender as nxColumnDragBox;
 			if (dragBox != null)
-			{
-				dragBox.EndTracking();
-				StartColumnDragging(location, PressedHeader);
-			}
+				dragBox.MoveToPointer(location);
+			if (RectangleToScreen(ClientRectangle).Contains(location))
+				ShowDragArrows(PointToClient(location));
 		}
 
 		protected virtual void OnHeaderDoubleClick(Point location)
@@ -1295,7 +1290,7 @@ namespace WelroNix
 				if ((Math.Abs(FMouseDownLocation.X - e.X) > dragDistance) ||
 					(Math.Abs(FMouseDownLocation.Y - e.Y) > dragDistance))
 				{
-                    StartColumnDragging(FMouseDownLocation, Columns.SelectedColumn);
+                    StartColumnDragging(PointToScreen(FMouseDownLocation), PressedHeader);
                     FMouseDownLocation.X = -1;
                     FMouseDownLocation.Y = -1;
 				}
@@ -1485,9 +1480,8 @@ namespace WelroNix
 				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
-				// rcButton is never assigned a real area, so the sort arrow is drawn into an empty
-				// rectangle.
-				Rectangle rcButton = Rectangle.Empty;
+				// The sort arrow stands at the right end of the header, left of its filter button.
+				Rectangle rcButton = new Rectangle(rc.Right - rc.Height - (Column.ProtectedFilterButtonVisible ? Column.FilterButtonWidth : 0), rc.Top, rc.Height, rc.Height);
 				if (e.ClipRectangle.IntersectsWith(rc))
 				{
 					#region Draw Back Ground
@@ -1520,16 +1514,17 @@ namespace WelroNix
 			}
 			#endregion
 			#region 'Swap' Header
-			// The drag box's Actived flag is static, so it is shared by every grid in the process.
-			if (nxColumnDragBox.Actived)
+			// The drag box's Actived flag is static, so it is shared by every grid in the process:
+			// a grid paints the swap header only for the header it has pressed.
+			if (nxColumnDragBox.Actived && (PressedHeader != null))
 			{
-				String caption = Columns.SelectedColumn.Header.Text;
-				rc.Height = GetHeaderHeight(Columns.SelectedColumn);
+				String caption = PressedHeader.Header.Text;
+				rc.Height = GetHeaderHeight(PressedHeader);
 				if (FixedColsWidth > 0)
 					rc.X = rc.X + FixedColsWidth;
 				// A new Font is created on each paint of the swap header.
 				nxColumnDragBox.PaintBackground(e.Graphics, rc,
-					new Font(Columns.SelectedColumn.Font.Name, Columns.SelectedColumn.Font.Size),
+					new Font(PressedHeader.Font.Name, PressedHeader.Font.Size),
 					caption);
 			}
 			#endregion

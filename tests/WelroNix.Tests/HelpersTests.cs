@@ -102,7 +102,7 @@ namespace WelroNix.Tests
                 Label content = new Label { Text = "content", Location = new Point(4, 4) };
                 flyout.Controls.Add(content);
 
-                flyout.CreateControl();
+                flyout.Show();
                 Application.DoEvents();
 
                 Assert.True(flyout.IsHandleCreated);
