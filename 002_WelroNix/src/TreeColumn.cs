@@ -385,7 +385,7 @@ namespace WelroNix {
       // Scanning starts at the first painted row and ends at the bottom of the columns area or at
       // the last row.
       var I = FirstRowInPage;
-      var Row = Rows[I];
+      var Row = Data[I];
       var Top = GetRowTop(I);
 
       while (Top < CellsRectangle.Bottom) {
@@ -397,7 +397,7 @@ namespace WelroNix {
         if (++I >= RowCount)
           break;
         Top += Row.Height;
-        Row = Rows[I];
+        Row = Data[I];
       }
 
       return null;
