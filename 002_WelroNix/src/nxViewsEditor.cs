@@ -186,6 +186,7 @@ namespace WelroNix
             nxGridView view = (nxGridView)Utilities.CreateTypeInstance(type, fGridname, DesignerHost);
             if (view != null)
                 fViews.Add(view);
+            RenderViews();
         }
         /// <summary>
         /// When the collection is empty, AddDefaultColumns is set on the grid before the first view
@@ -202,6 +203,7 @@ namespace WelroNix
                     fGrid.AddDefaultColumns = true;
                 fViews.Add(view);
             }
+            RenderViews();
         }
         /// <summary>
         /// Menu items in the Other list carry their Type in Tag, which is set in FillNxOther.
@@ -216,6 +218,7 @@ namespace WelroNix
                     fGrid.AddDefaultColumns = true;
                 fViews.Add(view);
             }
+            RenderViews();
         }
         private void AddNxReportViewBtn_Click(object sender, EventArgs e)
         {
@@ -228,6 +231,7 @@ namespace WelroNix
                     fGrid.AddDefaultColumns = true;
                 fViews.Add(view);
             }
+            RenderViews();
         }
         private void AddNxSlideViewBtn_Click(object sender, EventArgs e)
         {
@@ -236,6 +240,7 @@ namespace WelroNix
             nxGridView view = (nxGridView)Utilities.CreateTypeInstance(type, fGridname, DesignerHost);
             if (view != null)
                 fViews.Add(view);
+            RenderViews();
         }
         /// <summary>
         /// Each pass removes the row of the first selected cell, re-reading SelectedCells[0] after
@@ -258,7 +263,8 @@ namespace WelroNix
         }
         /// <summary>
         /// The view is taken out of the collection and put back one index higher. The Tag of the
-        /// selected cell's row is read after the removal, so it must still point to the same view.
+        /// selected cell's row is read after the removal, so it must still point to the same view;
+        /// the list is then rebuilt with the moved view chosen.
         /// </summary>
         private void DownButton_Click(object sender, EventArgs e)
         {
@@ -267,8 +273,11 @@ namespace WelroNix
             Cell cell = ViewsGrid.SelectedCells[0];
             if (cell.Row.Index < ViewsGrid.Rows.Count - 1)
             {
+                int ix = cell.Row.Index + 1;
                 fViews.Remove((nxGridView)ViewsGrid.Rows[cell.Row.Index].Tag);
-                fViews.Insert(cell.Row.Index + 1, (nxGridView)cell.Row.Tag);
+                fViews.Insert(ix, (nxGridView)cell.Row.Tag);
+                RenderViews();
+                ViewsGrid.SelectCell(ViewsGrid.SelectedColumn, ix, Keys.None);
             }
         }
         private void FillNxOther()
@@ -360,10 +369,10 @@ namespace WelroNix
 
                 UpdateRow(View, ix);
             }
-            // Columns 1 and 2 start hidden every time the grid is rendered, whatever the mode
-            // checkbox shows.
-            ViewsGrid.Columns[1].Visible = false;
-            ViewsGrid.Columns[2].Visible = false;
+            // The Type column always shows; column 2 shows unless the mode checkbox is on, as in
+            // ModeButton_Click.
+            ViewsGrid.Columns[1].Visible = true;
+            ViewsGrid.Columns[2].Visible = !fCheckBox.Checked;
             ViewsGrid.AutoGenerateColumns = false;
             ViewsGrid.EndUpdate();
         }
@@ -392,8 +401,11 @@ namespace WelroNix
             // The first row can't move up.
             if (cell.Row.Index > 0)
             {                
+                int ix = cell.Row.Index - 1;
                 fViews.Remove((nxGridView)cell.Row.Tag);
-                fViews.Insert(cell.Row.Index - 1, (nxGridView)cell.Row.Tag);                
+                fViews.Insert(ix, (nxGridView)cell.Row.Tag);                
+                RenderViews();
+                ViewsGrid.SelectCell(ViewsGrid.SelectedColumn, ix, Keys.None);
             }
         }
         /// <summary>
@@ -437,9 +449,8 @@ namespace WelroNix
                 return;            
             nxGridView view = (nxGridView)e.Cell.Tag;            
             
-            // The designer host comes from the view's own grid site, which must be sited or this
-            // call fails.
-            nxColumnsEditor dlg = new nxColumnsEditor((IDesignerHost)view.fGrid.Site.GetService(typeof(IDesignerHost)), new StandardValueEditorContext(view.gType));
+            // The designer host is the one this editor was given (none at run time).
+            nxColumnsEditor dlg = new nxColumnsEditor(fDesignerHost, new StandardValueEditorContext(view.gType));
             
             dlg.Icon = this.Icon;            
             dlg.Text += " - " + this.GetName(view);
@@ -447,13 +458,10 @@ namespace WelroNix
         }
         private void ViewsGrid_CustomDrawCell(object sender, PaintEventArgs e, int x, int y, Rectangle cellRectangle, bool selected, bool focused)
         {
-            // The checkbox is enabled only when a whole cell is repainted (the clip equals the
-            // cell rectangle) and that cell is the focused one in column 2.
-            if (e.ClipRectangle == cellRectangle)
-            {
-                if ((x == 2) && (focused))
-                    fCheckBox.Enabled = true;
-            }            
+            // The checkbox is enabled once a cell of column 2 is painted while the grid has the
+            // focus (the grid paints its whole body, so the clip is never one cell's rectangle).
+            if ((x == 2) && (focused))
+                fCheckBox.Enabled = true;
         }
         /// <summary>
         /// The grid's CustomDrawCell passes the cell's paint state; this reads it as selected and
