@@ -154,7 +154,7 @@ namespace WelroNix
       // GetName reads RowCount after the row is added, so the first slide gets "Slide0".
       SlidesGrid[nameColumn.Index, num].Value = GetName(Slide);
       SlidesGrid[typeColumn.Index, num].Value = Slide.GetType();
-      nxReportGridView2.Rows.Add();
+      // The view's Rows are the grid's rows: the row just added takes the slide.
       nxReportGridView2.Rows[num].Tag = Slide;
       UpdateRow(Slide, num);
       SlidesGrid.SelectCell(nameColumn.Index, num, Keys.None);
@@ -271,7 +271,8 @@ namespace WelroNix
       }
 
       // The list is cleared but one empty slide is added back, so the collection never ends up
-      // empty here. The combo box items and SlidesGrid rows are not rebuilt.
+      // empty here. The SlidesGrid rows and the combo box items are rebuilt from the slides, as
+      // loading does.
       DialogResult dr = MessageBox.Show("ClearColumns?", "", MessageBoxButtons.OKCancel);
       if (dr == DialogResult.OK)
       {
@@ -279,7 +280,17 @@ namespace WelroNix
         fSlides.Add(new nxSlide());
 
         fSelectedSlide = fSlides.Count - 1;
-        comboBox1.Items.Add(fSelectedSlide);
+        this.SlidesGrid.Rows.Clear();
+        for (int i = 0; i < fSlides.Count; i++)
+        {
+          this.SlidesGrid.Rows.Add();
+          this.SlidesGrid.Rows[i].Cells[nameColumn.Index].Value = "Slide" + i;
+          this.SlidesGrid.Rows[i].Cells[typeColumn.Index].Value = fSlides[i].GetType();
+          this.SlidesGrid.Rows[i].Tag = fSlides[i];
+          UpdateRow(fSlides[i], i);
+        }
+        comboBox1.Items.Clear();
+        comboBox1.Items.AddRange(Enumerable.Range(0, fSlides.Count).Cast<object>().ToArray());
         comboBox1.SelectedIndex = fSelectedSlide;
       }
     }
