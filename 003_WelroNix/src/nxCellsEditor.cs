@@ -269,8 +269,20 @@ namespace WelroNix
             }
         }
 
+        /// <summary>
+        /// Moves the chosen row one place down and keeps it chosen; like Delete, the target grid's
+        /// columns follow only when RenderColumns runs.
+        /// </summary>
         private void DownButton_Click(object sender, EventArgs e)
         {
+            int ix = this.CellsGrid.SelectedRow;
+            if (ix >= 0 && ix < this.CellsGrid.Rows.Count - 1)
+            {
+                nxGridRow Row = this.CellsGrid.Rows[ix];
+                this.CellsGrid.Rows.Remove(Row);
+                this.CellsGrid.Rows.Insert(ix + 1, Row);
+                this.CellsGrid.SelectCell(this.CellsGrid.SelectedColumn, ix + 1, Keys.None);
+            }
             UpdateButtons();
         }
         private void FillNxOther()
@@ -469,6 +481,14 @@ namespace WelroNix
 
         private void UpButton_Click(object sender, EventArgs e)
         {
+            int ix = this.CellsGrid.SelectedRow;
+            if (ix > 0)
+            {
+                nxGridRow Row = this.CellsGrid.Rows[ix];
+                this.CellsGrid.Rows.Remove(Row);
+                this.CellsGrid.Rows.Insert(ix - 1, Row);
+                this.CellsGrid.SelectCell(this.CellsGrid.SelectedColumn, ix - 1, Keys.None);
+            }
             UpdateButtons();
         }
         private void UpdateButtons()
