@@ -11,6 +11,7 @@ namespace WelroNix.NextCollection
 
 	[ToolboxBitmap(typeof(nxTextBox), "Resources.Icons.nxFlipPanel.bmp")]
 	[ToolboxItem(true)]
+	[Designer(typeof(nxFlipPanelDesigner))]
 	public partial class nxFlipPanel : nxUserHeaderPanel 
 	{
 		/// <summary>

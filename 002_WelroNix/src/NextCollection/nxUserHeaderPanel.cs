@@ -13,7 +13,6 @@ namespace WelroNix.NextCollection
 	/// editor.
 	/// </summary>
 	[ToolboxItem(false)]
-	[Designer(typeof(nxContentPanelDesigner))]
 	public class nxUserHeaderPanel : UserControl
 	{
 		private const int szHeaderHeight = 18;

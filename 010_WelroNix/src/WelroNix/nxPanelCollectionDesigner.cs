@@ -256,10 +256,20 @@ namespace WelroNix
 				}
 
 				//
-				// add a panel to the collection
+				// add a panel to the collection: the designer host creates it, named after the
+				// collection, and it becomes the selected panel
 				//
 				private void OnAddPanel()
 				{
+					nxPanel panel = (nxPanel)Utilities.CreateTypeInstance(typeof(nxPanel), HostControl.Name, hostSvc);
+					PropertyDescriptor panelsPD = TypeDescriptor.GetProperties(HostControl)["Panels"];
+					compSvc.OnComponentChanging(HostControl, panelsPD);
+					HostControl.Panels.Add(panel);
+					compSvc.OnComponentChanged(HostControl, panelsPD, null, null);
+					// Set as SelectedPanel does, without its lookup by Name (Mono leaves a sited
+					// control's Name empty).
+					panel.BringToFront();
+					TypeDescriptor.GetProperties(HostControl)["SelectedPanel"].SetValue(HostControl, panel);
 				}
 
 				//

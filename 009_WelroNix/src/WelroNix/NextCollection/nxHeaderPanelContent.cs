@@ -7,6 +7,7 @@ namespace WelroNix.NextCollection
   /// Summary description for nxHeaderPanelContent.
   /// </summary>
   [ToolboxItem(false)]
+  [Designer(typeof(nxContentPanelDesigner))]
   public class nxHeaderPanelContent : Panel
   {
     /// <summary>
