@@ -59,6 +59,10 @@ namespace WelroNix
             
             // global ini : applicationBase\ NextSuit.Columns.Column.config
             string cfg = Path.Combine ( Path.GetDirectoryName ( Application.ExecutablePath ), AppConfig );
+            
+            // create directory if it does not exist
+            Directory.CreateDirectory ( cfg );
+            
             // The shared file sits in the config folder next to the executable.
             cfg =  Path.Combine ( cfg, WelroNixColumnName ) ;
 
@@ -69,10 +73,12 @@ namespace WelroNix
                 try
                 {
                     // A file with only the root element is created; if that fails the error is
-                    // swallowed, and doc.Load below then throws.
+                    // swallowed, and doc.Load below then throws. WriteEndDocument needs the
+                    // document started.
                     XmlTextWriter w = new XmlTextWriter(cfg,
                                                         System.Text.Encoding.Unicode );
 
+                    w.WriteStartDocument ( );
                     w.WriteStartElement("customColumns");
                     w.WriteEndDocument ( );
                     w.Flush ( );
@@ -98,6 +104,7 @@ namespace WelroNix
                     XmlTextWriter w = new XmlTextWriter(usercfg,
                                                         System.Text.Encoding.Unicode );
 
+                    w.WriteStartDocument ( );
                     w.WriteStartElement("customColumns");
                     w.WriteEndDocument ( );
                     w.Flush ( );
@@ -268,9 +275,9 @@ namespace WelroNix
             // the user entry is newer the shared list is returned as it is.
             foreach( XmlElement uItem in pUItem.SelectNodes("item"))
             {
-            	hadAdded = false ;
             	foreach( XmlElement sItem in pSItem.SelectNodes("item"))
             	{
+            		hadAdded = false ;
 	            	// When they have this column already
             		if (sItem.GetAttribute("XmlClass") == uItem.GetAttribute("XmlClass"))
             		{
@@ -310,8 +317,7 @@ namespace WelroNix
             			//When they don't , just add items in global config into this collection
             			if (hadAdded == false)
             			{
-	            			// For each user item, only the first shared entry that does not match
-	            			// is added, because hadAdded is reset for every user item.
+	            			// Every shared entry that does not match is added.
 	            			colDict[sItem.GetAttribute("XmlClass")] = 
     	                                                         sItem.GetAttribute("Assembly");
     	            		hadAdded = true;
