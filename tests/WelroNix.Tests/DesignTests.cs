@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WelroNix.NextCollection;
@@ -293,6 +294,181 @@ namespace WelroNix.Tests
 
                 Assert.Equal(1, grid.Columns.Count);
                 Assert.Same(first, grid.Columns[0]);
+            }
+        }
+
+        [Fact]
+        public void ViewsEditorShowsTheTypeColumnAndEnablesQuickModeOnThePaintedView()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor =>
+                {
+                    NextGrid list = Controls<NextGrid>(editor).Single();
+                    CheckBox quickMode = Controls<CheckBox>(editor).Single();
+                    Assert.True(list.Columns[1].Visible);
+                    Assert.True(list.Columns[2].Visible);
+                    Assert.Equal("nxReportGridView", list.Rows[0].Cells[1].Value);
+                    list.Focus();
+                    list.Refresh();
+                    Assert.True(quickMode.Enabled);
+                });
+            }
+        }
+
+        [Fact]
+        public void ViewsEditorAtRunTimeOpensTheColumnsEditorOfADoubleClickedReportView()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                bool opened = false;
+                EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor =>
+                {
+                    NextGrid list = Controls<NextGrid>(editor).Single();
+                    list.SelectCell(0, 0, Keys.None);
+                    WhileOpen<nxColumnsEditor>(() => list.OnCellDoubleClick(new nxCellEventArgs(0, 0)), columns => opened = true);
+                });
+
+                Assert.Null(grid.Site);
+                Assert.True(opened);
+            }
+        }
+
+        [Fact]
+        public void ViewsEditorListFollowsAddsAndMoves()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor =>
+                {
+                    NextGrid list = Controls<NextGrid>(editor).Single();
+                    ClickButton(editor, "AddNxSlideViewBtn");
+                    ClickButton(editor, "AddNxListViewBtn");
+                    Assert.Equal(3, list.Rows.Count);
+                    list.SelectCell(0, 2, Keys.None);
+                    ClickButton(editor, "UpButton");
+                    ClickButton(editor, "UpButton");
+                    Assert.IsType<nxRowGridView>(grid.Views[0]);
+                    Assert.Equal("nxRowGridView", list.Rows[0].Cells[1].Value);
+                    ClickButton(editor, "DownButton");
+                    Assert.Equal("nxRowGridView", list.Rows[1].Cells[1].Value);
+                });
+
+                Assert.IsType<nxRowGridView>(grid.Views[1]);
+            }
+        }
+
+        [Fact]
+        public void SlidesEditorListsOneRowPerSlideAndRebuildsItsListsOnClear()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                EditInPropertyGrid<nxSlidesEditor>(grid, "DesignerSlides", editor =>
+                {
+                    NextGrid list = Controls<NextGrid>(editor).Single();
+                    ComboBox slides = Controls<ComboBox>(editor).Single(c => c.Name == "comboBox1");
+                    ClickButton(editor, "AddNxSlideItemBtn");
+                    ClickButton(editor, "AddNxSlideItemBtn");
+                    Assert.Equal(2, list.Rows.Count);
+                    // The "ClearColumns?" message box is answered OK.
+                    using (Timer answer = new Timer())
+                    {
+                        answer.Interval = 50;
+                        answer.Tick += delegate
+                        {
+                            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                                box.DialogResult = DialogResult.OK;
+                        };
+                        answer.Start();
+                        ClickButton(editor, "ClrColumnBtn");
+                    }
+                    Assert.Equal(1, list.Rows.Count);
+                    Assert.Same(grid.Slides[0], list.Rows[0].Tag);
+                    Assert.Equal(new object[] { 0 }, slides.Items.Cast<object>().ToArray());
+                });
+
+                Assert.Equal(1, grid.Slides.Count);
+            }
+        }
+
+        [Fact]
+        public void CellsEditorMovesTheChosenRowUpAndDown()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                nxCheckBoxColumn done = new nxCheckBoxColumn();
+                grid.Columns.Add(done);
+                EditInPropertyGrid<nxCellsEditor>(grid, "DesignerCells", editor =>
+                {
+                    NextGrid list = Controls<NextGrid>(editor).Single();
+                    ClickButton(editor, "AddNxRowBtn");
+                    list.SelectCell(1, 1, Keys.None);
+                    ClickButton(editor, "UpButton");
+                    Assert.Same(done, list.Rows[0].Cells[1].ColumnObject);
+                    Assert.Equal(0, list.SelectedRow);
+                    ClickButton(editor, "DownButton");
+                    Assert.Same(done, list.Rows[1].Cells[1].ColumnObject);
+                });
+            }
+        }
+
+        [Fact]
+        public void PanelDesignersAddAPanelAndKeepTheDesignedPanelsNames()
+        {
+            using (DesignSurface surface = new DesignSurface(typeof(Form)))
+            {
+                IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+                Control view = (Control)surface.View;
+                nxPanelCollection collection = (nxPanelCollection)host.CreateComponent(typeof(nxPanelCollection), "panelCollection1");
+                ((Control)host.RootComponent).Controls.Add(collection);
+                view.CreateControl();
+                DesignerActionList list = ((ComponentDesigner)host.GetDesigner(collection)).ActionLists[0];
+                list.GetType().GetMethod("OnAddPanel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, null);
+
+                nxPanel panel = Assert.IsType<nxPanel>(Assert.Single(collection.Panels.Cast<Control>()));
+                Assert.Same(host.Container, panel.Site.Container);
+                Assert.Same(panel, collection.SelectedPanel);
+
+                nxFlipPanel flip = (nxFlipPanel)host.CreateComponent(typeof(nxFlipPanel), "flipPanel1");
+                nxHeaderPanel header = (nxHeaderPanel)host.CreateComponent(typeof(nxHeaderPanel), "headerPanel1");
+                Assert.IsType<nxFlipPanelDesigner>(host.GetDesigner(flip));
+                Assert.Equal("flipPanel1", flip.Site.Name);
+                Assert.Equal("headerPanel1", header.Site.Name);
+            }
+        }
+
+        [Fact]
+        public void ColumnRegistrationWritesItsFilesAndListsTheSharedColumns()
+        {
+            string config = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "config");
+            string data = Path.Combine(Path.GetDirectoryName(Application.UserAppDataPath), "data");
+            // No config folder stands beside the program at first.
+            Assert.False(Directory.Exists(config));
+            System.Reflection.Assembly asm = typeof(NextGrid).Assembly;
+            // An installer with an empty context, as a setup program passes (the tests do not
+            // reference System.Configuration.Install, so it is made and passed by reflection).
+            Type installerType = asm.GetReferencedAssemblies().Where(a => a.Name == "System.Configuration.Install")
+                .Select(a => System.Reflection.Assembly.Load(a).GetType("System.Configuration.Install.Installer")).Single();
+            object installer = Activator.CreateInstance(installerType);
+            installerType.GetProperty("Context").SetValue(installer, Activator.CreateInstance(installerType.Assembly.GetType("System.Configuration.Install.InstallContext")));
+            Action<string, Type> call = (name, column) => typeof(nxColumnRegistration).GetMethod(name).Invoke(null, new object[] { installer, column, asm });
+            try
+            {
+                call("InstallColumn", typeof(nxTextColumn));
+                call("InstallColumn", typeof(nxNumberColumn));
+                call("InstallColumn", typeof(nxCheckBoxColumn));
+                call("UninstallColumn", typeof(nxTextColumn));
+                call("InstallColumn", typeof(nxProgressColumn));
+
+                Assert.Equal(new[] { "WelroNix.nxCheckBoxColumn", "WelroNix.nxNumberColumn", "WelroNix.nxProgressColumn" },
+                    nxColumnRegistration.ListRegisteredColumns().Keys.OrderBy(k => k).ToArray());
+            }
+            finally
+            {
+                File.Delete(Path.Combine(config, "WelroNix.Columns.Column.config"));
+                File.Delete(Path.Combine(data, "WelroNix.Columns.Column.config"));
+                if (Directory.Exists(config))
+                    Directory.Delete(config);
             }
         }
 
