@@ -485,7 +485,7 @@ namespace WelroNix
             // A comma clears EvalDone, so a term cut off at the end of the string is still
             // evaluated after the loop.
             bool EvalDone = true;
-            while ( S.Length > 0 )
+            while ( S.Length > 0 || state == 3 )
             {
                 S = S.TrimStart ();
                 switch ( state )
@@ -542,16 +542,14 @@ namespace WelroNix
 
                     case 1:
 
-                        // The operand's first character is only looked at: the operand is read
-                        // whole below.
-                        eval = S.Substring ( 0, 1 );
+                        // The operand, up to the next comma, is only looked at: it is read
+                        // below.
+                        eval = ( S + "," ).Split ( ',' ) [ 0 ].Trim ();
 
-                        // Both branches set n to 1 only while no operator has been read.
-                        if ( eval == "." )
-                            n = Convert.ToInt32 ( kind == nxEvalKind.None );
-
-                        else if ( eval == "-" )
-                            n = Convert.ToInt32 ( kind == nxEvalKind.None );
+                        // "~", "+" or "-" alone is a single token, read in state 2.
+                        if ( eval == "~" || eval == "+" || eval == "-" )
+                            n = 0;
+                        else
                         {
                             // eval requires an eval method
                             EvalDone = true;
@@ -565,10 +563,11 @@ namespace WelroNix
                             }
                             else
                             {
-                                // An operator, or none (equality), takes a single number.
+                                // An operator takes a single number, and so does a number with no
+                                // operator (equality); any other operand with none is a range.
                                 if ( kind == nxEvalKind.None )
-                                    kind = nxEvalKind.Equal;
-                                n = 1;
+                                    kind = ( StrUtils.StrIsInt ( eval ) || StrUtils.StrIsFloat ( eval ) ) ? nxEvalKind.Equal : nxEvalKind.Range;
+                                n = 1 + Convert.ToInt32 ( kind == nxEvalKind.Range );
                             }
                         }
 
@@ -579,7 +578,7 @@ namespace WelroNix
                             //use v2
                             case 0:
                                 state = 2;
-                                break;
+                                continue;
 
                                 //v2
                             case 1:
@@ -597,50 +596,39 @@ namespace WelroNix
                                 break;
                             //v1 - v2
                             case 2:
-                                // j0 is the dash that splits the range. A dash at position 0 is a
-                                // minus sign, so the search moves past it.
-                                j = S.IndexOfAny ( new Char[]{ ',' } );
-                                int j0 = S.IndexOf ( '-' );
-                                if ( j0 < 0 || ( j0 > j && j > 0 ) )
-                                    j0 = S.IndexOf ( '-', 1 );
-                                else
-                                {
-                                    j = S.IndexOfAny ( new Char[]{ ',', '-' }, j0 + 1 );
-                                }
+                                // j0 is the dash that splits the range, and j ends the operand (the
+                                // next comma). Without '!', a dash at position 0 is a minus sign, so
+                                // the search moves past it.
+                                j = ( S + "," ).IndexOf ( ',' );
+                                int j0 = S.IndexOf ( '-', Convert.ToInt32 ( ! Negation ) );
+                                if ( j0 > j )
+                                    j0 = -1;
                                 if ( j0 > -1 )
-                                    eval = S.Substring ( 0, j0 );
+                                    eval = ( j0 == 0 ) ? S.Substring ( 1, j - 1 ) : S.Substring ( 0, j0 );
                                 else
-                                    eval = S;
-                                // r is the length of the lower-bound text; 0 marks a missing range
-                                // for every kind except Interval.
+                                    eval = S.Substring ( 0, j );
+                                // r is the length of the bound read first: the lower one, or the one
+                                // after a dash first ("-5"); 0 marks a missing bound.
                                 int r = eval.Trim ().Length;
-
-                                if ( j == -1 )
-                                    j = j0;
-
-                                if ( j > -1 && j - j0 > 1 )
-                                    eval += S.Substring ( j0, j - j0 );
-                                else
-                                    if ( kind != nxEvalKind.Range )
-                                        r = 0;
 
                                 if ( r > 0 )
                                     if ( StrUtils.StrIsFloat ( eval ) || StrUtils.StrIsInt ( eval ) )
                                     {
-                                        if ( j > -1 )
+                                        if ( j0 > -1 )
                                         {
                                             double V = double.Parse ( eval );
 
                                             // kind = !(2)
                                             if ( Negation )
                                             {
-                                                // With '!', "-5" (dash first) means greater than,
-                                                // and "5-" (dash last) means less than.
+                                                // With '!', "-5" (dash first) reads as up to 5 and
+                                                // "5-" (dash last) as from 5, which the negation
+                                                // turns into greater than and less than 5.
                                                 if ( j0 == 0 )
-                                                    kind = nxEvalKind.MoreThan;
+                                                    kind = nxEvalKind.LessEqual;
                                                 else
-                                                    if ( j0 == j )
-                                                    kind = nxEvalKind.LessThan;
+                                                    if ( j0 == j - 1 )
+                                                    kind = nxEvalKind.MoreEqual;
                                                 else
                                                     kind = nxEvalKind.Range;
                                             }
@@ -648,25 +636,18 @@ namespace WelroNix
                                                 if ( kind == nxEvalKind.None )
                                                 kind = nxEvalKind.Range;
 
+                                            v1 = V;
+                                            eval = S.Substring ( j0 + 1, j - j0 - 1 );
+                                            if ( StrUtils.StrIsInt ( eval ) || StrUtils.StrIsFloat ( eval ) )
+                                                v2 = double.Parse ( eval );
+                                            else if ( kind == nxEvalKind.Range )
+                                                result = false;
                                             // The bounds are swapped when they are written high
                                             // first, so "10-2" becomes the interval 2..10.
-                                            if ( kind == nxEvalKind.Range && V > double.Parse ( S.Substring ( j0 + 1, j - j0 - 1 ) ) )
+                                            if ( kind == nxEvalKind.Range && v1 > v2 )
                                             {
+                                                v1 = v2;
                                                 v2 = V;
-                                                eval = S.Substring ( j0 + 1, j - j0 - 1 );
-                                                if ( StrUtils.StrIsInt ( eval ) || StrUtils.StrIsFloat ( eval ) )
-                                                    v1 = double.Parse ( eval );
-                                                else
-                                                    result = false;
-                                            }
-                                            else
-                                            {
-                                                v1 = V;
-                                                eval = S.Substring ( j0 + 1, j - j0 - 1 );
-                                                if ( StrUtils.StrIsInt ( eval ) || StrUtils.StrIsFloat ( eval ) )
-                                                    v2 = double.Parse ( eval );
-                                                else
-                                                    result = false;
                                             }
                                         }
                                         else
@@ -704,7 +685,7 @@ namespace WelroNix
                         {
                             // '~' makes the term always true (Ignores).
                             kind = nxEvalKind.Ignores;
-                            state = 1;
+                            state = 3;
                         }
                         else
                             if ( StrUtils.StrIsInt ( eval ) || StrUtils.StrIsFloat ( eval ) )
@@ -898,7 +879,8 @@ namespace WelroNix
         /// </returns>
         bool Evaluate ( nxEvalKind kind, String MS, double v, double v1, double v2, bool result, bool negation )
         {
-            // MS is not used. A kind with no case returns the incoming result unchanged.
+            // MS is not used. A kind with no case returns the incoming result unchanged, and
+            // negation ('!') turns the answer round.
             switch ( kind )
             {
                 case nxEvalKind.Ignores:
@@ -934,7 +916,7 @@ namespace WelroNix
                     result = v >= 0;
                     break;
             } //switch kind
-            return result;
+            return result != negation;
         }
     }
 }
