@@ -44,14 +44,23 @@ namespace WelroNix.Tests
         [Theory]
         [InlineData(">5", "12 7")]
         [InlineData("5", "5 5")]
-        [InlineData("<3", "2.5 0.5")]
+        [InlineData("<3", "2.5 0.5 -3")]
         [InlineData(">=5,<=10", "7 5 5")]
+        [InlineData("!5", "12 7 2.5 0.5 -3")]
+        [InlineData("2-8", "7 5 5 2.5")]
+        [InlineData("!2-8", "12 0.5 -3")]
+        [InlineData("!-5", "12 7")]
+        [InlineData("!5-", "2.5 0.5 -3")]
+        [InlineData("~", "12 7 5 5 2.5 0.5 -3")]
+        [InlineData("+", "12 7 5 5 2.5 0.5")]
+        [InlineData("-", "-3")]
         public void NumberFilterShowsTheRowsItsExpressionMatchesAndNotTheEmptyCell(string filter, string shown)
         {
             nxNumberColumn amount;
             nxDateColumn when;
             using (NextGrid grid = MakeGrid(out amount, out when))
             {
+                grid.Rows.Add("Item 7", -3.0, DateTime.Today);
                 amount.Filter = filter;
                 amount.FilterEnabled = true;
                 grid.Filter();
