@@ -280,7 +280,7 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// Ends the drag without moving the column.
+		/// Ends the drag without moving the column; the view puts the box away as after a drop.
 		/// </summary>
 		public void Cancel()
 		{
@@ -288,7 +288,18 @@ namespace WelroNix
 			EndTracking();
 			Actived = false;
 			if (view != null)
-				view.Invalidate();
+				view.DragBoxCancelled(this);
+		}
+
+		/// <summary>
+		/// The box holds the mouse while it is dragged, so a right press cancels the drag here
+		/// (Mono names every button held, the left one too).
+		/// </summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			if ((e.Button & MouseButtons.Right) != 0)
+				Cancel();
+			base.OnMouseDown(e);
 		}
 
 		/// <summary>

@@ -454,6 +454,13 @@ namespace WelroNix
 			OnDragBoxDrop(sender, e, location);
 		}
 
+		internal void DragBoxCancelled(object sender)
+		{
+			// The columns stay as they were; the box is put away as after a drop.
+			EndColumnDragging(true);
+			OnDragBoxDrop(sender, null, Point.Empty);
+		}
+
 		/// <summary>
 		/// A press in the data area goes to the cell under the mouse.
 		/// </summary>

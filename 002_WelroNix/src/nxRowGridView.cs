@@ -971,7 +971,7 @@ namespace WelroNix
 				case Keys.Escape:
 					if (FColumnDragBox == null)
 						break;
-					FColumnDragBox.Enabled = false;
+					FColumnDragBox.Cancel();
 					break;
 			}
 			base.OnKeyDown(e);

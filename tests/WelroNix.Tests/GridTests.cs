@@ -71,6 +71,18 @@ namespace WelroNix.Tests
             return new MouseEventArgs(button, 1, x, y, 0);
         }
 
+        /// <summary>
+        /// Presses the Amount header and moves left: the drag box of the header drag.
+        /// </summary>
+        static nxColumnDragBox DragAmountHeader(TestGrid grid, out Point header)
+        {
+            nxRowGridView view = (nxRowGridView)grid.ActiveView;
+            header = new Point(view.GetCellRectangle(1, 0).Left + 20, view.HeaderRectangle.Top + 5);
+            Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, header.X, header.Y));
+            Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, header.X - 10, header.Y));
+            return (nxColumnDragBox)typeof(nxRowGridView).GetField("FColumnDragBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+        }
+
         [Fact]
         public void GridHandsBackItsCellValuesAndMovesTheSelectionWithTheArrowKeys()
         {
@@ -312,12 +324,9 @@ namespace WelroNix.Tests
                 grid.SelectCell(0, 0, Keys.None);
                 int moves = 0;
                 grid.ColumnsChanged += (sender, e, kind, from, to) => moves += kind == ColumnsChangeKind.Move ? 1 : 0;
-                nxRowGridView view = (nxRowGridView)grid.ActiveView;
-                Point header = new Point(view.GetCellRectangle(1, 0).Left + 20, view.HeaderRectangle.Top + 5);
-                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, header.X, header.Y));
-                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, header.X - 10, header.Y));
-                nxColumnDragBox box = (nxColumnDragBox)typeof(nxRowGridView).GetField("FColumnDragBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-                Cursor.Position = grid.PointToScreen(new Point(view.GetCellRectangle(0, 0).Left + 10, header.Y));
+                Point header;
+                nxColumnDragBox box = DragAmountHeader(grid, out header);
+                Cursor.Position = grid.PointToScreen(new Point(grid.ActiveView.GetCellRectangle(0, 0).Left + 10, header.Y));
                 Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
                 Assert.True(box.Visible);
                 Assert.InRange(Cursor.Position.X, box.Left, box.Right);
@@ -387,6 +396,37 @@ namespace WelroNix.Tests
                 grid.Rows.Add(new nxGridRow(new object[] { "Item 2", 3.0 }));
                 Assert.Same(grid.Rows[2], grid.Rows[2].Cells.Row);
                 Assert.Equal(new Point(1, 2), grid.Rows[2].Cells[1].Location);
+            }
+        }
+
+        [Fact]
+        public void EscapeOrARightClickCancelsAHeaderDragPutsTheBoxAwayAndTheKeysWorkAfter()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                grid.SelectCell(0, 0, Keys.None);
+                Point header;
+                nxColumnDragBox box = DragAmountHeader(grid, out header);
+                grid.Press(Keys.Escape);
+                Assert.False(box.Visible);
+                grid.Press(Keys.Down);
+                Assert.Equal(1, grid.SelectedRow);
+                box = DragAmountHeader(grid, out header);
+                Assert.True(box.Visible);
+                // Over the Name header, where a drop would move the column.
+                Cursor.Position = grid.PointToScreen(new Point(grid.ActiveView.GetCellRectangle(0, 0).Left + 10, header.Y));
+                // Mono names the left button, held for the drag, with the right one.
+                Ui.Raise(box, "OnMouseDown", Mouse(MouseButtons.Left | MouseButtons.Right, 0, 0));
+                Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left | MouseButtons.Right, 0, 0));
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, header.X, header.Y));
+                Assert.False(box.Visible);
+                Assert.Equal("Amount", grid.Columns[1].Header.Text);
+                Assert.Equal(0.0, grid.Cells[1, 0].Value);
+                grid.Press(Keys.Down);
+                Assert.Equal(2, grid.SelectedRow);
             }
         }
     }
