@@ -864,7 +864,9 @@ namespace WelroNix
 			switch(Columns[lPoint.X].Area) {
 				case nxColumnArea.Body:
 					OnBodyMouseDown(e);
-					OnSelectionChanged(lPoint.X, lPoint.Y);
+					// The grid selects the cell on a left press only; a middle one shows the roll shadow.
+					if (e.Button == MouseButtons.Left)
+						OnSelectionChanged(lPoint.X, lPoint.Y);
 					break;
 			}
 		}

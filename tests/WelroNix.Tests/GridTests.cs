@@ -429,5 +429,23 @@ namespace WelroNix.Tests
                 Assert.Equal(2, grid.SelectedRow);
             }
         }
+
+        [Fact]
+        public void AMiddleClickOnACellShowsTheRollShadowUntilReleaseAndSelectsNothing()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                Control shadow = (Control)typeof(nxScrollControl).GetField("fRollShadow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+                Point cell = Centre(grid.ActiveView.GetCellRectangle(1, 1));
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Middle, cell.X, cell.Y));
+                Assert.True(shadow.Visible);
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Middle, cell.X, cell.Y));
+                Assert.False(shadow.Visible);
+                Assert.Equal(-1, grid.SelectedRow);
+            }
+        }
     }
 }
