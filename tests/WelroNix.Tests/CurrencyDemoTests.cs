@@ -74,8 +74,13 @@ namespace WelroNix.Tests
                     Assert.Equal("Item 1", grid.AssignCellValue(1, 0));
                     Assert.Equal(12.5, grid.AssignCellValue(2, 0));
 
+                    // Unticking repaints the grid at once, so the amounts show again.
+                    form.Show();
+                    int repaints = 0;
+                    grid.Invalidated += delegate { repaints++; };
                     convert.Checked = false;
                     Assert.Equal(100.0, grid.AssignCellValue(0, 0));
+                    Assert.True(repaints > 0);
                 }
             });
         }

@@ -40,7 +40,7 @@ namespace CurrencyDemo
         private object nextGrid1_GetCellValue(object sender, WelroNix.nxCellEventArgs e, object value)
         {
             // The value is converted only while the check box is ticked; otherwise it passes
-            // through unchanged.
+            // through unchanged. checkBox1_CheckedChanged repaints the grid either way.
             if ((e.X == 0) && (checkBox1.Checked == true))
             {
                 double curAmount = Convert.ToDouble(value);
@@ -70,8 +70,9 @@ namespace CurrencyDemo
 
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
-            // Nothing is refreshed when the box is unticked.
-            if ((nextGrid1.Sheet != null) && (checkBox1.Checked == true))
+            // Ticked or unticked, the grids are refreshed, so the first column shows the dollars
+            // or the amounts at once.
+            if (nextGrid1.Sheet != null)
             {
                 nextGrid1.Sheet.Cells[0, 0].Evaluated = false;
                 nextGrid1.Sheet.Cells[0, 1].Evaluated = false;
