@@ -39,6 +39,67 @@ namespace WelroNix.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Runs action and gives the texts of the message boxes it showed, each closed as it shows.
+        /// </summary>
+        static string Messages(Action action)
+        {
+            string texts = "";
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (open.GetType().Name != "MessageBoxForm")
+                        continue;
+                    texts += open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(open);
+                    open.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return texts;
+        }
+
+        [Fact]
+        public void TheListTabsButtonsAndThePickerControlsShowTheirMessages()
+        {
+            using (Form form = Show())
+            {
+                Select(form, "nxListBoxPicker");
+                Assert.Equal("Value sunset", Messages(Field<Button>(form, "button6").PerformClick));
+                Assert.Equal("sunset", Field<nxListBoxPickerControl>(form, "nxListBoxPickerControl1").Value);
+                Assert.Equal("dialogResult None Value " + Guid.Empty, Messages(Field<Button>(form, "button4").PerformClick));
+
+                Select(form, "DatePickerControl");
+                var calendar = Field<nxDatePickerControl>(form, "nxDatePickerControl1");
+                DateTime day = DateTime.Today.AddDays(1);
+                Rectangle r = calendar.GetDayRectangle(day);
+                var p = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+                Raise(calendar, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                Assert.Equal("DateTime " + day, Messages(() => Raise(calendar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0))));
+            }
+        }
+
+        [Fact]
+        public void TheFirstTabsButtonsHideFocusAndEnlargeTheTextBox()
+        {
+            using (Form form = Show())
+            {
+                var box = Field<TextBox>(form, "textBox1");
+                float size = box.Font.Size;
+                Field<Button>(form, "button2").PerformClick();
+                Assert.False(box.Visible);
+                Field<Button>(form, "button2").PerformClick();
+                Assert.True(box.Visible);
+                Field<Button>(form, "button3").PerformClick();
+                Assert.True(box.Focused);
+                Field<Button>(form, "button1").PerformClick();
+                Assert.Equal(size + 2, box.Font.Size);
+            }
+        }
+
         [Fact]
         public void PickingADateShowsItInTheDatePickersBox()
         {
@@ -56,6 +117,8 @@ namespace WelroNix.Tests
 
                 Assert.Equal(day.ToShortDateString(), picker.Text);
                 Assert.False(picker.DroppedDown);
+                // The picker chain hands the date's time of day on to the time picker.
+                Assert.Equal(TimeSpan.Zero, Field<nxTimePicker>(form, "nxTimePicker1").Value);
             }
         }
 
@@ -73,6 +136,8 @@ namespace WelroNix.Tests
                 Raise(drop.Controls[0], "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
 
                 Assert.Equal("noon", picker.Text);
+                // The chain gives the guid picker a Guid for the kind picked.
+                Assert.NotEqual(Guid.Empty, Field<nxGuidPicker>(form, "nxGuidPicker1").Value);
                 // Form1_Load gave the list control the time, date and font pickers as buttons.
                 Assert.Equal(3, Field<nxListBoxPickerControl>(form, "nxListBoxPickerControl1").Buttons.Count);
             }
@@ -131,7 +196,8 @@ namespace WelroNix.Tests
                     var e = new MouseEventArgs(MouseButtons.Left, 1, r.Left + r.Width / 2, r.Top + r.Height / 2, 0);
                     Raise(files, "OnMouseDown", e);
                     Raise(files, "OnMouseUp", e);
-                    Raise(files, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, e.X, e.Y, 0));
+                    // The pick shows the picker's message.
+                    Assert.StartsWith("Value: " + Path.Combine(dir, "notes.txt"), Messages(() => Raise(files, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, e.X, e.Y, 0))));
 
                     Assert.Equal(Path.Combine(dir, "notes.txt"), picker.Text);
                     Assert.Equal(Path.Combine(dir, "notes.txt"), TypeDescriptor.GetProperties(grid.SelectedObject)["Value"].GetValue(grid.SelectedObject));

@@ -79,6 +79,9 @@ namespace nxControls
             this.tabPage8.Controls.Add(this.nxListBoxPicker1);
             this.tabPage8.Controls.Add(this.nxListBoxPickerControl1);
             this.tabPage8.Controls.Add(this.propertyGrid7);
+            // Buttons 4 to 7 stood on the second page of the TabControl tab's tab control, which
+            // cut 6 and 7 off; at their places they stand right of the list picker.
+            this.tabPage8.Controls.AddRange(new Control[] { this.button4, this.button5, this.button6, this.button7 });
             // TimePicker: the picker and its label come from the hidden panel below the tabs.
             this.nxTimePicker1.Location = new Point(0x70, 9);
             this.ShowcaseInPlace(this.nxTimePickerControl1, new Point(11, 0x28));
@@ -147,7 +150,47 @@ namespace nxControls
             this.tabPage13.Controls.Add(this.button9);
             this.tabPage13.Controls.Add(this.button10);
             this.tabPage13.Controls.Add(this.filePickerGrid);
+            // The buttons and the pickers' handlers of Form1: the first tab's buttons work on its
+            // text box; the picker controls show their picks; a font pick sets the date picker,
+            // and each picker of the chain sets the next.
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.button4.Click += new System.EventHandler(this.button4_Click);
+            this.button5.Click += new System.EventHandler(this.button5_Click);
+            this.button6.Click += new System.EventHandler(this.button6_Click);
+            this.button7.Click += new System.EventHandler(this.button7_Click);
+            this.nxTimePickerControl1.ValueChanged += new System.EventHandler(this.nxTimePickerControl1_ValueChanged);
+            this.nxDatePickerControl1.ValueChanged += new System.EventHandler(this.nxDatePickerControl1_ValueChanged);
+            this.nxFontPickerControl1.ValueChanged += new System.EventHandler(this.nxFontPickerControl1_ValueChanged);
+            this.nxListBoxPickerControl1.ValueChanged += new System.EventHandler(this.nxListBoxPickerControl1_ValueChanged);
+            this.nxGuidPickerControl1.ValueChanged += new System.EventHandler(this.nxGuidPickerControl1_ValueChanged);
+            this.nxFilePickerControl1.ValueChanged += new System.EventHandler(this.nxFilePickerControl1_ValueChanged);
+            this.nxFilePicker1.ValueChanged += new System.EventHandler(this.nxFilePicker1_ValueChanged);
+            this.nxFontPicker1.ValueChanged += new System.EventHandler(this.nxFontPicker1_ValueChanged);
+            this.nxDatePicker1.ValueChanged += new System.EventHandler(this.nxDatePicker1_ValueChanged);
+            this.nxTimePicker1.ValueChanged += new System.EventHandler(this.nxTimePicker1_ValueChanged);
+            this.nxListBoxPicker1.ValueChanged += new System.EventHandler(this.nxListBoxPicker1_ValueChanged);
+            this.nxGuidPicker1.ValueChanged += new System.EventHandler(this.nxGuidPicker1_ValueChanged);
             this.tabControl1.ResumeLayout(false);
+        }
+
+        private void button2_Click(object sender, System.EventArgs e)
+        {
+            this.textBox1.Visible = !this.textBox1.Visible;
+        }
+
+        private void button3_Click(object sender, System.EventArgs e)
+        {
+            this.textBox1.Focus();
+        }
+
+        /// <summary>
+        /// Each click makes the text box's font two units larger.
+        /// </summary>
+        private void button1_Click(object sender, System.EventArgs e)
+        {
+            this.textBox1.Font = new Font(this.textBox1.Font.FontFamily, this.textBox1.Font.Size + 2, this.textBox1.Font.Style, this.textBox1.Font.Unit);
         }
 
         /// <summary>

@@ -250,8 +250,8 @@ namespace nxControls
 
         private void button4_Click (object sender, EventArgs e)
         {
-            // Both values are read from the dialog object even if it was never shown, so they
-            // reflect its current state.
+            // Both values are read from the guid picker control on its tab: the result it last
+            // closed with (None until then) and the Guid its box holds.
             MessageBox.Show("dialogResult " + this.nxGuidPickerControl1.DialogResult.ToString() + " Value " + this.nxGuidPickerControl1.Value.ToString());
         }
 
@@ -316,9 +316,9 @@ namespace nxControls
 
         private void nxGuidPicker1_ValueChanged (object sender, EventArgs e)
         {
-            // Unboxing requires the value to be a boxed Guid. A null value throws
-            // NullReferenceException, and any other type throws InvalidCastException.
-            this.nxFilePicker1.Value = ((Guid)this.nxGuidPicker1.Value).ToString();
+            // The guid picker's value is a Guid; the file picker takes its text, and lists a
+            // name it does not hold as a new row.
+            this.nxFilePicker1.Value = this.nxGuidPicker1.Value.ToString();
         }
 
         private void nxGuidPickerControl1_ValueChanged (object sender, EventArgs e)
@@ -328,9 +328,9 @@ namespace nxControls
 
         private void nxListBoxPicker1_ValueChanged (object sender, EventArgs e)
         {
-            // This passes the list picker's value on unchanged. The guid picker receives whatever
-            // object the list holds.
-            this.nxGuidPicker1.Value = (Guid)this.nxListBoxPicker1.Value;
+            // The list holds a kind, or the time the chain handed it, and no Guid: a change of the
+            // list gives the guid picker a new Guid.
+            this.nxGuidPicker1.Value = Guid.NewGuid();
         }
 
         private void nxTimePicker1_ValueChanged (object sender, EventArgs e)
