@@ -342,8 +342,9 @@ namespace nxControls
 
         private void nxDatePicker1_ValueChanged (object sender, EventArgs e)
         {
-            // The date value is handed to the time picker, so a date change also drives the time,
-            // list, guid and file pickers.
+            // The date's time of day is handed to the time picker, so a date change also drives
+            // the time picker and, as far as each set raises ValueChanged, the list, guid and file
+            // pickers.
             this.nxTimePicker1.Value = this.nxDatePicker1.Value.TimeOfDay;
         }
 
