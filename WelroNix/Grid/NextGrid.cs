@@ -1362,8 +1362,6 @@ namespace WelroNix
             base.OnDoubleClick(e);
             if (fActiveView != null)
                 fActiveView.OnDoubleClick(e);
-            if (fData.SelectedColumn >= 0 && fData.SelectedRow >= 0)
-                OnCellDoubleClick(new nxCellEventArgs(fData.SelectedColumn, fData.SelectedRow));
         }
 
         protected override void OnGotFocus(EventArgs e)
