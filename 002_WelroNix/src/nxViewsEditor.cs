@@ -92,7 +92,7 @@ namespace WelroNix
 
             // The click handlers read the view type back from Tag, so every Add button needs a
             // Type here before it can be clicked.
-            AddNxIconViewBtn.Tag = typeof(nxIconColumnView);
+            AddNxIconViewBtn.Tag = typeof(nxIconsGridView);
             AddNxListViewBtn.Tag = typeof(nxRowGridView);
             AddNxReportViewBtn.Tag = typeof(nxReportGridView);
             AddNxSlideViewBtn.Tag = typeof(nxSlidesGridView);
@@ -160,7 +160,7 @@ namespace WelroNix
         /// </summary>
         protected int GetIndexOfViewImage(string ViewName)
         {
-            if (ViewName == "nxIconColumnView") return 0;
+            if (ViewName == "nxIconsGridView") return 0;
             if (ViewName == "nxReportGridView") return 1;
             if (ViewName == "nxRowGridView") return 2;
             if (ViewName == "nxSlidesGridView") return 3;
@@ -285,7 +285,7 @@ namespace WelroNix
             AddNxOther.DropDownItems.Clear();
             // Each item's caption includes the full assembly-qualified type name. Tag holds the
             // Type that AddNxOtherView_Click creates.
-            AddNxOther.DropDownItems.Add("nxIconColumnView - AssemblyQualifiedName: " + typeof(nxIconColumnView).AssemblyQualifiedName, null, AddNxOtherView_Click).Tag = typeof(nxIconColumnView);
+            AddNxOther.DropDownItems.Add("nxIconsGridView - AssemblyQualifiedName: " + typeof(nxIconsGridView).AssemblyQualifiedName, null, AddNxOtherView_Click).Tag = typeof(nxIconsGridView);
             AddNxOther.DropDownItems.Add("nxReportGridView - AssemblyQualifiedName: " + typeof(nxReportGridView).AssemblyQualifiedName, null, AddNxOtherView_Click).Tag = typeof(nxReportGridView);
             AddNxOther.DropDownItems.Add("nxRowGridView - AssemblyQualifiedName: " + typeof(nxRowGridView).AssemblyQualifiedName, null, AddNxOtherView_Click).Tag = typeof(nxRowGridView);
             AddNxOther.DropDownItems.Add("nxSlidesGridView - AssemblyQualifiedName: " + typeof(nxSlidesGridView).AssemblyQualifiedName, null, AddNxOtherView_Click).Tag = typeof(nxSlidesGridView);
