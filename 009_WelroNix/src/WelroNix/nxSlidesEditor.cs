@@ -254,10 +254,11 @@ namespace WelroNix
     {
       AddSlide(new nxSlide());
 
-      // The new slide is last, so its index is Count - 1. The combo box item value is that index,
-      // and its Format handler shows it as "Slide: n".
+      // The new slide is last, so its index is Count - 1. The combo box items are the slide
+      // indices, rebuilt from the slides; its Format handler shows each as "Slide: n".
       fSelectedSlide = fSlides.Count - 1;
-      comboBox1.Items.Add(fSelectedSlide);
+      comboBox1.Items.Clear();
+      comboBox1.Items.AddRange(Enumerable.Range(0, fSlides.Count).Cast<object>().ToArray());
       comboBox1.SelectedIndex = fSelectedSlide;
       Invalidate(true);
       InitEditor();
@@ -485,12 +486,12 @@ namespace WelroNix
       // Rows are rebuilt from the loaded collection and named by position, so names set before the
       // load are not kept.
       this.SlidesGrid.Rows.Clear();
-      this.SlidesGrid.Rows.Add(fSlides.Count);
       for (int i = 0; i < fSlides.Count; i++)
       {
-
+        this.SlidesGrid.Rows.Add();
         this.SlidesGrid.Rows[i].Cells[nameColumn.Index].Value = "Slide" + i;
         this.SlidesGrid.Rows[i].Cells[typeColumn.Index].Value = fSlides[i].GetType();
+        this.SlidesGrid.Rows[i].Tag = fSlides[i];
         UpdateRow(fSlides[i], i);
         
 
