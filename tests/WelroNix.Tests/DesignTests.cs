@@ -69,6 +69,28 @@ namespace WelroNix.Tests
                 throw failure;
         }
 
+        /// <summary>
+        /// Runs run while every visible form named formType (a dialog it opens) is handed once
+        /// to answer; returns how many were.
+        /// </summary>
+        static int Answering(string formType, Action<Form> answer, Action run)
+        {
+            System.Collections.Generic.HashSet<Form> answered = new System.Collections.Generic.HashSet<Form>();
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == formType && f.Visible).ToArray())
+                        if (answered.Add(form))
+                            answer(form);
+                };
+                timer.Start();
+                run();
+            }
+            return answered.Count;
+        }
+
         static GridItem Find(GridItem item, string label)
         {
             if (item.Label == label)
@@ -129,16 +151,24 @@ namespace WelroNix.Tests
         }
 
         [Fact]
-        public void ViewsEditorAddsAViewToTheGrid()
+        public void ViewsEditorAddsViewsToTheGrid()
         {
             using (NextGrid grid = NewGrid())
             {
                 int views = grid.Views.Count;
 
-                EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor => ClickButton(editor, "AddNxSlideViewBtn"));
+                EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor =>
+                {
+                    ClickButton(editor, "AddNxSlideViewBtn");
+                    ClickButton(editor, "AddNxIconViewBtn");
+                    // The first item of the "Other" list.
+                    Controls<ToolStrip>(editor).SelectMany(s => s.Items.OfType<ToolStripDropDownButton>()).Single(i => i.Name == "AddNxOther").DropDownItems[0].PerformClick();
+                });
 
-                Assert.Equal(views + 1, grid.Views.Count);
+                Assert.Equal(views + 3, grid.Views.Count);
                 Assert.IsType<nxSlidesGridView>(grid.Views[views]);
+                Assert.IsType<nxIconsGridView>(grid.Views[views + 1]);
+                Assert.IsType<nxIconsGridView>(grid.Views[views + 2]);
             }
         }
 
@@ -317,20 +347,20 @@ namespace WelroNix.Tests
         }
 
         [Fact]
-        public void ViewsEditorAtRunTimeOpensTheColumnsEditorOfADoubleClickedReportView()
+        public void ViewsEditorAtRunTimeOpensTheColumnsEditorOnceOnADoubleClickedReportView()
         {
             using (NextGrid grid = NewGrid())
             {
-                bool opened = false;
+                int opened = 0;
                 EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor =>
                 {
                     NextGrid list = Controls<NextGrid>(editor).Single();
                     list.SelectCell(0, 0, Keys.None);
-                    WhileOpen<nxColumnsEditor>(() => list.OnCellDoubleClick(new nxCellEventArgs(0, 0)), columns => opened = true);
+                    opened = Answering("nxColumnsEditor", columns => columns.Close(), () => Ui.Raise(list, "OnDoubleClick", EventArgs.Empty));
                 });
 
                 Assert.Null(grid.Site);
-                Assert.True(opened);
+                Assert.Equal(1, opened);
             }
         }
 
@@ -359,7 +389,7 @@ namespace WelroNix.Tests
         }
 
         [Fact]
-        public void SlidesEditorListsOneRowPerSlideAndRebuildsItsListsOnClear()
+        public void SlidesEditorListsOneRowPerSlideAndRebuildsItsListsOnLoadAndClear()
         {
             using (NextGrid grid = NewGrid())
             {
@@ -370,18 +400,23 @@ namespace WelroNix.Tests
                     ClickButton(editor, "AddNxSlideItemBtn");
                     ClickButton(editor, "AddNxSlideItemBtn");
                     Assert.Equal(2, list.Rows.Count);
-                    // The "ClearColumns?" message box is answered OK.
-                    using (Timer answer = new Timer())
+                    Assert.Equal(new object[] { 0, 1 }, slides.Items.Cast<object>().ToArray());
+                    // The two slides are saved, a third added, and the file loaded back through
+                    // the open file dialog.
+                    string file = Path.GetTempFileName();
+                    grid.Slides.ToXml(file);
+                    ClickButton(editor, "AddNxSlideItemBtn");
+                    Answering("DialogForm", dialog =>
                     {
-                        answer.Interval = 50;
-                        answer.Tick += delegate
-                        {
-                            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                                box.DialogResult = DialogResult.OK;
-                        };
-                        answer.Start();
-                        ClickButton(editor, "ClrColumnBtn");
-                    }
+                        dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = file;
+                        dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                    }, () => ClickButton(editor, "loadSlideBtn"));
+                    File.Delete(file);
+                    Assert.Equal(2, list.Rows.Count);
+                    Assert.Same(grid.Slides[1], list.Rows[1].Tag);
+                    Assert.Equal(new object[] { 0, 1 }, slides.Items.Cast<object>().ToArray());
+                    // The "ClearColumns?" message box is answered OK.
+                    Answering("MessageBoxForm", box => box.DialogResult = DialogResult.OK, () => ClickButton(editor, "ClrColumnBtn"));
                     Assert.Equal(1, list.Rows.Count);
                     Assert.Same(grid.Slides[0], list.Rows[0].Tag);
                     Assert.Equal(new object[] { 0 }, slides.Items.Cast<object>().ToArray());
