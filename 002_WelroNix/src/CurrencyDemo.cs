@@ -586,6 +586,8 @@ namespace WelroNix
 			DropDownCount = 8;
 			FScrollBar = new nxScrollBar(this);
 			FScrollBar.Orientation = nxScrollBarOrientation.Vertical;
+			// The rows follow the bar: a new position repaints them.
+			((nxScrollBar) FScrollBar).PositionChanged += delegate { Invalidate(); };
 		}
 
 
@@ -793,6 +795,13 @@ namespace WelroNix
 			else
 				this.Width = (intX + BorderOffset.Horizontal + 2);
 			this.Height = (intInitY + BorderOffset.Bottom + ItemHeight * DropDownCount);
+			// The bar stands inside the right border and shows when there are more items than
+			// rows; it scrolls a page of DropDownCount rows over them all, and the list opens with
+			// the selection near its middle.
+			FScrollBar.SetValues(Count - 1, DropDownCount);
+			((Control) FScrollBar).SetBounds(ClientSize.Width - BorderOffset.Right - SystemInformation.VerticalScrollBarWidth, BorderOffset.Top, SystemInformation.VerticalScrollBarWidth, ClientSize.Height - BorderOffset.Vertical);
+			((Control) FScrollBar).Visible = Count > DropDownCount;
+			FScrollBar.Position = FSelectedIndex < 0 ? 0 : FSelectedIndex - DropDownCount / 2;
 		}
 
 		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
@@ -833,8 +842,8 @@ namespace WelroNix
 
 		protected override void OnMouseWheel(System.Windows.Forms.MouseEventArgs e)
 		{
-			// The wheel delta is subtracted as-is, typically 120 per notch, not a row count.
-			FScrollBar.Position = FScrollBar.Position - (e.Delta);
+			// Each notch (a delta of 120) moves the rows by the system's wheel scroll lines.
+			FScrollBar.Position = FScrollBar.Position - (e.Delta / 120 * SystemInformation.MouseWheelScrollLines);
 		}
 
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
@@ -872,30 +881,6 @@ namespace WelroNix
 			}
 		}
 
-
-		protected override void OnPopup()
-		{
-			int AIndex = 0;
-			// A selection near the top scrolls to show it near the middle. The loop then advances
-			// the index while rows still fit, so the final position lies past the selection.
-			if (FSelectedIndex < 0 || FSelectedIndex >= DropDownCount)
-				AIndex = 0;
-			else
-				AIndex = FSelectedIndex - DropDownCount / 2;
-			bool igCtl = false;
-			while (!igCtl)
-			{
-				Rectangle R = new Rectangle(ClientRectangle.Left, ClientRectangle.Top + ((AIndex - FScrollBar.Position) * ItemHeight) + BorderOffset.Top, ClientRectangle.Width - BorderOffset.Horizontal, ItemHeight);
-				if (R.Bottom <= ClientRectangle.Bottom - BorderOffset.Bottom)
-					AIndex++;
-				else
-					igCtl = true;
-			}
-			if (FSelectedIndex < 0)
-				FScrollBar.Position = 0;
-			else
-				FScrollBar.Position = AIndex;
-		}
 
 		protected void RefreshItem(int index)
 		{
@@ -967,7 +952,7 @@ namespace WelroNix
 		[Category("WelroNix")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		[Editor("System.Windows.Forms.Design.ListControlStringCollectionEditor, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", typeof (System.Drawing.Design.UITypeEditor))]
-		public List<object> Items { get; set; }
+		public List<object> Items { get; set; } = new List<object>();
 
 		/// <summary>
 		/// Count of items to be shown in dropdown.
@@ -1001,6 +986,7 @@ namespace WelroNix
 
 		protected override void DropDownControl_Close(object sender, EventArgs e)
 		{
+			int oldIndex = SelectedIndex;
 			base.DropDownControl_Close(sender, e);
 			// The picker's own selection is kept when nothing was chosen in the drop-down. Text
 			// and Value are rebuilt from it afterwards.
@@ -1013,6 +999,9 @@ namespace WelroNix
 				this.Text = "";
 			else
 				this.Text = Items[SelectedIndex].ToString();
+			// A pick of another item raises ValueChanged.
+			if (SelectedIndex != oldIndex)
+				DoValueChanged();
 			// A grey (placeholder) fore colour marks the text as unset. The first real choice
 			// restores normal colour and writes the "Text" binding back.
 			if (this.ForeColor == SystemColors.GrayText)

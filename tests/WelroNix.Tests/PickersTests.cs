@@ -115,6 +115,55 @@ namespace WelroNix.Tests
                 Assert.Equal("green", picker.Value);
             }
         }
+        /// <summary>
+        /// Presses the mouse on a row of a string list's drop-down (rows of 13 pixels under a
+        /// 1-pixel border).
+        /// </summary>
+        static void ClickRow(Control drop, int row)
+        {
+            Raise(drop, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 1 + 13 * row + 6, 0));
+        }
+
+        [Fact]
+        public void ComboBoxIsCreatedEmptyAndItsPickShowsInTheBoxWithValueChanged()
+        {
+            var picker = new nxComboBox { Width = 120 };
+            Assert.Empty(picker.Items);
+            picker.Items.AddRange(new object[] { "red", "green", "blue" });
+            int changes = 0;
+            picker.ValueChanged += (s, e) => changes++;
+            using (Form form = Host(picker))
+            {
+                picker.DroppedDown = true;
+                ClickRow((Control)picker.PickerControl, 1);
+                Assert.Equal("green", picker.Text);
+                Assert.Equal("green", picker.Value);
+                Assert.Equal(1, changes);
+            }
+        }
+
+        [Fact]
+        public void LongStringListScrollsToItsLastItemAndOpensAtTheSelection()
+        {
+            var picker = new nxComboBox { Width = 120 };
+            for (int i = 0; i < 12; i++)
+                picker.Items.Add("item " + i);
+            using (Form form = Host(picker))
+            {
+                picker.DroppedDown = true;
+                var drop = (Control)picker.PickerControl;
+                Raise(drop, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 5, 5, -480));
+                ClickRow(drop, 7);
+                Assert.Equal("item 11", picker.Text);
+                picker.DroppedDown = true;
+                ClickRow(drop, 0);
+                Assert.Equal("item 4", picker.Text);
+                // Dropped again, the list opens with the selection near its middle.
+                picker.DroppedDown = true;
+                ClickRow(drop, 4);
+                Assert.Equal("item 4", picker.Text);
+            }
+        }
     }
 }
 
