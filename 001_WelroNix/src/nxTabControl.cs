@@ -60,6 +60,7 @@ namespace WelroNix
 
         private bool FShowtabs = true;
         Dictionary<TabPage, Boolean> PageVisibility = new Dictionary<TabPage, Boolean>();
+        List<TabPage> TabsHiddenPages = new List<TabPage>();
         private nxPromptLabel FPromptLabel;
 
         public nxTabControl()
@@ -108,13 +109,14 @@ namespace WelroNix
                     SendMessage(this.Handle, CCM_SETVERSION, 5, 0);
 
                     RECT pr = new RECT();
-                    // An empty rectangle passed with wParam 0 gives back the display-to-window
-                    // adjustment, which is then used as the height of the tab strip itself.
-                    SendMessage(this.Handle, TCM_ADJUSTRECT, 0, ref pr);
+                    // An empty rectangle passed with wParam 1 gives back the display-to-window
+                    // adjustment, the height of the tab strip and border: the control keeps its
+                    // size, and is never lower than that and a line of text.
+                    SendMessage(this.Handle, TCM_ADJUSTRECT, 1, ref pr);
 
                     // The extra pixel differs by mode: one less while tabs show and one more while
                     // hidden, so both modes line up with the font height.
-                    Height = (pr.bottom - pr.top) + this.Font.Height + (FShowtabs ? -1 : 1);
+                    Height = Math.Max(Height, (pr.bottom - pr.top) + this.Font.Height + (FShowtabs ? -1 : 1));
 
                     // Minimum heights of 24 with tabs and 22 without keep the control from
                     // collapsing on small fonts.
@@ -129,9 +131,15 @@ namespace WelroNix
                             Height = 22;
                     }
 
-                    // This loop changes the collection it walks, since hiding a page removes it
-                    // from TabPages; the walk is only valid while the enumerator tolerates that.
-                    foreach (TabPage pg in this.TabPages)
+                    // Hiding a page removes it from TabPages, so the pages are walked from a list
+                    // taken when the tabs are hidden; showing brings them back in that order.
+                    if (!FShowtabs)
+                    {
+                        TabsHiddenPages.Clear();
+                        foreach (TabPage pg in this.TabPages)
+                            TabsHiddenPages.Add(pg);
+                    }
+                    foreach (TabPage pg in TabsHiddenPages)
                     {
                         if (FShowtabs)
                             ShowPage(pg);
@@ -204,9 +212,8 @@ namespace WelroNix
                             Marshal.FreeHGlobal(pRc);
                         }
 
-                        // The rectangle is shifted by Left and Top while pt is already in client
-                        // coordinates, so a hit depends on where the control sits in its parent.
-                        Rectangle rr = new Rectangle(Left + rc.left, Top + rc.top, rc.right - rc.left, rc.bottom - rc.top);
+                        // Both the tab rectangle and pt are in client coordinates.
+                        Rectangle rr = new Rectangle(rc.left, rc.top, rc.right - rc.left, rc.bottom - rc.top);
 
                         if (rr.Contains(pt))
                         {

@@ -164,6 +164,54 @@ namespace WelroNix.Tests
                 Assert.Equal("item 4", picker.Text);
             }
         }
+
+        [Fact]
+        public void TabControlHidesItsTabsAndBringsEveryPageBackInItsPlaceAtItsSize()
+        {
+            var tabs = new nxTabControl { Size = new Size(213, 206) };
+            var small = new nxTabControl { Size = new Size(213, 30), Top = 230 };
+            foreach (nxTabControl t in new[] { tabs, small })
+                for (int i = 0; i < 3; i++)
+                    t.TabPages.Add("page " + i);
+            using (Form form = Host(tabs))
+            {
+                form.Controls.Add(small);
+                tabs.ShowTabs = false;
+                Assert.Equal(0, tabs.TabPages.Count);
+                tabs.ShowTabs = true;
+                Assert.Equal(new[] { "page 0", "page 1", "page 2" }, new[] { tabs.TabPages[0].Text, tabs.TabPages[1].Text, tabs.TabPages[2].Text });
+                Assert.Equal(new Size(213, 206), tabs.Size);
+                tabs.ShowTabs = false;
+                tabs.ShowTabs = true;
+                Assert.Equal("page 0", tabs.TabPages[0].Text);
+                Assert.Equal("page 2", tabs.TabPages[2].Text);
+
+                // A control lower than its tab strip and a line of text grows to that height.
+                small.ShowTabs = false;
+                small.ShowTabs = true;
+                Assert.True(small.DisplayRectangle.Height >= small.Font.Height - 1);
+            }
+        }
+
+        [Fact]
+        public void TabControlSelectsTheTabClickedWhereverItStands()
+        {
+            var tabs = new nxTabControl { Size = new Size(213, 206) };
+            for (int i = 0; i < 3; i++)
+                tabs.TabPages.Add("page " + i);
+            using (Form form = Host(tabs))
+            {
+                tabs.Left = 12;
+                int downs = 0;
+                tabs.MouseDown += (s, e) => downs++;
+                Rectangle second = tabs.GetTabRect(1);
+                Point p = new Point(second.Left + 3, second.Top + second.Height / 2);
+                Cursor.Position = tabs.PointToScreen(p);
+                Raise(tabs, "WndProc", Message.Create(tabs.Handle, 0x201, IntPtr.Zero, (IntPtr)((p.Y << 16) | p.X)));
+                Assert.Equal(1, tabs.SelectedIndex);
+                Assert.Equal(0, downs);
+            }
+        }
     }
 }
 
