@@ -294,14 +294,20 @@ namespace WelroNix
             // with that family's styles before a style is chosen below. FindStringExact returns -1
             // when the name is absent, which clears the selection.
             listBox1.SelectedIndex = listBox1.FindStringExact(value.FontFamily.Name);
-            // Matches only when SizeInPoints prints exactly like a listed size. Otherwise no size
-            // is selected and Value reads back as null.
-            listBox2.SelectedIndex = listBox2.FindStringExact(value.SizeInPoints.ToString());
+            // A size the list does not hold (8.25) is put in among the listed sizes, in order.
+            int i = listBox2.FindStringExact(value.SizeInPoints.ToString());
+            if (i < 0)
+            {
+                for (i = 0; i < listBox2.Items.Count && float.Parse(listBox2.Items[i].ToString()) < value.SizeInPoints; i++) ;
+                listBox2.Items.Insert(i, value.SizeInPoints.ToString());
+            }
+            listBox2.SelectedIndex = i;
             FontStyle f = value.Style;
             dwn = true;
             // Throws KeyNotFoundException if the family is not among the fonts cached at startup.
+            // Regular (0) is in every style, so it matches only a font with no other style.
             foreach (FontStyle x in Styles[value.FontFamily.Name])
-                if ((f & x) == x)
+                if ((f & x) == x && (x != FontStyle.Regular || f == FontStyle.Regular))
                 {
                     comboBox1.SelectedItem = x;
                     break;
@@ -432,7 +438,8 @@ namespace WelroNix
             this.listBox1.IntegralHeight = true;
             this.listBox1.SelectedIndex = -1;
             this.listBox1.SelectedItem = null;
-            this.listBox1.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
+            // One family (and, below, one size) makes the font: a second pick replaces the first.
+            this.listBox1.SelectionMode = System.Windows.Forms.SelectionMode.One;
             this.listBox1.SelectedIndexChanged += listBox1_SelectedIndexChanged;
             // 
             // listBox2
@@ -444,7 +451,7 @@ namespace WelroNix
             this.listBox2.IntegralHeight = true;
             this.listBox2.SelectedIndex = -1;
             this.listBox2.SelectedItem = null;
-            this.listBox2.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
+            this.listBox2.SelectionMode = System.Windows.Forms.SelectionMode.One;
             this.listBox2.SelectedIndexChanged += listBox2_SelectedIndexChanged;
             // 
             // textBox3

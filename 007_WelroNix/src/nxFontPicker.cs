@@ -44,14 +44,13 @@ namespace WelroNix {
 
 		#region Refresh
 		/// <summary>
-		/// Only the name is followed by a separator: Arial, Bold, 10 pt, charset 0 gives
-		/// "Arial,Bold100".
+		/// The parts read apart: Arial, Bold, 10 pt, charset 0 gives "Arial, Bold, 10 pt, charset 0".
 		/// </summary>
 		public override void Refresh() {
 			// Update the textbox
 			this.TextBox.Font = this.Value;
 			// Reset the textbox text (triggers the text changed event)
-			this.TextBox.Text = string.Format("{0},{1}{2}{3}", this.Value.Name, this.Value.Style.ToString(), this.Value.SizeInPoints, this.Value.GdiCharSet);
+			this.TextBox.Text = string.Format("{0}, {1}, {2} pt, charset {3}", this.Value.Name, this.Value.Style.ToString(), this.Value.SizeInPoints, this.Value.GdiCharSet);
 			// Now update the Drop List
 			base.Refresh();
 		}

@@ -212,6 +212,25 @@ namespace WelroNix.Tests
                 Assert.Equal(0, downs);
             }
         }
+
+        [Fact]
+        public void FontPickerShowsAndHandsBackTheFontItWasGiven()
+        {
+            var picker = new nxFontPicker { Width = 150 };
+            using (Form form = Host(picker))
+            {
+                Font given = picker.Value;
+                Assert.Equal(8.25f, given.SizeInPoints);
+                Assert.Equal(given.Name + ", Regular, 8.25 pt, charset " + given.GdiCharSet, picker.Text);
+                picker.Value = new Font(given.FontFamily, 12, FontStyle.Bold);
+                Assert.Equal(FontStyle.Bold, picker.Value.Style);
+                Assert.Equal(12f, picker.Value.SizeInPoints);
+                picker.Value = new Font(given.FontFamily, 10, FontStyle.Italic);
+                Assert.Equal(FontStyle.Italic, picker.Value.Style);
+                Assert.Equal(10f, picker.Value.SizeInPoints);
+                Assert.Equal(given.Name + ", Italic, 10 pt, charset " + given.GdiCharSet, picker.Text);
+            }
+        }
     }
 }
 
