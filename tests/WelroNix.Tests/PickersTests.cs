@@ -231,6 +231,26 @@ namespace WelroNix.Tests
                 Assert.Equal(given.Name + ", Italic, 10 pt, charset " + given.GdiCharSet, picker.Text);
             }
         }
+
+        [Fact]
+        public void ListPickerValueSetFromCodeRaisesValueChangedAndEscapeKeepsIt()
+        {
+            var picker = new nxListBoxPicker { Width = 120 };
+            picker.Items.AddRange(new[] { "red", "green", "blue" });
+            using (Form form = Host(picker))
+            {
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.Value = "green";
+                Assert.Equal(1, changes);
+                Assert.Equal("green", picker.Text);
+
+                picker.DroppedDown = true;
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
+                Assert.False(picker.DroppedDown);
+                Assert.Equal("green", picker.Value);
+            }
+        }
     }
 }
 

@@ -86,7 +86,6 @@ namespace WelroNix
 				// in different instances still count as a change.
 				if (Value != value)
 				{
-					int oldValue = FSelectedIndex;
 					if (value != null)
 					{
 						// Assigning an ArrayList replaces the items with its non-null entries; i--
@@ -107,8 +106,7 @@ namespace WelroNix
 					Text = Convert.ToString(value);
 					if (PickerControl != null)
 						PickerControl.DoValueChange(Value);
-					if ((DesignMode == false)&&
-						(oldValue > SelectedIndex))
+					if (DesignMode == false)
 					{
 						DoValueChanged();
 					}
@@ -125,7 +123,8 @@ namespace WelroNix
 				int index = FItems.IndexOf(PickerControl.PickValue);
 				SelectedIndex = index;
 			}
-			else Value = FItems[FSelectedIndex];
+			// Closed without a pick (Escape), the picker keeps its value.
+			else if (FSelectedIndex >= 0) Value = FItems[FSelectedIndex];
 			DoValueChanged();
 			Close();
 		}
