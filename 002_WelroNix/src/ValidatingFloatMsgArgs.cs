@@ -25,6 +25,7 @@ namespace WelroNix
         public string ValidatingMsg
         {
             get { return this.fValidatingMsg; }
+            set { this.fValidatingMsg = value; }
         }
     }
 }

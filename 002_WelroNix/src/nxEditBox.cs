@@ -97,9 +97,8 @@ namespace WelroNix
 		}
 		[Category("WelroNix")]
 		public string Prompt {
-			// Returns an empty string until the prompt label has been created, even though fPrompt
-			// keeps the assigned text.
-			get { return (fPromptLabel != null) ? fPrompt : ""; }
+			// Gives the text set, whether or not the prompt label exists yet.
+			get { return fPrompt; }
 			set {
 				fPrompt = value;
 				UpdateLabels();
@@ -115,9 +114,8 @@ namespace WelroNix
 		}
 		[Category("WelroNix")]
 		public string Units {
-			// Returns an empty string until the units label exists; after that it returns fUnits,
-			// which is never empty because the setter turns "" into "-".
-			get { return (fUnitsLabel != null) ? fUnits : ""; }
+			// Never empty, because the setter turns "" into "-".
+			get { return fUnits; }
 			set {
 				if (value == "")
 					fUnits = "-";

@@ -138,8 +138,8 @@ namespace WelroNix
         {
             get
             {
-                // Parsing throws for empty or non-numeric text.
-                return  Double.Parse ( Value, System.Globalization.NumberStyles.Float ) == EmptyValue ;
+                // Empty text is empty; other text is parsed, and throws when it is no number.
+                return  Value.Length == 0 || Double.Parse ( Value, System.Globalization.NumberStyles.Float ) == EmptyValue ;
             }
         }
 

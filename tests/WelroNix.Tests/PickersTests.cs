@@ -251,6 +251,65 @@ namespace WelroNix.Tests
                 Assert.Equal("green", picker.Value);
             }
         }
+
+        [Fact]
+        public void EmptyFloatBoxIsEmpty()
+        {
+            var box = new nxFloatBox();
+            using (Form form = Host(box))
+            {
+                box.Text = "";
+                Assert.True(box.Validation.isEmpty);
+                box.Text = "12";
+                Assert.False(box.Validation.isEmpty);
+            }
+        }
+
+        [Fact]
+        public void EditBoxGivesItsPromptAndUnitsBeforeItStandsOnAForm()
+        {
+            var box = new nxEditBox { Prompt = "Name", Units = "kg", Left = 80 };
+            Assert.Equal("Name", box.Prompt);
+            Assert.Equal("kg", box.Units);
+            using (Form form = Host(box))
+            {
+                Label prompt = null;
+                foreach (Control c in form.Controls)
+                    if (c is Label && prompt == null)
+                        prompt = (Label)c;
+                Assert.Equal("Name (kg): ", prompt.Text);
+            }
+        }
+
+        [Fact]
+        public void UpDownShowsTheMessageAValidatingMsgHandlerReportsAndKeepsTheFocus()
+        {
+            var box = new nxNumericUpDown { Name = "amount" };
+            var other = new Button { Top = 40 };
+            using (Form form = Host(box))
+            {
+                form.Controls.Add(other);
+                form.ActiveControl = box;
+                box.ValidatingMsg += (s, e) => e.ValidatingMsg = "Too high";
+                string shown = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Modal)
+                        {
+                            shown = f.Text;
+                            f.Close();
+                            return;
+                        }
+                };
+                timer.Start();
+                form.ActiveControl = other;
+                timer.Dispose();
+                Assert.Equal("amount", shown);
+                Assert.Same(box, form.ActiveControl);
+            }
+        }
     }
 }
 
