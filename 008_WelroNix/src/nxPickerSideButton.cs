@@ -67,6 +67,9 @@ namespace WelroNix
 		{
 			// Matches the system scroll bar width, as a combo-box arrow does.
 			this.Width = SystemInformation.VerticalScrollBarWidth;
+			// A click leaves the focus in the picker's box, whose keys (Escape, Enter) close the
+			// drop-down; Mono would otherwise focus the button.
+			this.SetStyle(ControlStyles.Selectable, false);
 
 		}
 
@@ -82,6 +85,16 @@ namespace WelroNix
 			rc.Height -= 2;
 			// Clears to the parent's colour first; a Parent is required here.
 			e.Graphics.Clear(this.Parent.BackColor);
+			// Off Windows (Mono) user32's DrawFrameControl can't be called: ControlPaint draws
+			// the same arrow for the same states.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				if (this.State == nxButtonState.Disabled || this.State == nxButtonState.Hot)
+					ControlPaint.DrawComboButton(e.Graphics, rc, ButtonState.Inactive);
+				else if (this.State == nxButtonState.Normal || this.State == nxButtonState.Pressed)
+					ControlPaint.DrawComboButton(e.Graphics, rc, this.State == nxButtonState.Pressed ? ButtonState.Pushed : ButtonState.Normal);
+				return;
+			}
 			// While the HDC is held, the Graphics must not be used until ReleaseHdc.
 			IntPtr hdc = e.Graphics.GetHdc();
 			RECT rect = new RECT(rc);

@@ -40,7 +40,7 @@ namespace WelroNix
         #region virtual protected InxSideButton CreateButton
         protected virtual InxSideButton CreateButton()
         {
-            return new nxSideButton();
+            return new nxPickerSideButton();
         }
         #endregion
         #region virtual protected void OnButtonClick

@@ -310,6 +310,24 @@ namespace WelroNix.Tests
                 Assert.Same(box, form.ActiveControl);
             }
         }
+
+        [Fact]
+        public void PickerButtonDrawsTheComboArrow()
+        {
+            var picker = new nxDatePicker { Width = 120 };
+            using (Form form = Host(picker))
+            using (var shot = new Bitmap(form.ClientSize.Width, form.ClientSize.Height))
+            {
+                Control button = picker.Controls[0];
+                button.DrawToBitmap(shot, new Rectangle(Point.Empty, button.Size));
+                int dark = 0;
+                for (int x = 0; x < button.Width; x++)
+                    for (int y = 0; y < button.Height; y++)
+                        if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                            dark++;
+                Assert.True(dark > 3);
+            }
+        }
     }
 }
 
@@ -330,12 +348,15 @@ namespace WelroNix.Tests
         {
             var form = new Form { ShowInTaskbar = false };
             form.Controls.Add(new nxIntBox { Left = 80 });
-            form.Controls.Add(new nxEditBox { Left = 80, Top = 30 });
+            var edit = new nxEditBox { Left = 80, Top = 30 };
+            form.Controls.Add(edit);
             form.Show();
             Application.DoEvents();
             Assert.Equal(6, form.Controls.Count);
+            // A box disposed by itself takes its labels off the form.
+            edit.Dispose();
+            Assert.Equal(3, form.Controls.Count);
             form.Dispose();
-            Assert.True(form.IsDisposed);
         }
 
         /// <summary>
