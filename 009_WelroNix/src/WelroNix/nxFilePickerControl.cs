@@ -145,12 +145,10 @@ namespace WelroNix
            
             this.nxReportGridView1.GridLinesColor = System.Drawing.SystemColors.ActiveBorder;
             this.nxReportGridView1.ReadOnly = true;
-            this.nxReportGridView1.ReadOnly = true;
             this.nxReportGridView1.ShowHeader = true;
             this.nextGrid1.Location = new System.Drawing.Point(16, 3);
             this.nextGrid1.Name = "nextGrid1";
             this.nextGrid1.View = this.nxReportGridView1;
-            this.nxReportGridView1.HeaderHeight = 25;
             this.nxReportGridView1.HeaderHeight = 25;
             this.nextGrid1.SelectionChanged += new WelroNix.nxCellEvent(this.nextGrid1_SelectionChanged);
             this.nextGrid1.MouseDoubleClick += new MouseEventHandler(this.nextGrid1_MouseDoubleClick);
@@ -268,18 +266,17 @@ namespace WelroNix
                 // The grid selection is cleared first, so a value that matches no row leaves
                 // nothing selected.
                 nextGrid1.SelectedRow = -1;
-                nextGrid1.SelectedRow = -1;
                 for (int j = 0; j < nextGrid1.Rows.Count; j++ )
                 {
                     if (value.Trim() == nextGrid1.Rows[j].Value.Trim())
                     {
                         found = true;
-                        // The selection was cleared above, so the matching row is selected again
-                        // and the event raised even when it was the selected one.
+                        // selectedIndex reads the grid's selection, cleared above, so j never equals
+                        // it: the matching row is selected again and the event raised even when it
+                        // was the selected one.
                         if (j != selectedIndex)
                         {
                             selectedIndex = j;
-                            nextGrid1.SelectedRow = j;
                             nextGrid1.SelectedRow = j;
                             onSelectionChanged(new EventArgs());
                             break;
