@@ -115,6 +115,219 @@ namespace WelroNix.Tests
                 Assert.Equal("green", picker.Value);
             }
         }
+        /// <summary>
+        /// Presses the mouse on a row of a string list's drop-down (rows of 13 pixels under a
+        /// 1-pixel border).
+        /// </summary>
+        static void ClickRow(Control drop, int row)
+        {
+            Raise(drop, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 1 + 13 * row + 6, 0));
+        }
+
+        [Fact]
+        public void ComboBoxIsCreatedEmptyAndItsPickShowsInTheBoxWithValueChanged()
+        {
+            var picker = new nxComboBox { Width = 120 };
+            Assert.Empty(picker.Items);
+            picker.Items.AddRange(new object[] { "red", "green", "blue" });
+            int changes = 0;
+            picker.ValueChanged += (s, e) => changes++;
+            using (Form form = Host(picker))
+            {
+                picker.DroppedDown = true;
+                ClickRow((Control)picker.PickerControl, 1);
+                Assert.Equal("green", picker.Text);
+                Assert.Equal("green", picker.Value);
+                Assert.Equal(1, changes);
+            }
+        }
+
+        [Fact]
+        public void LongStringListScrollsToItsLastItemAndOpensAtTheSelection()
+        {
+            var picker = new nxComboBox { Width = 120 };
+            for (int i = 0; i < 12; i++)
+                picker.Items.Add("item " + i);
+            using (Form form = Host(picker))
+            {
+                picker.DroppedDown = true;
+                var drop = (Control)picker.PickerControl;
+                Raise(drop, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 5, 5, -480));
+                ClickRow(drop, 7);
+                Assert.Equal("item 11", picker.Text);
+                picker.DroppedDown = true;
+                ClickRow(drop, 0);
+                Assert.Equal("item 4", picker.Text);
+                // Dropped again, the list opens with the selection near its middle.
+                picker.DroppedDown = true;
+                ClickRow(drop, 4);
+                Assert.Equal("item 4", picker.Text);
+            }
+        }
+
+        [Fact]
+        public void TabControlHidesItsTabsAndBringsEveryPageBackInItsPlaceAtItsSize()
+        {
+            var tabs = new nxTabControl { Size = new Size(213, 206) };
+            var small = new nxTabControl { Size = new Size(213, 30), Top = 230 };
+            foreach (nxTabControl t in new[] { tabs, small })
+                for (int i = 0; i < 3; i++)
+                    t.TabPages.Add("page " + i);
+            using (Form form = Host(tabs))
+            {
+                form.Controls.Add(small);
+                tabs.ShowTabs = false;
+                Assert.Equal(0, tabs.TabPages.Count);
+                tabs.ShowTabs = true;
+                Assert.Equal(new[] { "page 0", "page 1", "page 2" }, new[] { tabs.TabPages[0].Text, tabs.TabPages[1].Text, tabs.TabPages[2].Text });
+                Assert.Equal(new Size(213, 206), tabs.Size);
+                tabs.ShowTabs = false;
+                tabs.ShowTabs = true;
+                Assert.Equal("page 0", tabs.TabPages[0].Text);
+                Assert.Equal("page 2", tabs.TabPages[2].Text);
+
+                // A control lower than its tab strip and a line of text grows to that height.
+                small.ShowTabs = false;
+                small.ShowTabs = true;
+                Assert.True(small.DisplayRectangle.Height >= small.Font.Height - 1);
+            }
+        }
+
+        [Fact]
+        public void TabControlSelectsTheTabClickedWhereverItStands()
+        {
+            var tabs = new nxTabControl { Size = new Size(213, 206) };
+            for (int i = 0; i < 3; i++)
+                tabs.TabPages.Add("page " + i);
+            using (Form form = Host(tabs))
+            {
+                tabs.Left = 12;
+                int downs = 0;
+                tabs.MouseDown += (s, e) => downs++;
+                Rectangle second = tabs.GetTabRect(1);
+                Point p = new Point(second.Left + 3, second.Top + second.Height / 2);
+                Cursor.Position = tabs.PointToScreen(p);
+                Raise(tabs, "WndProc", Message.Create(tabs.Handle, 0x201, IntPtr.Zero, (IntPtr)((p.Y << 16) | p.X)));
+                Assert.Equal(1, tabs.SelectedIndex);
+                Assert.Equal(0, downs);
+            }
+        }
+
+        [Fact]
+        public void FontPickerShowsAndHandsBackTheFontItWasGiven()
+        {
+            var picker = new nxFontPicker { Width = 150 };
+            using (Form form = Host(picker))
+            {
+                Font given = picker.Value;
+                Assert.Equal(8.25f, given.SizeInPoints);
+                Assert.Equal(given.Name + ", Regular, 8.25 pt, charset " + given.GdiCharSet, picker.Text);
+                picker.Value = new Font(given.FontFamily, 12, FontStyle.Bold);
+                Assert.Equal(FontStyle.Bold, picker.Value.Style);
+                Assert.Equal(12f, picker.Value.SizeInPoints);
+                picker.Value = new Font(given.FontFamily, 10, FontStyle.Italic);
+                Assert.Equal(FontStyle.Italic, picker.Value.Style);
+                Assert.Equal(10f, picker.Value.SizeInPoints);
+                Assert.Equal(given.Name + ", Italic, 10 pt, charset " + given.GdiCharSet, picker.Text);
+            }
+        }
+
+        [Fact]
+        public void ListPickerValueSetFromCodeRaisesValueChangedAndEscapeKeepsIt()
+        {
+            var picker = new nxListBoxPicker { Width = 120 };
+            picker.Items.AddRange(new[] { "red", "green", "blue" });
+            using (Form form = Host(picker))
+            {
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.Value = "green";
+                Assert.Equal(1, changes);
+                Assert.Equal("green", picker.Text);
+
+                picker.DroppedDown = true;
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
+                Assert.False(picker.DroppedDown);
+                Assert.Equal("green", picker.Value);
+            }
+        }
+
+        [Fact]
+        public void EmptyFloatBoxIsEmpty()
+        {
+            var box = new nxFloatBox();
+            using (Form form = Host(box))
+            {
+                box.Text = "";
+                Assert.True(box.Validation.isEmpty);
+                box.Text = "12";
+                Assert.False(box.Validation.isEmpty);
+            }
+        }
+
+        [Fact]
+        public void EditBoxGivesItsPromptAndUnitsBeforeItStandsOnAForm()
+        {
+            var box = new nxEditBox { Prompt = "Name", Units = "kg", Left = 80 };
+            Assert.Equal("Name", box.Prompt);
+            Assert.Equal("kg", box.Units);
+            using (Form form = Host(box))
+            {
+                Label prompt = null;
+                foreach (Control c in form.Controls)
+                    if (c is Label && prompt == null)
+                        prompt = (Label)c;
+                Assert.Equal("Name (kg): ", prompt.Text);
+            }
+        }
+
+        [Fact]
+        public void UpDownShowsTheMessageAValidatingMsgHandlerReportsAndKeepsTheFocus()
+        {
+            var box = new nxNumericUpDown { Name = "amount" };
+            var other = new Button { Top = 40 };
+            using (Form form = Host(box))
+            {
+                form.Controls.Add(other);
+                form.ActiveControl = box;
+                box.ValidatingMsg += (s, e) => e.ValidatingMsg = "Too high";
+                string shown = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Modal)
+                        {
+                            shown = f.Text;
+                            f.Close();
+                            return;
+                        }
+                };
+                timer.Start();
+                form.ActiveControl = other;
+                timer.Dispose();
+                Assert.Equal("amount", shown);
+                Assert.Same(box, form.ActiveControl);
+            }
+        }
+
+        [Fact]
+        public void PickerButtonDrawsTheComboArrow()
+        {
+            var picker = new nxDatePicker { Width = 120 };
+            using (Form form = Host(picker))
+            using (var shot = new Bitmap(form.ClientSize.Width, form.ClientSize.Height))
+            {
+                Control button = picker.Controls[0];
+                button.DrawToBitmap(shot, new Rectangle(Point.Empty, button.Size));
+                int dark = 0;
+                for (int x = 0; x < button.Width; x++)
+                    for (int y = 0; y < button.Height; y++)
+                        if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                            dark++;
+                Assert.True(dark > 3);
+            }
+        }
     }
 }
 
@@ -135,12 +348,15 @@ namespace WelroNix.Tests
         {
             var form = new Form { ShowInTaskbar = false };
             form.Controls.Add(new nxIntBox { Left = 80 });
-            form.Controls.Add(new nxEditBox { Left = 80, Top = 30 });
+            var edit = new nxEditBox { Left = 80, Top = 30 };
+            form.Controls.Add(edit);
             form.Show();
             Application.DoEvents();
             Assert.Equal(6, form.Controls.Count);
+            // A box disposed by itself takes its labels off the form.
+            edit.Dispose();
+            Assert.Equal(3, form.Controls.Count);
             form.Dispose();
-            Assert.True(form.IsDisposed);
         }
 
         /// <summary>
