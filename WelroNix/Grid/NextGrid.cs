@@ -827,7 +827,7 @@ namespace WelroNix
         /// </summary>
         public void EnsureRowVisible(nxGridRow row)
         {
-            int index = fData.Children != null ? fData.Children.IndexOf(row) : -1;
+            int index = row.Grid == this ? row.AbsoluteIndex : -1;
             if (index >= 0 && fActiveView != null)
                 fActiveView.ScrollToRow(index);
         }
