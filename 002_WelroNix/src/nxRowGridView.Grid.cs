@@ -670,7 +670,7 @@ namespace WelroNix
 					Data.ExchangeRows(i, best);
 			}
 			if (selected != null)
-				Data.SelectedRow = children.IndexOf(selected);
+				Data.SelectedRow = selected.AbsoluteIndex;
 			Invalidate();
 		}
 
