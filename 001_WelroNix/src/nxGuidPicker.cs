@@ -24,7 +24,9 @@ namespace WelroNix
         /// <value>The value.</value>
         [Category("WelroNix")]
         public System.Guid Value
-            { get { return ((nxGuidPickerControl)PickerControl).Value; } set { ((nxGuidPickerControl)PickerControl).Value = value; } }
+            { get { return ((nxGuidPickerControl)PickerControl).Value; }
+              // The box shows the Guid set, as Refresh writes it; another Guid raises ValueChanged.
+              set { bool changed = Value != value; ((nxGuidPickerControl)PickerControl).Value = value; Text = value.ToString(); if (changed) DoValueChanged(); } }
 
         #endregion InxGuidPickerProperties
 

@@ -277,9 +277,14 @@ namespace WelroNix
                 {
                     if (BasePickerControl != null)
                     {
+                        TimeSpan old = BasePickerControl.Value;
                         BasePickerControl.Value = value;
                         // The box shows the time as the drop-down writes it.
                         this.Text = BasePickerControl.timeText;
+                        if (BasePickerControl.Value != old)
+                        {
+                            DoValueChanged();
+                        }
                     }
                 }
                 catch

@@ -33,11 +33,15 @@ namespace WelroNix {
 				return ((nxFontPickerControl)this.DropDownControl).Value;
 			}
 			set {
+				string text = this.TextBox.Text;
 				((nxFontPickerControl)this.DropDownControl).Value = value;
 				// The box shows the font picked, as Refresh writes it; a font the drop list does not
-				// hold reads back as null and leaves the box as it is.
+				// hold reads back as null and leaves the box as it is. A font the box did not show
+				// before is a change, so a pick from the drop list raises ValueChanged too.
 				if (Value != null)
 					Refresh();
+				if (this.TextBox.Text != text)
+					DoValueChanged();
 			}
 		}
 		#endregion

@@ -310,9 +310,8 @@ namespace WelroNix
         #region protected virtual void BeforeDrop
         protected virtual void BeforeDrop()
         {
-            // ValueChanged is raised only when opening from the closed state.
-            if (DroppedDown == false)
-                DoValueChanged();
+            // Opening changes no value, so nothing is raised here; each picker raises ValueChanged
+            // when its value changes.
         }
         #endregion
         #region protected virtual void Close()

@@ -45,6 +45,30 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void ListPickerRaisesValueChangedOncePerPickAndNotOnOpeningOrEscape()
+        {
+            var picker = new nxListBoxPicker { Width = 120 };
+            picker.Items.AddRange(new object[] { "dawn", "noon", "dusk" });
+            using (Form form = Host(picker))
+            {
+                int raised = 0;
+                picker.ValueChanged += delegate { raised++; };
+                picker.DroppedDown = true;
+                Assert.Equal(0, raised);
+                var drop = (nxListBoxDropDown)picker.PickerControl;
+                drop.Value = "noon";
+                Raise(drop.Controls[0], "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                Assert.Equal(1, raised);
+
+                picker.DroppedDown = true;
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
+                Assert.False(picker.DroppedDown);
+                Assert.Equal("noon", picker.Value);
+                Assert.Equal(1, raised);
+            }
+        }
+
+        [Fact]
         public void DropDownControlPlacedOnAFormStaysAfterADayIsPicked()
         {
             var calendar = new nxDatePickerControl();

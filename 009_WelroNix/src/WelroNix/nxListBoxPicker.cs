@@ -61,19 +61,13 @@ namespace WelroNix
 			set{if ((FSelectedIndex != value)&&
 					 (FItems.Count > value))
 				{
-					int oldValue = FSelectedIndex;
 					FSelectedIndex = value;
 					// With a negative index Value keeps its previous content rather than being
-					// cleared.
+					// cleared. The Value setter raises ValueChanged when the value changes.
 					if (FSelectedIndex >= 0)
 						Value = FItems[FSelectedIndex];
 					if (PickerControl != null)
 						PickerControl.DoValueChange(Value);
-					if ((this.DesignMode == false)&&
-						(oldValue != FSelectedIndex))
-					{
-						DoValueChanged();
-					}
 				}
 			}
 		}
@@ -125,7 +119,6 @@ namespace WelroNix
 			}
 			// Closed without a pick (Escape), the picker keeps its value.
 			else if (FSelectedIndex >= 0) Value = FItems[FSelectedIndex];
-			DoValueChanged();
 			Close();
 		}
 		public override void Refresh()
