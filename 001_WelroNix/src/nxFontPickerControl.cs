@@ -290,6 +290,8 @@ namespace WelroNix
         private void DoSetFont(Font value)
         {
             if (value == null) return;
+            // A font set from code is no pick: dwn keeps ValueChanged back while it is set.
+            dwn = true;
             // The family is selected first so that listBox1_SelectedIndexChanged refills comboBox1
             // with that family's styles before a style is chosen below. FindStringExact returns -1
             // when the name is absent, which clears the selection.
@@ -303,7 +305,6 @@ namespace WelroNix
             }
             listBox2.SelectedIndex = i;
             FontStyle f = value.Style;
-            dwn = true;
             // Throws KeyNotFoundException if the family is not among the fonts cached at startup.
             // Regular (0) is in every style, so it matches only a font with no other style.
             foreach (FontStyle x in Styles[value.FontFamily.Name])
@@ -325,6 +326,8 @@ namespace WelroNix
                 float.Parse(listBox2.SelectedItem.ToString()),
                 (FontStyle)comboBox1.SelectedItem
                 );
+            // A family or a size picked gives another font.
+            if (!dwn) DoValueChanged();
         }
         /// <summary>
         /// Uses a case-insensitive prefix match on tb's text, so empty text lists every family.
@@ -544,6 +547,8 @@ namespace WelroNix
             this.comboBox1.Sorted = true;
             this.comboBox1.SelectedIndex = -1;
             this.comboBox1.SelectedIndexChanged += comboBox1_SelectedIndexChanged;
+            // A style picked gives another font.
+            this.comboBox1.SelectionChangeCommitted += delegate { DoValueChanged(); };
             // 
             // panel1
             // 

@@ -108,13 +108,15 @@ namespace WelroNix
             this.PerformLayout();
         }
         /// <summary>
-        /// Enter accepts the Guid typed and closes the drop-down; Escape closes it without.
+        /// Enter accepts the Guid typed, raises ValueChanged and closes the drop-down; Escape
+        /// closes it without.
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
             if (keyData == Keys.Enter || keyData == Keys.Escape)
             {
                 DialogResult = keyData == Keys.Enter ? DialogResult.OK : DialogResult.Cancel;
+                if (keyData == Keys.Enter) DoValueChanged();
                 DoClose();
                 return true;
             }

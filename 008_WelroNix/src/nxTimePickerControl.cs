@@ -131,9 +131,9 @@ namespace WelroNix
         public TimeSpan Value
         {
             get { return FieldsToTimeSpan(); }
-            // ValueChanged is raised before the fields change, so handlers that read Value see the
-            // old time. The finally block writes the new fields even if a handler throws.
-            set { try { DoValueChanged(); } finally { TimeSpanToFields(value); } }
+            // The fields and sliders take the time; each slider that moves raises ValueChanged, as
+            // track_ValueChanged tells.
+            set { TimeSpanToFields(value); }
         }
         #endregion
 
@@ -207,7 +207,7 @@ namespace WelroNix
             trackMilliseconds.Minimum = 0;
             trackMilliseconds.Maximum = 999;
 
-            // This runs after the ranges are set and raises ValueChanged during construction.
+            // This runs after the ranges are set.
             Value = System.TimeSpan.Zero;
         }
         #endregion
@@ -682,8 +682,6 @@ namespace WelroNix
         /// </summary>
         void TimeSpanToFields(System.TimeSpan timeSpan)
         {
-            DoValueChanged();
-
             if (timeSpan.Days > 0)
                 edtHours.IntValue = (timeSpan - new TimeSpan(timeSpan.Days, 0, 0, 0)).Hours;
             else
@@ -718,8 +716,6 @@ namespace WelroNix
 		{
 			try
 			{
-				DoValueChanged();
-
 				if (trackHours.Visible)
 					edtHours.IntValue = trackHours.Value;
 
@@ -731,6 +727,10 @@ namespace WelroNix
 
 				if (trackMilliseconds.Visible)
 					edtMilliseconds.IntValue = trackMilliseconds.Value;
+
+				// The fields hold the slider's part now: a step raises ValueChanged once, with the
+				// new time.
+				DoValueChanged();
 			}
 			catch
 			{
@@ -750,8 +750,6 @@ namespace WelroNix
 		{
 			try
 			{
-				DoValueChanged();
-
 				if (edtHours.Visible)
 					trackHours.Value = edtHours.IntValue;
 

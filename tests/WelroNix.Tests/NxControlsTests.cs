@@ -20,6 +20,14 @@ namespace WelroNix.Tests
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
+        /// <summary>
+        /// A part of a drop-down control, by its field's name.
+        /// </summary>
+        static Control Part(object control, string name)
+        {
+            return (Control)control.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+        }
+
         static Form Show()
         {
             var form = new nxControls.Form1 { ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
@@ -79,6 +87,53 @@ namespace WelroNix.Tests
                 var p = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
                 Raise(calendar, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
                 Assert.Equal("DateTime " + day, Messages(() => Raise(calendar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0))));
+
+                // A family picked in the font control, a Guid typed and entered in the guid
+                // control, a slider step in the time control: each shows the value picked.
+                Select(form, "FontPickerControl");
+                var font = Field<nxFontPickerControl>(form, "nxFontPickerControl1");
+                ((ListBox)Part(font, "listBox2")).SelectedItem = "12";
+                var families = (ListBox)Part(font, "listBox1");
+                string shown = Messages(() => families.SelectedIndex = 1);
+                Assert.Equal((string)families.Items[1], font.Value.Name);
+                Assert.Equal("Value " + font.Value, shown);
+                Select(form, "GuidPicker");
+                var guid = Field<nxGuidPickerControl>(form, "nxGuidPickerControl1");
+                Guid typed = Guid.NewGuid();
+                Part(guid, "textBox1").Text = typed.ToString();
+                Assert.Equal("Value " + typed, Messages(() => Raise(guid, "ProcessDialogKey", Keys.Enter)));
+                Select(form, "TimePicker");
+                var time = Field<nxTimePickerControl>(form, "nxTimePickerControl1");
+                var hours = (nxTrackBar)Part(time, "trackHours");
+                Assert.Equal("TimeSpan " + new TimeSpan(5, 0, 0), Messages(() => hours.Value = 5));
+            }
+        }
+
+        [Fact]
+        public void AFontPickRunsTheChainToTheFilePickerEachStepOnce()
+        {
+            using (Form form = Show())
+            {
+                string[] pickers = { "nxFontPicker1", "nxDatePicker1", "nxTimePicker1", "nxListBoxPicker1", "nxGuidPicker1" };
+                // The time picker starts on the time the form was made: another time is a change.
+                Field<nxTimePicker>(form, "nxTimePicker1").Value = TimeSpan.Zero;
+                string steps = "";
+                foreach (string name in pickers)
+                    Field<nxBasePicker>(form, name).ValueChanged += delegate { steps += name + " "; };
+
+                Select(form, "FontPickerControl");
+                var picker = Field<nxFontPicker>(form, "nxFontPicker1");
+                picker.DroppedDown = true;
+                var families = (ListBox)Part(picker.PickerControl, "listBox1");
+                families.SelectedIndex = families.SelectedIndex == 0 ? 1 : 0;
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Enter));
+
+                // Each step runs inside the one before it, so the last is counted first.
+                Assert.Equal("nxGuidPicker1 nxListBoxPicker1 nxTimePicker1 nxDatePicker1 nxFontPicker1 ", steps);
+                Guid guid = Field<nxGuidPicker>(form, "nxGuidPicker1").Value;
+                Assert.Equal(guid.ToString(), Field<nxGuidPicker>(form, "nxGuidPicker1").Text);
+                var files = (NextGrid)Part(Field<nxFilePicker>(form, "nxFilePicker1").PickerControl, "nextGrid1");
+                Assert.Equal(guid.ToString(), files.Rows[files.Rows.Count - 1].Cells[3].Value);
             }
         }
 
@@ -221,7 +276,16 @@ namespace WelroNix.Tests
                 properties["Maximum"].SetValue(grid.SelectedObject, 50);
                 properties["Value"].SetValue(grid.SelectedObject, 70);
 
-                Assert.Equal("50", Field<nxIntBox>(form, "nxIntBox1").Text);
+                var box = Field<nxIntBox>(form, "nxIntBox1");
+                Assert.Equal("50", box.Text);
+
+                // A key that leaves the text in range shows nothing; one that takes it out of range
+                // shows the box's message.
+                var key = new KeyEventArgs(Keys.D0);
+                box.Text = "40";
+                Assert.Equal("", Messages(() => Raise(box, "OnKeyUp", key)));
+                box.Text = "400";
+                Assert.Equal("ErrMsg Invalid Value", Messages(() => Raise(box, "OnKeyUp", key)));
             }
         }
     }

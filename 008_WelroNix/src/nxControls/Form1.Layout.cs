@@ -152,7 +152,8 @@ namespace nxControls
             this.tabPage13.Controls.Add(this.filePickerGrid);
             // The buttons and the pickers' handlers of Form1: the first tab's buttons work on its
             // text box; the picker controls show their picks; a font pick sets the date picker,
-            // and each picker of the chain sets the next.
+            // and each picker of the chain sets the next; the int, float and time boxes show a
+            // failed check of their text.
             this.button1.Click += new System.EventHandler(this.button1_Click);
             this.button2.Click += new System.EventHandler(this.button2_Click);
             this.button3.Click += new System.EventHandler(this.button3_Click);
@@ -172,6 +173,9 @@ namespace nxControls
             this.nxTimePicker1.ValueChanged += new System.EventHandler(this.nxTimePicker1_ValueChanged);
             this.nxListBoxPicker1.ValueChanged += new System.EventHandler(this.nxListBoxPicker1_ValueChanged);
             this.nxGuidPicker1.ValueChanged += new System.EventHandler(this.nxGuidPicker1_ValueChanged);
+            this.nxIntBox1.ValidatingMsg += new nxValidatingMsgHandler(this.nxBox_ValidatingMsg);
+            this.nxFloatBox1.ValidatingMsg += new nxValidatingMsgHandler(this.nxBox_ValidatingMsg);
+            this.nxTimeBox1.ValidatingMsg += new nxValidatingMsgHandler(this.nxBox_ValidatingMsg);
             this.tabControl1.ResumeLayout(false);
         }
 

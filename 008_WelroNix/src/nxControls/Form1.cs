@@ -299,7 +299,8 @@ namespace nxControls
 
         private void nxFontPickerControl1_ValueChanged (object sender, EventArgs e)
         {
-            MessageBox.Show("Text " + this.nxFontPickerControl1.Text);
+            // The control has no text of its own: the message shows the font picked.
+            MessageBox.Show("Value " + this.nxFontPickerControl1.Value);
         }
 
         private void nxListBoxPickerControl1_ValueChanged (object sender, EventArgs e)
@@ -311,7 +312,10 @@ namespace nxControls
 
         private void nxBox_ValidatingMsg (object sender, nxValidatingMsgArgs e)
         {
-            MessageBox.Show("ErrMsg " + e.ValidatingMsg);
+            // The int, float and time boxes raise this as their text is checked, at each key
+            // release, with ValidatingFailed telling whether it failed: only a failure is shown.
+            if (e.ValidatingFailed)
+                MessageBox.Show("ErrMsg " + e.ValidatingMsg);
         }
 
         private void nxGuidPicker1_ValueChanged (object sender, EventArgs e)
