@@ -393,11 +393,13 @@ namespace WelroNix.Tests
         {
             using (NextGrid grid = NewGrid())
             {
+                grid.Slides.Add(new nxSlide());
                 EditInPropertyGrid<nxSlidesEditor>(grid, "DesignerSlides", editor =>
                 {
                     NextGrid list = Controls<NextGrid>(editor).Single();
                     ComboBox slides = Controls<ComboBox>(editor).Single(c => c.Name == "comboBox1");
-                    ClickButton(editor, "AddNxSlideItemBtn");
+                    // The slide the grid holds is listed when the editor opens.
+                    Assert.Same(grid.Slides[0], list.Rows.Cast<nxGridRow>().Single().Tag);
                     ClickButton(editor, "AddNxSlideItemBtn");
                     Assert.Equal(2, list.Rows.Count);
                     Assert.Equal(new object[] { 0, 1 }, slides.Items.Cast<object>().ToArray());

@@ -281,19 +281,28 @@ namespace WelroNix
         fSlides.Add(new nxSlide());
 
         fSelectedSlide = fSlides.Count - 1;
-        this.SlidesGrid.Rows.Clear();
-        for (int i = 0; i < fSlides.Count; i++)
-        {
-          this.SlidesGrid.Rows.Add();
-          this.SlidesGrid.Rows[i].Cells[nameColumn.Index].Value = "Slide" + i;
-          this.SlidesGrid.Rows[i].Cells[typeColumn.Index].Value = fSlides[i].GetType();
-          this.SlidesGrid.Rows[i].Tag = fSlides[i];
-          UpdateRow(fSlides[i], i);
-        }
-        comboBox1.Items.Clear();
-        comboBox1.Items.AddRange(Enumerable.Range(0, fSlides.Count).Cast<object>().ToArray());
+        ListSlides();
         comboBox1.SelectedIndex = fSelectedSlide;
       }
+    }
+
+    /// <summary>
+    /// Rebuilds the SlidesGrid rows, named by position with their slide in the Tag, and the combo
+    /// box items, the indices 0 to Count-1, from the slides.
+    /// </summary>
+    private void ListSlides()
+    {
+      this.SlidesGrid.Rows.Clear();
+      for (int i = 0; i < fSlides.Count; i++)
+      {
+        this.SlidesGrid.Rows.Add();
+        this.SlidesGrid.Rows[i].Cells[nameColumn.Index].Value = "Slide" + i;
+        this.SlidesGrid.Rows[i].Cells[typeColumn.Index].Value = fSlides[i].GetType();
+        this.SlidesGrid.Rows[i].Tag = fSlides[i];
+        UpdateRow(fSlides[i], i);
+      }
+      comboBox1.Items.Clear();
+      comboBox1.Items.AddRange(Enumerable.Range(0, fSlides.Count).Cast<object>().ToArray());
     }
 
     private void comboBox1_Format(object sender, ListControlConvertEventArgs e)
@@ -485,22 +494,8 @@ namespace WelroNix
 
       // Rows are rebuilt from the loaded collection and named by position, so names set before the
       // load are not kept.
-      this.SlidesGrid.Rows.Clear();
-      for (int i = 0; i < fSlides.Count; i++)
-      {
-        this.SlidesGrid.Rows.Add();
-        this.SlidesGrid.Rows[i].Cells[nameColumn.Index].Value = "Slide" + i;
-        this.SlidesGrid.Rows[i].Cells[typeColumn.Index].Value = fSlides[i].GetType();
-        this.SlidesGrid.Rows[i].Tag = fSlides[i];
-        UpdateRow(fSlides[i], i);
-        
-
-
-      }
-      comboBox1.Items.Clear();
-      // The combo box items are the indices 0 to Count-1. SelectedIndex 0 throws if the file held
-      // no slides.
-      comboBox1.Items.AddRange(Enumerable.Range(0, fSlides.Count).Cast<object>().ToArray());
+      ListSlides();
+      // SelectedIndex 0 throws if the file held no slides.
       comboBox1.SelectedIndex = 0;
 
       tabControl1.SelectedIndex = 1;
@@ -525,9 +520,16 @@ namespace WelroNix
     }
 
 
+    /// <summary>
+    /// Lists the slides the grid already holds, the first one chosen.
+    /// </summary>
     private void nxSlidesEditor_Shown(object sender, EventArgs e)
     {
-      
+      if (fSlides == null)
+        return;
+      ListSlides();
+      if (fSlides.Count > 0)
+        comboBox1.SelectedIndex = 0;
     }
 
     private void panel1_Paint(object sender, PaintEventArgs e)
