@@ -3,6 +3,7 @@ namespace WelroNix
 	using System;
 	using System.Collections;
 	using System.ComponentModel;
+	using System.Data;
 	using System.Drawing;
 	using System.Windows.Forms;
 
@@ -116,6 +117,12 @@ namespace WelroNix
 			}
 			set
 			{
+				// A text of several lines is a table to show, not an item to select.
+				if (value is string && ((string)value).Contains("\n"))
+				{
+					ReadTable((string)value);
+					return;
+				}
 				if (listBox1.DataSource != null)
 				{
 					listBox1.SelectedValue = value;
@@ -203,6 +210,53 @@ namespace WelroNix
 			{
 				return FButtons;
 			}
+		}
+
+		/// <summary>
+		/// A text of several lines is read as a table: its first line names the columns, each
+		/// further line is a row of fields parted by spaces, and the list shows the rows by their
+		/// first column.
+		/// </summary>
+		public override string Text
+		{
+			get
+			{
+				return base.Text;
+			}
+			set
+			{
+				base.Text = value;
+				if (value != null && value.Contains("\n"))
+				{
+					ReadTable(value);
+				}
+			}
+		}
+
+		private void ReadTable(string text)
+		{
+			DataTable table = new DataTable();
+			foreach (string line in text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] fields = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				if (fields.Length == 0)
+				{
+					continue;
+				}
+				if (table.Columns.Count == 0)
+				{
+					foreach (string name in fields)
+					{
+						table.Columns.Add(name);
+					}
+				}
+				else
+				{
+					table.Rows.Add(fields);
+				}
+			}
+			BoundProperty = table.Columns[0].ColumnName;
+			BindingSource = new BindingSource(table, "");
 		}
 
 		protected override void OnTextChanged(EventArgs e)

@@ -76,8 +76,15 @@ namespace WelroNix.Tests
             using (Form form = Show())
             {
                 Select(form, "nxListBoxPicker");
+                var list = Field<nxListBoxPickerControl>(form, "nxListBoxPickerControl1");
+                // Buttons 5 and 7 fill the list from a text table: a row per line, by its first column.
+                Assert.Equal("Value sunrise", Messages(Field<Button>(form, "button5").PerformClick));
+                Assert.Equal(4, list.BindingSource.Count);
                 Assert.Equal("Value sunset", Messages(Field<Button>(form, "button6").PerformClick));
-                Assert.Equal("sunset", Field<nxListBoxPickerControl>(form, "nxListBoxPickerControl1").Value);
+                Assert.Equal("sunset", list.Value);
+                Messages(Field<Button>(form, "button7").PerformClick);
+                var row = (System.Data.DataRowView)list.BindingSource[3];
+                Assert.Equal(new object[] { "night", "40" }, row.Row.ItemArray);
                 Assert.Equal("dialogResult None Value " + Guid.Empty, Messages(Field<Button>(form, "button4").PerformClick));
 
                 Select(form, "DatePickerControl");
