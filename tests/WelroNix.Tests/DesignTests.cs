@@ -465,6 +465,19 @@ namespace WelroNix.Tests
                 nxPanel panel = Assert.IsType<nxPanel>(Assert.Single(collection.Panels.Cast<Control>()));
                 Assert.Same(host.Container, panel.Site.Container);
                 Assert.Same(panel, collection.SelectedPanel);
+                // Three panels: Previous, Next and Remove select the previous, next and a remaining one.
+                Action<string> action = name => list.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, null);
+                action("OnAddPanel");
+                action("OnAddPanel");
+                action("OnPrevPanel");
+                Assert.Equal(1, collection.SelectedIndex);
+                action("OnPrevPanel");
+                action("OnNextPanel");
+                Assert.Equal(1, collection.SelectedIndex);
+                Assert.Same(panel, collection.Panels[0]);
+                action("OnRemovePanel");
+                Assert.Equal(2, collection.Panels.Count);
+                Assert.Equal(0, collection.SelectedIndex);
 
                 nxFlipPanel flip = (nxFlipPanel)host.CreateComponent(typeof(nxFlipPanel), "flipPanel1");
                 nxHeaderPanel header = (nxHeaderPanel)host.CreateComponent(typeof(nxHeaderPanel), "headerPanel1");

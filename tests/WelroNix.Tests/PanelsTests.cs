@@ -62,6 +62,13 @@ namespace WelroNix.Tests
                 Assert.True(second.Visible);
                 Assert.False(first.Visible);
                 Assert.Equal(1, changes);
+                // The example's "Next panel" steps through every panel and back to the first.
+                nxPanel third = new nxPanel();
+                collection.Controls.Add(third);
+                collection.SelectedIndex = (collection.SelectedIndex + 1) % collection.Panels.Count;
+                Assert.Same(third, collection.SelectedPanel);
+                collection.SelectedIndex = (collection.SelectedIndex + 1) % collection.Panels.Count;
+                Assert.Same(first, collection.SelectedPanel);
             }
         }
 

@@ -97,9 +97,9 @@ namespace WelroNix.NextCollection
 		{
 			get
 			{
-				// The getter reports the selected panel's TabIndex, while the setter picks by
-				// position in Panels. -1 means no selection.
-				return (this.SelectedPanel==null)? -1: SelectedPanel.TabIndex;
+				// The selected panel's position in Panels, as the setter picks it. -1 means no
+				// selection.
+				return (this.SelectedPanel==null)? -1: Panels.IndexOf(SelectedPanel);
 			}
 			set
 			{
@@ -134,24 +134,22 @@ namespace WelroNix.NextCollection
 			{
 				if (value!=fSelectedPanel)
 				{
-					if (value != fSelectedPanel) {
-						fSelectedPanel = value;
-						if (value != null)
-						{
-							fSelectedPanel.BringToFront();
-							fSelectedPanel.Visible=true;
-							fSelectedPanel.Focus();
-						}
-						// Every other child is hidden, including children that are not nxPanel.
-						for (int i=0;i<Panels.Count;i++)
-						{
-							if ((Panels[i] as nxPanel)!=fSelectedPanel) 
-							{
-								Panels[i].Visible=false;
-							}
-						}
-						this.OnSelectedPanelChanged(EventArgs.Empty);
+					fSelectedPanel = value;
+					if (value != null)
+					{
+						// Shown, not brought to front, so that Panels keeps its order.
+						fSelectedPanel.Visible=true;
+						fSelectedPanel.Focus();
 					}
+					// Every other child is hidden, including children that are not nxPanel.
+					for (int i=0;i<Panels.Count;i++)
+					{
+						if ((Panels[i] as nxPanel)!=fSelectedPanel) 
+						{
+							Panels[i].Visible=false;
+						}
+					}
+					this.OnSelectedPanelChanged(EventArgs.Empty);
 				}
 			}
 		}

@@ -209,10 +209,9 @@ namespace WelroNix
 							Control[] panels = HostControl.Panels.Find(panelname, false);
 							if (panels.Length > 0)
 							{
-								// If that control is not an nxPanel, panel is null and
-								// BringToFront throws.
+								// If that control is not an nxPanel, panel is null and the
+								// selection is cleared.
 								nxPanel panel = panels[0] as nxPanel;
-								panel.BringToFront();
 								//
 								propPD = TypeDescriptor.GetProperties(HostControl)["SelectedPanel"];
 								propPD.SetValue(HostControl, panel);
@@ -268,7 +267,6 @@ namespace WelroNix
 					compSvc.OnComponentChanged(HostControl, panelsPD, null, null);
 					// Set as SelectedPanel does, without its lookup by Name (Mono leaves a sited
 					// control's Name empty).
-					panel.BringToFront();
 					TypeDescriptor.GetProperties(HostControl)["SelectedPanel"].SetValue(HostControl, panel);
 				}
 
@@ -284,12 +282,7 @@ namespace WelroNix
 						nxPanelCollection srcctl = this.Component as nxPanelCollection;
 						if (srcctl != null)
 						{
-							nxPanel panel = srcctl.SelectPanel(srcctl.SelectedIndex + 1);
-							//
-							if (panel != null)
-							{
-								panel.BringToFront();
-							}
+							srcctl.SelectPanel(srcctl.SelectedIndex + 1);
 						}
 					}
 					catch
@@ -308,11 +301,7 @@ namespace WelroNix
 						nxPanelCollection srcctl = this.Component as nxPanelCollection;
 						if (srcctl != null)
 						{
-							nxPanel panel = srcctl.SelectPanel(srcctl.SelectedIndex - 1);
-							if (panel != null)
-							{
-								panel.BringToFront();
-							}
+							srcctl.SelectPanel(srcctl.SelectedIndex - 1);
 						}
 					}
 					catch
