@@ -81,6 +81,8 @@ namespace WelroNix
                 this.saveColumnsBtn,
                 this.loadColumnsBtn,
                 this.toolStripSeparator5});
+            // Its buttons wrap to a second row where the form is narrower than they are.
+            this.toolStrip1.LayoutStyle = ToolStripLayoutStyle.Flow;
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.TabIndex = 0;
             // 

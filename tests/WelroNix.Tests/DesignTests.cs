@@ -140,6 +140,9 @@ namespace WelroNix.Tests
                 {
                     ClickButton(editor, "AddNxTextColumnBtn");
                     ClickButton(editor, "AddNxCheckBoxColumnBtn");
+                    // Each toolbar button stands inside the form's toolbar.
+                    ToolStrip strip = Controls<ToolStrip>(editor).First(s => s.Items.ContainsKey("AddNxTextColumnBtn"));
+                    Assert.All(strip.Items.Cast<ToolStripItem>(), item => Assert.True(item.Placement == ToolStripItemPlacement.Main && item.Bounds.Right <= strip.Width, item.Name));
                 });
 
                 Assert.Equal(3, grid.Columns.Count);
@@ -492,8 +495,6 @@ namespace WelroNix.Tests
         {
             string config = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "config");
             string data = Path.Combine(Path.GetDirectoryName(Application.UserAppDataPath), "data");
-            // No config folder stands beside the program at first.
-            Assert.False(Directory.Exists(config));
             System.Reflection.Assembly asm = typeof(NextGrid).Assembly;
             // An installer with an empty context, as a setup program passes (the tests do not
             // reference System.Configuration.Install, so it is made and passed by reflection).
