@@ -9,7 +9,7 @@ namespace WelroNix.Tests
 {
     public class FilterTests
     {
-        // The grid of issue 18: Name, Amount (one cell empty) and When.
+        // A grid of seven rows: Name, Amount (the last one empty) and When (today in each row).
         static NextGrid MakeGrid(out nxNumberColumn amount, out nxDateColumn when)
         {
             NextGrid grid = new NextGrid();

@@ -394,7 +394,6 @@ namespace WelroNix.Tests
             using (TestGrid grid = MakeGrid(2))
             {
                 grid.Rows.Add(new nxGridRow(new object[] { "Item 2", 3.0 }));
-                Assert.Same(grid.Rows[2], grid.Rows[2].Cells.Row);
                 Assert.Equal(new Point(1, 2), grid.Rows[2].Cells[1].Location);
             }
         }

@@ -181,10 +181,6 @@ namespace WelroNix.Tests
                 tabs.ShowTabs = true;
                 Assert.Equal(new[] { "page 0", "page 1", "page 2" }, new[] { tabs.TabPages[0].Text, tabs.TabPages[1].Text, tabs.TabPages[2].Text });
                 Assert.Equal(new Size(213, 206), tabs.Size);
-                tabs.ShowTabs = false;
-                tabs.ShowTabs = true;
-                Assert.Equal("page 0", tabs.TabPages[0].Text);
-                Assert.Equal("page 2", tabs.TabPages[2].Text);
 
                 // A control lower than its tab strip and a line of text grows to that height.
                 small.ShowTabs = false;

@@ -319,7 +319,8 @@ namespace WelroNix.NextCollection
 			}
 			else
 			{
-				// A hovered label, focused or not, is drawn in the hot style.
+				// Every state but Normal (hot, pressed, checked, disabled), focused or not, is drawn in
+				// the hot style.
 				if (Image != null) e.Graphics.DrawImage(Image, rectangle);
 				Brush brush = new SolidBrush(_HotStyle.Color.IsEmpty ? ForeColor : _HotStyle.Color);
 				if (_HotStyle.TextDecoration == nxTextDecoration.Inherit)
