@@ -89,8 +89,8 @@ namespace WelroNix
                 nxGridCell current = fData[fData.SelectedColumn, fData.SelectedRow];
                 if (current != null)
                     result.Add(current);
-                foreach (nxGridRow row in fData)
-                    foreach (nxGridCell cell in row.Cells)
+                for (int index = 0; index < fData.NodeCount; index++)
+                    foreach (nxGridCell cell in fData[index].Cells)
                         if (cell.Selected && cell != current)
                             result.Add(cell);
                 return result;
@@ -125,9 +125,13 @@ namespace WelroNix
                     }
                     writer.WriteEndElement();
                     writer.WriteStartElement("Rows");
-                    foreach (nxGridRow row in fData)
+                    // Every row in tree order, each child after its parent, noting its depth.
+                    for (int index = 0; index < fData.NodeCount; index++)
                     {
+                        nxGridRow row = fData[index];
                         writer.WriteStartElement("Row");
+                        if (row.Level > 1)
+                            writer.WriteAttributeString("Level", (row.Level - 1).ToString());
                         foreach (nxGridCell cell in row.Cells)
                         {
                             // A value that is not text notes its type, to be read back as such.
@@ -187,7 +191,16 @@ namespace WelroNix
                             string type = ((XmlElement)cells[i]).GetAttribute("Type");
                             values[i] = CellValueFromText(i, cells[i].InnerText, type.Length > 0 ? typeof(object).Assembly.GetType(type) : null);
                         }
-                        fRows.Add(values);
+                        // A child row goes under the last row read one level up.
+                        int level;
+                        int.TryParse(element.GetAttribute("Level"), out level);
+                        nxGridRow parent = fData;
+                        while (level-- > 0)
+                            parent = (nxGridRow)parent.Children[parent.ChildCount - 1];
+                        if (parent == fData)
+                            fRows.Add(values);
+                        else
+                            parent.AddChild(new nxGridRow(values));
                     }
                 }
                 finally

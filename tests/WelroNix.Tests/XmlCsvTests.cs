@@ -86,6 +86,34 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void AGridsXmlGivesBackChildRowsArraysColoursToolbarButtonsImageListsAndUnselectableColumns()
+        {
+            using (NextGrid grid = new NextGrid())
+            using (NextGrid other = new NextGrid())
+            {
+                grid.Columns.Add(new nxTextColumn("Name") { Selectable = false });
+                grid.Columns.Add(new nxSparkLineColumn("Spark"));
+                grid.Columns.Add(new nxColorColumn("Colour"));
+                nxToolbarColumn toolbar = new nxToolbarColumn();
+                toolbar.Buttons.Add(new nxToolButton { Text = "a" });
+                toolbar.Buttons.Add(new nxToolButton { Text = "b" });
+                grid.Columns.Add(toolbar);
+                nxImageColumn images = new nxImageColumn("Image") { ImageList = new ImageList() };
+                images.ImageList.Images.Add(new Bitmap(16, 16));
+                grid.Columns.Add(images);
+                nxGridRow top = grid.Rows.Add("top", new[] { 1.5, 0.1 }, Color.Red, null, 0);
+                top.AddChild(new nxGridRow().Fill("child", new double[0], Color.FromArgb(9, 1, 2, 3)));
+                ((nxGridRow)top.Children[0]).AddChild(new nxGridRow().Fill("grandchild"));
+                grid.Rows.Add("next");
+
+                other.Xml = grid.Xml;
+                Assert.Equal(Texts(grid.Data), Texts(other.Data));
+                other.Data[2].Cells[0].Selected = true;
+                Assert.Contains(other.Data[2].Cells[0], other.SelectedCells);
+            }
+        }
+
+        [Fact]
         public void ACsvWrittenWithHeaderLevelsAndLineBreaksReadsBackAsTheGridWasAndLeavesTheGridAsItWas()
         {
             using (NextGrid grid = new NextGrid())
