@@ -134,11 +134,14 @@ namespace WelroNix
                             writer.WriteAttributeString("Level", (row.Level - 1).ToString());
                         foreach (nxGridCell cell in row.Cells)
                         {
-                            // A value that is not text notes its type, to be read back as such.
+                            // A value that is not text notes its type, to be read back as such; an
+                            // array of numbers is written as its numbers joined by ';', a colour as
+                            // its name or ARGB numbers.
                             writer.WriteStartElement("Cell");
                             if (cell.Value != null && !(cell.Value is string))
                                 writer.WriteAttributeString("Type", cell.Value.GetType().FullName);
-                            writer.WriteString(Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
+                            writer.WriteString(cell.Value is double[] ? string.Join(";", Array.ConvertAll((double[])cell.Value, number => number.ToString("R", System.Globalization.CultureInfo.InvariantCulture)))
+                                : cell.Value is Color ? TypeDescriptor.GetConverter(cell.Value).ConvertToInvariantString(cell.Value) : Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
                             writer.WriteEndElement();
                         }
                         writer.WriteEndElement();
@@ -189,7 +192,7 @@ namespace WelroNix
                         for (int i = 0; i < values.Length; i++)
                         {
                             string type = ((XmlElement)cells[i]).GetAttribute("Type");
-                            values[i] = CellValueFromText(i, cells[i].InnerText, type.Length > 0 ? typeof(object).Assembly.GetType(type) : null);
+                            values[i] = CellValueFromText(i, cells[i].InnerText, type.Length > 0 ? typeof(object).Assembly.GetType(type) ?? typeof(Color).Assembly.GetType(type) : null);
                         }
                         // A child row goes under the last row read one level up.
                         int level;
@@ -212,11 +215,14 @@ namespace WelroNix
 
         /// <summary>
         /// The value text stands for in column index: converted to type (the type the value had,
-        /// when the framework's core library holds it), or else to the column's value type, when
-        /// that type reads text; otherwise the text itself.
+        /// when the framework's core library or System.Drawing holds it; an array of numbers is
+        /// split at ';'), or else to the column's value type, when that type reads text; otherwise
+        /// the text itself.
         /// </summary>
         private object CellValueFromText(int index, string text, Type type)
         {
+            if (type == typeof(double[]))
+                return Array.ConvertAll(text.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries), number => double.Parse(number, System.Globalization.CultureInfo.InvariantCulture));
             if (text.Length == 0)
                 return null;
             if (type == null && (!fColumns.Exists(index) || fColumns[index].ValueType == typeof(object)))
