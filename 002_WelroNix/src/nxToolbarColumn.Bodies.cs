@@ -68,6 +68,8 @@ namespace WelroNix {
 			reader.MoveToElement();
 			if (reader.IsEmptyElement)
 				return;
+			// The Button elements replace what the attribute form read, as nxComboBoxColumn's items do.
+			self.FButtons.Clear();
 			string name = reader.Name;
 			while (reader.Read()) {
 				if (reader.Name == name && reader.NodeType == XmlNodeType.EndElement)
