@@ -93,6 +93,9 @@ namespace WelroNix {
 		private static void ReadXmlAsElementBody(nxIconColumn self, XmlReader reader) {
 			self.UserReadXmlAsElement(reader);
 			ReadSettings(self, reader);
+			// The image list is a child of the element, as the tree column writes it.
+			if (reader.ReadToDescendant("ImageList"))
+				self.Grid.ReadImageList(reader, ref self.FImageList);
 		}
 
 		private static void WriteXmlAsAttributeBody(nxIconColumn self, XmlWriter writer) {
@@ -103,6 +106,8 @@ namespace WelroNix {
 		private static void WriteXmlAsElementBody(nxIconColumn self, XmlWriter writer) {
 			self.UserWriteXmlAsElement(writer);
 			WriteSettings(self, writer);
+			if (self.FImageList != null)
+				self.Grid.WriteImageList(writer, "ImageList", self.FImageList, false);
 		}
 	}
 }
