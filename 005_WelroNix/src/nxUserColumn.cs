@@ -844,7 +844,7 @@ namespace WelroNix
                 write.Optional("Left", Left, 0, delegate(VariantPropWriter sender, XmlWriter writer1, string name, int val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Resizeable", Resizeable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Search", Search, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
-                write.Optional("Selectable", Selectable, false, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
+                write.Optional("Selectable", Selectable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("ShowTextFitToolTip", ShowTextFitToolTip, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("Sortable", Sortable, true, delegate(VariantPropWriter sender, XmlWriter writer1, string name, bool val) { sender.WriteAttributeString(writer1, name, val);});
                 write.Optional("SortKind", SortKind, nxSortKind.Ascending, delegate(VariantPropWriter sender, XmlWriter writer1, string name, nxSortKind val) { sender.WriteEnum(writer1, name, val); });

@@ -113,6 +113,8 @@ namespace WelroNix.Tests
                 Assert.Equal(new object[] { Color.Red, Color.FromArgb(9, 1, 2, 3) }, new[] { other.Data[0].Cells[2].Value, other.Data[1].Cells[2].Value });
                 Assert.Equal(2, ((nxToolbarColumn)other.Columns[3]).Buttons.Count);
                 Assert.Equal(1, ((nxImageColumn)other.Columns[4]).ImageList?.Images.Count);
+                Assert.False(other.Columns[0].Selectable);
+                Assert.Equal(grid.Xml, other.Xml);
                 other.Data[2].Cells[0].Selected = true;
                 Assert.Contains(other.Data[2].Cells[0], other.SelectedCells);
             }
