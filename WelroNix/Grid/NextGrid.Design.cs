@@ -89,8 +89,8 @@ namespace WelroNix
                 nxGridCell current = fData[fData.SelectedColumn, fData.SelectedRow];
                 if (current != null)
                     result.Add(current);
-                foreach (nxGridRow row in fData)
-                    foreach (nxGridCell cell in row.Cells)
+                for (int index = 0; index < fData.NodeCount; index++)
+                    foreach (nxGridCell cell in fData[index].Cells)
                         if (cell.Selected && cell != current)
                             result.Add(cell);
                 return result;
@@ -125,16 +125,23 @@ namespace WelroNix
                     }
                     writer.WriteEndElement();
                     writer.WriteStartElement("Rows");
-                    foreach (nxGridRow row in fData)
+                    // Every row in tree order, each child after its parent, noting its depth.
+                    for (int index = 0; index < fData.NodeCount; index++)
                     {
+                        nxGridRow row = fData[index];
                         writer.WriteStartElement("Row");
+                        if (row.Level > 1)
+                            writer.WriteAttributeString("Level", (row.Level - 1).ToString());
                         foreach (nxGridCell cell in row.Cells)
                         {
-                            // A value that is not text notes its type, to be read back as such.
+                            // A value that is not text notes its type, to be read back as such; an
+                            // array of numbers is written as its numbers joined by ';', a colour as
+                            // its name or ARGB numbers.
                             writer.WriteStartElement("Cell");
                             if (cell.Value != null && !(cell.Value is string))
                                 writer.WriteAttributeString("Type", cell.Value.GetType().FullName);
-                            writer.WriteString(Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
+                            writer.WriteString(cell.Value is double[] ? string.Join(";", Array.ConvertAll((double[])cell.Value, number => number.ToString("R", System.Globalization.CultureInfo.InvariantCulture)))
+                                : cell.Value is Color ? TypeDescriptor.GetConverter(cell.Value).ConvertToInvariantString(cell.Value) : Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
                             writer.WriteEndElement();
                         }
                         writer.WriteEndElement();
@@ -185,9 +192,18 @@ namespace WelroNix
                         for (int i = 0; i < values.Length; i++)
                         {
                             string type = ((XmlElement)cells[i]).GetAttribute("Type");
-                            values[i] = CellValueFromText(i, cells[i].InnerText, type.Length > 0 ? typeof(object).Assembly.GetType(type) : null);
+                            values[i] = CellValueFromText(i, cells[i].InnerText, type.Length > 0 ? typeof(object).Assembly.GetType(type) ?? typeof(Color).Assembly.GetType(type) : null);
                         }
-                        fRows.Add(values);
+                        // A child row goes under the last row read one level up.
+                        int level;
+                        int.TryParse(element.GetAttribute("Level"), out level);
+                        nxGridRow parent = fData;
+                        while (level-- > 0)
+                            parent = (nxGridRow)parent.Children[parent.ChildCount - 1];
+                        if (parent == fData)
+                            fRows.Add(values);
+                        else
+                            parent.AddChild(new nxGridRow(values));
                     }
                 }
                 finally
@@ -199,11 +215,14 @@ namespace WelroNix
 
         /// <summary>
         /// The value text stands for in column index: converted to type (the type the value had,
-        /// when the framework's core library holds it), or else to the column's value type, when
-        /// that type reads text; otherwise the text itself.
+        /// when the framework's core library or System.Drawing holds it; an array of numbers is
+        /// split at ';'), or else to the column's value type, when that type reads text; otherwise
+        /// the text itself.
         /// </summary>
         private object CellValueFromText(int index, string text, Type type)
         {
+            if (type == typeof(double[]))
+                return Array.ConvertAll(text.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries), number => double.Parse(number, System.Globalization.CultureInfo.InvariantCulture));
             if (text.Length == 0)
                 return null;
             if (type == null && (!fColumns.Exists(index) || fColumns[index].ValueType == typeof(object)))
