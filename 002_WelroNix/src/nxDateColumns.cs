@@ -136,12 +136,13 @@ namespace WelroNix {
 		
 		/// <summary>
 		/// UserDefined and None fall through and match every row. The other cases read an int as
-		/// the day offset the column shows as a date, and an empty cell matches none of them.
+		/// the day offset the column shows as a date, and an empty cell, or a value that is no
+		/// date (a text), matches none of them.
 		/// </summary>
 		public override bool IsMatchFilter(object value) {			
 			if(value is int)
 				value = DateTime.Now.AddDays((int)value);
-			else if(value == null)
+			else if(!(value is DateTime))
 				return FFilterOptions == nxDateFilterOptions.UserDefined || FFilterOptions == nxDateFilterOptions.None;
 			switch(FFilterOptions) {
 				case nxDateFilterOptions.Today : {

@@ -452,8 +452,10 @@ namespace WelroNix
             if ( value == null )
                 return false;
 
-            //evaluate expression
-            double D = ( double ) value;
+            //evaluate expression on the cell's number, whatever its type, or its text's; a
+            // value that is no number matches nothing
+            double D;
+            try { D = Convert.ToDouble ( value ); } catch ( Exception ) { return false; }
 
             // "()" in the filter is replaced with the current value, so a filter can refer to the
             // cell itself.

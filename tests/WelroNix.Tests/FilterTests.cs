@@ -78,10 +78,28 @@ namespace WelroNix.Tests
                 grid.Cells[2, 1].Value = 0;
                 grid.Cells[2, 2].Value = -1;
                 grid.Cells[2, 3].Value = null;
+                grid.Cells[2, 4].Value = "today";
                 when.FilterOptions = nxDateFilterOptions.Today;
                 when.FilterEnabled = true;
                 grid.Filter();
-                Assert.Equal("Item 0 Item 1 Item 4 Item 5 Item 6", Shown(grid, 0));
+                Assert.Equal("Item 0 Item 1 Item 5 Item 6", Shown(grid, 0));
+            }
+        }
+
+        [Fact]
+        public void NumberFilterReadsIntAndTextCellsAndATextThatIsNoNumberMatchesNothing()
+        {
+            nxNumberColumn amount;
+            nxDateColumn when;
+            using (NextGrid grid = MakeGrid(out amount, out when))
+            {
+                grid.Cells[1, 0].Value = 12;
+                grid.Cells[1, 1].Value = "7";
+                grid.Cells[1, 2].Value = "abc";
+                amount.Filter = ">5";
+                amount.FilterEnabled = true;
+                grid.Filter();
+                Assert.Equal("12 7", Shown(grid, 1));
             }
         }
 
