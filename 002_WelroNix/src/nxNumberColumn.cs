@@ -363,10 +363,10 @@ namespace WelroNix
             
             double D;
             // A non-empty Format takes over the display, so TextBefore, TextAfter and
-            // trailing-zero hiding are skipped, and the cast is outside the try.
+            // trailing-zero hiding are skipped; a number of any type, or its text, is formatted.
             if ( Format != "" )
             {
-                return ( ( double ) value ).ToString ( Format );
+                return Convert.ToDouble ( value ).ToString ( Format );
             }
             else try
                 {

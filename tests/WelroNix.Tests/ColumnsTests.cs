@@ -562,5 +562,17 @@ namespace WelroNix.Tests
                 Assert.Equal("", column.GetDisplayText(null));
             }
         }
+
+        [Fact]
+        public void CurrencyColumnShowsDecimalAndIntAmountsInTheCurrencyFormat()
+        {
+            var column = new nxCurrencyColumn("Price");
+            using (NextGrid grid = Grid(column, 12.5m, 3))
+            {
+                using (Bitmap bitmap = Paint(grid, 0, 0, 12.5m))
+                    Assert.True(CountPixels(bitmap, Dark) > 10);
+                Assert.Equal(3.0.ToString("C"), column.GetDisplayText(3));
+            }
+        }
     }
 }
