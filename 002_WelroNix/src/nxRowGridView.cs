@@ -1731,9 +1731,9 @@ namespace WelroNix
 				return;
 			if (FFilterPopup == null)
 				FFilterPopup = new nxFilterDropControl(GridControl as Control);
-			// A popup that is already showing is left as it is, so a second click does not reopen
-			// it.
-			if (FFilterPopup.Visible)
+			// A popup that is already showing for this column is left as it is, so a second click
+			// does not reopen it; a click on another column's button binds it to that column.
+			if (FFilterPopup.Visible && FFilterPopup.UserColumn == column)
 				return;
 			FFilterPopup.UserColumn = column;
 			if (FFilterPopup.UserColumn != null)

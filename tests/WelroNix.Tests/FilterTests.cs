@@ -129,8 +129,20 @@ namespace WelroNix.Tests
                 try
                 {
                     Assert.True(popup.Visible);
-                    popup.Controls.OfType<TextBox>().Single().Text = "Item 3";
+                    TextBox box = popup.Controls.OfType<TextBox>().Single();
+                    box.Text = "Item 3";
                     Assert.Equal("Item 3", Shown(grid, 0));
+                    box.Text = "";
+                    amount.FilterButton = true;
+                    amount.FilterButtonWidth = 16;
+                    button = view.GetHeaderButtonRect(amount);
+                    click = new MouseEventArgs(MouseButtons.Left, 1, button.Left + button.Width / 2, button.Top + button.Height / 2, 0);
+                    Ui.Raise(grid, "OnMouseDown", click);
+                    Ui.Raise(grid, "OnMouseUp", click);
+                    box.Text = ">5";
+                    Assert.Equal("12 7", Shown(grid, 1));
+                    Ui.Raise(box, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
+                    Assert.False(popup.Visible);
                 }
                 finally
                 {
