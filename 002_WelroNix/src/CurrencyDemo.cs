@@ -245,9 +245,10 @@ namespace WelroNix
 			if (num2 > 0 && num3 > 0)
 			{
 				Point offsetXY = nextgrid.OffsetXY;
-				// OffsetXY is a cell index: the cells that fit in the grid's size follow it.
+				// OffsetXY is a cell index: the cells that fit in the grid's size follow it, and one
+				// column more, as the first may be scrolled partly out of view.
 				int num4 = offsetXY.Y + (int) Math.Floor(nextgrid.Height/num3);
-				int num5 = offsetXY.X + (int) Math.Floor(nextgrid.Width/num2);
+				int num5 = offsetXY.X + (int) Math.Floor(nextgrid.Width/num2) + 1;
 				for (int i = offsetXY.Y; i < num4; i++)
 				{
 					for (int j = offsetXY.X; j < num5; j++)

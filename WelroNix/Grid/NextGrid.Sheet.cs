@@ -49,13 +49,13 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// First visible cell: X the first column (0, columns are scrolled by pixels), Y the first
-        /// visible row.
+        /// First visible cell: X the column at the left edge of the view, found from the horizontal
+        /// scroll position (columns are scrolled by pixels), Y the first visible row.
         /// </summary>
         [Browsable(false)]
         public Point OffsetXY
         {
-            get { return new Point(0, FirstVisibleRow); }
+            get { nxUserColumn first = Columns.GetColumnAt(HorzScrollBar.Position); return new Point(first != null ? first.Index : 0, FirstVisibleRow); }
         }
 
         /// <summary>

@@ -574,5 +574,22 @@ namespace WelroNix.Tests
                 Assert.Equal(3.0.ToString("C"), column.GetDisplayText(3));
             }
         }
+
+        [Fact]
+        public void SheetRecalculatesTheColumnsInViewOfAGridScrolledRight()
+        {
+            using (var form = new Form { Size = new Size(400, 300) })
+            {
+                var grid = new NextGrid { Size = new Size(300, 200) };
+                form.Controls.Add(grid);
+                for (int c = 0; c < 12; c++)
+                    grid.Columns.Add(new nxSheetColumn("S" + c));
+                grid.Rows.Add("=1", "=2", "=3", "=4", "=5", "=6", "=7", "=8", "=9", "=10", "=11", "=12");
+                form.Show();
+                grid.HorzScrollBar.Position = grid.HorzScrollBar.Max;
+                grid.Sheet.Refresh();
+                Assert.True(grid.Sheet.Cells[0, 11].Evaluated);
+            }
+        }
     }
 }
