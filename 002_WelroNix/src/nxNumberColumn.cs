@@ -363,10 +363,10 @@ namespace WelroNix
             
             double D;
             // A non-empty Format takes over the display, so TextBefore, TextAfter and
-            // trailing-zero hiding are skipped, and the cast is outside the try.
+            // trailing-zero hiding are skipped; a number of any type, or its text, is formatted.
             if ( Format != "" )
             {
-                return ( ( double ) value ).ToString ( Format );
+                return Convert.ToDouble ( value ).ToString ( Format );
             }
             else try
                 {
@@ -452,8 +452,10 @@ namespace WelroNix
             if ( value == null )
                 return false;
 
-            //evaluate expression
-            double D = ( double ) value;
+            //evaluate expression on the cell's number, whatever its type, or its text's; a
+            // value that is no number matches nothing
+            double D;
+            try { D = Convert.ToDouble ( value ); } catch ( Exception ) { return false; }
 
             // "()" in the filter is replaced with the current value, so a filter can refer to the
             // cell itself.

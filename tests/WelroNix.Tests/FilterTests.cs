@@ -78,10 +78,28 @@ namespace WelroNix.Tests
                 grid.Cells[2, 1].Value = 0;
                 grid.Cells[2, 2].Value = -1;
                 grid.Cells[2, 3].Value = null;
+                grid.Cells[2, 4].Value = "today";
                 when.FilterOptions = nxDateFilterOptions.Today;
                 when.FilterEnabled = true;
                 grid.Filter();
-                Assert.Equal("Item 0 Item 1 Item 4 Item 5 Item 6", Shown(grid, 0));
+                Assert.Equal("Item 0 Item 1 Item 5 Item 6", Shown(grid, 0));
+            }
+        }
+
+        [Fact]
+        public void NumberFilterReadsIntAndTextCellsAndATextThatIsNoNumberMatchesNothing()
+        {
+            nxNumberColumn amount;
+            nxDateColumn when;
+            using (NextGrid grid = MakeGrid(out amount, out when))
+            {
+                grid.Cells[1, 0].Value = 12;
+                grid.Cells[1, 1].Value = "7";
+                grid.Cells[1, 2].Value = "abc";
+                amount.Filter = ">5";
+                amount.FilterEnabled = true;
+                grid.Filter();
+                Assert.Equal("12 7", Shown(grid, 1));
             }
         }
 
@@ -111,8 +129,20 @@ namespace WelroNix.Tests
                 try
                 {
                     Assert.True(popup.Visible);
-                    popup.Controls.OfType<TextBox>().Single().Text = "Item 3";
+                    TextBox box = popup.Controls.OfType<TextBox>().Single();
+                    box.Text = "Item 3";
                     Assert.Equal("Item 3", Shown(grid, 0));
+                    box.Text = "";
+                    amount.FilterButton = true;
+                    amount.FilterButtonWidth = 16;
+                    button = view.GetHeaderButtonRect(amount);
+                    click = new MouseEventArgs(MouseButtons.Left, 1, button.Left + button.Width / 2, button.Top + button.Height / 2, 0);
+                    Ui.Raise(grid, "OnMouseDown", click);
+                    Ui.Raise(grid, "OnMouseUp", click);
+                    box.Text = ">5";
+                    Assert.Equal("12 7", Shown(grid, 1));
+                    Ui.Raise(box, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
+                    Assert.False(popup.Visible);
                 }
                 finally
                 {
