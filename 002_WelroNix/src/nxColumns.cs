@@ -1010,17 +1010,18 @@ using System.Collections.Generic;
     }
 
     /// <summary>
-    /// Numbers the columns by their storage order (Index) and lays the visible ones side by side
-    /// in display order: each one's Left is the sum of the widths before it, and VisibleIndex
-    /// counts them; a hidden column gets -1.
+    /// Numbers the columns by their storage order (Index) and their display order (Position), and
+    /// lays the visible ones side by side in display order: each one's Left is the sum of the
+    /// widths before it, and VisibleIndex counts them; a hidden column gets -1.
     /// </summary>
     public void UpdateColumnsLocations()
     {
       for (int i = 0; i < Count; i++)
         this[i].Index = i;
-      int left = 0, visibleIndex = 0;
+      int left = 0, visibleIndex = 0, position = 0;
       foreach (nxUserColumn Column in PositionList)
       {
+        Column.FPosition = position++;
         if (Column.Visible)
         {
           Column.Left = left;

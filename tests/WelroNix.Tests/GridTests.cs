@@ -322,6 +322,7 @@ namespace WelroNix.Tests
                 form.Controls.Add(grid);
                 form.Show();
                 grid.SelectCell(0, 0, Keys.None);
+                grid.Rows[0].AddChild(new nxGridRow().Fill("Child", 9.0));
                 int moves = 0;
                 grid.ColumnsChanged += (sender, e, kind, from, to) => moves += kind == ColumnsChangeKind.Move ? 1 : 0;
                 Point header;
@@ -332,10 +333,17 @@ namespace WelroNix.Tests
                 Assert.InRange(Cursor.Position.X, box.Left, box.Right);
                 Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
                 Assert.Equal("Amount", grid.Columns[0].Header.Text);
-                Assert.Equal(1.5, grid.Cells[0, 1].Value);
+                Assert.Equal(9.0, grid.Cells[0, 1].Value);
+                Assert.Equal(1.5, grid.Cells[0, 2].Value);
                 Assert.Equal(1, moves);
                 grid.Press(Keys.Down);
                 Assert.Equal(1, grid.SelectedRow);
+                // Name, now second, dragged back onto Amount: each column keeps a place of its own.
+                box = DragAmountHeader(grid, out header);
+                Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
+                Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
+                Assert.Equal("Name", grid.Columns[0].Header.Text);
+                Assert.Equal(grid.Columns[0].Width, grid.Columns[1].Left);
             }
         }
 
