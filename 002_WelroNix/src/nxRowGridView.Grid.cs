@@ -641,10 +641,11 @@ namespace WelroNix
 		{
 			if ((column == null) || !column.Sortable)
 				return;
-			// The column becomes the sorted one (and shows its arrow), ascending before the reverse.
+			// The column becomes the sorted one (and shows its arrow), ascending; a further click reverses it.
 			if (!column.Sorted)
 				Columns.SetSorted(column);
-			column.ReverseSortKind();
+			else
+				column.ReverseSortKind();
 			SortRows(column.Index, column.SortKind == nxSortKind.Descending);
 		}
 

@@ -159,7 +159,7 @@ namespace WelroNix.Tests
         }
 
         [Fact]
-        public void AClickOnAHeaderSortsTheRowsByThatColumnTheOtherWayEachTime()
+        public void AClickOnAHeaderSortsTheRowsByThatColumnAscendingFirstThenTheOtherWay()
         {
             using (TestGrid grid = MakeGrid(3))
             {
@@ -168,12 +168,12 @@ namespace WelroNix.Tests
                 Rectangle amount = view.GetCellRectangle(1, 0);
                 Point header = new Point(amount.Left + amount.Width / 2, view.HeaderRectangle.Top + view.HeaderRectangle.Height / 2);
                 grid.Click(header);
-                Assert.Equal(3.0, grid.Cells[1, 0].Value);
-                Assert.Equal(0.0, grid.Cells[1, 2].Value);
-                Assert.Equal("Item 1", grid.Cells[0, grid.SelectedRow].Value);
-                grid.Click(header);
                 Assert.Equal(0.0, grid.Cells[1, 0].Value);
-                Assert.Equal("Item 2", grid.Cells[0, 2].Value);
+                Assert.Equal(3.0, grid.Cells[1, 2].Value);
+                grid.Click(header);
+                Assert.Equal(3.0, grid.Cells[1, 0].Value);
+                Assert.Equal("Item 0", grid.Cells[0, 2].Value);
+                Assert.Equal("Item 1", grid.Cells[0, grid.SelectedRow].Value);
             }
         }
 
