@@ -41,7 +41,7 @@ namespace WelroNix
 		private InxColumn FPressedHeaderButton = null;
 		private InxColumn FResizingColumn = null;
 		private InxColumn FResizingReadyColumn = null;
-		private nxResizingStyle FResizingStyle = nxResizingStyle.Update;
+		private nxResizingStyle FResizingStyle = nxResizingStyle.Line;
 
 		#region Constructors
 
@@ -991,9 +991,13 @@ namespace WelroNix
 				fDB.Cancel();
 				return;
 			}
-			// Presses on a resize grip are left for the move and up handlers to deal with.
-			if (GetColumnSizeGripAtPos(e.X) != null)
+			// A press on a header's resize grip starts resizing its column; the move and up handlers
+			// go on from where it was pressed.
+			if (HeaderRectangle.Contains(e.Location) && (ResizingColumn = GetColumnSizeGripAtPos(e.X)) != null)
+			{
+				FResizingLocation = e.Location;
 				return;
+			}
 			if (ShowInsertRow)
 			{
 				if (!ReadOnly && InsertRowRectangle.Contains(e.Location))
@@ -1029,17 +1033,16 @@ namespace WelroNix
 					if (HorzScrollBar.Visible)
 						amount = Math.Min(amount,
 							(HorzClippingRectangle.Right - HorzClippingRectangle.Left + HorzScrollBar.Position) - Column.ProtectedWidth);
-					// EndUpdate then BeginUpdate wraps the width change so it applies while
-					// updates are unlocked. The calls are the reverse of the usual pairing, so the
-					// surrounding code is expected to hold an update lock.
-					EndUpdate();
+					// The preview line goes; the grid lays out and repaints once, at EndUpdate.
+					DoResizing(new Rectangle[0]);
+					BeginUpdate();
 					try
 					{
 						Column.Width = Column.ProtectedWidth + amount;
 					}
 					finally
 					{
-						BeginUpdate();
+						EndUpdate();
 					}
 				}
 				else
@@ -1050,39 +1053,6 @@ namespace WelroNix
 					DoAfterResizeColumn(Column);
 				else
 					Column.InvalidateHeader();
-				if (ResizingStyle == nxResizingStyle.Line)
-				{
-					int V;
-					if (HorzScrollBar.Visible)
-					{
-						// After a shrink the column's right edge may leave a gap. The horizontal
-						// scroll is pulled back by that gap, but never below 0.
-						V = DataRectangle.Right - Column.ClientRect.Right;
-						if (V > 0)
-						{
-							if (HorzScrollBar.Position > V)
-                                HorzScrollBar.Position -= V;
-							else
-                                HorzScrollBar.Position = 0;	
-						}
-					}
-					else
-						V = DataRectangle.Right - Column.ClientRect.Left;
-					if (V > 0)
-					{
-
-						// Any leftover gap V is added to the first visible column at or after the
-						// resized one, so the columns still fill the data width.
-						foreach (nxUserColumn Column2 in Columns)
-						{
-							if (!Column2.Visible ||
-								(Column2.ProtectedCachedIndex < Column.ProtectedCachedIndex))
-								continue;
-							Column2.Width = Column2.ProtectedWidth + V;
-							break;
-						}
-					}
-				}
 			}
 		}
 
@@ -1096,9 +1066,9 @@ namespace WelroNix
 				FR = DataRectangle;
 				// The preview line is clamped between the column's minimum width and the right
 				// edge of the data area. It is drawn 2 pixels wide at the new edge.
-				amount = Math.Min(FR.Right - Column.ClientRect.Left, Math.Max(e.X - FResizingLocation.X, Column.MinWidth - Column.ProtectedWidth));
+				amount = Math.Min(FR.Right - Column.ClientRect.Right, Math.Max(e.X - FResizingLocation.X, Column.MinWidth - Column.ProtectedWidth));
 				Rectangle rc = Column.ClientRect;
-				rc.X = rc.X + amount - 1;
+				rc.X = rc.Right + amount - 1;
 				rc.Width = 2;
 				DoResizing(new Rectangle[] { rc });
 			}
@@ -1334,6 +1304,12 @@ namespace WelroNix
 			// column drag.
 			FMouseDownLocation.X = -1;
 			FMouseDownLocation.Y = -1;
+			// A column resize ends wherever the mouse is let go.
+			if (ResizingColumn != null)
+			{
+				OnColumnResized(e);
+				return;
+			}
 			if (fShowInsertRow)
 			{
 				if (InsertRowRectangle.Contains(e.Location))
@@ -1349,11 +1325,6 @@ namespace WelroNix
 			}
 			// The header's release reads the pressed button (to open its filter) and clears it.
 			PressedHeaderButton = null;
-			if (ResizingColumn != null)
-			{
-				OnColumnResized(e);
-				return;
-			}
 			base.OnMouseUp(e);
 		}
 		#endregion

@@ -368,6 +368,21 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void AHeaderGripDragSetsTheColumnsWidth()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                Point grip = new Point(view.GetCellRectangle(0, 0).Right, view.HeaderRectangle.Top + 5);
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X + 60, grip.Y));
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X + 60, grip.Y));
+                Assert.Equal(grip.X + 60, view.GetCellRectangle(0, 0).Right);
+                Assert.Equal(grip.X + 60, view.GetCellRectangle(1, 0).Left);
+            }
+        }
+
+        [Fact]
         public void AClickFindsTheRowAtItsOwnHeight()
         {
             using (TestGrid grid = MakeGrid(3))
