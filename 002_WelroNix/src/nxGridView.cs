@@ -789,7 +789,7 @@ namespace WelroNix
 			// Scrolls only when the visible range is non-empty. A column left of the range is
 			// aligned to the left edge; a column right of it is aligned to the right edge of the
 			// clipping area.
-			if (lMinMax.X < lMinMax.Y) {
+			if (lMinMax.X <= lMinMax.Y) {
 				if (index < lMinMax.X) HorzScrollBar.Position = Columns[index].Left;
 				else if (index > lMinMax.Y) HorzScrollBar.Position = Columns[index].Right - ClippingRectanlge.Width;
 			}
@@ -1137,8 +1137,8 @@ namespace WelroNix
 			int lFirst = -1, lLast = -2;
 			for (int i = 0; i < Columns.Count; i++) {
 				if (!Columns[i].Visible) continue;
-				Rectangle lRect = GetCellRectangle(i, row);
-				if ((lRect.Left >= 0) && (lRect.Right <= ClippingRectanlge.Width)) {
+				// Measured as the scroll bar's page, where ScrollToColumn puts a column's edges.
+				if ((Columns[i].Left >= HorzScrollBar.Position) && (Columns[i].Right <= HorzScrollBar.Position + ClippingRectanlge.Width)) {
 					if (lFirst < 0) lFirst = i;
 					lLast = i;
 				}

@@ -368,7 +368,7 @@ namespace WelroNix.Tests
         }
 
         [Fact]
-        public void AHeaderGripDragSetsTheColumnsWidth()
+        public void AHeaderGripDragSetsTheColumnsWidthAndTheKeysScrollToAColumnOutOfView()
         {
             using (TestGrid grid = MakeGrid(3))
             {
@@ -379,6 +379,13 @@ namespace WelroNix.Tests
                 Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X + 60, grip.Y));
                 Assert.Equal(grip.X + 60, view.GetCellRectangle(0, 0).Right);
                 Assert.Equal(grip.X + 60, view.GetCellRectangle(1, 0).Left);
+                // Columns wider than half the view: Right and Left bring each into view.
+                grid.Columns[0].Width = grid.Columns[1].Width = 200;
+                grid.SelectCell(0, 0, Keys.None);
+                grid.Press(Keys.Right);
+                Assert.Equal(grid.Columns[1].Right - view.ClippingRectanlge.Width, grid.HorzScrollBar.Position);
+                grid.Press(Keys.Left);
+                Assert.Equal(0, grid.HorzScrollBar.Position);
             }
         }
 
