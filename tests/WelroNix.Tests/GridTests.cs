@@ -159,7 +159,7 @@ namespace WelroNix.Tests
         }
 
         [Fact]
-        public void AClickOnAHeaderSortsTheRowsByThatColumnTheOtherWayEachTime()
+        public void AClickOnAHeaderSortsTheRowsByThatColumnAscendingFirstThenTheOtherWay()
         {
             using (TestGrid grid = MakeGrid(3))
             {
@@ -168,12 +168,12 @@ namespace WelroNix.Tests
                 Rectangle amount = view.GetCellRectangle(1, 0);
                 Point header = new Point(amount.Left + amount.Width / 2, view.HeaderRectangle.Top + view.HeaderRectangle.Height / 2);
                 grid.Click(header);
-                Assert.Equal(3.0, grid.Cells[1, 0].Value);
-                Assert.Equal(0.0, grid.Cells[1, 2].Value);
-                Assert.Equal("Item 1", grid.Cells[0, grid.SelectedRow].Value);
-                grid.Click(header);
                 Assert.Equal(0.0, grid.Cells[1, 0].Value);
-                Assert.Equal("Item 2", grid.Cells[0, 2].Value);
+                Assert.Equal(3.0, grid.Cells[1, 2].Value);
+                grid.Click(header);
+                Assert.Equal(3.0, grid.Cells[1, 0].Value);
+                Assert.Equal("Item 0", grid.Cells[0, 2].Value);
+                Assert.Equal("Item 1", grid.Cells[0, grid.SelectedRow].Value);
             }
         }
 
@@ -322,6 +322,7 @@ namespace WelroNix.Tests
                 form.Controls.Add(grid);
                 form.Show();
                 grid.SelectCell(0, 0, Keys.None);
+                grid.Rows[0].AddChild(new nxGridRow().Fill("Child", 9.0));
                 int moves = 0;
                 grid.ColumnsChanged += (sender, e, kind, from, to) => moves += kind == ColumnsChangeKind.Move ? 1 : 0;
                 Point header;
@@ -332,10 +333,17 @@ namespace WelroNix.Tests
                 Assert.InRange(Cursor.Position.X, box.Left, box.Right);
                 Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
                 Assert.Equal("Amount", grid.Columns[0].Header.Text);
-                Assert.Equal(1.5, grid.Cells[0, 1].Value);
+                Assert.Equal(9.0, grid.Cells[0, 1].Value);
+                Assert.Equal(1.5, grid.Cells[0, 2].Value);
                 Assert.Equal(1, moves);
                 grid.Press(Keys.Down);
                 Assert.Equal(1, grid.SelectedRow);
+                // Name, now second, dragged back onto Amount: each column keeps a place of its own.
+                box = DragAmountHeader(grid, out header);
+                Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
+                Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
+                Assert.Equal("Name", grid.Columns[0].Header.Text);
+                Assert.Equal(grid.Columns[0].Width, grid.Columns[1].Left);
             }
         }
 
@@ -356,6 +364,28 @@ namespace WelroNix.Tests
                 Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X, grip.Y + 15));
                 Assert.Equal(16 + 15, grid.Rows[0].Height);
                 Assert.Equal(16, grid.Rows[1].Height);
+            }
+        }
+
+        [Fact]
+        public void AHeaderGripDragSetsTheColumnsWidthAndTheKeysScrollToAColumnOutOfView()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                Point grip = new Point(view.GetCellRectangle(0, 0).Right, view.HeaderRectangle.Top + 5);
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X + 60, grip.Y));
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X + 60, grip.Y));
+                Assert.Equal(grip.X + 60, view.GetCellRectangle(0, 0).Right);
+                Assert.Equal(grip.X + 60, view.GetCellRectangle(1, 0).Left);
+                // Columns wider than half the view: Right and Left bring each into view.
+                grid.Columns[0].Width = grid.Columns[1].Width = 200;
+                grid.SelectCell(0, 0, Keys.None);
+                grid.Press(Keys.Right);
+                Assert.Equal(grid.Columns[1].Right - view.ClippingRectanlge.Width, grid.HorzScrollBar.Position);
+                grid.Press(Keys.Left);
+                Assert.Equal(0, grid.HorzScrollBar.Position);
             }
         }
 
