@@ -752,7 +752,8 @@ namespace WelroNix
         #region Selection
         /// <summary>
         /// Makes cell (X, Y) the selected cell. Shift adds the rows between the old and the new
-        /// selected row to the selected rows and Control toggles the row, when MultiSelect is on;
+        /// selected row to the selected rows and Control adds the row to them, with the row selected
+        /// before, or takes a selected row out, leaving no selected cell, when MultiSelect is on;
         /// otherwise the other rows lose their selection.
         /// </summary>
         public void SelectCell(int X, int Y, Keys modifierKeys)
@@ -772,7 +773,14 @@ namespace WelroNix
                     fData[i].Selected = true;
             }
             else if (fMultiSelect && (modifierKeys & Keys.Control) == Keys.Control && Y >= 0)
+            {
+                if (oldRow >= 0)
+                    fData[oldRow].Selected = true;
                 fData[Y].Selected = !fData[Y].Selected;
+                Invalidate();
+                if (!fData[Y].Selected)
+                    Y = -1;
+            }
             else
                 RowsDeselectAll();
             if (X == fData.SelectedColumn && Y == fData.SelectedRow)
@@ -1259,8 +1267,9 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// A left click selects the cell under the mouse; a second click on the selected cell
-        /// edits it when SecondClickEditing is on. The view then handles the press itself.
+        /// A left click selects the cell under the mouse; a second click (with MultiSelect, one
+        /// without Shift or Control) on the selected cell edits it when SecondClickEditing is on.
+        /// The view then handles the press itself.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -1280,7 +1289,7 @@ namespace WelroNix
                     fMouseView = view;
                     fMouseCell = new Point(column, row);
                 }
-                else if (fSecondClickEditing && column == fData.SelectedColumn && row == fData.SelectedRow)
+                else if (fSecondClickEditing && column == fData.SelectedColumn && row == fData.SelectedRow && (!fMultiSelect || ModifierKeys == Keys.None))
                     EditCell(column, row, AssignCellValue(column, row));
                 else
                     SelectCell(column, row, ModifierKeys);

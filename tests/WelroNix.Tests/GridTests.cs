@@ -105,6 +105,20 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void ACtrlClickAddsARowToTheSelectedOneAndTakesASelectedRowOut()
+        {
+            using (TestGrid grid = MakeGrid(10))
+            {
+                grid.MultiSelect = true;
+                grid.SelectCell(0, 9, Keys.None);
+                grid.SelectCell(0, 6, Keys.Control);
+                Assert.Equal(new[] { grid.Rows[6], grid.Rows[9] }, grid.SelectedRows);
+                grid.SelectCell(0, 6, Keys.Control);
+                Assert.Equal(new[] { grid.Rows[9] }, grid.SelectedRows);
+            }
+        }
+
+        [Fact]
         public void RowsAreLaidOutBelowTheHeaderOneUnderTheOtherAndAClickSelectsTheCellUnderIt()
         {
             using (TestGrid grid = MakeGrid(3))
