@@ -157,7 +157,7 @@ namespace WelroNix
 			double sum = 0, max = double.MinValue, min = double.MaxValue;
 			int count = 0, numbers = 0;
 			System.Collections.Generic.List<object> distinct = new System.Collections.Generic.List<object>();
-			for (int i = 0; i < Column.Grid.Data.Children.Count; i++)
+			for (int i = 0; i < Column.Grid.Data.NodeCount; i++)
 			{
 				nxGridCell cell = Column.Grid.Data[Column.Index, i];
 				if (!Column.Grid.Data[i].Shown || cell == null || cell.Value == null)

@@ -88,6 +88,24 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void AFooterSumsTheRowsShownChildRowsIncludedAndNotThoseOfACollapsedRow()
+        {
+            var amount = new nxNumberColumn { Footer = { FormulaKind = nxFormulaKind.Sum } };
+            using (var grid = new NextGrid())
+            {
+                grid.Columns.Add(amount);
+                nxGridRow parent = grid.Rows.Add(1.0);
+                parent.AddChild(new nxGridRow().Fill(10.0));
+                grid.Rows.Add(2.0);
+                amount.Footer.CalculateFooter();
+                Assert.Equal(13.0, amount.Footer.FormulaValue);
+                parent.Expanded = false;
+                amount.Footer.CalculateFooter();
+                Assert.Equal(3.0, amount.Footer.FormulaValue);
+            }
+        }
+
+        [Fact]
         public void IncrementColumnNumbersTheRowsFromOneAndFollowsAnInsertedRow()
         {
             var column = new nxIncrementColumn("No.");
