@@ -567,9 +567,11 @@ namespace WelroNix
 		protected Rectangle GetHeaderRect(InxColumn column)
 		{
 			Rectangle rc = HeaderRectangle;
-			rc.X -= OffsetX;
 			foreach (nxUserColumn item in Columns)
 			{
+				// The first FixedCols columns do not scroll.
+				if (item.Index == FixedCols)
+					rc.X -= OffsetX;
 				if (!item.Visible)
 					continue;
 				rc.Width = item.ProtectedWidth;

@@ -496,8 +496,9 @@ namespace WelroNix
 			}
 			rect.Height = GetItemHeight(Y);
 			Columns.GetColumnRectangle(ref rect, X);
-			// Column positions count from the left of the data, before horizontal scrolling.
-			rect.Offset(DataRectangle.Left - OffsetX, 0);
+			// Column positions count from the left of the data, before horizontal scrolling, which
+			// leaves the first FixedCols columns in place.
+			rect.Offset(DataRectangle.Left - (X < FixedCols ? 0 : OffsetX), 0);
 			return rect;
 		}
 
@@ -510,11 +511,14 @@ namespace WelroNix
 		{
 			Rectangle rc = HeaderRectangle;
 			// Visible columns are laid out left to right from the header's left edge, scrolled
-			// with the cells; a column owns its whole width, header and cells. Hidden columns
-			// take up no width.
-			int temp = rc.Left - OffsetX;
+			// with the cells but for the first FixedCols, which are found first, over the ones
+			// scrolled under them; a column owns its whole width, header and cells. Hidden
+			// columns take up no width.
+			int temp = rc.Left;
 			foreach (nxUserColumn Column in Columns)
 			{
+				if (Column.Index == FixedCols)
+					temp = temp - OffsetX;
 				if (!Column.Visible)
 					continue;
 				rc.X = temp;
@@ -1415,6 +1419,13 @@ namespace WelroNix
                 }
 
 				OnPaintData(new PaintEventArgs(e.Graphics, Rectangle.Intersect(e.ClipRectangle, CellsRectangle)));
+				// The fixed columns' cells go again over the cells scrolled under them.
+				e.Graphics.SetClip(Rectangle.Intersect(e.ClipRectangle, CellsRectangle));
+				for (int x = 0; x < FixedCols; x++)
+					for (int y = FirstRowInPage; y < Count && GetCellRectangle(x, y).Top < CellsRectangle.Bottom; y++)
+						if (ShowRow(y))
+							PaintCell(e, GetCellRectangle(x, y), x, y);
+				e.Graphics.SetClip(ClientRectangle);
 
 				if (ShowInsertRow)
 					OnPaintInsertRow(e);
@@ -1445,10 +1456,16 @@ namespace WelroNix
 			Rectangle rc = FooterRectangle;
 			Rectangle footerRect = rc;
 			// Each column's footer is drawn by the grid's painter under its cells, with its
-			// formula worked out first.
-			rc.X = HeaderRectangle.X - OffsetX;
+			// formula worked out first; the first FixedCols stay in place, kept out of the others.
+			rc.X = HeaderRectangle.X;
+			Region clip = e.Graphics.Clip;
 			foreach (nxUserColumn Column in Columns)
 			{
+				if (Column.Index == FixedCols)
+				{
+					e.Graphics.ExcludeClip(Rectangle.FromLTRB(footerRect.Left, footerRect.Top, rc.Left, footerRect.Bottom));
+					rc.X = rc.X - OffsetX;
+				}
 				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
@@ -1460,6 +1477,7 @@ namespace WelroNix
 					((nxDefaultStylePaint)StylePaint).PaintFooterContent(e.Graphics, rc);
 				rc.X = rc.X + rc.Width;
 			}
+			e.Graphics.Clip = clip;
 			Pen footerLinePen;
 			footerLinePen = new Pen(GridLinesColor);
             e.Graphics.DrawLine(footerLinePen, footerRect.Left, footerRect.Bottom - 1, footerRect.Left + footerRect.Width, footerRect.Bottom - 1);
@@ -1471,12 +1489,18 @@ namespace WelroNix
 				return;
 			Rectangle rc = HeaderRectangle;
 			Rectangle headerRect = rc;
-			// The header scrolls sideways with the cells.
-			rc.X = rc.X - OffsetX;
+			// The header scrolls sideways with the cells, but for the first FixedCols columns,
+			// which the scrolled ones are kept out of.
+			Region clip = e.Graphics.Clip;
             Pen gridLinePen = null;
 			gridLinePen = new Pen(GridLinesColor);
 			foreach (nxUserColumn Column in Columns)
 			{
+				if (Column.Index == FixedCols)
+				{
+					e.Graphics.ExcludeClip(Rectangle.FromLTRB(headerRect.Left, headerRect.Top, rc.Left, headerRect.Bottom));
+					rc.X = rc.X - OffsetX;
+				}
 				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
@@ -1507,6 +1531,7 @@ namespace WelroNix
 				#endregion
 				rc.X = rc.X + rc.Width;
 			}
+			e.Graphics.Clip = clip;
 			#region Draw Duplicate Header
 			if (FixedColsWidth > 0)
 			{

@@ -119,6 +119,29 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void TheFixedColumnsStayInPlaceHeaderAndCellsWhileTheOthersScroll()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                grid.Width = 100;
+                view.FixedCols = 1;
+                Rectangle name = view.GetCellRectangle(0, 2), amount = view.GetCellRectangle(1, 0);
+                using (Bitmap before = Paint(grid))
+                {
+                    grid.HorzScrollBar.Position = 20;
+                    Assert.Equal(amount.Left - 20, view.GetCellRectangle(1, 0).Left);
+                    using (Bitmap after = Paint(grid))
+                        for (int x = name.Left; x < name.Right - 1; x++)
+                            for (int y = view.HeaderRectangle.Top; y < name.Bottom; y++)
+                                Assert.Equal(before.GetPixel(x, y), after.GetPixel(x, y));
+                }
+                grid.Click(new Point(name.Right - 5, name.Top + 5));
+                Assert.Equal(0, grid.SelectedColumn);
+            }
+        }
+
+        [Fact]
         public void RowsAreLaidOutBelowTheHeaderOneUnderTheOtherAndAClickSelectsTheCellUnderIt()
         {
             using (TestGrid grid = MakeGrid(3))
