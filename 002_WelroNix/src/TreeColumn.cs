@@ -375,7 +375,8 @@ namespace WelroNix {
     }
 
     /// <summary>
-    /// Returns the painted row whose span holds location.Y and which may be resized, or null.
+    /// Returns the painted row whose bottom edge is within 2 pixels of location.Y and which may be
+    /// resized, or null.
     /// </summary>
     protected nxGridRow GetRowSizeGripAtPos(Point location) {
       // no rows
@@ -391,7 +392,7 @@ namespace WelroNix {
       while (Top < CellsRectangle.Bottom) {
         // Resizing Enable allows resizing even on rows that are not Resizable; Default defers to
         // the view's RowResizing flag.
-        if (location.Y >= Top && location.Y <= Top + Row.Height && (Row.Resizable && (Row.Resizing == nxRowResizing.Default && RowResizing || Row.Resizing == nxRowResizing.Enable)) || !Row.Resizable && (Row.Resizing == nxRowResizing.Enable))
+        if (Math.Abs(location.Y - (Top + Row.Height)) <= 2 && (Row.Resizable && (Row.Resizing == nxRowResizing.Default && RowResizing || Row.Resizing == nxRowResizing.Enable)) || !Row.Resizable && (Row.Resizing == nxRowResizing.Enable))
           return Row;
 
         if (++I >= RowCount)

@@ -114,10 +114,15 @@ namespace WelroNix
 			get
 			{
 				Rectangle rc = base.DataRectangle;
-				// The data lies below the header and the insert row.
+				// The data lies below the header and the insert row, and right of the indicator.
 				int bands = (ShowHeader ? HeaderHeight : 0) + (ShowInsertRow ? InsertRowHeight : 0);
 				rc.Y = rc.Y + bands;
 				rc.Height = rc.Height - bands;
+				if (ShowIndicator)
+				{
+					rc.X = rc.X + IndicatorWidth;
+					rc.Width = rc.Width - IndicatorWidth;
+				}
 				return rc;
 			}
 		}
@@ -196,7 +201,7 @@ namespace WelroNix
 			get
 			{
 				Rectangle rc = base.DataRectangle;
-				rc.X = rc.X + IndicatorWidth;
+				rc.Width = IndicatorWidth;
 				return rc;
 			}
 		}
@@ -1278,8 +1283,6 @@ namespace WelroNix
 
 		public override void OnMouseMove(MouseEventArgs e)
 		{
-			if (DataRectangle.Contains(e.Location) || IndicatorRectangle.Contains(e.Location))
-				OnIndicatorMouseMove(e);
 			if (FResizingColumn != null)
 			{
 				OnColumnResizing(e);
@@ -1306,6 +1309,9 @@ namespace WelroNix
 			{
 				DrawHottrackedItem(null);
 				Cursor = Cursors.Arrow;
+				// The indicator sets its own cursor, over a row's size grip.
+				if (ShowIndicator && IndicatorRectangle.Contains(e.Location))
+					OnIndicatorMouseMove(e);
 				return;
 			}
 			InxColumn button = GetHeaderButtonAtPos(e.Location);
@@ -1456,14 +1462,15 @@ namespace WelroNix
 			Rectangle rc = FooterRectangle;
 			Rectangle footerRect = rc;
 			// Each column's footer is drawn by the grid's painter under its cells, with its
-			// formula worked out first; the first FixedCols stay in place, kept out of the others.
+			// formula worked out first; the first FixedCols stay in place, and the others are kept
+			// out of them and of the indicator.
 			rc.X = HeaderRectangle.X;
 			Region clip = e.Graphics.Clip;
 			foreach (nxUserColumn Column in Columns)
 			{
 				if (Column.Index == FixedCols)
 				{
-					e.Graphics.ExcludeClip(Rectangle.FromLTRB(footerRect.Left, footerRect.Top, rc.Left, footerRect.Bottom));
+					e.Graphics.ExcludeClip(Rectangle.FromLTRB(0, footerRect.Top, rc.Left, footerRect.Bottom));
 					rc.X = rc.X - OffsetX;
 				}
 				if (!Column.Visible)
@@ -1489,8 +1496,8 @@ namespace WelroNix
 				return;
 			Rectangle rc = HeaderRectangle;
 			Rectangle headerRect = rc;
-			// The header scrolls sideways with the cells, but for the first FixedCols columns,
-			// which the scrolled ones are kept out of.
+			// The header scrolls sideways with the cells, but for the first FixedCols columns; the
+			// scrolled ones are kept out of them and of the indicator.
 			Region clip = e.Graphics.Clip;
             Pen gridLinePen = null;
 			gridLinePen = new Pen(GridLinesColor);
@@ -1498,7 +1505,7 @@ namespace WelroNix
 			{
 				if (Column.Index == FixedCols)
 				{
-					e.Graphics.ExcludeClip(Rectangle.FromLTRB(headerRect.Left, headerRect.Top, rc.Left, headerRect.Bottom));
+					e.Graphics.ExcludeClip(Rectangle.FromLTRB(0, headerRect.Top, rc.Left, headerRect.Bottom));
 					rc.X = rc.X - OffsetX;
 				}
 				if (!Column.Visible)

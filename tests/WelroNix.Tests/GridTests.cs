@@ -384,9 +384,15 @@ namespace WelroNix.Tests
                 nxReportGridView view = (nxReportGridView)grid.ActiveView;
                 view.RowResizing = true;
                 view.ShowIndicator = true;
-                // The indicator's strip right of the cells, beside the first row.
-                Point grip = new Point(view.DataRectangle.Right, view.GetCellRectangle(0, 0).Top + 8);
+                // The indicator's strip left of the cells, drawn there, at the first row's bottom edge.
+                Rectangle first = view.GetCellRectangle(0, 0);
+                Point grip = new Point(first.Left - view.IndicatorWidth / 2, first.Bottom);
+                using (Bitmap bitmap = Paint(grid))
+                    Assert.Equal(grid.ColorPair.BackColor.ToArgb(), bitmap.GetPixel(grip.X, first.Top + 4).ToArgb());
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.None, grip.X, first.Top + 4));
+                Assert.NotEqual(Cursors.HSplit, grid.Cursor);
                 Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.None, grip.X, grip.Y));
+                Assert.Equal(Cursors.HSplit, grid.Cursor);
                 Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
                 foreach (int dy in new[] { 10, 20, 15 })
                     Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X, grip.Y + dy));
