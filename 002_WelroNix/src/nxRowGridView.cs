@@ -1179,11 +1179,6 @@ namespace WelroNix
 			ResizingReadyColumn = GetColumnSizeGripAtPos(e.X);
 			if (ResizingReadyColumn != null)
 				return;
-			Rectangle headerArea = HeaderRectangle;
-			// A click right of the fixed columns takes FixedColsWidth off OffsetX. This changes
-			// the scroll state for every press.
-			if ((FixedColsWidth > 0) && (e.X > headerArea.Left + FixedColsWidth))
-				OffsetX = OffsetX - FixedColsWidth;
 			PressedHeader = GetColumnAt(e.Location);
 			if (PressedHeader == null)
                 return;

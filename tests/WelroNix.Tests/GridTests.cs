@@ -138,6 +138,9 @@ namespace WelroNix.Tests
                 }
                 grid.Click(new Point(name.Right - 5, name.Top + 5));
                 Assert.Equal(0, grid.SelectedColumn);
+                // A press on a scrolled header leaves the scroll where it is.
+                grid.Click(new Point(name.Right + 8, view.HeaderRectangle.Top + 5));
+                Assert.Equal(20, grid.HorzScrollBar.Position);
             }
         }
 
