@@ -114,10 +114,15 @@ namespace WelroNix
 			get
 			{
 				Rectangle rc = base.DataRectangle;
-				// The data lies below the header and the insert row.
+				// The data lies below the header and the insert row, and right of the indicator.
 				int bands = (ShowHeader ? HeaderHeight : 0) + (ShowInsertRow ? InsertRowHeight : 0);
 				rc.Y = rc.Y + bands;
 				rc.Height = rc.Height - bands;
+				if (ShowIndicator)
+				{
+					rc.X = rc.X + IndicatorWidth;
+					rc.Width = rc.Width - IndicatorWidth;
+				}
 				return rc;
 			}
 		}
@@ -196,7 +201,7 @@ namespace WelroNix
 			get
 			{
 				Rectangle rc = base.DataRectangle;
-				rc.X = rc.X + IndicatorWidth;
+				rc.Width = IndicatorWidth;
 				return rc;
 			}
 		}
@@ -496,8 +501,9 @@ namespace WelroNix
 			}
 			rect.Height = GetItemHeight(Y);
 			Columns.GetColumnRectangle(ref rect, X);
-			// Column positions count from the left of the data, before horizontal scrolling.
-			rect.Offset(DataRectangle.Left - OffsetX, 0);
+			// Column positions count from the left of the data, before horizontal scrolling, which
+			// leaves the first FixedCols columns in place.
+			rect.Offset(DataRectangle.Left - (X < FixedCols ? 0 : OffsetX), 0);
 			return rect;
 		}
 
@@ -510,11 +516,14 @@ namespace WelroNix
 		{
 			Rectangle rc = HeaderRectangle;
 			// Visible columns are laid out left to right from the header's left edge, scrolled
-			// with the cells; a column owns its whole width, header and cells. Hidden columns
-			// take up no width.
-			int temp = rc.Left - OffsetX;
+			// with the cells but for the first FixedCols, which are found first, over the ones
+			// scrolled under them; a column owns its whole width, header and cells. Hidden
+			// columns take up no width.
+			int temp = rc.Left;
 			foreach (nxUserColumn Column in Columns)
 			{
+				if (Column.Index == FixedCols)
+					temp = temp - OffsetX;
 				if (!Column.Visible)
 					continue;
 				rc.X = temp;
@@ -1140,11 +1149,6 @@ namespace WelroNix
 			ResizingReadyColumn = GetColumnSizeGripAtPos(e.X);
 			if (ResizingReadyColumn != null)
 				return;
-			Rectangle headerArea = HeaderRectangle;
-			// A click right of the fixed columns takes FixedColsWidth off OffsetX. This changes
-			// the scroll state for every press.
-			if ((FixedColsWidth > 0) && (e.X > headerArea.Left + FixedColsWidth))
-				OffsetX = OffsetX - FixedColsWidth;
 			PressedHeader = GetColumnAt(e.Location);
 			if (PressedHeader == null)
                 return;
@@ -1244,8 +1248,6 @@ namespace WelroNix
 
 		public override void OnMouseMove(MouseEventArgs e)
 		{
-			if (DataRectangle.Contains(e.Location) || IndicatorRectangle.Contains(e.Location))
-				OnIndicatorMouseMove(e);
 			if (FResizingColumn != null)
 			{
 				OnColumnResizing(e);
@@ -1272,6 +1274,9 @@ namespace WelroNix
 			{
 				DrawHottrackedItem(null);
 				Cursor = Cursors.Arrow;
+				// The indicator sets its own cursor, over a row's size grip.
+				if (ShowIndicator && IndicatorRectangle.Contains(e.Location))
+					OnIndicatorMouseMove(e);
 				return;
 			}
 			InxColumn button = GetHeaderButtonAtPos(e.Location);
@@ -1386,6 +1391,13 @@ namespace WelroNix
                 }
 
 				OnPaintData(new PaintEventArgs(e.Graphics, Rectangle.Intersect(e.ClipRectangle, CellsRectangle)));
+				// The fixed columns' cells go again over the cells scrolled under them.
+				e.Graphics.SetClip(Rectangle.Intersect(e.ClipRectangle, CellsRectangle));
+				for (int x = 0; x < FixedCols; x++)
+					for (int y = FirstRowInPage; y < Count && GetCellRectangle(x, y).Top < CellsRectangle.Bottom; y++)
+						if (ShowRow(y))
+							PaintCell(e, GetCellRectangle(x, y), x, y);
+				e.Graphics.SetClip(ClientRectangle);
 
 				if (ShowInsertRow)
 					OnPaintInsertRow(e);
@@ -1416,10 +1428,17 @@ namespace WelroNix
 			Rectangle rc = FooterRectangle;
 			Rectangle footerRect = rc;
 			// Each column's footer is drawn by the grid's painter under its cells, with its
-			// formula worked out first.
-			rc.X = HeaderRectangle.X - OffsetX;
+			// formula worked out first; the first FixedCols stay in place, and the others are kept
+			// out of them and of the indicator.
+			rc.X = HeaderRectangle.X;
+			Region clip = e.Graphics.Clip;
 			foreach (nxUserColumn Column in Columns)
 			{
+				if (Column.Index == FixedCols)
+				{
+					e.Graphics.ExcludeClip(Rectangle.FromLTRB(0, footerRect.Top, rc.Left, footerRect.Bottom));
+					rc.X = rc.X - OffsetX;
+				}
 				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
@@ -1431,6 +1450,7 @@ namespace WelroNix
 					((nxDefaultStylePaint)StylePaint).PaintFooterContent(e.Graphics, rc);
 				rc.X = rc.X + rc.Width;
 			}
+			e.Graphics.Clip = clip;
 			Pen footerLinePen;
 			footerLinePen = new Pen(GridLinesColor);
             e.Graphics.DrawLine(footerLinePen, footerRect.Left, footerRect.Bottom - 1, footerRect.Left + footerRect.Width, footerRect.Bottom - 1);
@@ -1442,12 +1462,18 @@ namespace WelroNix
 				return;
 			Rectangle rc = HeaderRectangle;
 			Rectangle headerRect = rc;
-			// The header scrolls sideways with the cells.
-			rc.X = rc.X - OffsetX;
+			// The header scrolls sideways with the cells, but for the first FixedCols columns; the
+			// scrolled ones are kept out of them and of the indicator.
+			Region clip = e.Graphics.Clip;
             Pen gridLinePen = null;
 			gridLinePen = new Pen(GridLinesColor);
 			foreach (nxUserColumn Column in Columns)
 			{
+				if (Column.Index == FixedCols)
+				{
+					e.Graphics.ExcludeClip(Rectangle.FromLTRB(0, headerRect.Top, rc.Left, headerRect.Bottom));
+					rc.X = rc.X - OffsetX;
+				}
 				if (!Column.Visible)
 					continue;
 				rc.Width = Column.ProtectedWidth;
@@ -1478,6 +1504,7 @@ namespace WelroNix
 				#endregion
 				rc.X = rc.X + rc.Width;
 			}
+			e.Graphics.Clip = clip;
 			#region Draw Duplicate Header
 			if (FixedColsWidth > 0)
 			{

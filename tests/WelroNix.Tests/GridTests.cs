@@ -105,6 +105,46 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void ACtrlClickAddsARowToTheSelectedOneAndTakesASelectedRowOut()
+        {
+            using (TestGrid grid = MakeGrid(10))
+            {
+                grid.MultiSelect = true;
+                grid.SelectCell(0, 9, Keys.None);
+                grid.SelectCell(0, 6, Keys.Control);
+                Assert.Equal(new[] { grid.Rows[6], grid.Rows[9] }, grid.SelectedRows);
+                grid.SelectCell(0, 6, Keys.Control);
+                Assert.Equal(new[] { grid.Rows[9] }, grid.SelectedRows);
+            }
+        }
+
+        [Fact]
+        public void TheFixedColumnsStayInPlaceHeaderAndCellsWhileTheOthersScroll()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                grid.Width = 100;
+                view.FixedCols = 1;
+                Rectangle name = view.GetCellRectangle(0, 2), amount = view.GetCellRectangle(1, 0);
+                using (Bitmap before = Paint(grid))
+                {
+                    grid.HorzScrollBar.Position = 20;
+                    Assert.Equal(amount.Left - 20, view.GetCellRectangle(1, 0).Left);
+                    using (Bitmap after = Paint(grid))
+                        for (int x = name.Left; x < name.Right - 1; x++)
+                            for (int y = view.HeaderRectangle.Top; y < name.Bottom; y++)
+                                Assert.Equal(before.GetPixel(x, y), after.GetPixel(x, y));
+                }
+                grid.Click(new Point(name.Right - 5, name.Top + 5));
+                Assert.Equal(0, grid.SelectedColumn);
+                // A press on a scrolled header leaves the scroll where it is.
+                grid.Click(new Point(name.Right + 8, view.HeaderRectangle.Top + 5));
+                Assert.Equal(20, grid.HorzScrollBar.Position);
+            }
+        }
+
+        [Fact]
         public void RowsAreLaidOutBelowTheHeaderOneUnderTheOtherAndAClickSelectsTheCellUnderIt()
         {
             using (TestGrid grid = MakeGrid(3))
@@ -355,9 +395,15 @@ namespace WelroNix.Tests
                 nxReportGridView view = (nxReportGridView)grid.ActiveView;
                 view.RowResizing = true;
                 view.ShowIndicator = true;
-                // The indicator's strip right of the cells, beside the first row.
-                Point grip = new Point(view.DataRectangle.Right, view.GetCellRectangle(0, 0).Top + 8);
+                // The indicator's strip left of the cells, drawn there, at the first row's bottom edge.
+                Rectangle first = view.GetCellRectangle(0, 0);
+                Point grip = new Point(first.Left - view.IndicatorWidth / 2, first.Bottom);
+                using (Bitmap bitmap = Paint(grid))
+                    Assert.Equal(grid.ColorPair.BackColor.ToArgb(), bitmap.GetPixel(grip.X, first.Top + 4).ToArgb());
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.None, grip.X, first.Top + 4));
+                Assert.NotEqual(Cursors.HSplit, grid.Cursor);
                 Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.None, grip.X, grip.Y));
+                Assert.Equal(Cursors.HSplit, grid.Cursor);
                 Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
                 foreach (int dy in new[] { 10, 20, 15 })
                     Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X, grip.Y + dy));
