@@ -173,8 +173,9 @@ namespace WelroNix
         {
             get { return FDroppedDown; }
             // True always calls DropDown, which re-runs BeforeDrop and repositions the picker even
-            // when it is already open.
-            set { if (value) DropDown(); else PickerControl.Visible = FDroppedDown = false; }
+            // when it is already open. False (the arrow button) hides it and runs the close step,
+            // so the box shows the value the picker holds.
+            set { if (value) DropDown(); else { PickerControl.Visible = false; DropDownControl_Close(PickerControl, EventArgs.Empty); } }
         }
         #endregion
         #region Public bool IsDesignTime

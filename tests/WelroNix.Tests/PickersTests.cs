@@ -328,6 +328,33 @@ namespace WelroNix.Tests
                 Assert.True(dark > 3);
             }
         }
+
+        static T Part<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        /// <summary>
+        /// Closed by its arrow button, the font picker's box shows the font picked, with
+        /// ValueChanged.
+        /// </summary>
+        [Fact]
+        public void ArrowButtonCloseShowsThePickWithValueChanged()
+        {
+            var picker = new nxFontPicker { Width = 150 };
+            using (Form form = Host(picker))
+            {
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.DroppedDown = true;
+                var families = Part<ListBox>(picker.PickerControl, "listBox1");
+                families.SelectedIndex = families.SelectedIndex == 0 ? 1 : 0;
+                Raise(picker, "OnButtonMouseDown", picker.Button, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.False(picker.DroppedDown);
+                Assert.StartsWith(families.SelectedItem + ",", picker.Text);
+                Assert.Equal(1, changes);
+            }
+        }
     }
 }
 
