@@ -33,11 +33,12 @@ namespace WelroNix
         #region Methods
 
         /// <summary>
-        /// Drops the down control close.
+        /// Drops the down control close. A Guid taken in the drop-down, another than the box
+        /// showed, raises ValueChanged.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
-        protected override void DropDownControl_Close(object sender, System.EventArgs e) { Text = Value.ToString(); base.DropDownControl_Close(sender, e); }
+        protected override void DropDownControl_Close(object sender, System.EventArgs e) { string old = Text; Text = Value.ToString(); base.DropDownControl_Close(sender, e); if (Text != old) DoValueChanged(); }
 
         /// <summary>
         /// Refreshes this instance.

@@ -53,9 +53,9 @@ namespace WelroNix
         #region Methods
 
         /// <summary>
-        /// Sets the text to default(Guid), not to a newly generated Guid.
+        /// Sets the text to a newly generated Guid.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e) { textBox1.Text = new System.Guid().ToString(); }
+        private void button1_Click(object sender, EventArgs e) { textBox1.Text = System.Guid.NewGuid().ToString(); }
 
         private void DoInitPickerControl()
         {

@@ -335,6 +335,29 @@ namespace WelroNix.Tests
         }
 
         /// <summary>
+        /// A Guid taken in the guid drop-down raises ValueChanged once; its button gives a new Guid.
+        /// </summary>
+        [Fact]
+        public void GuidDropDownPickRaisesValueChangedAndItsButtonGivesANewGuid()
+        {
+            var picker = new nxGuidPicker { Width = 260 };
+            using (Form form = Host(picker))
+            {
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.DroppedDown = true;
+                var drop = (nxGuidPickerControl)picker.PickerControl;
+                Part<Button>(drop, "button1").PerformClick();
+                Guid made = drop.Value;
+                Assert.NotEqual(Guid.Empty, made);
+                Raise(drop, "ProcessDialogKey", Keys.Enter);
+                Assert.Equal(made, picker.Value);
+                Assert.Equal(made.ToString(), picker.Text);
+                Assert.Equal(1, changes);
+            }
+        }
+
+        /// <summary>
         /// Closed by its arrow button, the font picker's box shows the font picked, with
         /// ValueChanged.
         /// </summary>
