@@ -305,16 +305,11 @@ namespace WelroNix
             }
             listBox2.SelectedIndex = i;
             FontStyle f = value.Style;
-            // Throws KeyNotFoundException if the family is not among the fonts cached at startup.
-            // Regular (0) is in every style, so it matches only a font with no other style.
-            foreach (FontStyle x in Styles[value.FontFamily.Name])
-                if ((f & x) == x && (x != FontStyle.Regular || f == FontStyle.Regular))
-                {
-                    comboBox1.SelectedItem = x;
-                    break;
-                }
-            if (comboBox1.SelectedIndex < 1)
-                comboBox1.SelectedIndex = 0;
+            // The font's own style is selected; a combined one (Bold, Italic), which the list of
+            // single styles lacks, is put in.
+            if (!comboBox1.Items.Contains(f))
+                comboBox1.Items.Add(f);
+            comboBox1.SelectedItem = f;
             dwn = false;
         }
         private void DoUpdateFont()
@@ -740,11 +735,14 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Rebuilds the style list for the newly selected family and selects its first style. With
-        /// no family selected, the combo is emptied.
+        /// Rebuilds the style list for the newly selected family and keeps the style selected
+        /// (a combined one such as Bold, Italic is put in again; Regular when none was) when the
+        /// family has it, else selects its first style. With no family selected, the combo is
+        /// emptied.
         /// </summary>
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            object style = comboBox1.SelectedItem;
             comboBox1.Items.Clear();
             if (listBox1.SelectedIndex > -1)
             {
@@ -752,7 +750,9 @@ namespace WelroNix
                 foreach (FontStyle f in s)
                     if (new FontFamily((string)listBox1.SelectedItem).IsStyleAvailable(f))
                         comboBox1.Items.Add(f);
-                comboBox1.SelectedIndex = 0;
+                if (style != null && !comboBox1.Items.Contains(style) && new FontFamily((string)listBox1.SelectedItem).IsStyleAvailable((FontStyle)style))
+                    comboBox1.Items.Add(style);
+                comboBox1.SelectedIndex = Math.Max(0, comboBox1.Items.IndexOf(style ?? FontStyle.Regular));
             }
             else comboBox1.Text = null;
             DoUpdateFont();

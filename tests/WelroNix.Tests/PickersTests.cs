@@ -358,6 +358,27 @@ namespace WelroNix.Tests
         }
 
         /// <summary>
+        /// Bold, Italic reads back as such, and a family picked alone keeps the style and size.
+        /// </summary>
+        [Fact]
+        public void FontPickerKeepsACombinedStyleAndAFamilyPickKeepsStyleAndSize()
+        {
+            var picker = new nxFontPicker { Width = 150 };
+            using (Form form = Host(picker))
+            {
+                FontFamily family = picker.Value.FontFamily;
+                picker.Value = new Font(family, 12, FontStyle.Bold | FontStyle.Italic);
+                Assert.Equal(FontStyle.Bold | FontStyle.Italic, picker.Value.Style);
+                picker.Value = new Font(family, 14, FontStyle.Regular);
+                picker.DroppedDown = true;
+                var families = Part<ListBox>(picker.PickerControl, "listBox1");
+                families.SelectedIndex = families.SelectedIndex == 0 ? 1 : 0;
+                Assert.Equal(FontStyle.Regular, picker.Value.Style);
+                Assert.Equal(14f, picker.Value.SizeInPoints);
+            }
+        }
+
+        /// <summary>
         /// Closed by its arrow button, the font picker's box shows the font picked, with
         /// ValueChanged.
         /// </summary>
