@@ -6,9 +6,9 @@ namespace WelroNix
     using System.Drawing.Design;
 
     /// <summary>
-    /// Drop-down time picker. Every property forwards to BasePickerControl, the control built by
-    /// CreatePickerControl. Getters read it directly and throw while it is null; setters skip the
-    /// write.
+    /// Drop-down time picker. Every property but Value forwards to BasePickerControl, the control
+    /// built by CreatePickerControl. Getters read it directly and throw while it is null; setters
+    /// skip the write. Value is the time picked, kept here while the drop-down's bars move.
     /// </summary>
     [ToolboxItem(true)]
     public class nxTimePicker : nxBasePicker, InxTimePickerProperties, InxBasePickerproperties
@@ -19,6 +19,8 @@ namespace WelroNix
             // only sticks once the drop-down exists.
             Value = DateTime.Now.TimeOfDay;
         }
+
+        private TimeSpan FValue;
 
         /// <summary>
         /// The drop-down, made by CreatePickerControl when the picker is built.
@@ -264,7 +266,7 @@ namespace WelroNix
             {
                 try
                 {
-                    return BasePickerControl.Value;
+                    return FValue;
                 }
                 catch
                 {
@@ -277,11 +279,12 @@ namespace WelroNix
                 {
                     if (BasePickerControl != null)
                     {
-                        TimeSpan old = BasePickerControl.Value;
+                        TimeSpan old = FValue;
                         BasePickerControl.Value = value;
+                        FValue = BasePickerControl.Value;
                         // The box shows the time as the drop-down writes it.
                         this.Text = BasePickerControl.timeText;
-                        if (BasePickerControl.Value != old)
+                        if (FValue != old)
                         {
                             DoValueChanged();
                         }
@@ -348,6 +351,8 @@ namespace WelroNix
                 }
                 this.DropDownControl.Width = 0xd2;
                 this.DropDownControl.Height = 0x7f;
+                // The drop-down opens on the time picked, whatever its bars showed when it closed.
+                BasePickerControl.Value = FValue;
             }
             catch
             {
@@ -359,12 +364,12 @@ namespace WelroNix
         {
             try
             {
-                // Only a time picker control sends its timeText. Any other sender leaves Text
-                // unchanged before the base close runs.
+                // A pick (OK, or Return in the box) sets Value and Text; Escape or the arrow button
+                // leave the old time. Any other sender leaves both before the base close runs.
                 nxTimePickerControl control = sender as nxTimePickerControl;
-                if (control != null)
+                if (control != null && (control.DialogResult == System.Windows.Forms.DialogResult.OK || control.ReasonOfClosing == nxClosingReason.Enter))
                 {
-                    this.Text = control.timeText;
+                    this.Value = control.Value;
                 }
                 base.DropDownControl_Close(sender, e);
             }

@@ -304,7 +304,7 @@ namespace WelroNix
 
         /// <summary>
         /// Called by the picker just before it shows this control: it becomes the owner, the last
-        /// result is cleared and OnBeforePopup runs, as in Popup.
+        /// result and closing reason are cleared and OnBeforePopup runs, as in Popup.
         /// </summary>
         public void SetOwner(nxBasePicker owner)
         {
@@ -313,6 +313,7 @@ namespace WelroNix
                 this.OwningPicker = owner;
             }
             this.DialogResult = DialogResult.None;
+            this.ReasonOfClosing = nxClosingReason.None;
             this.OnBeforePopup();
         }
 

@@ -421,7 +421,7 @@ namespace WelroNix
 			this.tabPage2.Controls.Add(this.nxPromptLabel1);
 			this.tabPage2.Controls.Add(this.nxPromptLabel4);
 			this.tabPage2.Controls.Add(this.nxPromptLabel2);
-			this.tabPage2.Controls.Add(this.button1);
+			this.Controls.Add(this.button1);
 			this.tabPage2.Location = new System.Drawing.Point(4, 4);
 			this.tabPage2.Name = "tabPage2";
 			this.tabPage2.Size = new System.Drawing.Size(164, 135);
@@ -635,8 +635,10 @@ namespace WelroNix
 			// 
 			// button1
 			// 
+			// The OK button stands in the bottom right corner, beside the pages, where no spin field
+			// hides it and the drop-down's 127 pixels keep it in sight.
 			this.button1.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right);
-			this.button1.Location = new System.Drawing.Point(111, 103);
+			this.button1.Location = new System.Drawing.Point(132, 128);
 			this.button1.Name = "button1";
 			this.button1.Size = new System.Drawing.Size(40, 23);
 			this.button1.TabIndex = 20;
@@ -744,23 +746,20 @@ namespace WelroNix
 		#endregion
 		#region private void edt_TextChanged
 		/// <summary>
-		/// The mirror of track_ValueChanged: visible spin fields are copied into their track bars.
+		/// The mirror of track_ValueChanged: each spin field is copied into its track bar, shown or
+		/// not, so a drop-down given its time while hidden shows it on its bars.
 		/// </summary>
 		private void edt_TextChanged(object sender, EventArgs e)
 		{
 			try
 			{
-				if (edtHours.Visible)
-					trackHours.Value = edtHours.IntValue;
+				trackHours.Value = edtHours.IntValue;
 
-				if (edtMinutes.Visible)
-					trackMinutes.Value = edtMinutes.IntValue;
+				trackMinutes.Value = edtMinutes.IntValue;
 
-				if (edtSeconds.Visible)
-					trackSeconds.Value = edtSeconds.IntValue;
+				trackSeconds.Value = edtSeconds.IntValue;
 
-				if (edtMilliseconds.Visible)
-					trackMilliseconds.Value = edtMilliseconds.IntValue;
+				trackMilliseconds.Value = edtMilliseconds.IntValue;
 			}
 			catch
 			{

@@ -335,6 +335,51 @@ namespace WelroNix.Tests
         }
 
         /// <summary>
+        /// The time drop-down opens on the picker's time, shown on its bars, with its OK button in
+        /// sight; a bar moved is no pick until OK or Return, and Escape or the arrow button keep the
+        /// old time.
+        /// </summary>
+        [Fact]
+        public void TimeDropDownShowsItsTimeAndOKAndOnlyAPickSetsTheValue()
+        {
+            var picker = new nxTimePicker { Width = 120 };
+            using (Form form = Host(picker))
+            {
+                picker.Value = new TimeSpan(8, 0, 0);
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.DroppedDown = true;
+                var drop = (nxTimePickerControl)picker.PickerControl;
+                var hours = Part<nxTrackBar>(drop, "trackHours");
+                var ok = Part<Button>(drop, "button1");
+                Assert.Equal(8, hours.Value);
+                Assert.True(drop.ClientRectangle.Contains(drop.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
+                hours.Value = 9;
+                Assert.Equal(new TimeSpan(8, 0, 0), picker.Value);
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
+                Assert.Equal(new TimeSpan(8, 0, 0), picker.Value);
+                Assert.Equal("08:00:00.000", picker.Text);
+
+                picker.DroppedDown = true;
+                Assert.Equal(8, hours.Value);
+                hours.Value = 10;
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Return));
+                Assert.Equal(new TimeSpan(10, 0, 0), picker.Value);
+                Assert.Equal("10:00:00.000", picker.Text);
+                picker.DroppedDown = true;
+                hours.Value = 11;
+                ok.PerformClick();
+                Assert.Equal("11:00:00.000", picker.Text);
+                // The arrow button closes without a pick.
+                picker.DroppedDown = true;
+                hours.Value = 12;
+                picker.DroppedDown = false;
+                Assert.Equal(new TimeSpan(11, 0, 0), picker.Value);
+                Assert.Equal(2, changes);
+            }
+        }
+
+        /// <summary>
         /// A Guid taken in the guid drop-down raises ValueChanged once; its button gives a new Guid.
         /// </summary>
         [Fact]
