@@ -444,6 +444,32 @@ namespace WelroNix.Tests
                 Assert.Equal(1, changes);
             }
         }
+
+        /// <summary>
+        /// A date or time typed into the box is read on Return and on leaving it; a text that is
+        /// none leaves the old value.
+        /// </summary>
+        [Fact]
+        public void DateAndTimeTypedIntoTheBoxAreReadOnReturnAndOnLeaving()
+        {
+            var date = new nxDatePicker { Width = 120 };
+            var time = new nxTimePicker { Width = 120 };
+            using (Form form = Host(date))
+            {
+                form.Controls.Add(time);
+                date.Value = new DateTime(2026, 3, 10);
+                date.Text = new DateTime(2026, 5, 20).ToShortDateString();
+                Raise(date, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Return));
+                Assert.Equal(new DateTime(2026, 5, 20), date.Value);
+                date.Text = "no date";
+                Raise(date, "OnLeave", EventArgs.Empty);
+                Assert.Equal(new DateTime(2026, 5, 20), date.Value);
+
+                time.Text = "11:22:33";
+                Raise(time, "OnLeave", EventArgs.Empty);
+                Assert.Equal(new TimeSpan(11, 22, 33), time.Value);
+            }
+        }
     }
 }
 
