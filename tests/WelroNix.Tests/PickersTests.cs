@@ -324,6 +324,148 @@ namespace WelroNix.Tests
                 Assert.True(dark > 3);
             }
         }
+
+        static T Part<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        /// <summary>
+        /// The time drop-down opens on the picker's time, shown on its bars, with its OK button in
+        /// sight; a bar moved is no pick until OK or Return, and Escape or the arrow button keep the
+        /// old time.
+        /// </summary>
+        [Fact]
+        public void TimeDropDownShowsItsTimeAndOKAndOnlyAPickSetsTheValue()
+        {
+            var picker = new nxTimePicker { Width = 120 };
+            using (Form form = Host(picker))
+            {
+                picker.Value = new TimeSpan(8, 0, 0);
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.DroppedDown = true;
+                var drop = (nxTimePickerControl)picker.PickerControl;
+                var hours = Part<nxTrackBar>(drop, "trackHours");
+                var ok = Part<Button>(drop, "button1");
+                Assert.Equal(8, hours.Value);
+                Assert.True(drop.ClientRectangle.Contains(drop.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
+                hours.Value = 9;
+                Assert.Equal(new TimeSpan(8, 0, 0), picker.Value);
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
+                Assert.Equal(new TimeSpan(8, 0, 0), picker.Value);
+                Assert.Equal("08:00:00.000", picker.Text);
+
+                picker.DroppedDown = true;
+                Assert.Equal(8, hours.Value);
+                hours.Value = 10;
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Return));
+                Assert.Equal(new TimeSpan(10, 0, 0), picker.Value);
+                Assert.Equal("10:00:00.000", picker.Text);
+                picker.DroppedDown = true;
+                hours.Value = 11;
+                ok.PerformClick();
+                Assert.Equal("11:00:00.000", picker.Text);
+                // The arrow button closes without a pick.
+                picker.DroppedDown = true;
+                hours.Value = 12;
+                picker.DroppedDown = false;
+                Assert.Equal(new TimeSpan(11, 0, 0), picker.Value);
+                Assert.Equal(2, changes);
+            }
+        }
+
+        /// <summary>
+        /// A Guid taken in the guid drop-down raises ValueChanged once; its button gives a new Guid.
+        /// </summary>
+        [Fact]
+        public void GuidDropDownPickRaisesValueChangedAndItsButtonGivesANewGuid()
+        {
+            var picker = new nxGuidPicker { Width = 260 };
+            using (Form form = Host(picker))
+            {
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.DroppedDown = true;
+                var drop = (nxGuidPickerControl)picker.PickerControl;
+                Part<Button>(drop, "button1").PerformClick();
+                Guid made = drop.Value;
+                Assert.NotEqual(Guid.Empty, made);
+                Raise(drop, "ProcessDialogKey", Keys.Enter);
+                Assert.Equal(made, picker.Value);
+                Assert.Equal(made.ToString(), picker.Text);
+                Assert.Equal(1, changes);
+            }
+        }
+
+        /// <summary>
+        /// Bold, Italic reads back as such, and a family picked alone keeps the style and size.
+        /// </summary>
+        [Fact]
+        public void FontPickerKeepsACombinedStyleAndAFamilyPickKeepsStyleAndSize()
+        {
+            var picker = new nxFontPicker { Width = 150 };
+            using (Form form = Host(picker))
+            {
+                FontFamily family = picker.Value.FontFamily;
+                picker.Value = new Font(family, 12, FontStyle.Bold | FontStyle.Italic);
+                Assert.Equal(FontStyle.Bold | FontStyle.Italic, picker.Value.Style);
+                picker.Value = new Font(family, 14, FontStyle.Regular);
+                picker.DroppedDown = true;
+                var families = Part<ListBox>(picker.PickerControl, "listBox1");
+                families.SelectedIndex = families.SelectedIndex == 0 ? 1 : 0;
+                Assert.Equal(FontStyle.Regular, picker.Value.Style);
+                Assert.Equal(14f, picker.Value.SizeInPoints);
+            }
+        }
+
+        /// <summary>
+        /// Closed by its arrow button, the font picker's box shows the font picked, with
+        /// ValueChanged.
+        /// </summary>
+        [Fact]
+        public void ArrowButtonCloseShowsThePickWithValueChanged()
+        {
+            var picker = new nxFontPicker { Width = 150 };
+            using (Form form = Host(picker))
+            {
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.DroppedDown = true;
+                var families = Part<ListBox>(picker.PickerControl, "listBox1");
+                families.SelectedIndex = families.SelectedIndex == 0 ? 1 : 0;
+                Raise(picker, "OnButtonMouseDown", picker.Button, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.False(picker.DroppedDown);
+                Assert.StartsWith(families.SelectedItem + ",", picker.Text);
+                Assert.Equal(1, changes);
+            }
+        }
+
+        /// <summary>
+        /// A date or time typed into the box is read on Return and on leaving it; a text that is
+        /// none leaves the old value.
+        /// </summary>
+        [Fact]
+        public void DateAndTimeTypedIntoTheBoxAreReadOnReturnAndOnLeaving()
+        {
+            var date = new nxDatePicker { Width = 120 };
+            var time = new nxTimePicker { Width = 120 };
+            using (Form form = Host(date))
+            {
+                form.Controls.Add(time);
+                date.Value = new DateTime(2026, 3, 10);
+                date.Text = new DateTime(2026, 5, 20).ToShortDateString();
+                Raise(date, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Return));
+                Assert.Equal(new DateTime(2026, 5, 20), date.Value);
+                date.Text = "no date";
+                Raise(date, "OnLeave", EventArgs.Empty);
+                Assert.Equal(new DateTime(2026, 5, 20), date.Value);
+
+                time.Text = "11:22:33";
+                Raise(time, "OnLeave", EventArgs.Empty);
+                Assert.Equal(new TimeSpan(11, 22, 33), time.Value);
+            }
+        }
     }
 }
 
