@@ -240,5 +240,29 @@ namespace WelroNix.Tests
                 Assert.False(calendar.Visible);
             }
         }
+
+        [Fact]
+        public void ListPickerFollowsItsValueAndPicksWithKeysInADropDownAsWideAsItself()
+        {
+            var picker = new nxListBoxPicker { Width = 200 };
+            picker.Items.AddRange(new object[] { "a", "b", "c" });
+            using (Form form = Host(picker))
+            {
+                int raised = 0;
+                picker.ValueChanged += delegate { raised++; };
+                picker.Value = "b";
+                Assert.Equal(1, picker.SelectedIndex);
+                picker.DroppedDown = true;
+                Assert.Equal(200, picker.DropDownControl.Width);
+
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Down));
+                Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Return));
+                Assert.False(picker.DroppedDown);
+                Assert.Equal("c", picker.Value);
+                Assert.Equal("c", picker.Text);
+                Assert.Equal(2, picker.SelectedIndex);
+                Assert.Equal(2, raised);
+            }
+        }
     }
 }

@@ -96,6 +96,8 @@ namespace WelroNix
 						}
 					}
 					base.Value = value;
+					// SelectedIndex follows: the value's place in Items, -1 when it is not there.
+					FSelectedIndex = FItems.IndexOf(value);
 					// The box shows the value, as the 008 copy's Value does.
 					Text = Convert.ToString(value);
 					if (PickerControl != null)
@@ -121,6 +123,17 @@ namespace WelroNix
 			else if (FSelectedIndex >= 0) Value = FItems[FSelectedIndex];
 			Close();
 		}
+		protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
+		{
+			nxListBoxDropDown list = (nxListBoxDropDown)PickerControl;
+			// With the list open, Up and Down in the box move its selection, and Return picks it
+			// as a double click does; the drop-down's own key handler then closes it.
+			if (DroppedDown && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
+				list.SelectedIndex = Math.Min(list.Items.Count - 1, Math.Max(0, list.SelectedIndex + (e.KeyCode == Keys.Down ? 1 : -1)));
+			if (DroppedDown && e.KeyCode == Keys.Return)
+				list.DialogResult = DialogResult.OK;
+			base.OnPreviewKeyDown(e);
+		}
 		public override void Refresh()
 		{
 			base.Refresh ();
@@ -128,7 +141,7 @@ namespace WelroNix
 		protected override InxPickerControl CreatePickerControl()
 		{
 			nxListBoxDropDown Control =new nxListBoxDropDown(this);
-			// The drop-down is as wide as the picker, and its height is a fixed constant.
+			// Its height is a fixed constant; BeforeDrop makes it as wide as the picker.
 			Control.Size = new Size(Size.Width, NxPickerConsts.ListPickerControlHeight);
 			Control.DropDownCount = DropDownCount;
 			return Control;
@@ -136,6 +149,8 @@ namespace WelroNix
 		protected override void BeforeDrop()
 		{
 			base.BeforeDrop ();
+			// The picker may have been resized since the drop-down was made.
+			DropDownControl.Width = Width;
 		}
 		#endregion
     }
