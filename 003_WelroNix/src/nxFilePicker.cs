@@ -6,8 +6,9 @@ namespace WelroNix
     using System.Windows.Forms;
 
     /// <summary>
-    /// Text-box side of the file picker. Each property forwards to the nxFilePickerControl made by
-    /// CreatePickerControl. Getters throw while BasePickerControl is null; setters skip the write.
+    /// Text-box side of the file picker. Each property but Value's reading forwards to the
+    /// nxFilePickerControl made by CreatePickerControl. Getters throw while BasePickerControl is
+    /// null; setters skip the write.
     /// </summary>
     [ToolboxItem(true)]
     public class nxFilePicker : nxBasePicker, InxFilePickerProperties, InxBasePickerproperties
@@ -245,6 +246,11 @@ namespace WelroNix
             }
         }
 
+        /// <summary>
+        /// The file last picked or set; moving in the open list leaves it until a pick.
+        /// </summary>
+        private string FValue;
+
         [Category("WelroNix")]
         public string Value
         {
@@ -252,7 +258,7 @@ namespace WelroNix
             {
                 try
                 {
-                    return this.BasePickerControl.Value;
+                    return this.FValue;
                 }
                 catch
                 {
@@ -266,6 +272,7 @@ namespace WelroNix
                     if (this.BasePickerControl != null)
                     {
                         BasePickerControl.Value = value;
+                        this.FValue = BasePickerControl.Value;
                     }
                 }
                 catch
@@ -368,15 +375,15 @@ namespace WelroNix
         {
             try
             {
-                // Only a file picker control sends its selection. Text takes the picked file's
-                // path, the drop-down's Value, before the base close runs.
+                // Only a file picker control sends its selection. A file picked in the drop-down
+                // (not one left with Escape) is the new value: Value and Text take its path, the
+                // drop-down's Value, before the base close runs.
                 nxFilePickerControl control = sender as nxFilePickerControl;
                 if (control != null)
                 {
-                    this.Text = control.Value;
-                    // A file picked in the drop-down (not one left with Escape) is a new value.
                     if (control.DialogResult == DialogResult.OK)
                     {
+                        this.Text = this.FValue = control.Value;
                         DoValueChanged();
                     }
                 }

@@ -229,5 +229,32 @@ namespace WelroNix.Tests
                         dark++;
             return dark;
         }
+
+        [Fact]
+        public void MovingInTheOpenListChangesNothingUntilReturnPicksTheFile()
+        {
+            File.WriteAllText(Path.Combine(dir, "other.txt"), "other");
+            var picker = new nxFilePicker { Width = 200 };
+            using (Form form = Host(picker))
+            {
+                picker.baseDirectory = dir;
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.DroppedDown = true;
+                NextGrid grid = GridOf((nxFilePickerControl)picker.PickerControl);
+                Application.DoEvents();
+                Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.Equal(3, grid.SelectedRow);
+                Assert.Equal(".", picker.Value);
+                Assert.Equal("", picker.Text);
+
+                Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                string picked = Path.Combine(dir, grid.Rows[3].Value);
+                Assert.Equal(picked, picker.Value);
+                Assert.Equal(picked, picker.Text);
+                Assert.Equal(1, changes);
+                Assert.False(picker.DroppedDown);
+            }
+        }
     }
 }

@@ -152,6 +152,7 @@ namespace WelroNix
             this.nxReportGridView1.HeaderHeight = 25;
             this.nextGrid1.SelectionChanged += new WelroNix.nxCellEvent(this.nextGrid1_SelectionChanged);
             this.nextGrid1.MouseDoubleClick += new MouseEventHandler(this.nextGrid1_MouseDoubleClick);
+            this.nextGrid1.KeyDown += new KeyEventHandler(this.nextGrid1_KeyDown);
             this.nextGrid1.BackColor = System.Drawing.SystemColors.Control;
             this.nextGrid1.SelectionForeColor = System.Drawing.SystemColors.WindowText;
             this.nextGrid1.SelectionColor = System.Drawing.SystemColors.GradientInactiveCaption;
@@ -374,6 +375,19 @@ namespace WelroNix
                 return;
             }
             OnDropControlClosed(EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Return in the list picks the selected row as a double click does; the grid does not
+        /// go on to edit its cell.
+        /// </summary>
+        private void nextGrid1_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                e.Handled = true;
+                nextGrid1_MouseDoubleClick(sender, null);
+            }
         }
 
         private void nextGrid1_SelectionChanged(object sender, nxCellEventArgs e)
