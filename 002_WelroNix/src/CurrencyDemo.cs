@@ -973,7 +973,12 @@ namespace WelroNix
 		[Category("WelroNix")]
 		[RefreshProperties(RefreshProperties.All)]
 		[DefaultValue(-1)]
-		public int SelectedIndex { get; set; }
+		public int SelectedIndex
+		{
+			get { return Items.IndexOf(Value); }
+			// Set from code, the item is the Value: the box shows it and the list selects it.
+			set { Value = value > -1 && value < Items.Count ? Items[value] : null; }
+		}
 
 		/// <summary>
 		/// Selected value.
@@ -981,7 +986,28 @@ namespace WelroNix
 		[Category("WelroNix")]
 		[RefreshProperties(RefreshProperties.All)]
 		[Editor("System.ComponentModel.Design.MultilineStringEditor, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", typeof (System.Drawing.Design.UITypeEditor))]
-		public object Value { get; set; }
+		public object Value
+		{
+			get { return FValue; }
+			// The box shows the value and the list selects it.
+			set { FValue = value; Text = Convert.ToString(value); (PickerControl as InxStringsPickerProperties).SelectedIndex = SelectedIndex; }
+		}
+		object FValue;
+
+		protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
+		{
+			InxStringsPickerProperties list = PickerControl as InxStringsPickerProperties;
+			// With the list open, Up and Down in the box move its selection, which Return then
+			// picks; Escape puts the picker's own back.
+			if (DroppedDown && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
+			{
+				list.SelectedIndex = Math.Min(Items.Count - 1, Math.Max(0, list.SelectedIndex + (e.KeyCode == Keys.Down ? 1 : -1)));
+				DropDownControl.Invalidate();
+			}
+			if (DroppedDown && e.KeyCode == Keys.Escape)
+				list.SelectedIndex = SelectedIndex;
+			base.OnPreviewKeyDown(e);
+		}
 
 		protected override void DropDownControl_Close(object sender, EventArgs e)
 		{

@@ -140,5 +140,33 @@ namespace WelroNix.Tests
                 }
             }
         }
+
+        [Fact]
+        public void StringsPickerShowsAValueSetFromCodeAndPicksWithTheKeys()
+        {
+            var picker = new nxStringsPicker { Width = 120 };
+            picker.Items.AddRange(new object[] { "red", "green", "blue" });
+            using (Form form = new Form { ShowInTaskbar = false })
+            {
+                form.Controls.Add(picker);
+                form.Show();
+                int changes = 0;
+                picker.ValueChanged += (s, e) => changes++;
+                picker.SelectedIndex = 2;
+                Assert.Equal("blue", picker.Text);
+                picker.Value = "red";
+                Assert.Equal("red", picker.Text);
+                Assert.Equal(0, picker.SelectedIndex);
+                Assert.Equal(0, ((nxStringsPickerControl)picker.PickerControl).SelectedIndex);
+
+                picker.DroppedDown = true;
+                Ui.Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Down));
+                Ui.Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Return));
+                Assert.False(picker.DroppedDown);
+                Assert.Equal("green", picker.Value);
+                Assert.Equal("green", picker.Text);
+                Assert.Equal(1, changes);
+            }
+        }
     }
 }
