@@ -23,5 +23,15 @@ namespace WelroNix {
             this.AllowEmpty = true;
             this.UpdateDisplayValue();
         }
+
+        /// <summary>
+        /// Only a box without text is empty: text that reads as no time, as "27:99", gives
+        /// EmptyValue but fails the check.
+        /// </summary>
+        public override bool isEmpty {
+            get {
+                return String.IsNullOrEmpty(((Control)this.Owner).Text);
+            }
+        }
     }
 }

@@ -166,5 +166,22 @@ namespace WelroNix.Tests
                 Assert.Equal(200, vert.Position);
             }
         }
+
+        [Fact]
+        public void TimeBoxTextThatReadsAsNoTimeFailsItsCheck()
+        {
+            using (Form form = ShownForm())
+            {
+                nxTimeBox box = new nxTimeBox();
+                form.Controls.Add(box);
+                nxValidatingMsgArgs last = null;
+                box.ValidatingMsg += (s, e) => last = e;
+                string sep = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator;
+                box.Text = "27" + sep + "99";
+                Ui.Raise(box, "OnKeyUp", new KeyEventArgs(Keys.D9));
+                Assert.True(last.ValidatingFailed);
+                Assert.False(box.Validation.isValid);
+            }
+        }
     }
 }
