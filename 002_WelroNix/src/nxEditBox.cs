@@ -310,9 +310,9 @@ namespace WelroNix
 			}
 			nxValidatingMsgArgs mmo = new nxValidatingMsgArgs(null);
 			OnValidatingMsg(mmo);
-			// A non-null message from any handler blocks focus from leaving; a null message means
-			// the value was accepted.
-			if (mmo.Message != null) {
+			// A message from any handler blocks focus from leaving; a null or empty one means the
+			// value was accepted.
+			if (!string.IsNullOrEmpty(mmo.Message)) {
 				MessageBox.Show(mmo.Message, "EditBox Error",
 				                MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				e.Cancel = true;

@@ -183,5 +183,22 @@ namespace WelroNix.Tests
                 Assert.False(box.Validation.isValid);
             }
         }
+
+        [Fact]
+        public void EditBoxTakesAnEmptyMessageAsAcceptedAndLetsTheFocusGo()
+        {
+            using (Form form = ShownForm())
+            using (Timer closer = new Timer { Interval = 50, Enabled = true })
+            {
+                // A message box left open would be closed, so a failure does not hang the run.
+                closer.Tick += delegate { foreach (Form open in new System.Collections.ArrayList(Application.OpenForms)) if (open.GetType().Name == "MessageBoxForm") open.Close(); };
+                nxEditBox box = new nxEditBox { Text = "x" };
+                form.Controls.Add(box);
+                box.ValidatingMsg += (s, e) => e.Message = "";
+                var leaving = new System.ComponentModel.CancelEventArgs();
+                Ui.Raise(box, "OnValidating", leaving);
+                Assert.False(leaving.Cancel);
+            }
+        }
     }
 }
