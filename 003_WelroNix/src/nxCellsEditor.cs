@@ -270,8 +270,8 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Moves the chosen row one place down and keeps it chosen; like Delete, the target grid's
-        /// columns follow only when RenderColumns runs.
+        /// Moves the chosen row one place down and keeps it chosen, and its column in the grid with
+        /// it (the rows stand in the grid's column order).
         /// </summary>
         private void DownButton_Click(object sender, EventArgs e)
         {
@@ -281,10 +281,26 @@ namespace WelroNix
                 nxGridRow Row = this.CellsGrid.Rows[ix];
                 this.CellsGrid.Rows.Remove(Row);
                 this.CellsGrid.Rows.Insert(ix + 1, Row);
+                this.MoveColumn(ix, ix + 1);
                 this.CellsGrid.SelectCell(this.CellsGrid.SelectedColumn, ix + 1, Keys.None);
             }
             UpdateButtons();
         }
+        /// <summary>
+        /// Moves the grid's column at index to newIndex with each row's cell, as dragging its
+        /// header does.
+        /// </summary>
+        private void MoveColumn(int index, int newIndex)
+        {
+            foreach (nxGridRow gridRow in this.fGrid.Rows)
+            {
+                nxGridCell cell = gridRow.Cells[index];
+                gridRow.Cells.RemoveAt(index);
+                gridRow.Cells.Insert(newIndex, cell);
+            }
+            this.fGrid.Columns.ChangeIndex(index, newIndex);
+        }
+
         private void FillNxOther()
         {
             this.AddNxOther.DropDownItems.Clear();
@@ -396,6 +412,8 @@ namespace WelroNix
         {
             this.UpdatePropertyGridSite();
             CellsGrid.GridColor = Color.WhiteSmoke;
+            // The list opens with the grid's columns.
+            this.RenderRows();
         }
 
         private void pgrCellProperties_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
@@ -487,6 +505,7 @@ namespace WelroNix
                 nxGridRow Row = this.CellsGrid.Rows[ix];
                 this.CellsGrid.Rows.Remove(Row);
                 this.CellsGrid.Rows.Insert(ix - 1, Row);
+                this.MoveColumn(ix, ix - 1);
                 this.CellsGrid.SelectCell(this.CellsGrid.SelectedColumn, ix - 1, Keys.None);
             }
             UpdateButtons();

@@ -437,14 +437,22 @@ namespace WelroNix.Tests
                 grid.Columns.Add(done);
                 EditInPropertyGrid<nxCellsEditor>(grid, "DesignerCells", editor =>
                 {
+                    // The list opens with the grid's columns.
                     NextGrid list = Controls<NextGrid>(editor).Single();
-                    ClickButton(editor, "AddNxRowBtn");
                     list.SelectCell(1, 1, Keys.None);
                     ClickButton(editor, "UpButton");
                     Assert.Same(done, list.Rows[0].Cells[1].ColumnObject);
+                    Assert.Same(done, grid.Columns[0]);
+                    Assert.Equal("first", grid.Cells[1, 0].Value);
                     Assert.Equal(0, list.SelectedRow);
                     ClickButton(editor, "DownButton");
                     Assert.Same(done, list.Rows[1].Cells[1].ColumnObject);
+                    Assert.Same(done, grid.Columns[1]);
+                    Assert.NotSame(done, grid.Columns.PositionColumn(0));
+                    ClickButton(editor, "UpButton");
+                    // Add lists the grid's columns again, in the order Up gave them.
+                    ClickButton(editor, "AddNxRowBtn");
+                    Assert.Same(done, list.Rows[0].Cells[1].ColumnObject);
                 });
             }
         }
