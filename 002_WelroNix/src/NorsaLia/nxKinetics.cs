@@ -24,7 +24,8 @@ namespace WelroNix.NorsaLia
             TargetControl = null;
             HorizontalScrollBarName = "HorzScrollBar";
             VerticalScrollBarName = "VertScrollBar";
-            MaxPropertyName = "Max";
+            // The bar's maximum beside its Value, as a ScrollBar names them.
+            MaxPropertyName = "Maximum";
             ValuePropertyName = "Value";
             kinetic.Tick += kinetic_Tick;
         }
@@ -257,6 +258,10 @@ namespace WelroNix.NorsaLia
             //Calculate the position in an exponentially decaying fashion
             amplitude = (int)(kineticTravel * Math.Exp(-(double)_ms / (double)TimeConstant));
             int currpos = (int)(targetpos + amplitude);
+            // The motion stops at the bar's ends: 0 and the maximum named by MaxPropertyName.
+            int max = (int)kineticBar.GetType().GetProperty(MaxPropertyName, BindingFlags.Instance | BindingFlags.Public).GetValue(kineticBar, null);
+            if (currpos < 0 || currpos > max)
+                targetpos = currpos = Math.Max(0, Math.Min(max, currpos));
             kineticValue.SetValue(kineticBar, currpos, null);
 
             //if currpos is the target position, timemer needs to stop
