@@ -166,5 +166,57 @@ namespace WelroNix.Tests
                 Assert.Equal(200, vert.Position);
             }
         }
+
+        [Fact]
+        public void TimeBoxTextThatReadsAsNoTimeFailsItsCheck()
+        {
+            using (Form form = ShownForm())
+            {
+                nxTimeBox box = new nxTimeBox();
+                form.Controls.Add(box);
+                nxValidatingMsgArgs last = null;
+                box.ValidatingMsg += (s, e) => last = e;
+                string sep = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator;
+                box.Text = "27" + sep + "99";
+                Ui.Raise(box, "OnKeyUp", new KeyEventArgs(Keys.D9));
+                Assert.True(last.ValidatingFailed);
+                Assert.False(box.Validation.isValid);
+            }
+        }
+
+        [Fact]
+        public void EditBoxTakesAnEmptyMessageAsAcceptedAndLetsTheFocusGo()
+        {
+            using (Form form = ShownForm())
+            using (Timer closer = new Timer { Interval = 50, Enabled = true })
+            {
+                // A message box left open would be closed, so a failure does not hang the run.
+                closer.Tick += delegate { foreach (Form open in new System.Collections.ArrayList(Application.OpenForms)) if (open.GetType().Name == "MessageBoxForm") open.Close(); };
+                nxEditBox box = new nxEditBox { Text = "x" };
+                form.Controls.Add(box);
+                box.ValidatingMsg += (s, e) => e.Message = "";
+                var leaving = new System.ComponentModel.CancelEventArgs();
+                Ui.Raise(box, "OnValidating", leaving);
+                Assert.False(leaving.Cancel);
+            }
+        }
+
+        class Bar : Control
+        {
+            public VScrollBar VertScrollBar { get; } = new VScrollBar { Maximum = 1000, Value = 950 };
+        }
+
+        [Fact]
+        public void KineticScrollStopsAtTheEndOfTheBar()
+        {
+            using (Bar target = new Bar())
+            {
+                new NorsaLia.nxKinetics(target) { Hz = 100, TimeConstant = 40 }.KineticScrollDown();
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < 1000)
+                    Application.DoEvents();
+                Assert.Equal(1000, target.VertScrollBar.Value);
+            }
+        }
     }
 }
