@@ -192,9 +192,6 @@ using System.Collections.Generic;
 					PositionList.RemoveAt(oldPosition);
 					PositionList.Insert(newPosition, curColumn);
 				}
-        // Positions are numbered again, so the next move finds each column's slot.
-        for (int i = 0; i < PositionList.Count; i++)
-          PositionList[i].FPosition = i;
         UpdateColumnsLocations();
         Owner.DoColumnDrawLayoutsChanged();
 				DoColumnsChange(ColumnsChangeKind.Move, oldPosition, newPosition);
