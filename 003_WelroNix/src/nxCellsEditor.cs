@@ -287,13 +287,14 @@ namespace WelroNix
             UpdateButtons();
         }
         /// <summary>
-        /// Moves the grid's column at index to newIndex with each row's cell, as dragging its
-        /// header does.
+        /// Moves the grid's column at index to newIndex with each row's cell, child rows' too, as
+        /// dragging its header does.
         /// </summary>
         private void MoveColumn(int index, int newIndex)
         {
-            foreach (nxGridRow gridRow in this.fGrid.Rows)
+            for (int i = 0; i < this.fGrid.Data.NodeCount; i++)
             {
+                nxGridRow gridRow = this.fGrid.Data[i];
                 nxGridCell cell = gridRow.Cells[index];
                 gridRow.Cells.RemoveAt(index);
                 gridRow.Cells.Insert(newIndex, cell);
