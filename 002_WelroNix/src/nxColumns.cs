@@ -168,12 +168,20 @@ using System.Collections.Generic;
 
 		/// <summary>
 		/// curIndex and newIndex are storage indexes. Each one's Position value also picks the slot
-		/// in PositionList, so Positions must match PositionList indexes.
+		/// in PositionList, so Positions must match PositionList indexes. Each row's cell, child
+		/// rows' too, moves with its column, so the column keeps its values.
 		/// </summary>
 		internal void ChangeIndex(int curIndex, int newIndex)
 		{
 			try
 			{
+				for (int i = 0; i < Owner.Data.NodeCount; i++)
+				{
+					nxGridRow row = Owner.Data[i];
+					nxGridCell cell = row.Cells[curIndex];
+					row.Cells.RemoveAt(curIndex);
+					row.Cells.Insert(newIndex, cell);
+				}
 				int oldPosition = ((nxUserColumn)Items[curIndex]).Position;
 				int newPosition = ((nxUserColumn)Items[newIndex]).Position;
 				if (Owner.HeaderRowEnabled)

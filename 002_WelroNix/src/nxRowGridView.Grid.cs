@@ -734,16 +734,8 @@ namespace WelroNix
 				int position = GetNearestPosition(PressedHeader, FMovingPoint);
 				if ((position >= 0) && (position != PressedHeader.Index) && (position < Columns.Count))
 				{
-					// Each row's cell, child rows' too, moves with its column, so the column keeps its values.
-					int index = PressedHeader.Index;
-					for (int i = 0; i < Data.NodeCount; i++)
-					{
-						nxGridRow row = Data[i];
-						nxGridCell cell = row.Cells[index];
-						row.Cells.RemoveAt(index);
-						row.Cells.Insert(position, cell);
-					}
-					Columns.ChangeIndex(index, position);
+					// Each row's cell moves with its column (ChangeIndex moves it).
+					Columns.ChangeIndex(PressedHeader.Index, position);
 				}
 			}
 			PressedHeader = null;

@@ -281,27 +281,11 @@ namespace WelroNix
                 nxGridRow Row = this.CellsGrid.Rows[ix];
                 this.CellsGrid.Rows.Remove(Row);
                 this.CellsGrid.Rows.Insert(ix + 1, Row);
-                this.MoveColumn(ix, ix + 1);
+                this.fGrid.Columns.ChangeIndex(ix, ix + 1);
                 this.CellsGrid.SelectCell(this.CellsGrid.SelectedColumn, ix + 1, Keys.None);
             }
             UpdateButtons();
         }
-        /// <summary>
-        /// Moves the grid's column at index to newIndex with each row's cell, child rows' too, as
-        /// dragging its header does.
-        /// </summary>
-        private void MoveColumn(int index, int newIndex)
-        {
-            for (int i = 0; i < this.fGrid.Data.NodeCount; i++)
-            {
-                nxGridRow gridRow = this.fGrid.Data[i];
-                nxGridCell cell = gridRow.Cells[index];
-                gridRow.Cells.RemoveAt(index);
-                gridRow.Cells.Insert(newIndex, cell);
-            }
-            this.fGrid.Columns.ChangeIndex(index, newIndex);
-        }
-
         private void FillNxOther()
         {
             this.AddNxOther.DropDownItems.Clear();
@@ -506,7 +490,7 @@ namespace WelroNix
                 nxGridRow Row = this.CellsGrid.Rows[ix];
                 this.CellsGrid.Rows.Remove(Row);
                 this.CellsGrid.Rows.Insert(ix - 1, Row);
-                this.MoveColumn(ix, ix - 1);
+                this.fGrid.Columns.ChangeIndex(ix, ix - 1);
                 this.CellsGrid.SelectCell(this.CellsGrid.SelectedColumn, ix - 1, Keys.None);
             }
             UpdateButtons();
