@@ -325,11 +325,6 @@ namespace WelroNix.Tests
             }
         }
 
-        static T Part<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         /// <summary>
         /// The time drop-down opens on the picker's time, shown on its bars, with its OK button in
         /// sight; a bar moved is no pick until OK or Return, and Escape or the arrow button keep the
@@ -346,8 +341,8 @@ namespace WelroNix.Tests
                 picker.ValueChanged += (s, e) => changes++;
                 picker.DroppedDown = true;
                 var drop = (nxTimePickerControl)picker.PickerControl;
-                var hours = Part<nxTrackBar>(drop, "trackHours");
-                var ok = Part<Button>(drop, "button1");
+                var hours = Field<nxTrackBar>(drop, "trackHours");
+                var ok = Field<Button>(drop, "button1");
                 Assert.Equal(8, hours.Value);
                 Assert.True(drop.ClientRectangle.Contains(drop.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
                 hours.Value = 9;
@@ -388,7 +383,7 @@ namespace WelroNix.Tests
                 picker.ValueChanged += (s, e) => changes++;
                 picker.DroppedDown = true;
                 var drop = (nxGuidPickerControl)picker.PickerControl;
-                Part<Button>(drop, "button1").PerformClick();
+                Field<Button>(drop, "button1").PerformClick();
                 Guid made = drop.Value;
                 Assert.NotEqual(Guid.Empty, made);
                 Raise(drop, "ProcessDialogKey", Keys.Enter);
@@ -412,7 +407,7 @@ namespace WelroNix.Tests
                 Assert.Equal(FontStyle.Bold | FontStyle.Italic, picker.Value.Style);
                 picker.Value = new Font(family, 14, FontStyle.Regular);
                 picker.DroppedDown = true;
-                var families = Part<ListBox>(picker.PickerControl, "listBox1");
+                var families = Field<ListBox>(picker.PickerControl, "listBox1");
                 families.SelectedIndex = families.SelectedIndex == 0 ? 1 : 0;
                 Assert.Equal(FontStyle.Regular, picker.Value.Style);
                 Assert.Equal(14f, picker.Value.SizeInPoints);
@@ -432,7 +427,7 @@ namespace WelroNix.Tests
                 int changes = 0;
                 picker.ValueChanged += (s, e) => changes++;
                 picker.DroppedDown = true;
-                var families = Part<ListBox>(picker.PickerControl, "listBox1");
+                var families = Field<ListBox>(picker.PickerControl, "listBox1");
                 families.SelectedIndex = families.SelectedIndex == 0 ? 1 : 0;
                 Raise(picker, "OnButtonMouseDown", picker.Button, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.False(picker.DroppedDown);

@@ -155,11 +155,6 @@ namespace WelroNix.Tests
             }
         }
 
-        static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         [Fact]
         public void FontDropDownOpensAtItsSizeWithItsListsInSightAndThePickShowsInTheBox()
         {

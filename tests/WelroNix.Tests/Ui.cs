@@ -20,5 +20,13 @@ namespace WelroNix.Tests
             }
             m.Invoke(target, args);
         }
+
+        /// <summary>
+        /// The value of a private field of the target, such as a control a picker's drop-down holds.
+        /// </summary>
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
     }
 }
