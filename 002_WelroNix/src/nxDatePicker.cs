@@ -100,22 +100,9 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// A date typed into the box becomes the Value on Return (before the drop-down's close
-		/// reads it) and on leaving the box; a text that is no date leaves the old one.
+		/// A date typed into the box becomes the Value; a text that is no date leaves the old one.
 		/// </summary>
-		protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
-		{
-			if (e.KeyCode == Keys.Return) ReadText();
-			base.OnPreviewKeyDown(e);
-		}
-
-		protected override void OnLeave(EventArgs e)
-		{
-			ReadText();
-			base.OnLeave(e);
-		}
-
-		void ReadText()
+		protected override void ReadText()
 		{
 			DateTime d;
 			if (DateTime.TryParse(Text, out d) && d != FDate.Date) Value = d;

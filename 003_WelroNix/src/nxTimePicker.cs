@@ -361,23 +361,10 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// A time typed into the box becomes the Value on Return (before the drop-down's close
-        /// reads it) and on leaving the box; a text that is no time leaves the old one. While the
-        /// drop-down is open, its bars hold the time, not the box.
+        /// A time typed into the box becomes the Value; a text that is no time leaves the old one.
+        /// While the drop-down is open, its bars hold the time, not the box.
         /// </summary>
-        protected override void OnPreviewKeyDown(System.Windows.Forms.PreviewKeyDownEventArgs e)
-        {
-            if (e.KeyCode == System.Windows.Forms.Keys.Return) ReadText();
-            base.OnPreviewKeyDown(e);
-        }
-
-        protected override void OnLeave(EventArgs e)
-        {
-            ReadText();
-            base.OnLeave(e);
-        }
-
-        void ReadText()
+        protected override void ReadText()
         {
             TimeSpan t;
             if (!DroppedDown && TimeSpan.TryParse(this.Text, out t) && t != FValue) Value = t;

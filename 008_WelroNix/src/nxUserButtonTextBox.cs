@@ -315,6 +315,25 @@ namespace WelroNix
             // when its value changes.
         }
         #endregion
+        #region protected virtual void ReadText()
+        /// <summary>
+        /// Reads text typed into the box as the picker's value, on Return (before the drop-down's
+        /// close reads it) and on leaving the box; a picker that reads none leaves it empty.
+        /// </summary>
+        protected virtual void ReadText()
+        {
+        }
+        protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return) ReadText();
+            base.OnPreviewKeyDown(e);
+        }
+        protected override void OnLeave(EventArgs e)
+        {
+            ReadText();
+            base.OnLeave(e);
+        }
+        #endregion
         #region protected virtual void Close()
         protected virtual void Close()
         {
