@@ -363,10 +363,18 @@ namespace WelroNix
             
             double D;
             // A non-empty Format takes over the display, so TextBefore, TextAfter and
-            // trailing-zero hiding are skipped; a number of any type, or its text, is formatted.
+            // trailing-zero hiding are skipped; a number of any type, or its text, is formatted,
+            // and a value that is no number is shown as its text.
             if ( Format != "" )
             {
-                return Convert.ToDouble ( value ).ToString ( Format );
+                try
+                {
+                    return Convert.ToDouble ( value ).ToString ( Format );
+                }
+                catch ( Exception )
+                {
+                    return value.ToString ();
+                }
             }
             else try
                 {

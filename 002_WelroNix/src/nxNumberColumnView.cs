@@ -17,8 +17,13 @@ namespace WelroNix {
 				// Casting with as gives null for a column that is not an nxNumberColumn, and the
 				// col members below then throw.
 				nxNumberColumn col = Column as nxNumberColumn;
-				// An empty cell counts as 0; text that is not a number throws.
-				Decimal dec = Convert.ToDecimal(Column.Value ?? 0m);
+				// An empty cell counts as 0; a value that is no number counts as 0 too, and is shown
+				// as the grid's display text.
+				Decimal dec = 0m;
+				try {
+					dec = Convert.ToDecimal(Column.Value ?? 0m);
+				} catch(Exception) {
+				}
 				string s;
 				// At or above a kilo or mega multiple the column's own formatting is used;
 				// otherwise the grid's display text is kept.

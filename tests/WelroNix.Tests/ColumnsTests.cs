@@ -594,6 +594,19 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void NumberAndCurrencyCellsThatHoldNoNumberArePaintedAsTheirText()
+        {
+            foreach (nxNumberColumn column in new[] { new nxNumberColumn(), new nxCurrencyColumn("Price") })
+            {
+                var values = new object[] { "", "n/a", new DateTime(2024, 1, 2) };
+                using (NextGrid grid = Grid(column, values))
+                    for (int row = 0; row < values.Length; row++)
+                        using (Bitmap bitmap = Paint(grid, 0, row, values[row]))
+                            Assert.Equal(row > 0, CountPixels(bitmap, Dark) > 10);
+            }
+        }
+
+        [Fact]
         public void SheetRecalculatesTheColumnsInViewOfAGridScrolledRight()
         {
             using (var form = new Form { Size = new Size(400, 300) })
