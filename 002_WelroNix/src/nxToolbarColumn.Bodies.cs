@@ -57,7 +57,7 @@ namespace WelroNix {
 			if (reader.MoveToAttribute("Buttons")) {
 				foreach (string item in reader.Value.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
 					string[] parts = item.Split(',');
-					self.FButtons.Add(NewButton(parts[0], parts.Length > 1 ? parts[1] : null, parts.Length > 2 ? parts[2] : null));
+					self.FButtons.Add(NewButton(Uri.UnescapeDataString(parts[0]), parts.Length > 1 ? parts[1] : null, parts.Length > 2 ? parts[2] : null));
 				}
 				reader.MoveToElement();
 			}
@@ -84,7 +84,8 @@ namespace WelroNix {
 			string[] items = new string[self.FButtons.Count];
 			for (int i = 0; i < items.Length; i++) {
 				nxToolButton button = self.FButtons[i];
-				items[i] = button.Text + "," + button.ImageIndex + "," + button.Width;
+				// The caption is escaped, so a "," or ";" in it does not split the list.
+				items[i] = Uri.EscapeDataString(button.Text ?? "") + "," + button.ImageIndex + "," + button.Width;
 			}
 			writer.WriteAttributeString("Buttons", string.Join(";", items));
 		}

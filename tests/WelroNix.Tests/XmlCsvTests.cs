@@ -95,8 +95,8 @@ namespace WelroNix.Tests
                 grid.Columns.Add(new nxSparkLineColumn("Spark"));
                 grid.Columns.Add(new nxColorColumn("Colour"));
                 nxToolbarColumn toolbar = new nxToolbarColumn();
-                toolbar.Buttons.Add(new nxToolButton { Text = "a" });
-                toolbar.Buttons.Add(new nxToolButton { Text = "b" });
+                toolbar.Buttons.Add(new nxToolButton { Text = "Save, close" });
+                toolbar.Buttons.Add(new nxToolButton { Text = "A;B" });
                 grid.Columns.Add(toolbar);
                 nxImageColumn images = new nxImageColumn("Image") { ImageList = new ImageList() };
                 images.ImageList.Images.Add(new Bitmap(16, 16));
@@ -111,7 +111,9 @@ namespace WelroNix.Tests
                 Assert.Equal(new[] { 1.5, 0.1 }, other.Data[0].Cells[1].Value);
                 Assert.Equal(new double[0], other.Data[1].Cells[1].Value);
                 Assert.Equal(new object[] { Color.Red, Color.FromArgb(9, 1, 2, 3) }, new[] { other.Data[0].Cells[2].Value, other.Data[1].Cells[2].Value });
-                Assert.Equal(2, ((nxToolbarColumn)other.Columns[3]).Buttons.Count);
+                nxToolbarColumn otherToolbar = (nxToolbarColumn)other.Columns[3];
+                Assert.Equal(2, otherToolbar.Buttons.Count);
+                Assert.Equal("Save, close A;B", otherToolbar.Buttons[0].Text + " " + otherToolbar.Buttons[1].Text);
                 Assert.Equal(1, ((nxImageColumn)other.Columns[4]).ImageList?.Images.Count);
                 Assert.False(other.Columns[0].Selectable);
                 Assert.Equal(grid.Xml, other.Xml);
