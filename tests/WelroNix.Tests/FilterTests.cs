@@ -141,6 +141,11 @@ namespace WelroNix.Tests
                     Ui.Raise(grid, "OnMouseUp", click);
                     box.Text = ">5";
                     Assert.Equal("12 7", Shown(grid, 1));
+                    when.FilterOptions = nxDateFilterOptions.Today;
+                    when.FilterButton = true;
+                    Ui.Raise(view, "ShowFilterPopup", when);
+                    box.Text = "2024";
+                    Assert.False(when.FilterEnabled);
                     Ui.Raise(box, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
                     Assert.False(popup.Visible);
                 }

@@ -33,11 +33,12 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// A text filters the column's cells; no text lets all rows through.
+        /// A text filters the cells of a text or number column; no text lets all rows through.
+        /// Another column's filter stays as its own settings make it.
         /// </summary>
         private void FilterTextBox_TextChanged(object sender, EventArgs e)
         {
-            if (FUserColumn == null)
+            if (!(FUserColumn is nxTextColumn) && !(FUserColumn is nxNumberColumn))
                 return;
             string filter = FilterTextBox.Text;
             FUserColumn.FilterEnabled = filter.Length > 0;
