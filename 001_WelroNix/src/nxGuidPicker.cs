@@ -33,8 +33,8 @@ namespace WelroNix
         #region Methods
 
         /// <summary>
-        /// Drops the down control close. A Guid taken in the drop-down, another than the box
-        /// showed, raises ValueChanged.
+        /// Drops the down control close. Any close, Escape's too, that leaves another Guid in the
+        /// drop-down than the box showed sets Value and Text and raises ValueChanged once.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>

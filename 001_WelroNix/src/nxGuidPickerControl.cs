@@ -108,8 +108,8 @@ namespace WelroNix
             this.PerformLayout();
         }
         /// <summary>
-        /// Enter accepts the Guid typed, raises ValueChanged and closes the drop-down; Escape
-        /// closes it without.
+        /// Enter raises this control's ValueChanged and closes the drop-down; Escape closes it
+        /// without. On either close the picker takes the Guid the drop-down holds.
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
