@@ -934,6 +934,8 @@ namespace WelroNix
 	[System.ComponentModel.ToolboxItem(true)]
 	public class nxStringsPicker : nxBasePicker, InxStringsPickerProperties, InxBasePickerproperties
 	{
+		object FValue;
+
 		/// <summary>
 		/// Initializes a new instance of nxStringsPicker.
 		/// </summary>
@@ -991,9 +993,13 @@ namespace WelroNix
 		{
 			get { return FValue; }
 			// The box shows the value and the list selects it.
-			set { FValue = value; Text = Convert.ToString(value); (PickerControl as InxStringsPickerProperties).SelectedIndex = SelectedIndex; }
+			set
+			{
+				FValue = value;
+				Text = Convert.ToString(value);
+				(PickerControl as InxStringsPickerProperties).SelectedIndex = SelectedIndex;
+			}
 		}
-		object FValue;
 
 		protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
 		{

@@ -460,10 +460,17 @@ namespace WelroNix
             if ( value == null )
                 return false;
 
-            //evaluate expression on the cell's number, whatever its type, or its text's; a
+            // evaluate expression on the cell's number, whatever its type, or its text's; a
             // value that is no number matches nothing
             double D;
-            try { D = Convert.ToDouble ( value ); } catch ( Exception ) { return false; }
+            try
+            {
+                D = Convert.ToDouble ( value );
+            }
+            catch ( Exception )
+            {
+                return false;
+            }
 
             // "()" in the filter is replaced with the current value, so a filter can refer to the
             // cell itself.

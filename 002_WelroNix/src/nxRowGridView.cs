@@ -1392,12 +1392,13 @@ namespace WelroNix
 
 				OnPaintData(new PaintEventArgs(e.Graphics, Rectangle.Intersect(e.ClipRectangle, CellsRectangle)));
 				// The fixed columns' cells go again over the cells scrolled under them.
+				Region clip = e.Graphics.Clip;
 				e.Graphics.SetClip(Rectangle.Intersect(e.ClipRectangle, CellsRectangle));
 				for (int x = 0; x < FixedCols; x++)
 					for (int y = FirstRowInPage; y < Count && GetCellRectangle(x, y).Top < CellsRectangle.Bottom; y++)
 						if (ShowRow(y))
 							PaintCell(e, GetCellRectangle(x, y), x, y);
-				e.Graphics.SetClip(ClientRectangle);
+				e.Graphics.Clip = clip;
 
 				if (ShowInsertRow)
 					OnPaintInsertRow(e);

@@ -323,11 +323,15 @@ namespace WelroNix
         protected virtual void ReadText()
         {
         }
+        #endregion
+        #region protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
         protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
         {
             if (e.KeyCode == Keys.Return) ReadText();
             base.OnPreviewKeyDown(e);
         }
+        #endregion
+        #region protected override void OnLeave(EventArgs e)
         protected override void OnLeave(EventArgs e)
         {
             ReadText();

@@ -140,8 +140,14 @@ namespace WelroNix
                             writer.WriteStartElement("Cell");
                             if (cell.Value != null && !(cell.Value is string))
                                 writer.WriteAttributeString("Type", cell.Value.GetType().FullName);
-                            writer.WriteString(cell.Value is double[] ? string.Join(";", Array.ConvertAll((double[])cell.Value, number => number.ToString("R", System.Globalization.CultureInfo.InvariantCulture)))
-                                : cell.Value is Color ? TypeDescriptor.GetConverter(cell.Value).ConvertToInvariantString(cell.Value) : Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture));
+                            string cellText;
+                            if (cell.Value is double[])
+                                cellText = string.Join(";", Array.ConvertAll((double[])cell.Value, number => number.ToString("R", System.Globalization.CultureInfo.InvariantCulture)));
+                            else if (cell.Value is Color)
+                                cellText = TypeDescriptor.GetConverter(cell.Value).ConvertToInvariantString(cell.Value);
+                            else
+                                cellText = Convert.ToString(cell.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            writer.WriteString(cellText);
                             writer.WriteEndElement();
                         }
                         writer.WriteEndElement();
