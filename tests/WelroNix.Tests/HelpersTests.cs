@@ -200,23 +200,5 @@ namespace WelroNix.Tests
                 Assert.False(leaving.Cancel);
             }
         }
-
-        class Bar : Control
-        {
-            public VScrollBar VertScrollBar { get; } = new VScrollBar { Maximum = 1000, Value = 950 };
-        }
-
-        [Fact]
-        public void KineticScrollStopsAtTheEndOfTheBar()
-        {
-            using (Bar target = new Bar())
-            {
-                new NorsaLia.nxKinetics(target) { Hz = 100, TimeConstant = 40 }.KineticScrollDown();
-                var watch = System.Diagnostics.Stopwatch.StartNew();
-                while (watch.ElapsedMilliseconds < 1000)
-                    Application.DoEvents();
-                Assert.Equal(1000, target.VertScrollBar.Value);
-            }
-        }
     }
 }

@@ -173,6 +173,17 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void KineticScrollStopsAtTheEndOfTheBar()
+        {
+            using (Bars target = new Bars())
+            {
+                target.VertScrollBar.Value = 950;
+                nxKinetics kinetics = new nxKinetics(target) { Hz = 100, TimeConstant = 40 };
+                Assert.Equal(1000, Run(kinetics.KineticScrollDown, () => target.VertScrollBar.Value));
+            }
+        }
+
+        [Fact]
         public void KineticsScrollsTheNamedBarThroughTheNamedValue()
         {
             using (Form form = new Form())
