@@ -383,8 +383,8 @@ namespace WelroNix {
       if (RowCount == 0)
         return null;
 
-      // Scanning starts at the first painted row and ends at the bottom of the columns area or at
-      // the last row.
+      // Scanning starts at the first painted row, passes over the rows not shown, and ends at the
+      // bottom of the columns area or at the last row.
       var I = FirstRowInPage;
       var Row = Data[I];
       var Top = GetRowTop(I);
@@ -395,7 +395,8 @@ namespace WelroNix {
         if (Math.Abs(location.Y - (Top + Row.Height)) <= 2 && (Row.Resizable && (Row.Resizing == nxRowResizing.Default && RowResizing || Row.Resizing == nxRowResizing.Enable)) || !Row.Resizable && (Row.Resizing == nxRowResizing.Enable))
           return Row;
 
-        if (++I >= RowCount)
+        while ((++I < RowCount) && !ShowRow(I)) { }
+        if (I >= RowCount)
           break;
         Top += Row.Height;
         Row = Data[I];

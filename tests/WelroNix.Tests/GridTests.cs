@@ -395,8 +395,12 @@ namespace WelroNix.Tests
                 nxReportGridView view = (nxReportGridView)grid.ActiveView;
                 view.RowResizing = true;
                 view.ShowIndicator = true;
-                // The indicator's strip left of the cells, drawn there, at the first row's bottom edge.
-                Rectangle first = view.GetCellRectangle(0, 0);
+                grid.Rows[0].AddChild(new nxGridRow().Fill("c0", 1.0));
+                grid.Rows[0].AddChild(new nxGridRow().Fill("c1", 2.0));
+                grid.Rows[0].Expanded = false;
+                // The indicator's strip left of the cells, drawn there, at the bottom edge of
+                // Item 1, the row shown under the collapsed Item 0.
+                Rectangle first = view.GetCellRectangle(0, 3);
                 Point grip = new Point(first.Left - view.IndicatorWidth / 2, first.Bottom);
                 using (Bitmap bitmap = Paint(grid))
                     Assert.Equal(grid.ColorPair.BackColor.ToArgb(), bitmap.GetPixel(grip.X, first.Top + 4).ToArgb());
@@ -408,8 +412,8 @@ namespace WelroNix.Tests
                 foreach (int dy in new[] { 10, 20, 15 })
                     Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X, grip.Y + dy));
                 Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X, grip.Y + 15));
-                Assert.Equal(16 + 15, grid.Rows[0].Height);
-                Assert.Equal(16, grid.Rows[1].Height);
+                Assert.Equal(16 + 15, grid.Rows[1].Height);
+                Assert.Equal(16, ((nxGridRow)grid.Rows[0].Children[0]).Height);
             }
         }
 
