@@ -787,10 +787,10 @@ namespace WelroNix
 		public virtual void ScrollToColumn(int index) {
 			Point lMinMax = FirstAndLastInView(index, 0);
 			// Scrolls only when the visible range is non-empty. A column left of the range is
-			// aligned to the left edge; a column right of it is aligned to the right edge of the
-			// clipping area.
+			// aligned to the right edge of the fixed columns, which never scroll; a column right
+			// of it is aligned to the right edge of the clipping area.
 			if (lMinMax.X <= lMinMax.Y) {
-				if (index < lMinMax.X) HorzScrollBar.Position = Columns[index].Left;
+				if ((index < lMinMax.X) && (Columns[index].Left >= FixedColsWidth)) HorzScrollBar.Position = Columns[index].Left - FixedColsWidth;
 				else if (index > lMinMax.Y) HorzScrollBar.Position = Columns[index].Right - ClippingRectanlge.Width;
 			}
 		}
@@ -1130,22 +1130,35 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// The first and last columns (X and Y) that lie wholly inside the clipping area; X is
-		/// greater than Y when none does. index and row are where the search is made from.
+		/// The first and last columns (X and Y) that lie wholly inside the clipping area right of
+		/// the fixed columns, or, when none does, partly; X is greater than Y when none does.
+		/// index and row are where the search is made from.
 		/// </summary>
 		protected Point FirstAndLastInView(int index, int row) {
-			int lFirst = -1, lLast = -2;
+			int lFirst = -1, lLast = -2, lPartFirst = -1, lPartLast = -2;
+			int lLeft = HorzScrollBar.Position + FixedColsWidth, lRight = HorzScrollBar.Position + ClippingRectanlge.Width;
 			for (int i = 0; i < Columns.Count; i++) {
 				if (!Columns[i].Visible) continue;
 				// Measured as the scroll bar's page, where ScrollToColumn puts a column's edges.
-				if ((Columns[i].Left >= HorzScrollBar.Position) && (Columns[i].Right <= HorzScrollBar.Position + ClippingRectanlge.Width)) {
+				if ((Columns[i].Left >= lLeft) && (Columns[i].Right <= lRight)) {
 					if (lFirst < 0) lFirst = i;
 					lLast = i;
 				}
+				else if ((Columns[i].Right > lLeft) && (Columns[i].Left < lRight)) {
+					if (lPartFirst < 0) lPartFirst = i;
+					lPartLast = i;
+				}
 			}
-			// A column that is wider than the page counts as in view when it is the one asked for.
-			if ((lFirst < 0) && Columns.Exists(index)) return new Point(index, index);
+			// Columns wider than the page: the ones that show in part count as in view.
+			if (lFirst < 0) return new Point(lPartFirst, lPartLast);
 			return new Point(lFirst, lLast);
+		}
+
+		/// <summary>
+		/// Width of the columns that stay in place left of the scrolled ones: none here.
+		/// </summary>
+		protected virtual int FixedColsWidth {
+			get { return 0; }
 		}
 
 		/// <summary>

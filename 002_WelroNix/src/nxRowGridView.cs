@@ -421,7 +421,7 @@ namespace WelroNix
 		}
 
 		[Browsable(false)]
-		protected int FixedColsWidth
+		protected override int FixedColsWidth
 		{
 			// This assumes every fixed column is ColHeaderWidth wide. For example, 2 fixed columns
 			// at 60 pixels each give 120.

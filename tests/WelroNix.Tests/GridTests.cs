@@ -440,6 +440,32 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void RightAndLeftBringAColumnWiderThanTheViewOrOneUnderTheFixedOnesIntoSight()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                grid.Columns.Add(new nxTextColumn("Note"));
+                grid.Columns[1].Width = 400;
+                grid.SelectCell(0, 0, Keys.None);
+                grid.Press(Keys.Right);
+                grid.Press(Keys.Right);
+                Assert.Equal(grid.Columns[2].Right - view.ClippingRectanlge.Width, grid.HorzScrollBar.Position);
+                grid.Press(Keys.Left);
+                grid.Press(Keys.Left);
+                Assert.Equal(0, grid.HorzScrollBar.Position);
+                // Name fixed: Amount, reached by Left from Note, shows right of it.
+                grid.Columns[1].Width = 80;
+                grid.Columns[2].Width = 200;
+                view.FixedCols = 1;
+                grid.Press(Keys.Right);
+                grid.Press(Keys.Right);
+                grid.Press(Keys.Left);
+                Assert.Equal(view.GetCellRectangle(0, 0).Right, view.GetCellRectangle(1, 0).Left);
+            }
+        }
+
+        [Fact]
         public void AClickFindsTheRowAtItsOwnHeight()
         {
             using (TestGrid grid = MakeGrid(3))
