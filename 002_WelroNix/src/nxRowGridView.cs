@@ -540,13 +540,15 @@ namespace WelroNix
 			if (ReadOnly)
 				return null;
 			// x is made relative to the header. A grip is hit when x is within 4 pixels of a
-			// visible column's right edge.
+			// visible column's right edge as painted: scrolled but for the first FixedCols.
 			x = x - HeaderRectangle.Left;
 			int FCValue = 0;
 			int LCValue = 0;
 			nxUserColumn result = null;
 			foreach (nxUserColumn column in Columns)
 			{
+				if (column.Index == FixedCols)
+					LCValue = LCValue - OffsetX;
 				LCValue = LCValue + column.ProtectedWidth;
 				// FCValue == LCValue holds for a hidden column whose width adds nothing, which
 				// lets the grip test run for it as well.

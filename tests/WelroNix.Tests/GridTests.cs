@@ -436,6 +436,13 @@ namespace WelroNix.Tests
                 Assert.Equal(grid.Columns[1].Right - view.ClippingRectanlge.Width, grid.HorzScrollBar.Position);
                 grid.Press(Keys.Left);
                 Assert.Equal(0, grid.HorzScrollBar.Position);
+                // Scrolled sideways: the grip stands at the painted edge.
+                grid.HorzScrollBar.Position = 60;
+                grip = new Point(view.GetCellRectangle(0, 0).Right, grip.Y);
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
+                Assert.Equal(230, grid.Columns[0].Width);
             }
         }
 
