@@ -596,7 +596,7 @@ namespace WelroNix
             int right = HeaderRectangle.Right;
             // A button that would stick out past the header's right edge is given zero width,
             // which turns its invalidate into a no-op.
-            if (rc.Right > right)
+            if (rc.X + offset > right)
                 rc.Width = 0;
             else
                 rc.Width = offset;
@@ -930,11 +930,11 @@ namespace WelroNix
 			if (fShowIndicator && HorzScrollBar.Visible)
 			{
 				Point point = PointToClient(MousePosition);
-				Rectangle Indicator_rect = new Rectangle(BodyRectangle.Left, BodyRectangle.Top,
+				Rectangle Indicator_rect = new Rectangle(BodyRectangle.Left - IndicatorWidth, BodyRectangle.Top,
 					IndicatorWidth, HeaderHeight);
 				if (Indicator_rect.Contains(point))
 				{
-					HorzScrollBar.Position = 1;
+					HorzScrollBar.Position = 0;
 					Invalidate();
 					return;
 				}

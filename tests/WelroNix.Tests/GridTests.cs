@@ -473,6 +473,50 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void ADoubleClickOnTheCornerAboveTheIndicatorScrollsBackToTheLeft()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                nxReportGridView view = (nxReportGridView)grid.ActiveView;
+                view.ShowIndicator = true;
+                grid.Columns[1].Width = 400;
+                grid.HorzScrollBar.Position = 150;
+                Cursor.Position = grid.PointToScreen(new Point(view.HeaderRectangle.Left - view.IndicatorWidth / 2, view.HeaderRectangle.Top + 5));
+                Ui.Raise(grid, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(0, grid.HorzScrollBar.Position);
+            }
+        }
+
+        [Fact]
+        public void TheLastColumnsFilterButtonOpensItsDropDown()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                nxUserColumn amount = grid.Columns[1];
+                amount.Width = 150;
+                amount.FilterButton = true;
+                amount.FilterButtonWidth = 16;
+                form.Controls.Add(grid);
+                form.Show();
+                grid.Click(Centre(view.GetHeaderButtonRect(amount)));
+                Control popup = (Control)typeof(nxRowGridView).GetField("FFilterPopup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                try
+                {
+                    Assert.True(popup.Visible);
+                }
+                finally
+                {
+                    popup.Dispose();
+                }
+            }
+        }
+
+        [Fact]
         public void AClickFindsTheRowAtItsOwnHeight()
         {
             using (TestGrid grid = MakeGrid(3))
