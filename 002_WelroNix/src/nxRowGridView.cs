@@ -421,7 +421,7 @@ namespace WelroNix
 		}
 
 		[Browsable(false)]
-		protected int FixedColsWidth
+		protected override int FixedColsWidth
 		{
 			// This assumes every fixed column is ColHeaderWidth wide. For example, 2 fixed columns
 			// at 60 pixels each give 120.
@@ -540,13 +540,15 @@ namespace WelroNix
 			if (ReadOnly)
 				return null;
 			// x is made relative to the header. A grip is hit when x is within 4 pixels of a
-			// visible column's right edge.
+			// visible column's right edge as painted: scrolled but for the first FixedCols.
 			x = x - HeaderRectangle.Left;
 			int FCValue = 0;
 			int LCValue = 0;
 			nxUserColumn result = null;
 			foreach (nxUserColumn column in Columns)
 			{
+				if (column.Index == FixedCols)
+					LCValue = LCValue - OffsetX;
 				LCValue = LCValue + column.ProtectedWidth;
 				// FCValue == LCValue holds for a hidden column whose width adds nothing, which
 				// lets the grip test run for it as well.
@@ -594,7 +596,7 @@ namespace WelroNix
             int right = HeaderRectangle.Right;
             // A button that would stick out past the header's right edge is given zero width,
             // which turns its invalidate into a no-op.
-            if (rc.Right > right)
+            if (rc.X + offset > right)
                 rc.Width = 0;
             else
                 rc.Width = offset;
@@ -928,11 +930,11 @@ namespace WelroNix
 			if (fShowIndicator && HorzScrollBar.Visible)
 			{
 				Point point = PointToClient(MousePosition);
-				Rectangle Indicator_rect = new Rectangle(BodyRectangle.Left, BodyRectangle.Top,
+				Rectangle Indicator_rect = new Rectangle(BodyRectangle.Left - IndicatorWidth, BodyRectangle.Top,
 					IndicatorWidth, HeaderHeight);
 				if (Indicator_rect.Contains(point))
 				{
-					HorzScrollBar.Position = 1;
+					HorzScrollBar.Position = 0;
 					Invalidate();
 					return;
 				}

@@ -395,8 +395,12 @@ namespace WelroNix.Tests
                 nxReportGridView view = (nxReportGridView)grid.ActiveView;
                 view.RowResizing = true;
                 view.ShowIndicator = true;
-                // The indicator's strip left of the cells, drawn there, at the first row's bottom edge.
-                Rectangle first = view.GetCellRectangle(0, 0);
+                grid.Rows[0].AddChild(new nxGridRow().Fill("c0", 1.0));
+                grid.Rows[0].AddChild(new nxGridRow().Fill("c1", 2.0));
+                grid.Rows[0].Expanded = false;
+                // The indicator's strip left of the cells, drawn there, at the bottom edge of
+                // Item 1, the row shown under the collapsed Item 0.
+                Rectangle first = view.GetCellRectangle(0, 3);
                 Point grip = new Point(first.Left - view.IndicatorWidth / 2, first.Bottom);
                 using (Bitmap bitmap = Paint(grid))
                     Assert.Equal(grid.ColorPair.BackColor.ToArgb(), bitmap.GetPixel(grip.X, first.Top + 4).ToArgb());
@@ -408,8 +412,8 @@ namespace WelroNix.Tests
                 foreach (int dy in new[] { 10, 20, 15 })
                     Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X, grip.Y + dy));
                 Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X, grip.Y + 15));
-                Assert.Equal(16 + 15, grid.Rows[0].Height);
-                Assert.Equal(16, grid.Rows[1].Height);
+                Assert.Equal(16 + 15, grid.Rows[1].Height);
+                Assert.Equal(16, ((nxGridRow)grid.Rows[0].Children[0]).Height);
             }
         }
 
@@ -432,6 +436,83 @@ namespace WelroNix.Tests
                 Assert.Equal(grid.Columns[1].Right - view.ClippingRectanlge.Width, grid.HorzScrollBar.Position);
                 grid.Press(Keys.Left);
                 Assert.Equal(0, grid.HorzScrollBar.Position);
+                // Scrolled sideways: the grip stands at the painted edge.
+                grid.HorzScrollBar.Position = 60;
+                grip = new Point(view.GetCellRectangle(0, 0).Right, grip.Y);
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
+                Assert.Equal(230, grid.Columns[0].Width);
+            }
+        }
+
+        [Fact]
+        public void RightAndLeftBringAColumnWiderThanTheViewOrOneUnderTheFixedOnesIntoSight()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                grid.Columns.Add(new nxTextColumn("Note"));
+                grid.Columns[1].Width = 400;
+                grid.SelectCell(0, 0, Keys.None);
+                grid.Press(Keys.Right);
+                grid.Press(Keys.Right);
+                Assert.Equal(grid.Columns[2].Right - view.ClippingRectanlge.Width, grid.HorzScrollBar.Position);
+                grid.Press(Keys.Left);
+                grid.Press(Keys.Left);
+                Assert.Equal(0, grid.HorzScrollBar.Position);
+                // Name fixed: Amount, reached by Left from Note, shows right of it.
+                grid.Columns[1].Width = 80;
+                grid.Columns[2].Width = 200;
+                view.FixedCols = 1;
+                grid.Press(Keys.Right);
+                grid.Press(Keys.Right);
+                grid.Press(Keys.Left);
+                Assert.Equal(view.GetCellRectangle(0, 0).Right, view.GetCellRectangle(1, 0).Left);
+            }
+        }
+
+        [Fact]
+        public void ADoubleClickOnTheCornerAboveTheIndicatorScrollsBackToTheLeft()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                nxReportGridView view = (nxReportGridView)grid.ActiveView;
+                view.ShowIndicator = true;
+                grid.Columns[1].Width = 400;
+                grid.HorzScrollBar.Position = 150;
+                Cursor.Position = grid.PointToScreen(new Point(view.HeaderRectangle.Left - view.IndicatorWidth / 2, view.HeaderRectangle.Top + 5));
+                Ui.Raise(grid, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(0, grid.HorzScrollBar.Position);
+            }
+        }
+
+        [Fact]
+        public void TheLastColumnsFilterButtonOpensItsDropDown()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                nxUserColumn amount = grid.Columns[1];
+                amount.Width = 150;
+                amount.FilterButton = true;
+                amount.FilterButtonWidth = 16;
+                form.Controls.Add(grid);
+                form.Show();
+                grid.Click(Centre(view.GetHeaderButtonRect(amount)));
+                Control popup = (Control)typeof(nxRowGridView).GetField("FFilterPopup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                try
+                {
+                    Assert.True(popup.Visible);
+                }
+                finally
+                {
+                    popup.Dispose();
+                }
             }
         }
 
