@@ -361,13 +361,14 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// A time typed into the box becomes the Value; a text that is no time leaves the old one.
+        /// A time typed into the box becomes the Value; a text that is no time of day leaves the old
+        /// one: TryParse reads a lone number, or hours past 23, as days ("13" is 13.00:00:00).
         /// While the drop-down is open, its bars hold the time, not the box.
         /// </summary>
         protected override void ReadText()
         {
             TimeSpan t;
-            if (!DroppedDown && TimeSpan.TryParse(this.Text, out t) && t != FValue) Value = t;
+            if (!DroppedDown && TimeSpan.TryParse(this.Text, out t) && t >= TimeSpan.Zero && t.Days == 0 && t != FValue) Value = t;
         }
 
         protected override void DropDownControl_Close(object sender, EventArgs e)

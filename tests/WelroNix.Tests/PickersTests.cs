@@ -459,6 +459,13 @@ namespace WelroNix.Tests
                 time.Text = "11:22:33";
                 Raise(time, "OnLeave", EventArgs.Empty);
                 Assert.Equal(new TimeSpan(11, 22, 33), time.Value);
+                // A lone number or hours past 23 are no time of day, though TryParse reads days.
+                foreach (string text in new[] { "13", "25:00:00" })
+                {
+                    time.Text = text;
+                    Raise(time, "OnLeave", EventArgs.Empty);
+                    Assert.Equal(new TimeSpan(11, 22, 33), time.Value);
+                }
             }
         }
     }
