@@ -248,7 +248,7 @@ namespace WelroNix
         #region  void DoEnableParts()
         void DoEnableParts()
         {
-            // True only when every flag in AllParts is set. The separators and the tab strip
+            // True only when every flag in AllParts is set. The separators and the text page
             // depend on it.
             Boolean AllTrue = ((FClockParts & AllParts) == AllParts);
             nxPromptLabel1.Visible = AllTrue;
@@ -257,30 +257,23 @@ namespace WelroNix
             nxPromptLabel4.Visible = AllTrue;
             nxPromptLabel9.Visible = AllTrue;
 
-            edtHours.Visible = ((FClockParts & ClockParts.Hours) == ClockParts.Hours);
-            trackHours.Visible = edtHours.Visible;
-            nxPromptLabel5.Visible = edtHours.Visible;
-
-            edtMinutes.Visible = ((FClockParts & ClockParts.Minutes) == ClockParts.Minutes);
-            trackMinutes.Visible = edtMinutes.Visible;
-            nxPromptLabel6.Visible = edtMinutes.Visible;
-
-            edtSeconds.Visible = ((FClockParts & ClockParts.Seconds) == ClockParts.Seconds);
-            trackSeconds.Visible = edtSeconds.Visible;
-            nxPromptLabel7.Visible = edtSeconds.Visible;
-
-            edtMilliseconds.Visible = ((FClockParts & ClockParts.Milliseconds) == ClockParts.Milliseconds);
-            trackMilliseconds.Visible = edtMilliseconds.Visible;
+            // Visible reads false while the drop-down is not on a shown form, so each part's flag
+            // goes to its field, bar and label at once, not read back from the field.
+            trackHours.Visible = nxPromptLabel5.Visible = edtHours.Visible = ((FClockParts & ClockParts.Hours) == ClockParts.Hours);
+            trackMinutes.Visible = nxPromptLabel6.Visible = edtMinutes.Visible = ((FClockParts & ClockParts.Minutes) == ClockParts.Minutes);
+            trackSeconds.Visible = nxPromptLabel7.Visible = edtSeconds.Visible = ((FClockParts & ClockParts.Seconds) == ClockParts.Seconds);
             // This overrides the earlier assignment, so the milliseconds label follows the
             // Milliseconds flag alone.
-            nxPromptLabel9.Visible = edtMilliseconds.Visible;
+            nxPromptLabel9.Visible = trackMilliseconds.Visible = edtMilliseconds.Visible = ((FClockParts & ClockParts.Milliseconds) == ClockParts.Milliseconds);
 
-            Boolean AnyVisible = edtHours.Visible || edtMinutes.Visible || edtSeconds.Visible || edtMilliseconds.Visible;
+            Boolean AnyVisible = ((FClockParts & AllParts) != 0);
 
             tabPage1.Visible = false;
             tabPage2.Visible = AnyVisible;
 
-            tabControl1.ShowTabs = AllTrue;
+            // The built tab control takes every page out with its strip, so only the text page
+            // goes, and the bars' page stays, while not every part shows.
+            if (AllTrue) tabControl1.ShowPage(tabPage1); else tabControl1.HidePage(tabPage1);
 
         }
         #endregion
@@ -439,7 +432,9 @@ namespace WelroNix
 			this.trackMilliseconds.HandleColors.SelectedColor = System.Drawing.Color.White;
 			this.trackMilliseconds.Location = new System.Drawing.Point(8, 88);
 			this.trackMilliseconds.Name = "trackMilliseconds";
-			this.trackMilliseconds.Size = new System.Drawing.Size(160, 16);
+			// 128 pixels at x = 8, as the other three bars, so that the bar and its thumb fit the
+			// page that the tab strip at its left leaves about 143 pixels wide.
+			this.trackMilliseconds.Size = new System.Drawing.Size(128, 16);
 			this.trackMilliseconds.Style = nxTrackBarStyle.Thin;
 			this.trackMilliseconds.SubHandleColors.BackColor = System.Drawing.Color.White;
 			this.trackMilliseconds.SubHandleColors.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
@@ -463,7 +458,7 @@ namespace WelroNix
 			this.trackSeconds.HandleColors.SelectedColor = System.Drawing.Color.White;
 			this.trackSeconds.Location = new System.Drawing.Point(8, 64);
 			this.trackSeconds.Name = "trackSeconds";
-			this.trackSeconds.Size = new System.Drawing.Size(160, 16);
+			this.trackSeconds.Size = new System.Drawing.Size(128, 16);
 			this.trackSeconds.Style = nxTrackBarStyle.Thin;
 			this.trackSeconds.SubHandleColors.BackColor = System.Drawing.Color.White;
 			this.trackSeconds.SubHandleColors.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
@@ -487,7 +482,7 @@ namespace WelroNix
 			this.trackMinutes.HandleColors.SelectedColor = System.Drawing.Color.White;
 			this.trackMinutes.Location = new System.Drawing.Point(8, 40);
 			this.trackMinutes.Name = "trackMinutes";
-			this.trackMinutes.Size = new System.Drawing.Size(160, 16);
+			this.trackMinutes.Size = new System.Drawing.Size(128, 16);
 			this.trackMinutes.Style = nxTrackBarStyle.Thin;
 			this.trackMinutes.SubHandleColors.BackColor = System.Drawing.Color.White;
 			this.trackMinutes.SubHandleColors.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
@@ -511,7 +506,7 @@ namespace WelroNix
 			this.trackHours.HandleColors.SelectedColor = System.Drawing.Color.White;
 			this.trackHours.Location = new System.Drawing.Point(8, 16);
 			this.trackHours.Name = "trackHours";
-			this.trackHours.Size = new System.Drawing.Size(160, 16);
+			this.trackHours.Size = new System.Drawing.Size(128, 16);
 			this.trackHours.Style = nxTrackBarStyle.Thin;
 			this.trackHours.SubHandleColors.BackColor = System.Drawing.Color.White;
 			this.trackHours.SubHandleColors.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));

@@ -345,6 +345,9 @@ namespace WelroNix.Tests
                 var ok = Field<Button>(drop, "button1");
                 Assert.Equal(8, hours.Value);
                 Assert.True(drop.ClientRectangle.Contains(drop.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
+                // Each bar stands within its page, so its thumb shows even at its right end (23:59:59).
+                var page = Field<TabPage>(drop, "tabPage2");
+                Assert.All(new[] { "trackHours", "trackMinutes", "trackSeconds", "trackMilliseconds" }, bar => Assert.True(page.ClientRectangle.Contains(Field<nxTrackBar>(drop, bar).Bounds), bar));
                 hours.Value = 9;
                 Assert.Equal(new TimeSpan(8, 0, 0), picker.Value);
                 Raise(picker, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Escape));
@@ -367,6 +370,28 @@ namespace WelroNix.Tests
                 picker.DroppedDown = false;
                 Assert.Equal(new TimeSpan(11, 0, 0), picker.Value);
                 Assert.Equal(2, changes);
+            }
+        }
+
+        /// <summary>
+        /// With clockParts set before the form shows, the drop-down keeps the bars' page with the
+        /// bars of the parts chosen, and a pick reads them.
+        /// </summary>
+        [Fact]
+        public void TimeDropDownWithClockPartsShowsTheirBarsAndAPickReadsThem()
+        {
+            var picker = new nxTimePicker { Width = 120, clockParts = ClockParts.Hours | ClockParts.Minutes };
+            using (Form form = Host(picker))
+            {
+                picker.Value = new TimeSpan(10, 30, 0);
+                picker.DroppedDown = true;
+                var drop = (nxTimePickerControl)picker.PickerControl;
+                var hours = Field<nxTrackBar>(drop, "trackHours");
+                Assert.True(hours.Visible && Field<nxTrackBar>(drop, "trackMinutes").Visible);
+                Assert.False(Field<nxTrackBar>(drop, "trackSeconds").Visible);
+                hours.Value = 18;
+                Field<Button>(drop, "button1").PerformClick();
+                Assert.Equal(new TimeSpan(18, 30, 0), picker.Value);
             }
         }
 
