@@ -251,8 +251,11 @@ namespace WelroNix
         private void ClrRowBtn_Click(object sender, EventArgs e)
         {
             this.CellsGrid.Rows.Clear();
+            // The grid's columns go with the rows (its own, internal columns are not listed).
+            this.fGrid.Columns.ClearWithoutInternals();
             this.CellsGrid.Redraw();
             this.pgrCellProperties.SelectedObject = null;
+            UpdateStatusBar();
             this.UpdateButtons();
         }
 
@@ -261,8 +264,9 @@ namespace WelroNix
             IList Rows = this.CellsGrid.Rows;
             if (Rows.Count > 0)
             {
-                // Deletes the last row, not the selected one. The target grid's columns change
-                // only when RenderColumns runs.
+                // Deletes the last row, not the selected one, and its column from the grid, which
+                // follows the list, as after Add, Up and Down.
+                this.fGrid.Columns.Remove((nxUserColumn)this.CellsGrid.Rows[Rows.Count - 1].Cells[1].ColumnObject);
                 Rows.Remove(this.CellsGrid.Rows[Rows.Count - 1]);
                 UpdateStatusBar();
                 this.UpdateButtons();
@@ -384,7 +388,8 @@ namespace WelroNix
         {
             if (this.DialogResult == DialogResult.OK)
             {
-                // Changes are written back to the grid only when the dialog closes with OK.
+                // Add, Up, Down, Delete and Clear change the grid at once; the form has no OK
+                // button, so this runs only for a caller that sets DialogResult.
                 this.RenderColumns();
             }
         }

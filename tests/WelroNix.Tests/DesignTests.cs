@@ -461,6 +461,23 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void CellsEditorDeleteAndClearTakeTheColumnsOutOfTheGrid()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                grid.Columns.Add(new nxCheckBoxColumn());
+                EditInPropertyGrid<nxCellsEditor>(grid, "DesignerCells", editor =>
+                {
+                    ClickButton(editor, "DelRowBtn");
+                    Assert.IsType<nxTextColumn>(Assert.Single(grid.Columns.Cast<nxUserColumn>()));
+                    ClickButton(editor, "ClrRowBtn");
+                    Assert.Empty(grid.Columns);
+                    Assert.Equal("0 columns", Controls<StatusStrip>(editor).Single().Items[0].Text);
+                });
+            }
+        }
+
+        [Fact]
         public void PanelDesignersAddAPanelAndKeepTheDesignedPanelsNames()
         {
             using (DesignSurface surface = new DesignSurface(typeof(Form)))
