@@ -500,12 +500,19 @@ namespace WelroNix.Tests
                 action("OnPrevPanel");
                 Assert.Equal(1, collection.SelectedIndex);
                 action("OnPrevPanel");
+                // Previous on the first panel keeps it, as Next on the last does.
+                action("OnPrevPanel");
+                Assert.Equal(0, collection.SelectedIndex);
                 action("OnNextPanel");
                 Assert.Equal(1, collection.SelectedIndex);
                 Assert.Same(panel, collection.Panels[0]);
                 action("OnRemovePanel");
                 Assert.Equal(2, collection.Panels.Count);
                 Assert.Equal(0, collection.SelectedIndex);
+                // A removed panel is gone from the host too.
+                action("OnRemovePanel");
+                action("OnRemovePanel");
+                Assert.Equal(new IComponent[] { host.RootComponent, collection }, host.Container.Components.Cast<IComponent>().ToArray());
 
                 nxFlipPanel flip = (nxFlipPanel)host.CreateComponent(typeof(nxFlipPanel), "flipPanel1");
                 nxHeaderPanel header = (nxHeaderPanel)host.CreateComponent(typeof(nxHeaderPanel), "headerPanel1");

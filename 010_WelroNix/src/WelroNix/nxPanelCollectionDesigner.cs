@@ -294,14 +294,14 @@ namespace WelroNix
 				//
 				private void OnPrevPanel()
 				{
-					// Any exception, including one from index -1 passed to SelectPanel, is
-					// swallowed.
+					// SelectPanel takes -1 as no selection, so the first panel stays selected, as
+					// Next keeps the last one; any exception is swallowed.
 					try
 					{
 						nxPanelCollection srcctl = this.Component as nxPanelCollection;
 						if (srcctl != null)
 						{
-							srcctl.SelectPanel(srcctl.SelectedIndex - 1);
+							srcctl.SelectPanel(Math.Max(srcctl.SelectedIndex - 1, 0));
 						}
 					}
 					catch
@@ -317,9 +317,12 @@ namespace WelroNix
 						nxPanelCollection srcctl = this.Component as nxPanelCollection;
 						if (srcctl != null)
 						{
-							// Removes the panel chosen by nxPanelCollection; failures are
-							// swallowed like in the navigation actions.
+							// Removes the panel chosen by nxPanelCollection, and from the designer
+							// host, through which OnAddPanel brought it in; failures are swallowed
+							// like in the navigation actions.
+							nxPanel panel = srcctl.SelectedPanel;
 							srcctl.Delete();
+							hostSvc.DestroyComponent(panel);
 						}
 					}
 					catch
