@@ -257,23 +257,41 @@ namespace WelroNix
             nxPromptLabel4.Visible = AllTrue;
             nxPromptLabel9.Visible = AllTrue;
 
-            // Visible reads false while the drop-down is not on a shown form, so each part's flag
-            // goes to its field, bar and label at once, not read back from the field.
-            trackHours.Visible = nxPromptLabel5.Visible = edtHours.Visible = ((FClockParts & ClockParts.Hours) == ClockParts.Hours);
-            trackMinutes.Visible = nxPromptLabel6.Visible = edtMinutes.Visible = ((FClockParts & ClockParts.Minutes) == ClockParts.Minutes);
-            trackSeconds.Visible = nxPromptLabel7.Visible = edtSeconds.Visible = ((FClockParts & ClockParts.Seconds) == ClockParts.Seconds);
+            // Visible reads false while the drop-down is not on a shown form, so each part's
+            // field, bar and label follow its flag, not the field read back.
+            Boolean Hours = ((FClockParts & ClockParts.Hours) == ClockParts.Hours);
+            edtHours.Visible = Hours;
+            trackHours.Visible = Hours;
+            nxPromptLabel5.Visible = Hours;
+
+            Boolean Minutes = ((FClockParts & ClockParts.Minutes) == ClockParts.Minutes);
+            edtMinutes.Visible = Minutes;
+            trackMinutes.Visible = Minutes;
+            nxPromptLabel6.Visible = Minutes;
+
+            Boolean Seconds = ((FClockParts & ClockParts.Seconds) == ClockParts.Seconds);
+            edtSeconds.Visible = Seconds;
+            trackSeconds.Visible = Seconds;
+            nxPromptLabel7.Visible = Seconds;
+
+            Boolean Milliseconds = ((FClockParts & ClockParts.Milliseconds) == ClockParts.Milliseconds);
+            edtMilliseconds.Visible = Milliseconds;
+            trackMilliseconds.Visible = Milliseconds;
             // This overrides the earlier assignment, so the milliseconds label follows the
             // Milliseconds flag alone.
-            nxPromptLabel9.Visible = trackMilliseconds.Visible = edtMilliseconds.Visible = ((FClockParts & ClockParts.Milliseconds) == ClockParts.Milliseconds);
+            nxPromptLabel9.Visible = Milliseconds;
 
-            Boolean AnyVisible = ((FClockParts & AllParts) != 0);
+            Boolean AnyVisible = Hours || Minutes || Seconds || Milliseconds;
 
             tabPage1.Visible = false;
             tabPage2.Visible = AnyVisible;
 
             // The built tab control takes every page out with its strip, so only the text page
             // goes, and the bars' page stays, while not every part shows.
-            if (AllTrue) tabControl1.ShowPage(tabPage1); else tabControl1.HidePage(tabPage1);
+            if (AllTrue)
+                tabControl1.ShowPage(tabPage1);
+            else
+                tabControl1.HidePage(tabPage1);
 
         }
         #endregion
