@@ -1132,7 +1132,6 @@ namespace WelroNix
 		/// <summary>
 		/// The first and last columns (X and Y) that lie wholly inside the clipping area right of
 		/// the fixed columns, or, when none does, partly; X is greater than Y when none does.
-		/// index and row are where the search is made from.
 		/// </summary>
 		protected Point FirstAndLastInView(int index, int row) {
 			int lFirst = -1, lLast = -2, lPartFirst = -1, lPartLast = -2;

@@ -362,7 +362,8 @@ namespace WelroNix
 
         /// <summary>
         /// A time typed into the box becomes the Value; a text that is no time of day leaves the old
-        /// one: TryParse reads a lone number, or hours past 23, as days ("13" is 13.00:00:00).
+        /// one: TryParse reads a lone number, or hours past 23, as days ("13" is 13.00:00:00), and a
+        /// leading minus as a negative time ("-01:00:00").
         /// While the drop-down is open, its bars hold the time, not the box.
         /// </summary>
         protected override void ReadText()

@@ -389,6 +389,7 @@ namespace WelroNix.Tests
                 var hours = Field<nxTrackBar>(drop, "trackHours");
                 Assert.True(hours.Visible && Field<nxTrackBar>(drop, "trackMinutes").Visible);
                 Assert.False(Field<nxTrackBar>(drop, "trackSeconds").Visible);
+                Assert.True(Field<nxTabControl>(drop, "tabControl1").TabPages.Contains((TabPage)hours.Parent));
                 hours.Value = 18;
                 Field<Button>(drop, "button1").PerformClick();
                 Assert.Equal(new TimeSpan(18, 30, 0), picker.Value);
