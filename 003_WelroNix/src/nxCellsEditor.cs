@@ -63,6 +63,7 @@ namespace WelroNix
             toolStrip1.Items.Add(new ToolStripControlHost(fCheckBox));
             toolStrip1.Items.Add(new ToolStripSeparator());
             this.UpdateStatusBar();
+            this.UpdateButtons();
         }
 
         public System.ComponentModel.Design.IDesignerHost DesignerHost
@@ -98,7 +99,7 @@ namespace WelroNix
             // IndexOf returns -1 and the whole string is kept.
             currentViews = currentViews.Substring(currentViews.IndexOf(".") + 1);
             Row.Cells[1].ColumnName = currentViews;
-            // Assumes the target grid has at least one column.
+            // UpdateButtons offers Add only while the grid has a column.
             Row.Cells[1].View = fGrid.Columns[0].CreateView();
             Row.Cells[1].Value = Row.Cells[1].View;
             this.UpdateRow(Row, this.CellsGrid.Rows.Count);
@@ -375,6 +376,7 @@ namespace WelroNix
                 // The stream is only closed when every step before this succeeds. An exception
                 // leaves the file open.
                 RenderColumns();
+                this.UpdateButtons();
                 fileStream.Close();
             }
         }
@@ -500,8 +502,14 @@ namespace WelroNix
             }
             UpdateButtons();
         }
+        /// <summary>
+        /// Add and Add Other copy a view from the grid's first column, so they are offered only while
+        /// the grid has a column.
+        /// </summary>
         private void UpdateButtons()
         {
+            this.AddNxRowBtn.Enabled = this.fGrid.Columns.Count > 0;
+            this.AddNxOther.Enabled = this.fGrid.Columns.Count > 0;
         }
 
         /// <summary>

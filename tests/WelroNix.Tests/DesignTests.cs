@@ -473,6 +473,10 @@ namespace WelroNix.Tests
                     ClickButton(editor, "ClrRowBtn");
                     Assert.Empty(grid.Columns);
                     Assert.Equal("0 columns", Controls<StatusStrip>(editor).Single().Items[0].Text);
+                    // With no column left, Add and Add Other are not offered.
+                    ToolStripItem[] adds = Controls<ToolStrip>(editor).SelectMany(strip => strip.Items.Cast<ToolStripItem>()).Where(item => item.Name.StartsWith("AddNx")).ToArray();
+                    Assert.Equal(2, adds.Length);
+                    Assert.DoesNotContain(adds, item => item.Enabled);
                 });
             }
         }
