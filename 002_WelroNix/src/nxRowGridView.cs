@@ -594,9 +594,10 @@ namespace WelroNix
 			rc.X = rc.X + rc.Width - offset;
 			rc.Y = rc.Y + 4;
             int right = HeaderRectangle.Right;
-            // A button that would stick out past the header's right edge is given zero width,
-            // which turns its invalidate into a no-op.
-            if (rc.X + offset > right)
+            // A button scrolled wholly past the header's right edge is given zero width, which
+            // turns its invalidate into a no-op. One the edge cuts keeps its width, so the last
+            // column's, 1 pixel past the header when scrolled fully right, still opens.
+            if (rc.X >= right)
                 rc.Width = 0;
             else
                 rc.Width = offset;

@@ -503,11 +503,19 @@ namespace WelroNix.Tests
                 amount.FilterButtonWidth = 16;
                 form.Controls.Add(grid);
                 form.Show();
-                grid.Click(Centre(view.GetHeaderButtonRect(amount)));
-                Control popup = (Control)typeof(nxRowGridView).GetField("FFilterPopup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                Control popup = null;
                 try
                 {
-                    Assert.True(popup.Visible);
+                    // Without the horizontal scroll bar, then with it, scrolled fully right.
+                    foreach (int nameWidth in new[] { 80, 250 })
+                    {
+                        grid.Columns[0].Width = nameWidth;
+                        grid.HorzScrollBar.Position = grid.HorzScrollBar.Max;
+                        grid.Click(Centre(view.GetHeaderButtonRect(amount)));
+                        popup = (Control)typeof(nxRowGridView).GetField("FFilterPopup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                        Assert.True(popup.Visible);
+                        popup.Hide();
+                    }
                 }
                 finally
                 {
