@@ -549,7 +549,7 @@ namespace WelroNix
 			{
 				if (column.Index == FixedCols)
 					LCValue = LCValue - OffsetX;
-				LCValue = LCValue + column.ProtectedWidth;
+				LCValue = LCValue + (column.Visible ? column.ProtectedWidth : 0);
 				// FCValue == LCValue holds for a hidden column whose width adds nothing, which
 				// lets the grip test run for it as well.
 				if (column.Visible || (FCValue == LCValue))

@@ -443,6 +443,14 @@ namespace WelroNix.Tests
                 Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
                 Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
                 Assert.Equal(230, grid.Columns[0].Width);
+                // Name hidden: Amount's grip stands at its painted edge.
+                grid.HorzScrollBar.Position = 0;
+                grid.Columns[0].Visible = false;
+                grip = new Point(view.GetCellRectangle(1, 0).Right, grip.Y);
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, grip.X, grip.Y));
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
+                Ui.Raise(grid, "OnMouseUp", Mouse(MouseButtons.Left, grip.X + 30, grip.Y));
+                Assert.Equal(230, grid.Columns[1].Width);
             }
         }
 
