@@ -619,9 +619,10 @@ namespace WelroNix
 			if (column.Index >= ProtectedFixedCols)
 			{
 				Rectangle offsetRect = HeaderRectangle;
-				// The scan starts at the first column that is not fixed, right of the fixed ones.
+				// The scan starts at the first column that is not fixed, right of the fixed ones,
+				// scrolled as the header paints it.
 				position = ProtectedFixedCols;
-				offsetRect.Offset(FixedColsWidth, 0);
+				offsetRect.Offset(FixedColsWidth - OffsetX, 0);
 				while (position < Columns.Count)
 				{
 					if (!Columns[position].Visible)
@@ -634,14 +635,6 @@ namespace WelroNix
 					// the centre before it counts as after the column.
 					int mid = left + (Columns[position].ProtectedWidth / 2) + 4;
 					int right = left + Columns[position].ProtectedWidth;
-					// While the scroll offset is past this column's midpoint, the column's width
-					// is taken off OffsetX and the same position is checked again. This changes
-					// the grid's OffsetX.
-					if (((-FixedColsWidth) + OffsetX >= mid) && (int)column.ProtectedWidth < ((DataRectangle.Right - DataRectangle.Left) / 2))
-					{
-						OffsetX = OffsetX - Columns[position].ProtectedWidth;
-						continue;
-					}
 					if ((location.X >= left) && (location.X <= right))
 					{
 						if (location.X <= mid)

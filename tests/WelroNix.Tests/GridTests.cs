@@ -388,6 +388,32 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void AHeaderDroppedWhileScrolledSidewaysLandsWhereItIsDroppedAndTheViewStays()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                foreach (string name in new[] { "Note", "Extra", "More" })
+                    grid.Columns.Add(new nxTextColumn(name));
+                grid.Columns[3].Width = 120;
+                form.Controls.Add(grid);
+                form.Show();
+                grid.HorzScrollBar.Position = 100;
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                Rectangle extra = view.GetCellRectangle(3, 0), note = view.GetCellRectangle(2, 0);
+                int y = view.HeaderRectangle.Top + 5;
+                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, extra.Left + 20, y));
+                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, extra.Left + 10, y));
+                nxColumnDragBox box = (nxColumnDragBox)typeof(nxRowGridView).GetField("FColumnDragBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                Cursor.Position = grid.PointToScreen(new Point(note.Left + 10, y));
+                Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
+                Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
+                Assert.Equal("Extra", grid.Columns[2].Header.Text);
+                Assert.Equal(100, grid.HorzScrollBar.Position);
+            }
+        }
+
+        [Fact]
         public void ARowSizeGripDragFollowsTheMouseBothWays()
         {
             using (TestGrid grid = MakeGrid(3))
