@@ -182,7 +182,7 @@ namespace WelroNix
       foreach (nxGridRow Row in Children) Row.WriteCsv(writer, Setup);
     }
     // Internal =========
-    internal void AddColumn() { foreach (nxGridRow Row in Children) Row.Cells.Add(new nxGridCell(Row.Cells, null)); }
+    internal void AddColumn() { for (Int32 i = 0; i < NodeCount; i++) this[i].Cells.Add(new nxGridCell(this[i].Cells, null)); }
     /// <summary>
     /// Subscribes to the row's events before adding it, so its change and selection events update
     /// this buffer. RemoveRow unsubscribes.
@@ -193,8 +193,8 @@ namespace WelroNix
     internal void ChangeShownRows(Int32 value) { if (value != FShownCount) { FShownCount = value; OnChanged(nxRowChangeKind.rckReset); } }
     internal void InsertColumn(Int32 index) {
       if ((index > -1) && (index < Cells.Count)) {
-        foreach (nxGridRow Row in Children) {
-          Row.Cells.Insert(index, new nxGridCell(Row.Cells, null));
+        for (Int32 i = 0; i < NodeCount; i++) {
+          this[i].Cells.Insert(index, new nxGridCell(this[i].Cells, null));
           // Raised once per row, not once per column change.
           OnChanged(nxRowChangeKind.rckReset);
         }
@@ -204,8 +204,8 @@ namespace WelroNix
     internal void InsertRow(nxGridRow parentRow, Int32 index, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; parentRow.InsertChild(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
     internal void RemoveColumn(Int32 index) {
       if ((index > -1) && (index < Cells.Count)) {
-        foreach (nxGridRow Row in Children) {
-          Row.Cells.RemoveAt(index);
+        for (Int32 i = 0; i < NodeCount; i++) {
+          this[i].Cells.RemoveAt(index);
           OnChanged(nxRowChangeKind.rckReset);
         }
       } else Grid.Invalidate();

@@ -153,6 +153,9 @@ namespace WelroNix
     /// </summary>
     public int Compare(object x, object y) { return Convert.ToString(x).CompareTo(Convert.ToString(y)); }
     public int CompareTo(object obj) { if (obj is nxGridRow) return Compare(this, obj); else return 0; } 
+    // Adds a child row; under a row of a grid, the child and its own children are prepared as the
+    // grid's Rows prepares a row it adds: a cell for each column and the rows' default height.
+    public void AddChild(nxGridRow child) { base.AddChild(child); var Grid = this.Grid; if (Grid != null) Grid.Rows.Prepare(child); }
     public nxGridRow Fill(params object[] parms) { foreach (object o in parms) Cells.Add(new nxGridCell(Cells, o)); return this; }
     /// <summary>
     /// cols and values are paired by position; values must be at least as long as cols, and each
@@ -181,7 +184,9 @@ namespace WelroNix
               Depth = Value / Setup.Indentation;
               for (var Row = PreviousSibling; Row != null && Parents.Count > 0 && Parents.Count < Depth; Row = Row.HasChildren ? Row.Children[Row.ChildCount - 1] : null)
                 Parents.Push((nxGridRow) Row);
-              if (Parents.Count > 0 && Parents.Peek() != Parent) { Parent.RemoveChild(this); Parents.Peek().AddChild(this); }
+              // The tree's own AddChild moves the row: its cells are yet to be read, and the buffer
+              // pads the row after the read.
+              if (Parents.Count > 0 && Parents.Peek() != Parent) { Parent.RemoveChild(this); ((nxTreeNode<nxGridCells>) Parents.Peek()).AddChild(this); }
               SB.Length = 0;
               continue; }
             else continue;

@@ -1430,14 +1430,20 @@ namespace WelroNix
             {
                 case ColumnsChangeKind.Add:
                 case ColumnsChangeKind.Insert:
-                    foreach (nxGridRow row in fData)
+                    for (int index = 0; index < fData.NodeCount; index++)
+                    {
+                        nxGridRow row = fData[index];
                         if (row.Cells.Count < fColumns.Count)
                             row.Cells.Insert(Math.Min(value1, row.Cells.Count), new nxGridCell(row.Cells, null));
+                    }
                     break;
                 case ColumnsChangeKind.Delete:
-                    foreach (nxGridRow row in fData)
+                    for (int index = 0; index < fData.NodeCount; index++)
+                    {
+                        nxGridRow row = fData[index];
                         if (value1 >= 0 && value1 < row.Cells.Count && row.Cells.Count > fColumns.Count)
                             row.Cells.RemoveAt(value1);
+                    }
                     break;
             }
             if (fData.SelectedColumn >= fColumns.Count)

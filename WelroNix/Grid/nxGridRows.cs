@@ -120,11 +120,13 @@ namespace WelroNix
                 yield return this[i];
         }
 
-        private void Prepare(nxGridRow row)
+        internal void Prepare(nxGridRow row)
         {
             row.Height = DefaultSize;
             while (row.Cells.Count < fGrid.Columns.Count)
                 row.Cells.Add(new nxGridCell(row.Cells, null));
+            foreach (nxGridRow child in row.Children)
+                Prepare(child);
         }
 
         #region IList

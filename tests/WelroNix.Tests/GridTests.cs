@@ -603,5 +603,29 @@ namespace WelroNix.Tests
                 Assert.Equal(-1, grid.SelectedRow);
             }
         }
+
+        [Fact]
+        public void AChildRowShortOfCellsPaintsAndTakesTheCellsOfColumnsAddedOrRemoved()
+        {
+            using (TestGrid grid = MakeGrid(2))
+            {
+                grid.Columns.Add(new nxTextColumn("Note"));
+                nxGridRow child = new nxGridRow().Fill("a1", 10);
+                grid.Rows[0].AddChild(child);
+                // A row added with a child of its own: the child is padded too.
+                nxGridRow top = new nxGridRow().Fill("b");
+                top.AddChild(new nxGridRow().Fill("b1"));
+                grid.Rows.Add(top);
+                Paint(grid).Dispose();
+                Assert.Equal(new object[] { "a1", 10, null }, child.Cells.ConvertAll(cell => cell.Value));
+                Assert.Equal(3, ((nxGridRow)top.Children[0]).Cells.Count);
+                grid.Columns.Insert(1, new nxTextColumn("Inserted"));
+                Assert.Equal(new object[] { "a1", null, 10, null }, child.Cells.ConvertAll(cell => cell.Value));
+                grid.Columns.Remove(grid.Columns[0]);
+                Assert.Equal(new object[] { null, 10, null }, child.Cells.ConvertAll(cell => cell.Value));
+                Assert.Equal(3, ((nxGridRow)top.Children[0]).Cells.Count);
+                Paint(grid).Dispose();
+            }
+        }
     }
 }
