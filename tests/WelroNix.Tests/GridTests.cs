@@ -72,12 +72,12 @@ namespace WelroNix.Tests
         }
 
         /// <summary>
-        /// Presses the Amount header and moves left: the drag box of the header drag.
+        /// Presses the header of the column (Amount is 1) and moves left: the drag box of the header drag.
         /// </summary>
-        static nxColumnDragBox DragAmountHeader(TestGrid grid, out Point header)
+        static nxColumnDragBox DragColumnHeader(TestGrid grid, int column, out Point header)
         {
             nxRowGridView view = (nxRowGridView)grid.ActiveView;
-            header = new Point(view.GetCellRectangle(1, 0).Left + 20, view.HeaderRectangle.Top + 5);
+            header = new Point(view.GetCellRectangle(column, 0).Left + 20, view.HeaderRectangle.Top + 5);
             Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, header.X, header.Y));
             Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, header.X - 10, header.Y));
             return (nxColumnDragBox)typeof(nxRowGridView).GetField("FColumnDragBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
@@ -366,7 +366,7 @@ namespace WelroNix.Tests
                 int moves = 0;
                 grid.ColumnsChanged += (sender, e, kind, from, to) => moves += kind == ColumnsChangeKind.Move ? 1 : 0;
                 Point header;
-                nxColumnDragBox box = DragAmountHeader(grid, out header);
+                nxColumnDragBox box = DragColumnHeader(grid, 1, out header);
                 Cursor.Position = grid.PointToScreen(new Point(grid.ActiveView.GetCellRectangle(0, 0).Left + 10, header.Y));
                 Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
                 Assert.True(box.Visible);
@@ -379,7 +379,7 @@ namespace WelroNix.Tests
                 grid.Press(Keys.Down);
                 Assert.Equal(1, grid.SelectedRow);
                 // Name, now second, dragged back onto Amount: each column keeps a place of its own.
-                box = DragAmountHeader(grid, out header);
+                box = DragColumnHeader(grid, 1, out header);
                 Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
                 Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
                 Assert.Equal("Name", grid.Columns[0].Header.Text);
@@ -400,12 +400,9 @@ namespace WelroNix.Tests
                 form.Show();
                 grid.HorzScrollBar.Position = 100;
                 nxRowGridView view = (nxRowGridView)grid.ActiveView;
-                Rectangle extra = view.GetCellRectangle(3, 0), note = view.GetCellRectangle(2, 0);
-                int y = view.HeaderRectangle.Top + 5;
-                Ui.Raise(grid, "OnMouseDown", Mouse(MouseButtons.Left, extra.Left + 20, y));
-                Ui.Raise(grid, "OnMouseMove", Mouse(MouseButtons.Left, extra.Left + 10, y));
-                nxColumnDragBox box = (nxColumnDragBox)typeof(nxRowGridView).GetField("FColumnDragBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-                Cursor.Position = grid.PointToScreen(new Point(note.Left + 10, y));
+                Point header;
+                nxColumnDragBox box = DragColumnHeader(grid, 3, out header);
+                Cursor.Position = grid.PointToScreen(new Point(view.GetCellRectangle(2, 0).Left + 10, header.Y));
                 Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
                 Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
                 Assert.Equal("Extra", grid.Columns[2].Header.Text);
@@ -607,12 +604,12 @@ namespace WelroNix.Tests
                 form.Show();
                 grid.SelectCell(0, 0, Keys.None);
                 Point header;
-                nxColumnDragBox box = DragAmountHeader(grid, out header);
+                nxColumnDragBox box = DragColumnHeader(grid, 1, out header);
                 grid.Press(Keys.Escape);
                 Assert.False(box.Visible);
                 grid.Press(Keys.Down);
                 Assert.Equal(1, grid.SelectedRow);
-                box = DragAmountHeader(grid, out header);
+                box = DragColumnHeader(grid, 1, out header);
                 Assert.True(box.Visible);
                 // Over the Name header, where a drop would move the column.
                 Cursor.Position = grid.PointToScreen(new Point(grid.ActiveView.GetCellRectangle(0, 0).Left + 10, header.Y));
