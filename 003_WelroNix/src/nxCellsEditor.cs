@@ -341,7 +341,9 @@ namespace WelroNix
                                     }
                                     if (Prop != null)
                                     {
-                                        object Value = nxColumnViewXmlDecoder.ReadXmlValue(reader.Value, Prop.PropertyType);
+                                        // A value of type object (DefaultValue, EmptyValue) comes
+                                        // back in the type of the new column's own one.
+                                        object Value = Prop.PropertyType == typeof(object) ? new VariantPropReader(nuc).ReadVariant(reader, Prop.GetValue(nuc, null)) : nxColumnViewXmlDecoder.ReadXmlValue(reader.Value, Prop.PropertyType);
                                         Prop.SetValue(nuc, Value, null);
                                         if (Str == "Name")
                                             colName = (string)Value;
@@ -376,6 +378,7 @@ namespace WelroNix
                 // The stream is only closed when every step before this succeeds. An exception
                 // leaves the file open.
                 RenderColumns();
+                UpdateStatusBar();
                 this.UpdateButtons();
                 fileStream.Close();
             }

@@ -91,6 +91,19 @@ namespace WelroNix.Tests
             return answered.Count;
         }
 
+        /// <summary>
+        /// Clicks the editor's button, which opens a file dialog, and answers it with file and the
+        /// dialog's button (Open or Save).
+        /// </summary>
+        static void ChooseFile(Control editor, string button, string file, string dialogButton)
+        {
+            Answering("DialogForm", dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = file;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == dialogButton).PerformClick();
+            }, () => ClickButton(editor, button));
+        }
+
         static GridItem Find(GridItem item, string label)
         {
             if (item.Label == label)
@@ -411,11 +424,7 @@ namespace WelroNix.Tests
                     string file = Path.GetTempFileName();
                     grid.Slides.ToXml(file);
                     ClickButton(editor, "AddNxSlideItemBtn");
-                    Answering("DialogForm", dialog =>
-                    {
-                        dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = file;
-                        dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-                    }, () => ClickButton(editor, "loadSlideBtn"));
+                    ChooseFile(editor, "loadSlideBtn", file, "Open");
                     File.Delete(file);
                     Assert.Equal(2, list.Rows.Count);
                     Assert.Same(grid.Slides[1], list.Rows[1].Tag);
@@ -478,6 +487,35 @@ namespace WelroNix.Tests
                     Assert.Equal(2, adds.Length);
                     Assert.DoesNotContain(adds, item => item.Enabled);
                 });
+            }
+        }
+
+        [Fact]
+        public void CellsEditorLoadsTheColumnsItSaved()
+        {
+            using (NextGrid grid = NewGrid())
+            {
+                nxNumberColumn amount = new nxNumberColumn();
+                amount.Name = "Amount";
+                amount.Width = 120;
+                grid.Columns.Add(amount);
+                string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+                EditInPropertyGrid<nxCellsEditor>(grid, "DesignerCells", editor =>
+                {
+                    ChooseFile(editor, "saveCellsBtn", file, "Save");
+                    ClickButton(editor, "ClrRowBtn");
+                    ChooseFile(editor, "loadCellsBtn", file, "Open");
+                    Assert.Equal(2, Controls<NextGrid>(editor).Single().Rows.Count);
+                    Assert.Equal("2 columns", Controls<StatusStrip>(editor).Single().Items[0].Text);
+                });
+                File.Delete(file);
+
+                Assert.IsType<nxTextColumn>(grid.Columns[0]);
+                nxNumberColumn loaded = Assert.IsType<nxNumberColumn>(grid.Columns[1]);
+                Assert.Equal("Amount", loaded.Name);
+                Assert.Equal(120, loaded.Width);
+                // DefaultValue, of type object, comes back in the column's own type.
+                Assert.Equal(0.0, loaded.DefaultValue);
             }
         }
 
