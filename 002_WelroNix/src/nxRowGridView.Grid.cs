@@ -588,13 +588,14 @@ namespace WelroNix
 		}
 
 		/// <summary>
-		/// The column whose header button is at location, or null.
+		/// The column whose header button is at location, or null. Only the column under the mouse
+		/// counts: a scrolled button under the fixed columns is not painted there.
 		/// </summary>
 		protected InxColumn GetColumnButtonHitTest(Point location)
 		{
 			foreach (nxUserColumn column in Columns)
 			{
-				if (column.Visible && column.ProtectedFilterButtonVisible && GetHeaderButtonRect(column).Contains(location))
+				if (column.Visible && column.ProtectedFilterButtonVisible && GetHeaderButtonRect(column).Contains(location) && (GetColumnAt(location) == column))
 					return column;
 			}
 			return null;

@@ -411,6 +411,32 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void AClickOnTheFixedHeaderOverAScrolledColumnsButtonSortsTheFixedColumn()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                foreach (string name in new[] { "Note", "Extra", "More" })
+                    grid.Columns.Add(new nxTextColumn(name));
+                grid.Columns[3].Width = 120;
+                foreach (nxUserColumn column in grid.Columns)
+                {
+                    column.FilterButton = true;
+                    column.FilterButtonWidth = 16;
+                }
+                grid.Rows.Add("Apple", 9.0);
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                view.FixedCols = 1;
+                form.Controls.Add(grid);
+                form.Show();
+                // Amount's button now lies at 44..60, under the fixed Name header.
+                grid.HorzScrollBar.Position = 100;
+                grid.Click(new Point(view.HeaderRectangle.Left + 50, view.HeaderRectangle.Top + 5));
+                Assert.Equal("Apple", grid.Cells[0, 0].Value);
+            }
+        }
+
+        [Fact]
         public void ARowSizeGripDragFollowsTheMouseBothWays()
         {
             using (TestGrid grid = MakeGrid(3))
