@@ -184,11 +184,12 @@ namespace WelroNix
     // Internal =========
     internal void AddColumn() { for (Int32 i = 0; i < NodeCount; i++) this[i].Cells.Add(new nxGridCell(this[i].Cells, null)); }
     /// <summary>
-    /// Subscribes to the row's events before adding it, so its change and selection events update
-    /// this buffer. RemoveRow unsubscribes.
+    /// Prepares the row as the grid's Rows does and subscribes to its events and its children's
+    /// before adding it, so their change and selection events update this buffer. RemoveRow
+    /// unsubscribes. The tree's own AddChild adds it: nxGridRow.AddChild comes here.
     /// </summary>
-    internal void AddRow(nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; AddChild(gridRow); OnChanged(nxRowChangeKind.rckChildren); }
-    internal void AddRow(nxGridRow parentRow, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; parentRow.AddChild(gridRow); OnChanged(nxRowChangeKind.rckChildren); }
+    internal void AddRow(nxGridRow gridRow) { AddRow(this, gridRow); }
+    internal void AddRow(nxGridRow parentRow, nxGridRow gridRow) { Grid.Rows.Prepare(gridRow); SubscribeRow(gridRow, true); ((nxTreeNode<nxGridCells>) parentRow).AddChild(gridRow); OnChanged(nxRowChangeKind.rckChildren); }
     internal void CellChange(nxGridCell Cell) { OnChanged(nxRowChangeKind.rckStyle); Grid.Invalidate(); }
     internal void ChangeShownRows(Int32 value) { if (value != FShownCount) { FShownCount = value; OnChanged(nxRowChangeKind.rckReset); } }
     internal void InsertColumn(Int32 index) {
@@ -200,8 +201,8 @@ namespace WelroNix
         }
       } else Grid.Invalidate();
     }
-    internal void InsertRow(Int32 index, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; InsertChild(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
-    internal void InsertRow(nxGridRow parentRow, Int32 index, nxGridRow gridRow) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; parentRow.InsertChild(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
+    internal void InsertRow(Int32 index, nxGridRow gridRow) { InsertRow(this, index, gridRow); }
+    internal void InsertRow(nxGridRow parentRow, Int32 index, nxGridRow gridRow) { Grid.Rows.Prepare(gridRow); SubscribeRow(gridRow, true); ((nxTreeNode<nxGridCells>) parentRow).InsertChild(index, gridRow); OnChanged(nxRowChangeKind.rckChildren); }
     internal void RemoveColumn(Int32 index) {
       if ((index > -1) && (index < Cells.Count)) {
         for (Int32 i = 0; i < NodeCount; i++) {
@@ -211,7 +212,7 @@ namespace WelroNix
       } else Grid.Invalidate();
     }
     internal void RemoveRow(nxGridRow gridRow) {
-      gridRow.Changed -= gridRow_OnRowChanged; gridRow.OnSelected -= gridRow_OnSelected;
+      SubscribeRow(gridRow, false);
       // Removes the row from its actual parent, so nested rows can be removed as well as top-level
       // ones.
       if (gridRow.Parent != null) gridRow.Parent.RemoveChild(gridRow);
@@ -233,6 +234,13 @@ namespace WelroNix
     {
       // The count never goes below zero, even when more deselections arrive than selections.
       if (selected == true) fSelCount++; else if (fSelCount > 0) fSelCount--;
+    }
+    // Subscribes to the events of the row and of every row under it, or unsubscribes.
+    private void SubscribeRow(nxGridRow gridRow, Boolean subscribe)
+    {
+      if (subscribe) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; }
+      else { gridRow.Changed -= gridRow_OnRowChanged; gridRow.OnSelected -= gridRow_OnSelected; }
+      foreach (nxGridRow Row in gridRow.Children) SubscribeRow(Row, subscribe);
     }
     Int32 FSelectedColumn = -1;
     Int32 FSelectedRow = -1;

@@ -146,6 +146,10 @@ namespace WelroNix
     public nxGridCell this[int column] {
       get { return Payload[column]; }
     }
+    // Adds a child row; under a row of a grid, the child goes in through the grid's buffer, which
+    // prepares it and its own children as the grid's Rows prepares a row it adds (a cell for each
+    // column and the rows' default height) and hears their events as a top-level row's.
+    public void AddChild(nxGridRow child) { var Grid = this.Grid; if (Grid != null) Grid.Data.AddRow(this, child); else base.AddChild(child); }
     public nxGridRow BackColor(Color color) { foreach (nxGridCell c in Cells) c.BackColor = color; return this; }
     /// <summary>
     /// Compares the string forms through Convert.ToString, so rows order by their ToString text,
@@ -153,9 +157,6 @@ namespace WelroNix
     /// </summary>
     public int Compare(object x, object y) { return Convert.ToString(x).CompareTo(Convert.ToString(y)); }
     public int CompareTo(object obj) { if (obj is nxGridRow) return Compare(this, obj); else return 0; } 
-    // Adds a child row; under a row of a grid, the child and its own children are prepared as the
-    // grid's Rows prepares a row it adds: a cell for each column and the rows' default height.
-    public void AddChild(nxGridRow child) { base.AddChild(child); var Grid = this.Grid; if (Grid != null) Grid.Rows.Prepare(child); }
     public nxGridRow Fill(params object[] parms) { foreach (object o in parms) Cells.Add(new nxGridCell(Cells, o)); return this; }
     /// <summary>
     /// cols and values are paired by position; values must be at least as long as cols, and each
@@ -164,6 +165,8 @@ namespace WelroNix
     public nxGridRow Fill(int[] cols, object[] values) { for (int i = 0; i < cols.Length; i++) Cells[cols[i]].Value = values[i]; return this; }
     public IEnumerator<nxGridCell> GetEnumerator() { return Cells.GetEnumerator(); }
     public void Hide() { Visible = false; }
+    // Inserts a child row at index; under a row of a grid, the child goes in as AddChild's does.
+    public void InsertChild(int index, nxGridRow child) { var Grid = this.Grid; if (Grid != null) Grid.Data.InsertRow(this, index, child); else base.InsertChild(index, child); }
     public virtual int ReadCsv(TextReader reader, nxCsvSetup Setup)
     {
       Cells.Clear(); Int32 Count = 0; Int32 Depth = 0; nxCsvState State = nxCsvState.rValue;

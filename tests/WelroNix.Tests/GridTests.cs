@@ -666,5 +666,28 @@ namespace WelroNix.Tests
                 Paint(grid).Dispose();
             }
         }
+
+        [Fact]
+        public void AChildAddedOrInsertedUnderARowOfTheGridGetsItsCellsAndTheGridHearsItsChangesUntilRemoved()
+        {
+            using (TestGrid grid = MakeGrid(2))
+            {
+                grid.Columns.Add(new nxTextColumn("Note"));
+                nxGridRow apple = grid.Rows[0], a1 = new nxGridRow().Fill("a1", 10), i1 = new nxGridRow().Fill("i1", 5);
+                apple.AddChild(a1);
+                apple.InsertChild(0, i1);
+                Paint(grid).Dispose();
+                Assert.Equal(3, i1.Cells.Count);
+                int changes = 0;
+                grid.Data.Changed += (sender, e, kind) => changes++;
+                a1.Visible = false;
+                i1.Height = 40;
+                Assert.Equal(2, changes);
+                grid.Rows.Remove(apple);
+                changes = 0;
+                a1.Visible = true;
+                Assert.Equal(0, changes);
+            }
+        }
     }
 }
