@@ -38,6 +38,16 @@ namespace WelroNix.Tests
             return grid;
         }
 
+        /// <summary>
+        /// Note, Extra (120 wide) and More after Name and Amount, so a 300-pixel grid scrolls sideways.
+        /// </summary>
+        static void AddWideColumns(TestGrid grid)
+        {
+            foreach (string name in new[] { "Note", "Extra", "More" })
+                grid.Columns.Add(new nxTextColumn(name));
+            grid.Columns[3].Width = 120;
+        }
+
         static Point Centre(Rectangle r)
         {
             return new Point(r.Left + r.Width / 2, r.Top + r.Height / 2);
@@ -393,9 +403,7 @@ namespace WelroNix.Tests
             using (Form form = new Form())
             using (TestGrid grid = MakeGrid(3))
             {
-                foreach (string name in new[] { "Note", "Extra", "More" })
-                    grid.Columns.Add(new nxTextColumn(name));
-                grid.Columns[3].Width = 120;
+                AddWideColumns(grid);
                 form.Controls.Add(grid);
                 form.Show();
                 grid.HorzScrollBar.Position = 100;
@@ -416,9 +424,7 @@ namespace WelroNix.Tests
             using (Form form = new Form())
             using (TestGrid grid = MakeGrid(3))
             {
-                foreach (string name in new[] { "Note", "Extra", "More" })
-                    grid.Columns.Add(new nxTextColumn(name));
-                grid.Columns[3].Width = 120;
+                AddWideColumns(grid);
                 foreach (nxUserColumn column in grid.Columns)
                 {
                     column.FilterButton = true;
