@@ -184,9 +184,10 @@ namespace WelroNix
     // Internal =========
     internal void AddColumn() { for (Int32 i = 0; i < NodeCount; i++) this[i].Cells.Add(new nxGridCell(this[i].Cells, null)); }
     /// <summary>
-    /// Prepares the row as the grid's Rows does and subscribes to its events and its children's
-    /// before adding it, so their change and selection events update this buffer. RemoveRow
-    /// unsubscribes. The tree's own AddChild adds it: nxGridRow.AddChild comes here.
+    /// Prepares the row through the grid's Rows (a cell for each column, the default height) and
+    /// subscribes to its events and its children's before adding it, so their change and
+    /// selection events update this buffer. RemoveRow unsubscribes. The tree's own AddChild adds
+    /// it: Rows.Add and nxGridRow.AddChild come here.
     /// </summary>
     internal void AddRow(nxGridRow gridRow) { AddRow(this, gridRow); }
     internal void AddRow(nxGridRow parentRow, nxGridRow gridRow) { Grid.Rows.Prepare(gridRow); SubscribeRow(gridRow, true); ((nxTreeNode<nxGridCells>) parentRow).AddChild(gridRow); OnChanged(nxRowChangeKind.rckChildren); }

@@ -66,7 +66,6 @@ namespace WelroNix
 
         public void Add(nxGridRow row)
         {
-            Prepare(row);
             fGrid.Data.AddRow(row);
         }
 
@@ -83,7 +82,6 @@ namespace WelroNix
 
         public void Insert(int index, nxGridRow row)
         {
-            Prepare(row);
             fGrid.Data.InsertRow(index, row);
         }
 
