@@ -354,6 +354,7 @@ namespace WelroNix
                                 nxGridCell cell = new nxGridCell(colName);
                                 cell.ColumnName = colName;
                                 cell.ColumnObject = nuc;
+                                cell.View = nuc.CreateView();
                                 Row.Cells.Add(new nxGridCell(false));
                                 Row.Cells.Add(cell);
                                 this.CellsGrid.Rows.Add(Row);

@@ -505,7 +505,11 @@ namespace WelroNix.Tests
                     ChooseFile(editor, "saveCellsBtn", file, "Save");
                     ClickButton(editor, "ClrRowBtn");
                     ChooseFile(editor, "loadCellsBtn", file, "Open");
-                    Assert.Equal(2, Controls<NextGrid>(editor).Single().Rows.Count);
+                    NextGrid list = Controls<NextGrid>(editor).Single();
+                    Assert.Equal(2, list.Rows.Count);
+                    // A loaded row, chosen, shows its column's view in the property grid.
+                    list.SelectCell(1, 1, Keys.None);
+                    Assert.IsAssignableFrom<InxColumnView>(Controls<PropertyGrid>(editor).Single().SelectedObject);
                     Assert.Equal("2 columns", Controls<StatusStrip>(editor).Single().Items[0].Text);
                 });
                 File.Delete(file);
