@@ -146,9 +146,9 @@ namespace WelroNix
     public nxGridCell this[int column] {
       get { return Payload[column]; }
     }
-    // Adds a child row; under a row of a grid, the child goes in through the grid's buffer, which
-    // prepares it and its own children as the grid's Rows prepares a row it adds (a cell for each
-    // column and the rows' default height) and hears their events as a top-level row's.
+    // Adds a child row; under a row of a grid, the child goes in through the grid's buffer, as a
+    // top-level row does: it and its own children get a cell for each column and the rows' default
+    // height, and the buffer hears their events.
     public void AddChild(nxGridRow child) { var Grid = this.Grid; if (Grid != null) Grid.Data.AddRow(this, child); else base.AddChild(child); }
     public nxGridRow BackColor(Color color) { foreach (nxGridCell c in Cells) c.BackColor = color; return this; }
     /// <summary>
