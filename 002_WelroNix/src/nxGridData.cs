@@ -70,8 +70,12 @@ namespace WelroNix
       set { if (Exists(location.Y, location.X)) this[location.Y].Cells[location.X] = value; }
     }
     // Public =========
-    // Removes all the rows of the object.
-    public void ClearRows() { Children.Clear(); base.NodeCount = 1; OnChanged(nxRowChangeKind.rckChildren); }
+    // Removes all the rows of the object: each goes out as RemoveRow takes a row, unlinked and no
+    // longer heard, so it can be added again.
+    public void ClearRows() {
+      for (Int32 i = Children.Count - 1; i >= 0; i--) { SubscribeRow((nxGridRow) Children[i], false); RemoveChild(Children[i]); }
+      OnChanged(nxRowChangeKind.rckChildren);
+    }
     // Checks whether the specified row exists.
     public Boolean Exists(Int32 index) { return (index > -1 && index < NodeCount); }
     // Checks whether the specified row and cell exist.
@@ -228,7 +232,7 @@ namespace WelroNix
         case nxRowChangeKind.rckReset: break;
         case nxRowChangeKind.rckFiltered: Filter(); OnChanged(kind); break;
         case nxRowChangeKind.rckChildren: OnChanged(kind); break;
-        default: OnChanged(kind); Grid.Update(); break;
+        default: OnChanged(kind); if (Grid.IsUpdating == false) Grid.Update(); break;
       }
     }
     private void gridRow_OnSelected(Object sender, EventArgs e, Boolean selected)

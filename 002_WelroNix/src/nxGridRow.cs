@@ -67,9 +67,9 @@ namespace WelroNix
       set {
         if (fExpanded != value) {
           fExpanded = value;
-          // Only direct children are notified, and each one's ShownChanged recurses into its own
-          // subtree, so every descendant re-raises rckShow or rckHide.
-          if (HasChildren == true) foreach (nxGridRow Row in Children) Row.ShownChanged();
+          // The row's ShownChanged recurses into its subtree, so every descendant re-raises rckShow
+          // or rckHide, and the grid is updated once for them all.
+          if (HasChildren == true) ShownChanged();
         }
       }
     }
@@ -224,6 +224,9 @@ namespace WelroNix
       if (SB.ToString().Length > 0) Cells.AddAt(Count, SB.ToString(), SB.ToString());
       return Cells.Count;
     }
+    // Removes a child row; under a row of a grid, it goes out through the buffer, as a top-level
+    // row does: the grid repaints, and it and its own children stop being heard.
+    public void RemoveChild(nxGridRow child) { var Grid = this.Grid; if (Grid != null) Grid.Data.RemoveRow(child); else base.RemoveChild(child); }
     public override String ToString() { StringBuilder Result = new StringBuilder(); foreach (nxGridCell Cell in Cells) { if (Result.Length > 0) Result.Append(Char.Parse("\t")); Result.Append(Cell); } return Result.ToString(); }
     public virtual void WriteCsv(TextWriter writer, nxCsvSetup Setup)
     {
@@ -274,9 +277,12 @@ namespace WelroNix
     protected void ShownChanged()
     {
       // Fires on every visibility-related change even if the shown state did not actually flip,
-      // and always recurses into all children.
+      // and always recurses into all children. The grid holds its updates until the whole subtree
+      // has raised, then paints once.
+      var Grid = this.Grid; if (Grid != null) Grid.BeginUpdate();
       if (Shown == true) OnChanged(nxRowChangeKind.rckShow); else OnChanged(nxRowChangeKind.rckHide);
       foreach (nxGridRow Row in Children) Row.ShownChanged();
+      if (Grid != null) { Grid.EndUpdate(); if (Grid.IsUpdating == false) Grid.Update(); }
     }
     // IEnumerator support
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }

@@ -23,6 +23,14 @@ namespace WelroNix.Tests
                 OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, location.X, location.Y, 0));
                 OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, location.X, location.Y, 0));
             }
+
+            public int Paints;
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                Paints++;
+                base.OnPaint(e);
+            }
         }
 
         static TestGrid MakeGrid(int rows)
@@ -721,5 +729,61 @@ namespace WelroNix.Tests
                 Assert.Equal(0, changes);
             }
         }
-    }
+    
+        [Fact]
+        public void AChildTakenOutWithRemoveChildOrRowsClearLeavesTheGridAndIsHeardOnceWhereItGoesBack()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxGridRow apple = grid.Rows[0], banana = grid.Rows[1], a1 = new nxGridRow().Fill("a1", 1), a2 = new nxGridRow().Fill("a2", 2);
+                apple.AddChild(a1);
+                apple.AddChild(a2);
+                apple.RemoveChild(a1);
+                Assert.Equal(4, grid.Data.NodeCount);
+                Assert.Same(a2, grid.Data[1]);
+                banana.AddChild(a1);
+                int changes = 0;
+                grid.Data.Changed += (sender, e, kind) => changes++;
+                a1.Height = 40;
+                Assert.Equal(1, changes);
+                a1.Selected = true;
+                Assert.False(grid.Data.MultiSelected);
+                a1.Selected = false;
+                grid.Rows.Clear();
+                Assert.Null(apple.Parent);
+                apple.AddChild(new nxGridRow().Fill("a3", 3));
+                Assert.Equal(0, grid.Data.NodeCount);
+                changes = 0;
+                banana.Height = 30;
+                Assert.Equal(0, changes);
+                grid.Rows.Add(apple);
+                Assert.Equal(3, grid.Data.NodeCount);
+                apple.Selected = true;
+                Assert.False(grid.Data.MultiSelected);
+                Paint(grid).Dispose();
+            }
+        }
+
+        [Fact]
+        public void CollapsingOrHidingARowWithManyChildrenPaintsTheGridOnceAndAtOnce()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxGridRow apple = grid.Rows[0];
+                for (int i = 0; i < 500; i++)
+                    apple.AddChild(new nxGridRow().Fill("c" + i, i));
+                form.Controls.Add(grid);
+                form.Show();
+                Application.DoEvents();
+                grid.Paints = 0;
+                apple.Expanded = false;
+                Assert.Equal(1, grid.Paints);
+                apple.Expanded = true;
+                apple.Visible = false;
+                Assert.Equal(3, grid.Paints);
+                Assert.Equal(2, grid.Data.VisibleRowCount);
+            }
+        }
+}
 }
