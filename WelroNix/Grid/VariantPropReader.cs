@@ -54,13 +54,16 @@ namespace WelroNix
         /// <summary>
         /// A value VariantPropWriter.WriteVariant wrote, in the type of like (the value it
         /// replaces); a string when like is null. A type that reads no text (an array) was written
-        /// as its type name only: like is kept.
+        /// as its type name only: like is kept. Text that is no value of like's type is read as a
+        /// date, as a date column holds a date where it started with a day offset.
         /// </summary>
         public object ReadVariant(XmlReader reader, object like)
         {
             if (like == null)
                 return reader.Value;
             TypeConverter converter = TypeDescriptor.GetConverter(like.GetType());
+            if (converter.CanConvertFrom(typeof(string)) && !converter.IsValid(reader.Value))
+                converter = TypeDescriptor.GetConverter(typeof(DateTime));
             return converter.CanConvertFrom(typeof(string)) ? converter.ConvertFromInvariantString(reader.Value) : like;
         }
 

@@ -35,7 +35,7 @@ namespace WelroNix.Tests
                     price.Header.Text = "Price";
                     grid.Columns.Add(price);
                     grid.Columns.Add(new nxCheckBoxColumn("OK"));
-                    nxDateColumn when = new nxDateColumn { TextAfter = " d" };
+                    nxDateColumn when = new nxDateColumn { TextAfter = " d", DefaultValue = new DateTime(2026, 12, 9) };
                     when.Header.Text = "When";
                     grid.Columns.Add(when);
                     nxTreeColumn tree = new nxTreeColumn("Tree") { ShowLines = false, ImageList = new ImageList() };
@@ -72,6 +72,7 @@ namespace WelroNix.Tests
                     Assert.Equal(0.0, other.Columns[1].DefaultValue);
                     Assert.Equal(price.GetDisplayText(null), other.Columns[1].GetDisplayText(null));
                     Assert.Equal(" d", ((nxDateColumn)other.Columns[3]).TextAfter);
+                    Assert.Equal(new DateTime(2026, 12, 9), other.Columns[3].DefaultValue);
                     Assert.False(((nxTreeColumn)other.Columns[4]).ShowLines);
                     Assert.Equal(1, ((nxTreeColumn)other.Columns[4]).ImageList.Images.Count);
                     Assert.False(((nxProgressColumn)other.Columns[5]).ShowText);
