@@ -241,7 +241,8 @@ namespace WelroNix
         /// </summary>
         private void CellsGrid_CustomDrawCell(object sender, PaintEventArgs e, int x, int y, Rectangle cellRectangle, nxCellPaintState cellState)
         {
-            CellsGrid_CustomDrawCell(sender, e, x, y, cellRectangle, (cellState & nxCellPaintState.Selected) != 0, (cellState & nxCellPaintState.Focused) != 0);
+            CellsGrid_CustomDrawCell(sender, e, x, y, cellRectangle,
+                (cellState & nxCellPaintState.Selected) != 0, (cellState & nxCellPaintState.Focused) != 0);
         }
 
         private void CellsGrid_SelectionChanged(object sender, nxCellEventArgs e)
@@ -343,7 +344,11 @@ namespace WelroNix
                                     {
                                         // A value of type object (DefaultValue, EmptyValue) comes
                                         // back in the type of the new column's own one.
-                                        object Value = Prop.PropertyType == typeof(object) ? new VariantPropReader(nuc).ReadVariant(reader, Prop.GetValue(nuc, null)) : nxColumnViewXmlDecoder.ReadXmlValue(reader.Value, Prop.PropertyType);
+                                        object Value;
+                                        if (Prop.PropertyType == typeof(object))
+                                            Value = new VariantPropReader(nuc).ReadVariant(reader, Prop.GetValue(nuc, null));
+                                        else
+                                            Value = nxColumnViewXmlDecoder.ReadXmlValue(reader.Value, Prop.PropertyType);
                                         Prop.SetValue(nuc, Value, null);
                                         if (Str == "Name")
                                             colName = (string)Value;
@@ -377,8 +382,8 @@ namespace WelroNix
                     }
                 }
                 // The stream is only closed when every step before this succeeds. An exception
-                // leaves the file open.
-                RenderColumns();
+                // leaves the file open. The loaded columns were added after the grid's own, in the
+                // list's order, so those keep their cells.
                 UpdateStatusBar();
                 this.UpdateButtons();
                 fileStream.Close();

@@ -499,18 +499,24 @@ namespace WelroNix.Tests
                 amount.Name = "Amount";
                 amount.Width = 120;
                 grid.Columns.Add(amount);
+                grid.Columns.Add(new nxDateColumn { DefaultValue = new DateTime(2026, 12, 9) });
+                grid.Cells[1, 0].Value = 5.0;
                 string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
                 EditInPropertyGrid<nxCellsEditor>(grid, "DesignerCells", editor =>
                 {
                     ChooseFile(editor, "saveCellsBtn", file, "Save");
+                    // Loaded on top, the file's columns follow the ones there, which keep their values.
+                    ChooseFile(editor, "loadCellsBtn", file, "Open");
+                    Assert.Equal(6, grid.Columns.Count);
+                    Assert.Equal(new object[] { "first", 5.0, null, null, null, null }, grid.Rows[0].Cells.ConvertAll(cell => cell.Value));
                     ClickButton(editor, "ClrRowBtn");
                     ChooseFile(editor, "loadCellsBtn", file, "Open");
                     NextGrid list = Controls<NextGrid>(editor).Single();
-                    Assert.Equal(2, list.Rows.Count);
+                    Assert.Equal(3, list.Rows.Count);
                     // A loaded row, chosen, shows its column's view in the property grid.
                     list.SelectCell(1, 1, Keys.None);
                     Assert.IsAssignableFrom<InxColumnView>(Controls<PropertyGrid>(editor).Single().SelectedObject);
-                    Assert.Equal("2 columns", Controls<StatusStrip>(editor).Single().Items[0].Text);
+                    Assert.Equal("3 columns", Controls<StatusStrip>(editor).Single().Items[0].Text);
                 });
                 File.Delete(file);
 
@@ -520,6 +526,7 @@ namespace WelroNix.Tests
                 Assert.Equal(120, loaded.Width);
                 // DefaultValue, of type object, comes back in the column's own type.
                 Assert.Equal(0.0, loaded.DefaultValue);
+                Assert.Equal(new DateTime(2026, 12, 9), grid.Columns[2].DefaultValue);
             }
         }
 
