@@ -62,9 +62,11 @@ namespace WelroNix
             if (like == null)
                 return reader.Value;
             TypeConverter converter = TypeDescriptor.GetConverter(like.GetType());
-            if (converter.CanConvertFrom(typeof(string)) && !converter.IsValid(reader.Value))
+            if (!converter.CanConvertFrom(typeof(string)))
+                return like;
+            if (!converter.IsValid(reader.Value))
                 converter = TypeDescriptor.GetConverter(typeof(DateTime));
-            return converter.CanConvertFrom(typeof(string)) ? converter.ConvertFromInvariantString(reader.Value) : like;
+            return converter.ConvertFromInvariantString(reader.Value);
         }
 
         public int ReadInteger(XmlReader reader)

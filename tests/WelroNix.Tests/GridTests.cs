@@ -729,7 +729,7 @@ namespace WelroNix.Tests
                 Assert.Equal(0, changes);
             }
         }
-    
+
         [Fact]
         public void AChildTakenOutWithRemoveChildOrRowsClearLeavesTheGridAndIsHeardOnceWhereItGoesBack()
         {
@@ -785,5 +785,5 @@ namespace WelroNix.Tests
                 Assert.Equal(2, grid.Data.VisibleRowCount);
             }
         }
-}
+    }
 }
