@@ -25,8 +25,8 @@ namespace WelroNix
       get { return FUpdating; }
     }
     public Boolean MultiSelected {
-      // Counts only selection changes raised by rows added through AddRow or InsertRow, since
-      // those are the only ones subscribed.
+      // Counts the selected rows added through AddRow or InsertRow, since those are the only ones
+      // subscribed.
       get { return fSelCount > 1; }
     }
     // Gets the count of nodes: every row, children included, the number of row indexes.
@@ -243,6 +243,8 @@ namespace WelroNix
     // Subscribes to the events of the row and of every row under it, or unsubscribes.
     private void SubscribeRow(nxGridRow gridRow, Boolean subscribe)
     {
+      // A selected row is counted in as it comes and out as it goes.
+      if (gridRow.Selected) gridRow_OnSelected(gridRow, EventArgs.Empty, subscribe);
       if (subscribe) { gridRow.Changed += gridRow_OnRowChanged; gridRow.OnSelected += gridRow_OnSelected; }
       else { gridRow.Changed -= gridRow_OnRowChanged; gridRow.OnSelected -= gridRow_OnSelected; }
       foreach (nxGridRow Row in gridRow.Children) SubscribeRow(Row, subscribe);

@@ -416,9 +416,9 @@ namespace WelroNix
                 System.Collections.Generic.List<nxGridRow> result = new System.Collections.Generic.List<nxGridRow>();
                 if (fData.Exists(fData.SelectedRow))
                     result.Add(fData[fData.SelectedRow]);
-                foreach (nxGridRow row in fData)
-                    if (row.Selected && !result.Contains(row))
-                        result.Add(row);
+                for (int i = 0; i < fData.NodeCount; i++)
+                    if (fData[i].Selected && !result.Contains(fData[i]))
+                        result.Add(fData[i]);
                 return result;
             }
         }
@@ -798,9 +798,9 @@ namespace WelroNix
         /// </summary>
         public void RowsDeselectAll()
         {
-            foreach (nxGridRow row in fData)
-                if (row.Selected)
-                    row.Selected = false;
+            for (int i = 0; i < fData.NodeCount; i++)
+                if (fData[i].Selected)
+                    fData[i].Selected = false;
         }
 
         /// <summary>
@@ -945,8 +945,10 @@ namespace WelroNix
         /// </summary>
         public void Filter()
         {
+            BeginUpdate();
             fData.UnfilterAll();
             fData.Filter();
+            EndUpdate();
             InvalidateVirtualMode();
         }
 

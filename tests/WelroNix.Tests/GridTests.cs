@@ -785,5 +785,48 @@ namespace WelroNix.Tests
                 Assert.Equal(2, grid.Data.VisibleRowCount);
             }
         }
+
+        [Fact]
+        public void APlainClickDeselectsChildRowsTooAndMultiSelectedCountsOnlyTheRowsInTheGrid()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                nxGridRow apple = grid.Rows[0], banana = grid.Rows[1], a1 = new nxGridRow().Fill("a1", 1), a2 = new nxGridRow().Fill("a2", 2);
+                apple.AddChild(a1);
+                apple.AddChild(a2);
+                grid.MultiSelect = true;
+                grid.SelectCell(0, 3, Keys.None);
+                grid.SelectCell(0, 1, Keys.Control);
+                grid.SelectCell(0, 4, Keys.Control);
+                Assert.Equal(new[] { grid.Rows[2], a1, banana }, grid.SelectedRows);
+                grid.SelectCell(0, 0, Keys.None);
+                Assert.False(a1.Selected);
+                Assert.Equal(new[] { apple }, grid.SelectedRows);
+                a1.Selected = true;
+                apple.RemoveChild(a1);
+                banana.Selected = true;
+                Assert.False(grid.Data.MultiSelected);
+                apple.AddChild(a1);
+                Assert.True(grid.Data.MultiSelected);
+            }
+        }
+
+        [Fact]
+        public void FilteringManyRowsPaintsTheGridOnce()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(200))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                Application.DoEvents();
+                grid.RowFiltering += row => (double)row.Cells[1].Value < 150;
+                grid.Paints = 0;
+                grid.Filter();
+                Application.DoEvents();
+                Assert.True(grid.Paints <= 1);
+                Assert.Equal(100, grid.Data.VisibleRowCount);
+            }
+        }
     }
 }
