@@ -417,8 +417,11 @@ namespace WelroNix
                 if (fData.Exists(fData.SelectedRow))
                     result.Add(fData[fData.SelectedRow]);
                 for (int i = 0; i < fData.NodeCount; i++)
-                    if (fData[i].Selected && !result.Contains(fData[i]))
-                        result.Add(fData[i]);
+                {
+                    nxGridRow row = fData[i];
+                    if (row.Selected && !result.Contains(row))
+                        result.Add(row);
+                }
                 return result;
             }
         }
@@ -799,8 +802,11 @@ namespace WelroNix
         public void RowsDeselectAll()
         {
             for (int i = 0; i < fData.NodeCount; i++)
-                if (fData[i].Selected)
-                    fData[i].Selected = false;
+            {
+                nxGridRow row = fData[i];
+                if (row.Selected)
+                    row.Selected = false;
+            }
         }
 
         /// <summary>
@@ -948,8 +954,8 @@ namespace WelroNix
             BeginUpdate();
             fData.UnfilterAll();
             fData.Filter();
+            // Ending the update recounts the scroll bars and repaints, as InvalidateVirtualMode does.
             EndUpdate();
-            InvalidateVirtualMode();
         }
 
         /// <summary>
