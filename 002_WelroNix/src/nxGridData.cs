@@ -162,8 +162,8 @@ namespace WelroNix
         if (Row.Cells.Count == 0) RemoveRow(Row);
         else while (Row.Cells.Count < Grid.Columns.Count) Row.Cells.Add(new nxGridCell(Row.Cells, null));
       }
-      // done.
-      Grid.Update(); Grid.InvalidateVirtualMode(); Filter();
+      // done: the grid's Filter holds its updates, recounts the scroll bars and invalidates once.
+      Grid.Filter(); Grid.Update();
     }
     public void UnfilterAll() { foreach (nxGridRow Row in Children) Row.Filtered = false; }
     public override void WriteCsv(TextWriter writer, nxCsvSetup Setup)
@@ -239,6 +239,7 @@ namespace WelroNix
     {
       // The count never goes below zero, even when more deselections arrive than selections.
       if (selected == true) fSelCount++; else if (fSelCount > 0) fSelCount--;
+      Grid.Invalidate();
     }
     // Subscribes to the events of the row and of every row under it, or unsubscribes.
     private void SubscribeRow(nxGridRow gridRow, Boolean subscribe)

@@ -317,11 +317,11 @@ namespace WelroNix
 		{
 			get
 			{
-				// This sums the heights of all rows, hidden ones included. ShowRow is not
-				// consulted here.
+				// This sums the heights of the rows shown, as RowAtOffset counts them.
 				int result = 0;
 				for (int i = 0; i < Count; i++)
-					result = result + GetItemHeight(i);
+					if (ShowRow(i))
+						result = result + GetItemHeight(i);
 				return result;
 			}
 		}

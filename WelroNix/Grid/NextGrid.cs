@@ -1276,7 +1276,8 @@ namespace WelroNix
 
         /// <summary>
         /// A left click selects the cell under the mouse; a second click (with MultiSelect, one
-        /// without Shift or Control) on the selected cell edits it when SecondClickEditing is on.
+        /// without Shift or Control) on the selected cell edits it when SecondClickEditing is on
+        /// and its column can be edited.
         /// The view then handles the press itself.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
@@ -1297,7 +1298,7 @@ namespace WelroNix
                     fMouseView = view;
                     fMouseCell = new Point(column, row);
                 }
-                else if (fSecondClickEditing && column == fData.SelectedColumn && row == fData.SelectedRow && (!fMultiSelect || ModifierKeys == Keys.None))
+                else if (fSecondClickEditing && fColumns[column].IsEditable() && column == fData.SelectedColumn && row == fData.SelectedRow && (!fMultiSelect || ModifierKeys == Keys.None))
                     EditCell(column, row, AssignCellValue(column, row));
                 else
                     SelectCell(column, row, ModifierKeys);

@@ -768,7 +768,7 @@ namespace WelroNix.Tests
         public void CollapsingOrHidingARowWithManyChildrenPaintsTheGridOnceAndAtOnce()
         {
             using (Form form = new Form())
-            using (TestGrid grid = MakeGrid(3))
+            using (TestGrid grid = MakeGrid(30))
             {
                 nxGridRow apple = grid.Rows[0];
                 for (int i = 0; i < 500; i++)
@@ -782,7 +782,7 @@ namespace WelroNix.Tests
                 apple.Expanded = true;
                 apple.Visible = false;
                 Assert.Equal(3, grid.Paints);
-                Assert.Equal(2, grid.Data.VisibleRowCount);
+                Assert.Equal(29, grid.Data.VisibleRowCount);
             }
         }
 
@@ -825,6 +825,90 @@ namespace WelroNix.Tests
                 grid.Filter();
                 Application.DoEvents();
                 Assert.True(grid.Paints <= 1);
+                Assert.Equal(100, grid.Data.VisibleRowCount);
+            }
+        }
+
+        [Fact]
+        public void TheScrollBarSpansOnlyTheRowsShownAfterAFilterOrUnderACollapsedRow()
+        {
+            using (TestGrid grid = MakeGrid(200))
+            {
+                double below = 294;
+                grid.RowFiltering += row => (double)row.Cells[1].Value < below;
+                grid.Filter();
+                Assert.False(grid.VertScrollBar.Visible);
+                nxGridRow last = grid.Rows[199];
+                last.Expanded = true;
+                for (int i = 0; i < 20; i++)
+                    last.AddChild(new nxGridRow().Fill("c" + i, 300.0));
+                Assert.True(grid.VertScrollBar.Visible);
+                last.Expanded = false;
+                Assert.False(grid.VertScrollBar.Visible);
+                below = 0;
+                grid.Filter();
+                Assert.True(grid.VertScrollBar.Visible);
+            }
+        }
+
+        [Fact]
+        public void APlainClickOnTheSelectedCellSelectsOnlyItsRowUnlessItsColumnEdits()
+        {
+            using (TestGrid grid = MakeGrid(3))
+            {
+                grid.MultiSelect = true;
+                Rectangle cell = grid.ActiveView.GetCellRectangle(0, 2);
+                grid.SelectCell(0, 1, Keys.None);
+                grid.SelectCell(0, 2, Keys.Control);
+                grid.Click(new Point(cell.Left + 5, cell.Top + 5));
+                Assert.Equal(new[] { grid.Rows[2] }, grid.SelectedRows);
+                grid.Columns[0].Editing = true;
+                grid.Click(new Point(cell.Left + 5, cell.Top + 5));
+                Assert.Equal(2, grid.EditingRow);
+            }
+        }
+
+        [Fact]
+        public void ASelectionChangedFromCodeRepaintsTheGridOnce()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(5))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                grid.MultiSelect = true;
+                grid.SelectCell(0, 0, Keys.None);
+                Application.DoEvents();
+                grid.Paints = 0;
+                grid.Rows[1].Selected = true;
+                grid.Rows[3].Selected = true;
+                Application.DoEvents();
+                Assert.Equal(1, grid.Paints);
+                grid.SelectCell(0, 0, Keys.None);
+                Application.DoEvents();
+                Assert.Equal(2, grid.Paints);
+            }
+        }
+
+        [Fact]
+        public void ReadingACsvWithAFilterOnPaintsOnceAndShowsTheMatchingRows()
+        {
+            using (Form form = new Form())
+            using (TestGrid grid = MakeGrid(20))
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                nxNumberColumn amount = (nxNumberColumn)grid.Columns[1];
+                amount.Filter = ">100";
+                amount.FilterEnabled = true;
+                Application.DoEvents();
+                System.Text.StringBuilder csv = new System.Text.StringBuilder();
+                for (int i = 1; i <= 200; i++)
+                    csv.Append("r" + i + ";" + i + "\r\n");
+                grid.Paints = 0;
+                grid.Data.ReadCsv(new System.IO.StringReader(csv.ToString()), new nxCsvSetup());
+                Application.DoEvents();
+                Assert.Equal(1, grid.Paints);
                 Assert.Equal(100, grid.Data.VisibleRowCount);
             }
         }
