@@ -857,13 +857,13 @@ namespace WelroNix.Tests
             using (TestGrid grid = MakeGrid(3))
             {
                 grid.MultiSelect = true;
-                Rectangle cell = grid.ActiveView.GetCellRectangle(0, 2);
+                Point cell = Centre(grid.ActiveView.GetCellRectangle(0, 2));
                 grid.SelectCell(0, 1, Keys.None);
                 grid.SelectCell(0, 2, Keys.Control);
-                grid.Click(new Point(cell.Left + 5, cell.Top + 5));
+                grid.Click(cell);
                 Assert.Equal(new[] { grid.Rows[2] }, grid.SelectedRows);
                 grid.Columns[0].Editing = true;
-                grid.Click(new Point(cell.Left + 5, cell.Top + 5));
+                grid.Click(cell);
                 Assert.Equal(2, grid.EditingRow);
             }
         }
