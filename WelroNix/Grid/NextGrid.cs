@@ -780,7 +780,6 @@ namespace WelroNix
                 if (oldRow >= 0)
                     fData[oldRow].Selected = true;
                 fData[Y].Selected = !fData[Y].Selected;
-                Invalidate();
                 if (!fData[Y].Selected)
                     Y = -1;
             }

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -902,11 +904,11 @@ namespace WelroNix.Tests
                 amount.Filter = ">100";
                 amount.FilterEnabled = true;
                 Application.DoEvents();
-                System.Text.StringBuilder csv = new System.Text.StringBuilder();
+                StringBuilder csv = new StringBuilder();
                 for (int i = 1; i <= 200; i++)
                     csv.Append("r" + i + ";" + i + "\r\n");
                 grid.Paints = 0;
-                grid.Data.ReadCsv(new System.IO.StringReader(csv.ToString()), new nxCsvSetup());
+                grid.Data.ReadCsv(new StringReader(csv.ToString()), new nxCsvSetup());
                 Application.DoEvents();
                 Assert.Equal(1, grid.Paints);
                 Assert.Equal(100, grid.Data.VisibleRowCount);
