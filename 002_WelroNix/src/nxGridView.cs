@@ -897,10 +897,10 @@ namespace WelroNix
 
 		protected virtual void OnPaintData(PaintEventArgs e) {
 			int i, j, lFirst, lLast;
-			// The top row index is the scroll position divided by RowHeight. For example, position
-			// 40 with RowHeight 16 gives row 2. LastRowInView counts partial rows, so the bottom
+			// The top row index is the view's first row in the page, which counts each row's own
+			// height where the view has them. LastRowInView counts partial rows, so the bottom
 			// index can pass the last row; the inner loop caps it at RowCount - 1.
-			int lTopLineIndex = VertScrollBar.Position / RowHeight;
+			int lTopLineIndex = FirstRowInPage;
 			int lBottomRowIndex = lTopLineIndex + LastRowInView;
 			lFirst = FirstColumnIndex(); lLast = LastColumnIndex();
 			e.Graphics.SetClip(e.ClipRectangle);

@@ -914,5 +914,22 @@ namespace WelroNix.Tests
                 Assert.Equal(100, grid.Data.VisibleRowCount);
             }
         }
+
+        [Fact]
+        public void RowsTallerThanTheViewsRowHeightArePaintedAtTheEndOfTheBar()
+        {
+            using (TestGrid grid = MakeGrid(40))
+            {
+                nxRowGridView view = (nxRowGridView)grid.ActiveView;
+                for (int i = 0; i < 40; i++)
+                    grid.Rows[i].Height = 30;
+                grid.SelectCell(0, 4, Keys.None);
+                grid.Press(Keys.End);
+                Assert.Equal(39, view.LastRowInPage);
+                using (Bitmap bitmap = Paint(grid))
+                    foreach (int row in new[] { view.FirstRowInPage, 39 })
+                        Assert.True(CountPixels(bitmap, view.GetCellRectangle(0, row), Dark) > 0, "row " + row);
+            }
+        }
     }
 }
