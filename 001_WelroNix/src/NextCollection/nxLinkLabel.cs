@@ -172,9 +172,6 @@ namespace WelroNix.NextCollection
 				State = nxButtonState.Selected;
 			}
 			Invalidate();
-			// Focus is handed straight to the parent after entering, so Parent must be non-null
-			// here.
-			Parent.Focus();
 		}
 		
 		protected override void OnLeave(EventArgs e)
