@@ -187,10 +187,10 @@ namespace WelroNix.NextCollection
 			e.Graphics.DrawImage(bitmap, rect);
 			size = e.Graphics.MeasureString(this.Text, this.Font).ToSize();
 			
-			// Painting throws whenever Text is taller than the height left above the separator.
+			// Text taller than the height left above the separator is clipped to that height.
 			if(size.Height > this.Height - ((_Separator == true) ? 2 : 0))
 			{
-				throw(new Exception("The Text property cannot be set to string whose size is greater than that of the control."));
+				size.Height = this.Height - ((_Separator == true) ? 2 : 0);
 			}
 			
 			rect.X = Math.Max(left, bitmap.Width);
