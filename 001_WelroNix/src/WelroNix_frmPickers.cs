@@ -298,6 +298,8 @@ namespace WelroNix
                     MoveToEx(hDC, (windowWidth - 3) + offsetLeft, ((windowHeight - 2) + offsetTop), 0);
                     LineTo(hDC, (windowWidth - 2) + offsetLeft, ((windowHeight - 2) + offsetTop));
                     LineTo(hDC, (windowWidth - 2) + offsetLeft, offsetTop + 1);
+                    DeleteObject(SelectObject(ownerDC, oldOwnerPen));
+                    DeleteObject(lightPen);
                     // A 13-pixel strip at the right edge is invalidated in the owner's parent so
                     // it repaints over the area the frame drawing touched.
                     lprc.left = (lprc.right - 13) - offsetLeft;
@@ -597,7 +599,7 @@ namespace WelroNix
             // border.
             listBox1.Size = new Size((Width - 2), (Height - 2));
             listBox1.TopIndex = 0;
-            listBox1.SelectedIndex = SelectedIndex;
+            listBox1.SelectedIndex = ItemExist(SelectedIndex) ? SelectedIndex : -1;
         }
 
         #region Windows Form Designer generated code
@@ -628,11 +630,11 @@ namespace WelroNix
 
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // ValueChanged fires only when Trigger is set, and before FIndex is updated, so
-            // handlers still read the old SelectedIndex.
+            // ValueChanged fires only when Trigger is set, and after FIndex is updated, so
+            // handlers read the new SelectedIndex.
+            FIndex = listBox1.SelectedIndex;
             if (Trigger)
                 DoValueChanged();
-            FIndex = listBox1.SelectedIndex;
         }
 
         private void listBox1_MouseDoubleClick(object sender, MouseEventArgs e)
