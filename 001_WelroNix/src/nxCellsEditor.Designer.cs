@@ -77,6 +77,11 @@ namespace WelroNix
 
 		protected void AddRow()
 		{
+			var wRow = new nxGridRow();
+			wRow.Column = new nxTextColumn();
+			wRow.Column.Header.Text = wRow.Column.ToString();
+			wRow.DesignModeName = "NxTextColumn";
+			CellsGrid.Rows.Add(wRow);
 			// Update the Cells Grid about the Row
 			var wXml = "<Grid Version=1.2>";
 			foreach (nxGridRow Row in CellsGrid.Rows)
@@ -320,7 +325,7 @@ namespace WelroNix
 					// If we create a new Column, we need to copy some Properties from the older one
 					var wNewColumn = new nxDropDownColumn();
                     // Copy The Old Column
-                    var wOldColumn = new nxListColumn();
+                    var wOldColumn = wRow.Column as nxListColumn ?? new nxListColumn();
 					var wOldTextCompareColumn = wRow.Column as IInxTextPropertyUsingColumn;
 					var wOldGalleryPath = "";
                     var wOldDefaultValue = wOldTextCompareColumn?.Text;
@@ -637,9 +642,9 @@ namespace WelroNix
 					new PointF(0, 0));
 				wViewImage.Tag = Row.ImageColumn.Column;
 				CellsGrid.ViewImageList.Images.Add(wViewImage);
-                CellsGrid[rowIndex, 3].Value = CellsGrid.ViewImageList.Images.Count-1; // Image index
+                CellsGrid[rowIndex, 0].Value = CellsGrid.ViewImageList.Images.Count-1; // Image index
             }
-			CellsGrid[rowIndex,4].Value = Row.Column.Header.Width;
+			CellsGrid[rowIndex,3].Value = Row.Column.Header.Width;
 		}
 
 		private void UpdateSelectedObject()
