@@ -438,13 +438,14 @@ namespace WelroNix
                 Column.Decimals = 6;
                 var wPos = (int)(rectangle.X + Column.ValueBasedPositionAndSize(wList.Min(), wList.Max(), out var wSize, out mMin, out mMax));
 				var wdSize = wSize/wList.Length;
+				var wAverage = 0.0;
 				for (var Loop = 0; Loop < wList.Length; Loop++)
 				{
-					// Advances by one slot plus the bar's fraction of the width for every bar; the
-					// result is truncated to int on each step, so rounding error builds up with
-					// many bars.
-					wPos = (int) (wPos + wdSize + wSize*wList[Loop]);
+					// Weights each bar index by its fraction, giving the average bar index; it is
+					// kept as a double and converted to a pixel offset once after the loop.
+					wAverage = wAverage + Loop*wList[Loop];
 				}
+				wPos = (int) (wPos + wdSize*wAverage);
 				using (var wPen = new Pen(HistogramColumn.AverageColor, 1))
 				{
 					e.Graphics.DrawLine(wPen, wPos, rectangle.Top + 4, wPos, rectangle.Bottom - 4);
