@@ -91,9 +91,9 @@ namespace WelroNix
             Type type = typeof(nxBaseSlideControl).Assembly.GetType(xmlReader.GetAttribute("Type"));
             if (noControls == false && type != null && typeof(Control).IsAssignableFrom(type))
             {
-              // The instance is created without running any constructor, so all its fields hold
-              // default values.
-              Control c = (Control)FormatterServices.GetUninitializedObject(type);
+              // The instance is created through its parameterless constructor, so it is fully
+              // initialized.
+              Control c = (Control)Activator.CreateInstance(type);
               slideControls.Add(new nxEditSlideControl(c, nxSlideControlTypes.Slide, slideControls.Count));
             }
           }
