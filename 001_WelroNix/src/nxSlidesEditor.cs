@@ -277,9 +277,10 @@ namespace WelroNix
         // With no slide selected, the first row is used.
         if (fSelectedSlide == -1)
           fSelectedSlide = 0;
-        // The row first takes the slide shown in the property editor, so the controls are removed
-        // from that object.
-        SlidesGrid.Rows[fSelectedSlide].Tag = pgrSlideProperties.SelectedObject as nxSlide;
+        // The row first takes the slide shown in the property editor, if it shows one, so the
+        // controls are removed from that object.
+        if (pgrSlideProperties.SelectedObject is nxSlide)
+          SlidesGrid.Rows[fSelectedSlide].Tag = pgrSlideProperties.SelectedObject as nxSlide;
 
         nxSlide slide = SlidesGrid.Rows[fSelectedSlide].Tag as nxSlide;
         if (slide == null)
@@ -355,6 +356,9 @@ namespace WelroNix
     {
       if (SlidesGrid.SelectedRows.Count != 0)
       {
+        nxSlide removed = SlidesGrid.SelectedRows[0].Tag as nxSlide;
+        if (removed != null)
+          Slides.Remove(removed);
         SlidesGrid.Rows.RemoveAt(SlidesGrid.SelectedRows[0].Index);
         UpdateSelectedObject();
       }
@@ -399,8 +403,10 @@ namespace WelroNix
       // The guard keeps the selection off the last row before it is moved down one row.
       if ((SlidesGrid.SelectedRows.Count != 0) && (SlidesGrid.SelectedRows[0].Index < (SlidesGrid.Rows.Count - 1)))
       {
-        SlidesGrid.Rows[SlidesGrid.SelectedRows[0].Index + 1].Selected = true;
-        SlidesGrid.Rows.RemoveAt(SlidesGrid.SelectedRows[0].Index - 1);
+        int index = SlidesGrid.SelectedRows[0].Index;
+        SwapRows(index, index + 1);
+        SlidesGrid.Rows[index].Selected = false;
+        SlidesGrid.Rows[index + 1].Selected = true;
         UpdateSelectedObject();
       }
     }
@@ -732,12 +738,23 @@ namespace WelroNix
     {
       if ((SlidesGrid.SelectedRows.Count != 0) && (SlidesGrid.SelectedRows[0].Index > 0))
       {
-        // The selection moves up one row before a row relative to the new selection is removed.
-        SlidesGrid.SelectedRows[0].Selected = false;
-        SlidesGrid.Rows[SlidesGrid.SelectedRows[0].Index - 1].Selected = true;
-        SlidesGrid.Rows.RemoveAt(SlidesGrid.SelectedRows[0].Index + 1);
+        // The selected row swaps its slide with the row above and the selection follows it.
+        int index = SlidesGrid.SelectedRows[0].Index;
+        SwapRows(index, index - 1);
+        SlidesGrid.Rows[index].Selected = false;
+        SlidesGrid.Rows[index - 1].Selected = true;
         UpdateSelectedObject();
       }
+    }
+
+    private void SwapRows(int first, int second)
+    {
+      object tag = SlidesGrid.Rows[first].Tag;
+      var height = SlidesGrid.Rows[first].Height;
+      SlidesGrid.Rows[first].Tag = SlidesGrid.Rows[second].Tag;
+      SlidesGrid.Rows[first].Height = SlidesGrid.Rows[second].Height;
+      SlidesGrid.Rows[second].Tag = tag;
+      SlidesGrid.Rows[second].Height = height;
     }
 
     void UpdateRow(nxSlide Slide, int rowIndex)
