@@ -113,8 +113,9 @@ namespace WelroNix.NextCollection
                 if (fCaption != value)
                 {
                     fCaption = value;
-                    // Repaints at once through a fresh Graphics instead of waiting for
-                    // invalidation.
+                    ResetBackBuffer();
+                    // Repaints at once through a fresh Graphics; the buffer is rebuilt on the
+                    // next background paint.
                     OnPaint(new PaintEventArgs(CreateGraphics(), base.ClientRectangle));
                 }
             }
@@ -129,6 +130,7 @@ namespace WelroNix.NextCollection
                 if (fGlyph != value)
                 {
                     fGlyph = value;
+                    ResetBackBuffer();
                     OnPaint(new PaintEventArgs(CreateGraphics(), base.ClientRectangle));
                 }
             }
@@ -142,6 +144,7 @@ namespace WelroNix.NextCollection
                 if (fFont != value)
                 {
                     fFont = value;
+                    ResetBackBuffer();
                     OnPaint(new PaintEventArgs(CreateGraphics(), base.ClientRectangle));
                 }
             }
@@ -163,6 +166,7 @@ namespace WelroNix.NextCollection
                 if (base.Text != value)
                 {
                     base.Text = value;
+                    ResetBackBuffer();
                     OnPaint(new PaintEventArgs(CreateGraphics(), base.ClientRectangle));
                 }
             }
@@ -228,7 +232,7 @@ namespace WelroNix.NextCollection
                        
 
                         // Example: a 200x100 buffer and an 80x13 message start at (60, 43.5).
-                        graphics.DrawString(Text, fFont, Brushes.White, (fBackBuffer.Width - rtf.Width) / 2f, (fBackBuffer.Height - rtf.Height) / 2f);
+                        graphics.DrawString(Text, fFont, Brushes.Black, (fBackBuffer.Width - rtf.Width) / 2f, (fBackBuffer.Height - rtf.Height) / 2f);
 
                         if (fGlyph != null)
                         {                            
@@ -243,12 +247,12 @@ namespace WelroNix.NextCollection
         }        
 
         /// <summary>
-        /// Centers the overlay on the parent in screen coordinates. Example: parent 200x100 at
-        /// screen (0,0) with a 25x25 overlay gives (86,37); the -1 moves it one pixel left.
+        /// Centers the overlay on the parent in the parent's client coordinates. Example: parent
+        /// 200x100 with a 25x25 overlay gives (86,37); the -1 moves it one pixel left.
         /// </summary>
         protected void UpdateOverlayBounds(Control parent)
         {
-            Point point = parent.PointToScreen(Point.Empty);
+            Point point = Point.Empty;
             point.Y += (parent.Size.Height - Size.Height) / 2;
             point.X += ((parent.Size.Width - Size.Width) / 2) - 1;
             Location = point;
@@ -260,7 +264,7 @@ namespace WelroNix.NextCollection
         private void Execute(Control parent)
         {
             fParent = parent;
-            // Bounds are computed before SetParent, while Location is still given in screen
+            // Bounds are computed relative to the parent's client area; SetParent keeps these
             // coordinates.
             UpdateOverlayBounds(parent);
 
@@ -280,6 +284,16 @@ namespace WelroNix.NextCollection
         {
             OnPaint(new PaintEventArgs(CreateGraphics(), base.ClientRectangle));
         }        
+
+        private void ResetBackBuffer()
+        {
+            if (fBackBuffer != null)
+            {
+                fBackBuffer.Dispose();
+                fBackBuffer = null;
+            }
+            Invalidate();
+        }
         #endregion
         #region Event Handlers
 
