@@ -20,9 +20,9 @@ namespace WelroNix.NextCollection
 			// Derived from the control's font at construction, so later Font changes do not carry
 			// over to the caption font.
 			_CaptionFont = new Font(this.Font, FontStyle.Bold);
-            // Opaque and OptimizedDoubleBuffer mean a full OnPaint is expected, yet this class
-            // does not override it.
-            this.SetStyle(ControlStyles.Opaque, true);
+            // Not opaque, so the base class paints the background; this class does not
+            // override OnPaint.
+            this.SetStyle(ControlStyles.Opaque, false);
 			this.SetStyle(ControlStyles.Selectable, true);
 			this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true); 
 		}
