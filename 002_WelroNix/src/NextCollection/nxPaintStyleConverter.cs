@@ -11,5 +11,10 @@ namespace WelroNix.NextCollection
 		{
 			return true;
 		}
+
+		public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, System.Attribute[] attributes)
+		{
+			return TypeDescriptor.GetProperties(value, attributes);
+		}
 	}
 }
