@@ -68,9 +68,13 @@ namespace WelroNix.NextCollection
 		protected override void PostFilterProperties(IDictionary properties)
 		{
 			// Hides SelectedPanel from the property grid.
-			PropertyDescriptor PanelProperty=TypeDescriptor.CreateProperty(GetType(),properties["SelectedPanel"] as PropertyDescriptor,new Attribute[]{new BrowsableAttribute(false)});
-			
-			properties["SelectedPanel"]  = PanelProperty;
+			PropertyDescriptor OldPanelProperty = properties["SelectedPanel"] as PropertyDescriptor;
+			if (OldPanelProperty != null)
+			{
+				PropertyDescriptor PanelProperty=TypeDescriptor.CreateProperty(GetType(),OldPanelProperty,new Attribute[]{new BrowsableAttribute(false)});
+				
+				properties["SelectedPanel"]  = PanelProperty;
+			}
 			base.PostFilterProperties(properties);
 		}
 		private void OnSelectCollection(Object sender, EventArgs e)
