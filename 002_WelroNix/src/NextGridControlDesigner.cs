@@ -50,7 +50,8 @@ namespace WelroNix
 
                 /// <summary>
                 /// Only views already in the grid's own Views collection are offered in the
-                /// smart-tag drop-down; with no context or a non-grid instance the list is empty.
+                /// smart-tag drop-down; with no context or an instance that is neither a grid nor
+                /// its action list the list is empty.
                 /// </summary>
                 protected override bool IsValueAllowed(System.ComponentModel.ITypeDescriptorContext context, object value)
                 {
@@ -58,6 +59,8 @@ namespace WelroNix
                         return false;
 
                     NextGrid grid = context.Instance as NextGrid;
+                    if (grid == null && context.Instance is NextGridActionList)
+                        grid = ((NextGridActionList)context.Instance).Component as NextGrid;
                     if (grid != null)
                     {
                         if (grid.Views.Contains(value))
