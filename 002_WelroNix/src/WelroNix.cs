@@ -149,6 +149,7 @@ namespace WelroNix.NextCollection
         public nxDivider()
         {
             _LineStyle = new nxLineStyle();
+            _LineStyle.Change += new EventHandler(OnLineStyleChange);
         }
 
         /// <summary>
