@@ -23,7 +23,15 @@ namespace WelroNix
             RealignButton(); 
             // Reading PickerControl creates it through CreatePickerControl; the base version
             // returns null, so a subclass must override it.
-            PickerControl.Close += new EventHandler(DropDownControl_Close);
+            HookPicker(PickerControl);
+        }
+
+        private void HookPicker(InxPickerControl picker)
+        {
+            if (picker == null)
+                return;
+            picker.Close -= new EventHandler(DropDownControl_Close);
+            picker.Close += new EventHandler(DropDownControl_Close);
         }
 
         [Category("WelroNix")]
@@ -48,10 +56,19 @@ namespace WelroNix
                 // Created lazily on first read; setting null makes the next read create a fresh
                 // one.
                 if (_PickerControl == null)
+                {
                     _PickerControl = CreatePickerControl();
+                    HookPicker(_PickerControl);
+                }
                 return _PickerControl;
             }
-            set { _PickerControl = value; }
+            set
+            {
+                if (_PickerControl != null)
+                    _PickerControl.Close -= new EventHandler(DropDownControl_Close);
+                _PickerControl = value;
+                HookPicker(_PickerControl);
+            }
         }
 
         [DefaultValue(false), Category("WelroNix")]
