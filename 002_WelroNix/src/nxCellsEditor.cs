@@ -86,6 +86,7 @@ namespace WelroNix
             UpdateButtons();
 
             // Select the row just added
+            Row = CellsGrid.Rows[CellsGrid.RowCount - 1];
             CellsGrid.SelectedRow = Row;
             CellsGrid.SelectedCell = Row.Cells[0];
             CellsGrid.Focus();
@@ -494,9 +495,9 @@ namespace WelroNix
 
             if (!CellsGrid.HasRows) return;
 
-            // Up is allowed from index 1 upward; Down only up to Count - 3, so a row is never
+            // Up is allowed from index 2 upward; Down only up to Count - 3, so a row is never
             // swapped into the placeholder position.
-            if (CellsGrid.SelectedRow != null && CellsGrid.SelectedRow.Index > 0) UpButton.Enabled = true;
+            if (CellsGrid.SelectedRow != null && CellsGrid.SelectedRow.Index > 1) UpButton.Enabled = true;
                 else UpButton.Enabled = false;
             if (CellsGrid.SelectedRow != null && CellsGrid.SelectedRow.Index < CellsGrid.Rows.Count - 2) DownButton.Enabled = true;
                 else DownButton.Enabled = false;
