@@ -50,9 +50,13 @@ namespace WelroNix
 			// The empty flag must be read before Read moves past the start tag.
 			bool empty = reader.IsEmptyElement;
 			reader.Read();
-			// After reading an empty element the reader is skipped once more past the next node.
-			if (empty)
-				reader.Skip();
+			// A non-empty element has its child nodes and end tag consumed as well.
+			if (!empty)
+			{
+				while (reader.NodeType != XmlNodeType.EndElement && !reader.EOF)
+					reader.Skip();
+				reader.ReadEndElement();
+			}
 		}
 
 
