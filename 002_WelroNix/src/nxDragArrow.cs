@@ -30,9 +30,9 @@ namespace WelroNix
 
 					using (GraphicsPath Path = new GraphicsPath())
 					{
-						// The base shape points downward: top edge across the full width, with the
-						// apex at the bottom centre (4, 8) for a 9x9 size.
-						Path.AddLines(new PointF[] { new Point(0, 0), new Point(sizArrowWidth - 1, 0), new Point((sizArrowWidth / 2), sizArrowHeight - 1) });
+						// The base shape points upward: bottom edge across the full width, with the
+						// apex at the top centre (4, 0) for a 9x9 size.
+						Path.AddLines(new PointF[] { new Point(0, sizArrowHeight - 1), new Point(sizArrowWidth - 1, sizArrowHeight - 1), new Point((sizArrowWidth / 2), 0) });
 						Path.CloseFigure();
             Rectangle Rectangle = DrawCommon.GetViewableRect(this);
             // Transforms use MatrixOrder.Append, so they apply in the order written. The final
@@ -60,7 +60,7 @@ namespace WelroNix
                 width = sizArrowWidth;
                 height = sizArrowHeight;
                 e.Graphics.RotateTransform(180, MatrixOrder.Append);
-                e.Graphics.ScaleTransform(1, -1, MatrixOrder.Append);
+                e.Graphics.TranslateTransform(sizArrowWidth - 1, sizArrowHeight - 1, MatrixOrder.Append);
                 break;
               }
               default:
