@@ -22,6 +22,8 @@ namespace WelroNix
             baseDirectory = System.IO.Directory.GetCurrentDirectory();
             searchPattern = "*";
             wildCard = "*.*";
+            showSize = true;
+            showType = true;
         }
 
  
