@@ -426,7 +426,15 @@ namespace WelroNix
                     continue;
 
                 // The directory size sums only its immediate files, not subdirectories.
-                string dirsize = ToFileSize(new DirectoryInfo(dir).GetFiles().Sum(fi => fi.Length));
+                string dirsize;
+                try
+                {
+                    dirsize = ToFileSize(new DirectoryInfo(dir).GetFiles().Sum(fi => fi.Length));
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    continue;
+                }
 
                 string[] cols;
                 string s;
@@ -449,7 +457,7 @@ namespace WelroNix
                 nextGrid1.Rows.Insert(ndx++, cols);
 
 
-                string[] files = Directory.GetFiles(dir, this.searchPattern, FSearchOption);
+                string[] files = Directory.GetFiles(dir, this.searchPattern, SearchOption.TopDirectoryOnly);
                 foreach (string file in files)
                 {
 
@@ -508,19 +516,18 @@ namespace WelroNix
 
 
 
-                // With AllDirectories, every nested directory is already returned here and is
-                // pushed again, so deep trees are listed more than once.
-                string[] s_dirs = Directory.GetDirectories(dir, "*", FSearchOption);
+                // Only immediate subdirectories are taken here; nested ones are reached when
+                // their parents are popped from the stack.
+                string[] s_dirs = Directory.GetDirectories(dir, "*", SearchOption.TopDirectoryOnly);
 
                 // The following three lines of code were added because of a bug in the .NET implementation of Directory.GetDirectories: http://msdn2.microsoft.com/en-us/library/ms143316.aspx 
                 int current = s_dirs.Length - 1;
                 while (current >= 0 && s_dirs[current] == null) current--;
                 for (int i = 0; i <= current; i++)
                 {
-                    // Each subdirectory is pushed with the row index it should take; since the
-                    // stack pops in reverse order, later siblings are inserted first.
+                    // Every subdirectory is pushed with the same row index; since the stack pops
+                    // in reverse order, later siblings are inserted first and earlier ones land above them.
                     stack.Push(new KeyValuePair<string, int>(s_dirs[i], ndx));
-                    ndx++;
                 }
 
 
