@@ -779,16 +779,16 @@ namespace WelroNix
         //
         //  Add to the Branches
         //
+        // Branch indexes at or after the insert point move up one place to follow the shifted
+        // children.
+        for (int k = 0; k < fBranches.Count; k++)
+          if (fBranches[k] >= i)
+            fBranches[k]++;
         if (child.HasChildren)
         {
           //  Recalc the Branches
           //
           int childIndex = child.ChildIndex;
-          // Branch indexes at or after the insert point move up one place to follow the shifted
-          // children.
-          for (int k = 0; k < fBranches.Count; k++)
-            if (fBranches[k] >= childIndex)
-              fBranches[k]++;
           fBranches.Add(childIndex);
           fBranches.Sort();
         }
