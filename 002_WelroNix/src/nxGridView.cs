@@ -768,9 +768,9 @@ namespace WelroNix
 			if (RowCount > 0) {
 				int lWidth = ContentIndent.Width + ClippingRectanlge.Width;
 				int lFirstRow = FirstRowInPage;
-				// The invalidated height is a row count (toPos - lFirstRow + 1), not pixels.
+				// The invalidated height covers the rows from lFirstRow to toPos, RowHeight each.
 				if (lFirstRow <= toPos)  
-					Invalidate(new Rectangle(fromPos, GetRowTop(lFirstRow), lWidth - fromPos, toPos - lFirstRow + 1));
+					Invalidate(new Rectangle(fromPos, GetRowTop(lFirstRow), lWidth - fromPos, (toPos - lFirstRow + 1) * RowHeight));
 			}
 		}
 
