@@ -143,20 +143,20 @@ namespace WelroNix
                     if (Images != null)
                         Images.Draw(e.Graphics, imageRect.X, imageRect.Y, imageRect.Width, imageRect.Height, imageIndex);
                 };
-                // The step is the height of the first row's rectangle, so every row advances by
+                // The step is the height of the first row's cell, so every row advances by
                 // that same height.
-                itemRec.Y = itemRec.Y + itemRec.Height;
+                itemRec.Y = itemRec.Y + itemRec.Height - 2;
             }
         }
         /// <summary>
-        /// The footer band spans from the border top down to the client top. It is skipped when it
-        /// is under 4 pixels high or ColorGrid is off.
+        /// The footer band spans from the client bottom down to the border bottom. It is skipped
+        /// when it is under 4 pixels high or ColorGrid is off.
         /// </summary>
         public override void OnPaintFooter(PaintEventArgs e)
         {
             Rectangle footer = ClientRectangle;
-            footer.Y = BorderRectangle.Y;
-            footer.Height = footer.Top - BorderRectangle.Top;
+            footer.Y = footer.Bottom;
+            footer.Height = BorderRectangle.Bottom - footer.Top;
             if (((!ShowFooter) || (footer.Height < 4)) || (!ColorGrid))
                 return;
             Color col = Color.FromArgb(0xa8, 0xc6, 0xee);
@@ -188,8 +188,8 @@ namespace WelroNix
         public override void OnPaintHeader(PaintEventArgs e)
         {
             Rectangle header = ClientRectangle;
-            header.Y = BorderRectangle.Y;
             header.Height = header.Top - BorderRectangle.Top;
+            header.Y = BorderRectangle.Y;
             if ((!(ShowHeader)) || (header.Height < 4))
                 return;
             Color col = Color.FromArgb(0xa8, 0xc6, 0xee);
