@@ -289,12 +289,12 @@ namespace WelroNix
 		
 		private void nxIntBox_ParentChanged(object sender, EventArgs e)
 		{
-			if (this.Parent == null && fPromptLabel != null) {
+			if (fPromptLabel != null && fPromptLabel.Parent != this.Parent) {
 				if (fPromptLabel.Parent != null)
 					fPromptLabel.Parent.Controls.Remove(fPromptLabel);
 				fPromptLabel = null;
 			}
-			if (this.Parent == null && fUnitsLabel != null) {
+			if (fUnitsLabel != null && fUnitsLabel.Parent != this.Parent) {
 				if (fUnitsLabel.Parent != null)
 					fUnitsLabel.Parent.Controls.Remove(fUnitsLabel);
 				fUnitsLabel = null;
