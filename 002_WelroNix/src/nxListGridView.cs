@@ -79,6 +79,8 @@ namespace WelroNix
                     yPos = i;
                     break;
                 };
+                if (i == Grid.Columns.Count - 1)
+                    yPos = -1;
             };
 
             // A column is returned only for hits on an item.
@@ -193,8 +195,8 @@ namespace WelroNix
         public override void OnPaintFooter(PaintEventArgs e)
         {
             Rectangle footer = ClientRectangle;
-            footer.Y = BorderRectangle.Y;
-            footer.Height = footer.Top - BorderRectangle.Top;
+            footer.Y = footer.Bottom;
+            footer.Height = BorderRectangle.Bottom - footer.Top;
             if (((!ShowFooter) || (footer.Height < 4)) || (!ColorGrid))
                 return;
 
@@ -218,8 +220,8 @@ namespace WelroNix
         public override void OnPaintHeader(PaintEventArgs e)
         {
             Rectangle header = ClientRectangle;
-            header.Y = BorderRectangle.Y;
             header.Height = header.Top - BorderRectangle.Top;
+            header.Y = BorderRectangle.Y;
             if ((!(ShowHeader)) || (header.Height < 4))
                 return;
             Color col = Color.FromArgb(0xa8, 0xc6, 0xee);
