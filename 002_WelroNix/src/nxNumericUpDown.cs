@@ -456,9 +456,9 @@ namespace WelroNix
                                         e.Handled = false;
                                         int count = Text.Length;                                        
                                         // With no selection, the character before the caret
-                                        // becomes the selection. A lone '-' at the caret is left
-                                        // as is.
-                                        if (SelectionLength > 1 || Text[SelectionStart] != '-')
+                                        // becomes the selection. A lone '-' before the caret is
+                                        // left as is.
+                                        if (SelectionLength > 1 || (SelectionStart > 0 && Text[SelectionStart - 1] != '-'))
                                         {
                                             if (SelectionLength == 0)
                                             {
@@ -659,6 +659,7 @@ namespace WelroNix
                         }
                     }
                     e.Graphics.DrawImage(bmp, 0, 0);
+                    bmp.Dispose();
                     break;
             }
         }
@@ -679,15 +680,15 @@ namespace WelroNix
                 val = val.Replace(",", Utilities.GetDecimalSymbol(true));
                 val = val.Replace(".", Utilities.GetDecimalSymbol(true));
                 StringBuilder Pattern;
-                Pattern = new StringBuilder("( ");
+                Pattern = new StringBuilder("^(");
                 Pattern.Append("\\" + NumberFormatInfo.CurrentInfo.NegativeSign);
-                Pattern.Append("| ");
+                Pattern.Append("|");
                 Pattern.Append("\\" + NumberFormatInfo.CurrentInfo.PositiveSign);
-                Pattern.Append(" | ");
+                Pattern.Append("|");
                 Pattern.Append("\\" + Utilities.GetDecimalSymbol(true));
-                Pattern.Append("| ");
+                Pattern.Append("|");
                 Pattern.Append(@"\d");
-                Pattern.Append(")*");
+                Pattern.Append(")$");
                 string s = "";
                 for (int i = 0; i < val.Length; i++)
                 {
