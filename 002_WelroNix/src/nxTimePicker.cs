@@ -22,6 +22,11 @@ namespace WelroNix
         public nxTimePicker()
         {
              Value = DateTime.Now.TimeOfDay;
+             clockParts = ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds;
+             hourIncrement = 1;
+             minuteIncrement = 1;
+             secondIncrement = 1;
+             millisecondIncrement = 1;
         }
 
 
