@@ -87,7 +87,7 @@ namespace WelroNix
 
             // Trackbar is 0..100 (percent)
             if ( Format != "" )
-                return ((double) value).ToString(Format);
+                return Convert.ToDouble ( value ).ToString(Format);
 
             try
             {
