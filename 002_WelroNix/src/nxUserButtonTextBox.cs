@@ -21,6 +21,7 @@ namespace WelroNix
             FButton.Visible = true;
             FButton.MouseDown +=new MouseEventHandler(OnButtonMouseDown);
             FButton.Click +=new EventHandler(OnButtonClick);
+            RealignButton();
         }
 
         internal InxSideButton Button
