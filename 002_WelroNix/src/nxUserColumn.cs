@@ -664,7 +664,7 @@ namespace WelroNix
                 }
             }
         }
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool Selectable
         {
             get
@@ -1160,7 +1160,7 @@ namespace WelroNix
             int sepIndex = mask.IndexOfAny(seps);
             if (sepIndex >= 0)
             {
-                return mask.Substring(0, sepIndex + 1) + "{0}" + mask.Substring(sepIndex);
+                return mask.Substring(0, sepIndex) + "0" + mask.Substring(sepIndex);
             }
             else
             {
@@ -1174,7 +1174,7 @@ namespace WelroNix
         /// </summary>
         string GetFormattedText(object value)
         {
-            if (value.Equals(DBNull.Value))
+            if (value == null || value.Equals(DBNull.Value))
                 return FEmptyText;
             switch (FFormatType)
             {
