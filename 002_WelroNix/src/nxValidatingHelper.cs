@@ -253,7 +253,8 @@ namespace WelroNix {
         }
         
         internal virtual void Validating(object sender, CancelEventArgs e) {
-            // Feedback follows e.Cancel as set by handlers that ran before this one, not isValid.
+            // Feedback follows e.Cancel as set by handlers that ran before this one, or by isValid.
+            e.Cancel = e.Cancel || !this.isValid;
             this.UpdateFeedback(e.Cancel);
         }
     }
