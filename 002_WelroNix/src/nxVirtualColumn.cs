@@ -110,9 +110,9 @@ namespace WelroNix
 
         public override void WriteXmlAsElement(XmlWriter writer)
         {
+            XMLFile.AddAttrS(writer, "Header", Header.Text);
             XMLFile.AddElemI(writer, "Width", Width);
             XMLFile.AddElemB(writer, "Visible", Visible);
-            XMLFile.AddAttrS(writer, "Header", Header.Text);
         }
     }
 }
