@@ -109,6 +109,7 @@ using System.Security.Permissions;
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			this.Focus();
+			base.OnMouseDown(e);
 			if (_ToggleArea == nxToggleArea.Button)
 			{
 				if (ButtonRectangle.Contains(new Point(e.X, e.Y)) && !_Flipping)
@@ -142,17 +143,17 @@ using System.Security.Permissions;
 				points = new PointF[3];
 				if (_Expanded)
 				{
-					points[2] = new PointF((float)r.X + ButtonSize.Width / 2, r.Bottom - ButtonSize.Height / 2);
-					points[0] = new PointF((float)r.X + ButtonSize.Width / 2, r.Top + ButtonSize.Height / 2);
+					points[2] = new PointF((float)r.X + ButtonSize.Width / 2, r.Bottom - 2);
+					points[0] = new PointF(r.Right - 2, r.Top + ButtonSize.Height / 2);
 				}
 				else
 				{
-					points[2] = new PointF((float)r.X + ButtonSize.Width / 2, r.Top + ButtonSize.Height / 2);
-					points[0] = new PointF((float)r.X + ButtonSize.Width / 2, r.Bottom - ButtonSize.Height / 2);
+					points[2] = new PointF((float)r.X + ButtonSize.Width / 2, r.Top + 2);
+					points[0] = new PointF(r.Right - 2, r.Bottom - ButtonSize.Height / 2);
 				}
 
-				// Third vertex sits at the left edge inset by 2. Points 0 and 2 swap between
-				// states, so the triangle points the other way.
+				// Third vertex sits at the left edge inset by 2. Point 2 moves between bottom and
+				// top between states, so the triangle points the other way.
 				points[1] = new PointF(r.X + 2, r.Bottom - ButtonSize.Height / 2);
 				e.Graphics.FillPolygon(new SolidBrush(this.ForeColor), points);
 				e.Graphics.DrawPolygon(new Pen(this.ForeColor), points);
@@ -190,7 +191,7 @@ using System.Security.Permissions;
 			}
 
 			if (DividerLine)
-				e.Graphics.DrawLine(new Pen(DividerLineColor), this.Left, Bottom, Right, Bottom);
+				e.Graphics.DrawLine(new Pen(DividerLineColor), r.Left, r.Bottom - 1, r.Right, r.Bottom - 1);
 
 			int textIndent = HeaderIndent;
 
