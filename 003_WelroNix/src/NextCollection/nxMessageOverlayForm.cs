@@ -195,7 +195,7 @@ namespace WelroNix.NextCollection
 				Rectangle clientRectangle = fParent.ClientRectangle;
 
 				//parent.BackColor gives wrong color when Windows XP is in silver
-				g.FillRectangle(new SolidBrush(fParent.Parent.BackColor), 0, 
+				g.FillRectangle(new SolidBrush((fParent.Parent ?? fParent).BackColor), 0, 
 					0, clientRectangle.Width, clientRectangle.Height);
 
 				// fade back
