@@ -60,7 +60,7 @@ using System.Windows.Forms;
 		{
 			get
 			{
-				return Controls.GetChildIndex(SelectedPanel);
+				return Controls.GetChildIndex(SelectedPanel, false);
 			}
 			set
 			{
@@ -74,8 +74,11 @@ using System.Windows.Forms;
 				panelNr.BringToFront();
 				panelNr.Refresh();
 
+				bool changed = fSelectedPanel != panelNr;
 				fSelectedPanel = panelNr;
 				fOldSelection = panelNr;
+				if (changed)
+					OnSelectedPanelChanged(EventArgs.Empty);
 			}
 		}
 		[Category("WelroNix")]
@@ -92,6 +95,7 @@ using System.Windows.Forms;
 			}
 			set
 			{
+				bool changed = fSelectedPanel != value;
 				fSelectedPanel = value;
 				// Only the previously shown page is hidden. The others keep their visibility.
 				if ((fOldSelection != null) && (fOldSelection != fSelectedPanel))
@@ -105,6 +109,8 @@ using System.Windows.Forms;
 				}
 
 				fOldSelection = fSelectedPanel;
+				if (changed)
+					OnSelectedPanelChanged(EventArgs.Empty);
 			}
 		}
 		#endregion
@@ -154,9 +160,9 @@ using System.Windows.Forms;
 		{
 			base.OnControlRemoved(e);
 
-			// Acts only while the control still reports this as its parent. Removing the selected
+			// Acts only once the control is no longer in this collection. Removing the selected
 			// page selects the first remaining one.
-			if (e.Control.Parent == this)
+			if (!Controls.Contains(e.Control))
 			{
 				if (Controls.Count == 0)
 					SelectedPanel = null;
