@@ -58,6 +58,7 @@ namespace WelroNix
         {
             // The subclass Close hook runs before the dropped-down flags are cleared.
             Close();
+            OnClose(sender, e);
             FDroppedDown = false;
             Button.DroppedDown = false;
         }
