@@ -240,12 +240,12 @@ namespace WelroNix
             // already final.
             OnBeforePopup();
 
-            // WorkingArea is always the primary monitor's work area, even when ScreenBounds would
-            // choose another screen.
-            int nScreenTop = SystemInformation.WorkingArea.Top;
-            int nScreenBottom = SystemInformation.WorkingArea.Bottom;
-            int nScreenRight = SystemInformation.WorkingArea.Right;
-            int nScreenLeft = SystemInformation.WorkingArea.Left;
+            // The work area is taken from the screen that contains the requested location.
+            Rectangle rcWorkArea = Screen.FromPoint(location).WorkingArea;
+            int nScreenTop = rcWorkArea.Top;
+            int nScreenBottom = rcWorkArea.Bottom;
+            int nScreenRight = rcWorkArea.Right;
+            int nScreenLeft = rcWorkArea.Left;
 
             int x;
             // try to display to the right
@@ -384,11 +384,11 @@ namespace WelroNix
 				break;
 
             case WM_NCPAINT:  //0x85
-                // Paint messages are swallowed without validation, so the window never handles
-                // them itself.
+                // Non-client paint messages are swallowed, so the window has no drawn frame.
                 break;
 
             case WM_PAINT:
+	            base.WndProc(ref msg);
 	            break;
 
             default:
