@@ -460,7 +460,7 @@ namespace WelroNix
                             BasePickerControl.textValue = tag.FullName;
                         }
                     }
-                    else if (base.BasePickerControl != null)
+                    else if (tag != null && base.BasePickerControl != null)
                     {
                         BasePickerControl.textValue = tag.FullName;
                     }
@@ -494,7 +494,7 @@ namespace WelroNix
                             BasePickerControl.textValue = cell.Row.Table.RootText + Path.DirectorySeparatorChar + string.Format("*.*", new object[0]);
                         }
                     }
-                    else if (base.BasePickerControl != null)
+                    else if (tag != null && base.BasePickerControl != null)
                     {
                         BasePickerControl.textValue = tag.FullName;
                     }
@@ -531,16 +531,13 @@ namespace WelroNix
                         DirectoryInfo info2 = cell.Tag as DirectoryInfo;
                         if (info2 != null)
                         {
-                            // The returned list is not kept. A folder that cannot be listed makes
-                            // this throw, which ends the whole pass.
-                            info2.GetDirectories();
                             Image image = GetFileImage(info2, 0, false, false);
                             if (image != null)
                             {
                                 cell.Image = image;
                                 // GetHicon creates a new handle, which is released at once; the
                                 // cell keeps the image itself.
-                                DestroyIcon(image.GetHicon());
+                                DestroyIcon(((Bitmap) image).GetHicon());
                             }
                             // Folders show no size.
                             row.Cells[column].Data = null;
@@ -556,7 +553,7 @@ namespace WelroNix
                                 if (image2 != null)
                                 {
                                     cell.Image = image2;
-                                    DestroyIcon(image2.GetHicon());
+                                    DestroyIcon(((Bitmap) image2).GetHicon());
                                 }
                                 row.Cells[column2].Data = GetFileType(info);
                                 row.Cells[column].Data = ToFileSize(info.Length);
