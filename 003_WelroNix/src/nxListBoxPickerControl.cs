@@ -86,9 +86,11 @@ namespace WelroNix
             }
 		    set
 		    {
-                // Assigning a new list replaces the adapter, and the ListBox no longer reflects
-                // Items after that.
-                this.FItems = value;
+                // Assigning a new list copies its items into the ListBox; the adapter is kept, so
+                // Items keeps reflecting the ListBox after that.
+                Object[] items = (value != null) ? value.ToArray() : new Object[0];
+                this.listBox1.Items.Clear();
+                this.listBox1.Items.AddRange(items);
             }
 	    }//prop Items
 
