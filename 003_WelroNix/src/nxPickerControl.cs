@@ -206,8 +206,9 @@ namespace WelroNix
             }
             this.textBox1.Text = value.FontFamily.Name;
             this.textBox2.Text = value.Style.ToString();
-            // Every assignment to textBox3.Text also runs the prefix filter on listBox3 through
-            // textBox3_TextChanged.
+            // The textBox3_TextChanged prefix filter is detached while textBox3.Text is assigned
+            // here, so listBox3 keeps its entries and selection.
+            this.textBox3.TextChanged -= new EventHandler(this.textBox3_TextChanged);
             this.textBox3.Text = string.Concat(value.Size);
             if (this.checkBox1.Checked || this.AllowScriptChange)
             {
@@ -218,6 +219,7 @@ namespace WelroNix
                 // Font.Height is the line spacing in pixels, not the em size.
                 this.textBox3.Text = string.Concat(value.Height, " Pixels");
             }
+            this.textBox3.TextChanged += new EventHandler(this.textBox3_TextChanged);
 
             this.OnValueChanged(System.EventArgs.Empty);
         }
@@ -245,12 +247,14 @@ namespace WelroNix
                 {
                     object[] items = new object[al.Count];
                     al.CopyTo(items);
-                    // The listBox1 selection handler is detached while the items are cleared and
+                    // The list's own selection handler is detached while the items are cleared and
                     // re-added, then reattached.
-                    lb.SelectedIndexChanged -= new EventHandler(this.listBox1_SelectedIndexChanged);
+                    EventHandler handler = (lb == this.listBox2) ? new EventHandler(this.listBox2_SelectedIndexChanged)
+                        : ((lb == this.listBox3) ? new EventHandler(this.listBox3_SelectedIndexChanged) : new EventHandler(this.listBox1_SelectedIndexChanged));
+                    lb.SelectedIndexChanged -= handler;
                     lb.Items.Clear();
                     lb.Items.AddRange(items);
-                    lb.SelectedIndexChanged += new EventHandler(this.listBox1_SelectedIndexChanged);
+                    lb.SelectedIndexChanged += handler;
                 }
             }
             catch
@@ -515,9 +519,8 @@ namespace WelroNix
 
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The style list is refreshed only when AllowScriptChange is true. Otherwise it keeps
-            // its current entries.
-            if ((this.AllowScriptChange && (this.listBox1.SelectedItems.Count > 0)) && ((nxFontPickerControl.Families != null) && (nxFontPickerControl.Families.Length > 0)))
+            // The style list is refreshed whenever a family is selected.
+            if ((this.listBox1.SelectedItems.Count > 0) && ((nxFontPickerControl.Families != null) && (nxFontPickerControl.Families.Length > 0)))
             {
                 try
                 {
@@ -644,7 +647,7 @@ namespace WelroNix
         /// and field sizes must not change. The booleans are marshalled as one byte each, and the
         /// face name is a fixed 32-character buffer.
         /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         internal class LOGFONT
         {
             internal int lfHeight;
@@ -816,7 +819,11 @@ namespace WelroNix
         /// </summary>
         protected override void DropDownControl_Close(object sender, EventArgs e)
         {
-            ((InxFontPickerProperties)this).Value = ((InxFontPickerControl)base.DropDownControl).Value;
+            Font value = ((InxFontPickerControl)base.DropDownControl).Value;
+            if (value != null)
+            {
+                ((InxFontPickerProperties)this).Value = value;
+            }
             base.DropDownControl_Close(sender, e);
         }
 
