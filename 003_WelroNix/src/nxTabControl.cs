@@ -101,7 +101,7 @@ namespace WelroNix
                     {
                         // Restores remembered pages in dictionary enumeration order, which is not
                         // guaranteed to match their original tab order.
-                        foreach (TabPage page in PageVisibility.Keys)
+                        foreach (TabPage page in new List<TabPage>(PageVisibility.Keys))
                         {
                             this.TabPages.Add(page);
                         }
@@ -118,13 +118,13 @@ namespace WelroNix
                             // being enumerated, and IndexOf is read before the page is removed.
                             if (GetTabRect(this.TabPages.IndexOf(page)).Width == 0)
                             {
-                                PageVisibility.Add(page, true);
                                 this.TabPages.Remove(page);
+                                PageVisibility[page] = true;
                             }
                             else
                             {
-                                PageVisibility.Add(page, false);
                                 this.TabPages.Remove(page);
+                                PageVisibility[page] = false;
                             }
                         }
                     }
@@ -159,9 +159,9 @@ namespace WelroNix
             {
                 if (PageVisibility.ContainsKey(page) == false)
                 {
-                    // IndexOf returns -1 for a page that is not in TabPages, and GetTabRect is
-                    // then given -1.
-                    if (GetTabRect(this.TabPages.IndexOf(page)).Width == 0)
+                    // IndexOf returns -1 for a page that is not in TabPages; such a page has no
+                    // tab and is recorded as having zero width.
+                    if (this.TabPages.IndexOf(page) < 0 || GetTabRect(this.TabPages.IndexOf(page)).Width == 0)
                         PageVisibility.Add(page, true);
                     else
                         PageVisibility.Add(page, false);
