@@ -95,8 +95,8 @@ namespace WelroNix
                 if (FHourIncrement != value)
                 {
                     FHourIncrement = value;
-                    // DoSetIncrements also sets the slider maxima, and it runs only when an
-                    // increment changes.
+                    // DoSetIncrements also sets the slider maxima, and it runs at start and when
+                    // an increment changes.
                     DoSetIncrements();
                 }
             }
@@ -219,9 +219,11 @@ namespace WelroNix
             trackSeconds.Tag = edtSeconds;
             trackMilliseconds.ValueChanged += new EventHandler(track_ValueChanged);
             trackMilliseconds.Tag = edtMilliseconds;
+            DoSetIncrements();
             // Set after all handlers are hooked, so the read-only text box and the sliders are
             // synced to zero.
             Value = TimeSpan.Zero;
+            DoEnableParts();
 
         }
 
