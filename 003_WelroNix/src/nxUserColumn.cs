@@ -641,7 +641,7 @@ namespace WelroNix
         [Description("Set Column Position")]
         public int Position
         {
-            get => Columns.GetMinPosition();
+            get => FPosition;
             set => FPosition = value;
         }
 
@@ -665,7 +665,7 @@ namespace WelroNix
             set => FSearch = value;
         }
 
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool Selectable
         {
             get => FSelectable;
@@ -753,7 +753,14 @@ namespace WelroNix
         public bool Visible
         {
             get => FVisible;
-            set => FVisible = value;
+            set
+            {
+                if (FVisible != value)
+                {
+                    FVisible = value;
+                    DoVisibleChanged();
+                }
+            }
         }
 
         public int VisibleIndex
