@@ -63,7 +63,10 @@ namespace WelroNix
             {
                 if (value == null)
                     throw new ArgumentNullException ("PickerControl");
+                if (_PickerControl != null)
+                    _PickerControl.Close -= new EventHandler(DropDownControl_Close);
                 _PickerControl = value;
+                _PickerControl.Close += new EventHandler(DropDownControl_Close);
             }
         }
 
@@ -149,15 +152,17 @@ namespace WelroNix
             BeforeDrop();
             PickerControl.ControlValue = Value;
             Rectangle ScreenBounds = Screen.GetWorkingArea(this);
-            Point topLeft = Bounds.Location;
+            Point topLeft = PointToScreen(Point.Empty);
             topLeft.Y += Bounds.Height;
             // If the picker would run past the right edge of the working area it is pulled left.
             // Example: right edge 1024, width 200, X 900 becomes 824.
             if ((topLeft.X + PickerControl.Width) > ScreenBounds.Right)
                 topLeft.X = ScreenBounds.Right - PickerControl.Width;
-            // Top is set only when the picker fits below; otherwise it keeps its previous Top.
+            // The picker is placed below when it fits; otherwise it is placed above the text box.
             if (!((topLeft.Y + PickerControl.Height) > ScreenBounds.Bottom))
             PickerControl.Top = topLeft.Y + 1;
+            else
+                PickerControl.Top = topLeft.Y - Bounds.Height - PickerControl.Height;
             if (DropAnchor == NxDropDownAnchor.Left)
                 PickerControl.Left = topLeft.X + 1;
             else
