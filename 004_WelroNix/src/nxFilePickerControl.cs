@@ -189,7 +189,7 @@ using System;
    /// </summary>
    void nextGrid1_SelectionChanged(object sender, nxCellEventArgs e)
    {   
-     if(e.row != null && e.row.Nodes.Count == 0)
+     if(e.row != null && e.row.Nodes.Count == 0 && e.row.Tag != null)
      {
        string path = e.row.Tag.ToString();
        if(ParentControl != null)
@@ -208,7 +208,7 @@ using System;
            return;
 
        // Errors from listing the folder itself are outside the try blocks and reach the caller.
-       foreach(string fname in Directory.GetFiles(baseDirectory, searchPattern))
+       foreach(string fname in Directory.GetFiles(baseDirectory, searchPattern, FSearchOption))
        {
 		   if((new FileInfo(fname)).Length == 0 && this.hideEmpty)
 				continue;
@@ -223,7 +223,8 @@ using System;
 				
 		   // Only the extension of the first wildcard entry counts, compared case-sensitively:
 		   // "*.txt;*.log" keeps only ".txt" files.
-		   if(this.hideOtherFiles && ("." + FWildCard.Split(';')[0].Split('.')[1]) != System.IO.Path.GetExtension(fname))
+		   string[] wcParts = FWildCard.Split(';')[0].Split('.');
+		   if(this.hideOtherFiles && wcParts.Length > 1 && wcParts[1] != "*" && ("." + wcParts[1]) != System.IO.Path.GetExtension(fname))
 				continue;
 				
            try 
@@ -446,8 +447,15 @@ using System;
             {
               nextGrid1.Rows.Clear();
               Traverse(value, 0);
-              r.Selected = true;
-              nextGrid1.EnsureRowVisible(r);
+              foreach(nxRow nr in nextGrid1.Rows)
+              {
+                if(String.Compare(nr.Tag.ToString(), value, true) == 0)
+                {
+                  nr.Selected = true;
+                  nextGrid1.EnsureRowVisible(nr);
+                  break;
+                }
+              }
               found = true;
               break;
             }
