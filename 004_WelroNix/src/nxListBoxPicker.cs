@@ -97,8 +97,8 @@ namespace WelroNix
         {
             base.Refresh();
             // Value is an empty string when the list is empty, but null when items exist and none
-            // is selected, which makes ToString throw here.
-            Text = Value.ToString();
+            // is selected, so a null Value is shown as empty text.
+            Text = Value == null ? string.Empty : Value.ToString();
         }
 
         protected override InxPickerControl CreatePickerControl()
