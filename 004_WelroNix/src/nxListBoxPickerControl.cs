@@ -206,7 +206,8 @@ namespace WelroNix
         /// </summary>
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            (Owner).Text = listBox1.SelectedItem.ToString();
+            if (listBox1.SelectedItem != null)
+                (Owner).Text = listBox1.SelectedItem.ToString();
         }
 
         /// <summary>
