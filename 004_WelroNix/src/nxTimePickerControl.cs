@@ -456,6 +456,10 @@ namespace WelroNix
       edtMinutes.Value = timeSpan.Minutes;
       edtSeconds.Value = timeSpan.Seconds;
       edtMilliseconds.Value = timeSpan.Milliseconds;
+      trackHours.Value = timeSpan.Hours;
+      trackMinutes.Value = timeSpan.Minutes;
+      trackSeconds.Value = timeSpan.Seconds;
+      trackMilliseconds.Value = timeSpan.Milliseconds;
     }
     
    /// <summary>
@@ -482,6 +486,10 @@ namespace WelroNix
    /// </summary>
    private void edt_TextChanged(object sender, EventArgs e)
    {
+    trackHours.Value = (int)edtHours.Value;
+    trackMinutes.Value = (int)edtMinutes.Value;
+    trackSeconds.Value = (int)edtSeconds.Value;
+    trackMilliseconds.Value = (int)edtMilliseconds.Value;
     if(ParentControl != null && textBox1.Text != this.Value.ToString()) 
     {
      ParentControl.Text = this.Value.ToString();
