@@ -260,8 +260,7 @@ namespace WelroNix
             {
                 foreach (Control cc in FExtraControls)
                 {
-                    // Nothing in the shown code calls this, so the handler is hooked only if
-                    // something else does.
+                    // Popup calls this each time the picker is shown.
                     if (cc == c)
                         cc.PreviewKeyDown += new PreviewKeyDownEventHandler(DoPreviewKeyDown);
                 }
@@ -296,6 +295,7 @@ namespace WelroNix
             if (base.Visible)
             {
                 this.Parent.Focus();
+                base.Visible = false;
             }
             DoDeAttachPreviewKeyDown(this);
         }
@@ -368,6 +368,8 @@ namespace WelroNix
             base.Show();
             if (Visible)
                 this.Parent.Controls.SetChildIndex(this, 0);
+            DoDeAttachPreviewKeyDown(this);
+            DoAttachPreviewKeyDown(this);
             // Each call adds another FormClosing subscription and none is removed, so after n
             // pop-ups DoHide runs n times when the form closes. FindForm returning null throws
             // here.
