@@ -204,6 +204,7 @@ namespace WelroNix
             // Choosing any item closes the picker at once; clearing the selection to -1 does not.
             if (SelectedIndex >= 0)
             {
+                base.Value = this[SelectedIndex];
                 ReasonOfClosing = nxClosingReason.Accepted;
                 DoClose();
             }
