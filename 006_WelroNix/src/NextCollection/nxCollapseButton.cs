@@ -68,6 +68,7 @@ namespace WelroNix.NextCollection
         private int fCollapsedWidth;
         private CollapseDirections fCollapseDirection;
         private int fCollapsedHeight;
+        private int fExpandedWidth;
 
         public nxCollapseButton()
         {
@@ -153,7 +154,25 @@ namespace WelroNix.NextCollection
         public System.Windows.Forms.Control Linkedto
         {
             get { return fControl; }
-            set { fControl = value; }
+            set
+            {
+                if (fControl != null)
+                {
+                    fControl.Move -= new System.EventHandler(this.Control_Move);
+                    fControl.SizeChanged -= new System.EventHandler(this.Control_SizeChanged);
+                    fControl.ParentChanged -= new System.EventHandler(this.Control_ParentChanged);
+                }
+                fControl = value;
+                if (fControl != null)
+                {
+                    fControl.Move += new System.EventHandler(this.Control_Move);
+                    fControl.SizeChanged += new System.EventHandler(this.Control_SizeChanged);
+                    fControl.ParentChanged += new System.EventHandler(this.Control_ParentChanged);
+                    this.Tag = fControl.Height;
+                    fExpandedWidth = fControl.Width;
+                    CollapseButton_UpdatePosition();
+                }
+            }
         }
 
         [Category("Misc")]
@@ -224,12 +243,11 @@ namespace WelroNix.NextCollection
 
                 switch (CollapseDirection)
                 {
-                    // The expanded size comes from Tag, which is only set in Control_ParentChanged
-                    // from the linked control's height; Width in the Horizontal and Diagonal cases
-                    // is restored to that same height value.
+                    // The expanded height comes from Tag and the expanded width from fExpandedWidth,
+                    // both saved from the linked control when it is linked or reparented.
                     case CollapseDirections.Vertical: fControl.Height = System.Convert.ToInt32(Tag); break;
-                    case CollapseDirections.Horizontal: fControl.Width = System.Convert.ToInt32(Tag); break;
-                    case CollapseDirections.Diagonal: fControl.Height = System.Convert.ToInt32(Tag); fControl.Width = System.Convert.ToInt32(Tag); break;
+                    case CollapseDirections.Horizontal: fControl.Width = fExpandedWidth; break;
+                    case CollapseDirections.Diagonal: fControl.Height = System.Convert.ToInt32(Tag); fControl.Width = fExpandedWidth; break;
                 }
 
                 pictureBox1.Image = minus;
@@ -297,9 +315,12 @@ namespace WelroNix.NextCollection
             {
                 // Remember the expanded height
                 this.Tag = fControl.Height;
-                // This adds the button to the button's own parent collection, so Parent must
-                // already be set when this runs.
-                Parent.Controls.Add(this);
+                fExpandedWidth = fControl.Width;
+                // This adds the button to the linked control's parent collection, when it has one.
+                if (fControl.Parent != null)
+                {
+                    fControl.Parent.Controls.Add(this);
+                }
             }
         }
 
@@ -376,6 +397,8 @@ namespace WelroNix.NextCollection
 
             this.pictureBox1.BorderStyle = BorderStyle.None;
             this.pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
+            this.pictureBox1.Click += new System.EventHandler(this.CollapseButton_Click);
+            this.Controls.Add(this.pictureBox1);
 
             this.Click += new System.EventHandler(this.CollapseButton_Click);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
