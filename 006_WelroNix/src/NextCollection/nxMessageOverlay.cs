@@ -134,6 +134,7 @@ namespace WelroNix.NextCollection {
     void IDisposable.Dispose() {
       if (fParent != null)
         fParent.SizeChanged -= new System.EventHandler(this.nxMessageOverlay_SizeChanged);
+      base.Dispose();
     }
 
     /// <summary>
@@ -171,7 +172,7 @@ namespace WelroNix.NextCollection {
             // 32 px glyph on a 200 px high overlay starts at y = (200 - 32) / 2 = 84.
             Rectangle glyphRect = new Rectangle(bounds.Left + FORM_PAD,
                                       bounds.Top + (bounds.Height - fGlyph.Height) / 2,
-                                      fGlyph.Width + GLYPH_OFFSET * 2,
+                                      fGlyph.Width,
                                       fGlyph.Height);
 
             g.DrawImage(Glyph, glyphRect, 0, 0, fGlyph.Width, fGlyph.Height, GraphicsUnit.Pixel);
@@ -185,7 +186,7 @@ namespace WelroNix.NextCollection {
 
           // Worked example, 400×200 overlay with no glyph: the text box starts at x = 15 + 10 + 15
           // = 40 and y = 15, and measures 400 - 45 - 10 = 345 wide by 200 - 30 = 170 high.
-          DrawText(g, textRect, Font, fCaption, Text);
+          DrawText(g, textRect, fFont, fCaption, Text);
 
           bufferedGraphics.Render();
         }
@@ -205,7 +206,7 @@ namespace WelroNix.NextCollection {
           if (fGlyph != null) {
             Rectangle glyphRect = new Rectangle(bounds.Left + FORM_PAD,
                                       bounds.Top + (bounds.Height - fGlyph.Height) / 2,
-                                      fGlyph.Width + GLYPH_OFFSET * 2,
+                                      fGlyph.Width,
                                       fGlyph.Height);
 
             g.DrawImage(Glyph, glyphRect, 0, 0, fGlyph.Width, fGlyph.Height, GraphicsUnit.Pixel);
@@ -217,7 +218,7 @@ namespace WelroNix.NextCollection {
                                              bounds.Width - FORM_PAD * 3 - (fGlyph == null ? 0 : fGlyph.Width) - GLYPH_OFFSET,
                                              bounds.Height - FORM_PAD * 2);
 
-          DrawText(g, textRect, Font, fCaption, Text);
+          DrawText(g, textRect, fFont, fCaption, Text);
 
           bufferedGraphics.Render();
         }
