@@ -216,8 +216,8 @@ namespace WelroNix.NextCollection
             this.MouseCaptureChanged += new EventHandler(nxMessageOverlayWindow_Shown);
 
             // A control that is not yet on a form has no top-level control, so the overlay's
-            // Parent is null in that case.
-            this.Parent = parent.TopLevelControl;
+            // Owner is null in that case.
+            this.Owner = parent.TopLevelControl as Form;
         }
 
         private void InitializeOverlay()
@@ -228,10 +228,14 @@ namespace WelroNix.NextCollection
 
         private void nxMessageOverlayWindow_Shown(object sender, EventArgs e)
         {
-            this.Parent.Refresh();
+            if (this.Owner == null)
+            {
+                return;
+            }
+            this.Owner.Refresh();
             // Native re-parenting makes the overlay a child window of the top-level form's handle;
-            // Parent must not be null when this runs.
-            SetParent(this.Handle, this.Parent.Handle);
+            // it is skipped while there is no Owner.
+            SetParent(this.Handle, this.Owner.Handle);
         }
 
         private void parent_SizeChanged(object sender, System.EventArgs e)
@@ -249,6 +253,10 @@ namespace WelroNix.NextCollection
         {
             if (disposing)
             {
+                if (fParent != null)
+                {
+                    fParent.Resize -= new System.EventHandler(this.parent_SizeChanged);
+                }
                 if (components != null) 
                 {
                     components.Dispose();
