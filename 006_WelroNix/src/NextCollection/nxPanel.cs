@@ -33,9 +33,6 @@ namespace WelroNix.NextCollection {
         // therefor you have to set it explicitly
         // http://stackoverflow.com/questions/4092226/custom-user-control-ignoring-anchor-property
         // 
-        int fieldCntrl = 6;
-        FieldInfo[] fields = this.GetType().BaseType.GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
-        fields[fieldCntrl].SetValue(this, value);
       }
     }
 
@@ -46,9 +43,6 @@ namespace WelroNix.NextCollection {
       }
       set {
         base.Dock = value;
-        int someRandomProperty = 4;
-        FieldInfo[] fields = this.GetType().BaseType.GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
-        fields[someRandomProperty].SetValue(this, value);
       }
     }
 
