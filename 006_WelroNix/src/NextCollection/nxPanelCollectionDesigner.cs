@@ -135,7 +135,11 @@ namespace WelroNix.NextCollection {
       }
 
       private void OnAddPanel() {
-        HostControl.nextPanel();
+        PropertyDescriptor controlsPD = TypeDescriptor.GetProperties(HostControl)["Controls"];
+        nxPanel panel = (nxPanel)hostSvc.CreateComponent(typeof(nxPanel));
+        compSvc.OnComponentChanging(HostControl, controlsPD);
+        HostControl.Controls.Add(panel);
+        compSvc.OnComponentChanged(HostControl, controlsPD, null, null);
       }
       private void OnNextPanel() {
         HostControl.nextPanel();
