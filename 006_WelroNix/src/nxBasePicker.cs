@@ -19,7 +19,8 @@ namespace WelroNix
             RealignButton();
             // Reading PickerControl here calls the virtual CreatePickerControl before any derived
             // constructor body has run.
-            PickerControl.Close += DropDownControl_Close;
+            if (PickerControl != null)
+                PickerControl.Close += DropDownControl_Close;
         }
 
         [Category("WelroNix")]
