@@ -57,6 +57,8 @@ namespace WelroNix
             fGrid = (NextGrid)context.Instance;
             fGridname = fGrid.Name;
             fXml = fGrid.Xml;
+            RenderColumns();
+            RenderRows();
             FillNxOther();
 
             // The Quick Mode box is created disabled, and its handler does nothing.
