@@ -212,7 +212,7 @@ namespace WelroNix {
 						format.LineAlignment = StringAlignment.Far;
 				}
 				using ( SolidBrush b = new SolidBrush( foreColor ) ) {
-					e.Graphics.DrawString( txt, FFont, b, r, format );
+					e.Graphics.DrawString( txt, FFont != null ? FFont : Owner.Font, b, r, format );
 				}
 			}
 		}
