@@ -309,7 +309,7 @@ namespace WelroNix
 			{
 				// Any failure listing the directory, such as denied access or a missing path, ends
 				// this level silently.
-				files = sub.GetFileSystemInfos( searchPattern, searchOption );
+				files = sub.GetFileSystemInfos( searchPattern, SearchOption.TopDirectoryOnly );
 			}
 			catch( Exception x )
 			{
