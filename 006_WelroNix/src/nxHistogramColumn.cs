@@ -244,14 +244,14 @@ namespace WelroNix
             // Math.Abs keeps the array size valid for a negative bin count. binsize is still
             // computed with the signed count, though.
             double[] res = new double[Math.Abs(noofbins) + 1];
-            // With noofbins zero, or with min equal to max, binsize becomes infinity or NaN. The
-            // cast below then yields an undefined slot index.
+            // With noofbins zero binsize becomes infinity. With min equal to max every value
+            // kept below goes to slot 0.
             var binsize = (max - min) / noofbins;
             foreach (int value in values)
             {
                 // Values outside [min, max] are dropped rather than clamped into the edge bins.
                 if ((value < min) || (value > max)) continue;
-                int id = (int)((value - min) / binsize);
+                int id = max == min ? 0 : (int)((value - min) / binsize);
                 // Guards against slot indexes past the end. Negative indexes are not caught here.
                 if (id > noofbins) continue;
                 res[id]++;
