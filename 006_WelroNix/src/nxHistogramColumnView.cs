@@ -46,6 +46,7 @@ namespace WelroNix
                 // Reads the cell straight from the worksheet and casts it, so a non-double[] or
                 // null cell throws here.
                 var histo = (double[])GridColumn.Worksheet[GridColumn.ColIndex, this.RowIndex];
+                if (histo.Length == 0) return double.NaN;
                 // Scales the x offset within the inner width to a bar index. Example: inner width
                 // 100, 10 bars, offset 35 gives index 3.
                 int p = (int)((location.X - bounds.X - HistogramColumn.Margin) * (histo.Length) / (bounds.Width - 2 * HistogramColumn.Margin));
@@ -81,9 +82,8 @@ namespace WelroNix
                 // maximum gives zero height instead of dividing by zero.
                 var yPos = (LayoutContent.Bottom - HistogramColumn.Margin - 1) - (int)(maxHistoVal == 0 ? 0 : (bounds.Height - 2 * HistogramColumn.Margin) * histogram[i] / maxHistoVal);
                 var pen = new PenEx(HistogramColumn.StartColor, HistogramColumn.EndColor);
-                // The height passed here is bounds.Bottom, an absolute coordinate, so the
-                // rectangle runs to the bottom of the content bounds and past it.
-                var rect = new Rectangle(xPos, yPos, xscaling - HistogramColumn.Spacing, bounds.Bottom);
+                // The height passed here runs from the bar top down to the inner bottom line.
+                var rect = new Rectangle(xPos, yPos, xscaling - HistogramColumn.Spacing, (LayoutContent.Bottom - HistogramColumn.Margin - 1) - yPos);
                 Graphics.DrawRectangle(pen, rect);
             }
 
@@ -100,9 +100,9 @@ namespace WelroNix
                     var yPos = (LayoutContent.Bottom - HistogramColumn.Margin - 1) - (int)(maxHistoVal == 0 ? 0 : (bounds.Height - 2 * HistogramColumn.Margin) * histogram[i] / maxHistoVal);
                     points[i] = new PointF(xPos, yPos);
                 }
-                // DrawCurve needs at least two points, so a one-bin histogram will fail at this
-                // call.
-                Graphics.DrawCurve(penLine, points);
+                // DrawCurve needs at least two points, so a one-bin histogram draws no curve.
+                if (points.Length > 1)
+                    Graphics.DrawCurve(penLine, points);
             }
 
         }
