@@ -69,8 +69,8 @@ namespace WelroNix
                 {
                     ((nxListBoxPickerControl)PickerControl).Refresh(); 
 
-                    //SelectedIndex возвращает позицию, которая отсчитывается с концв
-                    int TextIndex = Items.Count - SelectedIndex;
+                    //SelectedIndex возвращает позицию, которая отсчитывается с начала
+                    int TextIndex = SelectedIndex;
 
                     // The index is looked up again only when the computed position is out of range
                     // or its text differs. IndexOf compares with Equals and returns -1 for a value
