@@ -190,9 +190,9 @@ namespace WelroNix
         protected override void OnBeforePopup()
         {
             base.OnBeforePopup();
-            // Selects the first item when nothing is selected, so the list never opens with no
-            // selection.
-            if (this.SelectedIndex == -1)
+            // Selects the first item when nothing is selected, so a non-empty list never opens
+            // with no selection.
+            if (this.SelectedIndex == -1 && this.Count > 0)
             {
                 this.SelectedIndex = 0;
             }
@@ -237,9 +237,13 @@ namespace WelroNix
 
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Every change of selection, by the user or through SelectedIndex, hides the picker
-            // and raises Close.
-            this.DoClose();
+            // A change of selection made with the left mouse button in the list hides the picker
+            // and raises Close; keyboard and programmatic changes, as the pre-select on popup
+            // while the picker's button is still held, keep it open.
+            if (Control.MouseButtons == MouseButtons.Left && this.listBox1.ClientRectangle.Contains(this.listBox1.PointToClient(Control.MousePosition)))
+            {
+                this.DoClose();
+            }
         }
 
         private void listBox1_MouseDoubleClick(object sender, MouseEventArgs e)
