@@ -82,8 +82,7 @@ namespace WelroNix
 
         /// <summary>
         /// Only Return is claimed as an input key, with modifiers masked off, so it reaches
-        /// OnKeyDown instead of being taken as a dialog key. Every other key returns false rather
-        /// than the base answer.
+        /// OnKeyDown instead of being taken as a dialog key. Every other key returns the base answer.
         /// </summary>
         protected override bool IsInputKey(Keys keyData)
         {
@@ -93,7 +92,7 @@ namespace WelroNix
                     return true;
             }
 
-            return false;
+            return base.IsInputKey(keyData);
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
