@@ -201,9 +201,9 @@ namespace WelroNix
         {
             // All four fields at zero give TimeSpan.Zero.
             if ((int)edtHours.Value + (int)edtMinutes.Value + (int)edtSeconds.Value + (int)edtMilliseconds.Value == 0) return new TimeSpan(); 
-            if ((int)edtMinutes.Value + (int)edtSeconds.Value + (int)edtMilliseconds.Value == 0) return new TimeSpan((int)edtHours.Value, 0,0,0, 0);
-            if ((int)edtHours.Value + (int)edtSeconds.Value + (int)edtMilliseconds.Value == 0) return new TimeSpan(0, (int)edtMinutes.Value, 0, 0, 0);
-            if ((int)edtHours.Value + (int)edtMinutes.Value + (int)edtMilliseconds.Value == 0) return new TimeSpan(0,0,(int)edtSeconds.Value, 0, 0);
+            if ((int)edtMinutes.Value + (int)edtSeconds.Value + (int)edtMilliseconds.Value == 0) return new TimeSpan(0, (int)edtHours.Value, 0,0, 0);
+            if ((int)edtHours.Value + (int)edtSeconds.Value + (int)edtMilliseconds.Value == 0) return new TimeSpan(0, 0, (int)edtMinutes.Value, 0, 0);
+            if ((int)edtHours.Value + (int)edtMinutes.Value + (int)edtMilliseconds.Value == 0) return new TimeSpan(0,0,0,(int)edtSeconds.Value, 0);
             if ((int)edtHours.Value + (int)edtMinutes.Value + (int)edtSeconds.Value == 0)       return new TimeSpan(0, 0, 0, 0, (int)edtMilliseconds.Value);
                                    
             // Days are always zero here. Each decimal field is cut to int, so 2.7 becomes 2.
@@ -459,7 +459,7 @@ namespace WelroNix
             this.edtMilliseconds.BorderStyleControl = WelroNix.BorderStyleControl.OneSmallPixel;
             this.edtMilliseconds.Location = new System.Drawing.Point(226, 48);
             this.edtMilliseconds.Maximum = new decimal(new int[] {
-            0,
+            999,
             0,
             0,
             0});
