@@ -76,7 +76,10 @@ namespace WelroNix
             this.FInsertCell = new nxInsertCell();
             this.Font = new Font("Segoe UI", 8f, FontStyle.Regular);
             this.FView = this.CreateView();
-            this.FView.Column = this;
+            if (this.FView != null)
+            {
+                this.FView.Column = this;
+            }
             this.SimpleProperties = new nxSimpleUserProperties(this);
         }
 
