@@ -22,9 +22,8 @@ namespace WelroNix{
         protected override void OnMouseDown( MouseEventArgs e )
         {
             base.OnMouseDown( e );
-            // A press is only taken from Normal; a hovered (Selected) button does not become
-            // Pressed here.
-            if( FState == nxButtonState.Normal )
+            // A press is taken from Normal or from a hovered (Selected) button.
+            if( FState != nxButtonState.Pressed )
             {
                 this.State = nxButtonState.Pressed;
             }
@@ -57,12 +56,12 @@ namespace WelroNix{
         protected override void OnMouseUp( MouseEventArgs e )
         {
             base.OnMouseUp( e );
-            // On release inside the bounds the state stays Pressed; outside it returns to Normal.
+            // On release inside the bounds the state returns to Selected; outside it returns to Normal.
             if( FState != nxButtonState.Normal )
             {
                 if( this.ClientRectangle.Contains( e.X, e.Y ) )
                 {
-                    this.State = nxButtonState.Pressed;
+                    this.State = nxButtonState.Selected;
                 }
                 else
                 {
