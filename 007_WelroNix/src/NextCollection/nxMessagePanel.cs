@@ -253,6 +253,8 @@ namespace WelroNix.NextCollection
         {
             if (parent == fParent || parent == null)
             {
+                if (fParent != null)
+                    fParent.SizeChanged -= new EventHandler(nxMessageOverlay_SizeChanged);
                 fParent = null;
                 throw new ArgumentException("Invalid parent control");
             }
@@ -311,14 +313,22 @@ namespace WelroNix.NextCollection
                 gfx.DrawImage(fGlyph, (this.Width - fGlyph.Width) / 2, this.Height - (2 + fGlyph.Height));
             }
 
-            TextRenderer.DrawText(gfx, Text, this.Font, rect, this.ForeColor, fmt);
-            // The caption is drawn in a further inset rectangle, shortened by 4 px plus one line
-            // of the caption font. It uses MessageFont, while the main text uses Font.
+            // With a caption, the main text sits below the caption line.
+            Rectangle textRect = rect;
+            if (fCaption != string.Empty)
+            {
+                textRect.Y += 4 + this.MessageFont.Height;
+                textRect.Height -= 4 + this.MessageFont.Height;
+            }
+
+            TextRenderer.DrawText(gfx, Text, this.Font, textRect, this.ForeColor, fmt);
+            // The caption is drawn at the top of a further inset rectangle, shortened by 4 px plus
+            // one line of the caption font. It uses MessageFont, while the main text uses Font.
             if (fCaption != string.Empty)
             {
                 rect.Inflate(-4, -4);
-                rect.Height -= 4 + fFont.Height;
-                TextRenderer.DrawText(e.Graphics, this.Caption, this.MessageFont, rect, this.ForeColor, fmt);
+                rect.Height -= 4 + this.MessageFont.Height;
+                TextRenderer.DrawText(e.Graphics, this.Caption, this.MessageFont, rect, this.ForeColor, (fmt & ~TextFormatFlags.VerticalCenter) | TextFormatFlags.Top);
             }
         }
 
@@ -726,7 +736,9 @@ namespace WelroNix.NextCollection
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
+            this.OnPaintBackground(e);
             base.OnPaint(e);
+            TextRenderer.DrawText(e.Graphics, this.Text, this.Font, this.ClientRectangle, this.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
             if (this.Image != null)
                 e.Graphics.DrawImage(Image, this.ContentLocation.X + 4, this.ContentRectangle.Top + 2);
         }
@@ -857,6 +869,7 @@ namespace WelroNix.NextCollection
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
+            this.OnPaintBackground(e);
             base.OnPaint(e);
             Graphics gfx = e.Graphics;
 
@@ -875,11 +888,17 @@ namespace WelroNix.NextCollection
             }
 
             // A null or empty caption draws nothing. The glyph is still painted.
+            int textTop = Rect.Top;
             if (this.Caption != null && this.Caption != string.Empty)
             {
-                TextRenderer.MeasureText(gfx, Caption, CaptionFont, Rect.Size, fmt);
-                TextRenderer.DrawText(gfx, this.Caption, this.CaptionFont, Rect, this.ForeColor, fmt);
+                System.Drawing.Size captionSize = TextRenderer.MeasureText(gfx, Caption, CaptionFont, Rect.Size, fmt);
+                // The caption keeps to its own line at the top, so the text below never overlaps it.
+                TextRenderer.DrawText(gfx, this.Caption, this.CaptionFont, new Rectangle(Rect.Left, Rect.Top, Rect.Width, captionSize.Height), this.ForeColor, fmt);
+                textTop += captionSize.Height + this.VertSpacing;
             }
+
+            // The message text is drawn below the caption line, separated by VertSpacing.
+            TextRenderer.DrawText(gfx, this.Text, this.Font, new Rectangle(Rect.Left, textTop, Rect.Width, Math.Max(0, this.Height - textTop)), this.ForeColor, TextFormatFlags.WordBreak);
 
             if (this.Glyph != null)
             {
