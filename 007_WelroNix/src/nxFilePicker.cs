@@ -16,6 +16,9 @@ namespace WelroNix
             baseDirectory = Directory.GetCurrentDirectory();
             searchPattern = "*";
             wildCard = "*.*";
+            SelectedIndex = -1;
+            showSize = true;
+            showType = true;
         }
         #endregion
 
