@@ -425,7 +425,7 @@ namespace WelroNix
 							}
 						}
 						else
-							DestroyIcon(shinfo.hIcon);
+							SHGetFileInfo(name, 0, out shinfo, (uint)Marshal.SizeOf(shinfo), SHGFI.Icon);
 						if (showSize)
 						{
 							if (File.Exists(name))
@@ -487,7 +487,7 @@ namespace WelroNix
 								}
 							}
 							else
-								DestroyIcon(shinfo.hIcon);
+								SHGetFileInfo(name, 0, out shinfo, (uint)Marshal.SizeOf(shinfo), SHGFI.Icon);
 							if (showSize)
 							{
 								if (File.Exists(name))
