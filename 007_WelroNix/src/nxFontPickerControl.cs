@@ -296,7 +296,9 @@ namespace WelroNix {
 			foreach(var item in this.CharsetItems.FormattedItems())
 				this.comboBox1.Items.Add(item);
 			// Leaves a charset selected for DoGetFont to read.
+			this.comboBox1.SelectedIndexChanged -= comboBox1_SelectedIndexChanged;
 			this.comboBox1.SelectedIndex = 0;
+			this.comboBox1.SelectedIndexChanged += comboBox1_SelectedIndexChanged;
 		}
 
 		/// <summary>
@@ -322,6 +324,10 @@ namespace WelroNix {
 		}
 
 		private void DoUpdateFont() {
+			decimal size;
+			// No sample while the size box holds no positive number.
+			if(!decimal.TryParse(this.textBox3.Text.Trim(), out size) || size <= 0)
+				return;
 			// Update the font used in the description
 			this.listBox1.Font = DoGetFont();
 			this.listBox2.Font = DoGetFont();
@@ -425,8 +431,10 @@ namespace WelroNix {
 		/// </summary>
 		private void listBox2_SelectedIndexChanged(object sender, EventArgs e) {
 			if(this.listBox2.Visible == true) {
-				this.textBox1.Text = this.listBox2.Items[this.listBox2.SelectedIndex].ToString();
-				DoUpdateStyles(this.listBox2.Items[this.listBox2.SelectedIndex].ToString());
+				// The pick is read first: setting textBox1 refills listBox2 and clears its selection.
+				string name = this.listBox2.Items[this.listBox2.SelectedIndex].ToString();
+				this.textBox1.Text = name;
+				DoUpdateStyles(name);
 			}
 			DoUpdateFont();
 			DoUpdateListBox(this.textBox1, this.listBox2);
@@ -440,7 +448,7 @@ namespace WelroNix {
 		}
 
 		private void textBox1_TextChanged(object sender, EventArgs e) {
-			DoUpdateListBox(this.textBox1, this.listBox1);
+			DoUpdateListBox(this.textBox1, this.listBox2);
 		}
 
 		/// <summary>
