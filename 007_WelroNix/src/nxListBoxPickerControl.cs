@@ -401,9 +401,9 @@ namespace WelroNix
 		{
 			base.OnBeforePopup();
 			Size size = BestSize;
-			// The subtraction of 2 appears to allow for the 1-pixel border on each side, since
+			// The subtraction of 2 from the height appears to allow for the 1-pixel border on each side, since
 			// listBox1 sits at (1,1).
-			this.Width = size.Width - 2;
+			this.Width = size.Width;
 			this.Height = size.Height - 2;
 			// Heights below 70 are raised to 70 whatever the row count is.
 			if (Height < 70)
