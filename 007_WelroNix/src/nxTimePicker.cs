@@ -18,6 +18,11 @@ namespace WelroNix
         /// </summary>
         public nxTimePicker()
         {
+            clockParts = ClockParts.Hours | ClockParts.Minutes | ClockParts.Seconds;
+            hourIncrement = 1;
+            minuteIncrement = 1;
+            secondIncrement = 1;
+            millisecondIncrement = 1;
             Value = DateTime.Now.TimeOfDay;
         }
         #endregion
