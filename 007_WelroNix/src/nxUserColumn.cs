@@ -429,15 +429,15 @@ namespace WelroNix {
         }
 
         /// <summary>
-        /// Returns null at the last visible column. A spanned successor is swapped for its
-        /// predecessor, which is this column again.
+        /// Returns null at the last visible column. A spanned successor is skipped in favour of
+        /// the column after it.
         /// </summary>
         [Browsable(false)] public nxUserColumn NextColumn {
             get {
                 if (FVisibleIndex < FView.VisibleColumns.Count - 1) {
                     nxUserColumn Result = FView.VisibleColumns[FVisibleIndex + 1];
                     if (Result.Spanned) {
-                        Result = Result.PrevColumn;
+                        Result = Result.NextColumn;
                     }
                     return Result;
                 }
@@ -466,12 +466,13 @@ namespace WelroNix {
         public int Position {
             get { return FPosition; }
             set {
-                // Does not store the new position. It takes out and adds back the width of the
+                // Stores the new position. It takes out and adds back the width of the
                 // column now at FPosition, which makes the collection recount that width.
                 if ((FPosition != value) && (value <= Columns.Count)) {
                     nxUserColumn Column = (nxUserColumn)Columns[FPosition];
-                    OnWidthChanged(Column.FWidth, 0);
-                    OnWidthChanged(0, Column.FWidth);
+                    FView.Columns.DecWidthChanged(Column.FWidth);
+                    FView.Columns.IncWidthChanged(Column.FWidth);
+                    FPosition = value;
                 }
             }
         }
@@ -505,7 +506,7 @@ namespace WelroNix {
             }
         }
 
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool Selectable {
             get {
                 return FSelectable;
@@ -822,13 +823,13 @@ namespace WelroNix {
 
         /// <summary>
         /// Null and DBNull are always empty. Otherwise a value is empty when it equals EmptyValue
-        /// for this column's value type, or when EmptyText compares equal to an empty string.
+        /// for this column's value type, or when its text compares equal to EmptyText.
         /// </summary>
         public bool IsEmpty(object value) {
             if ((value is System.DBNull) || (value == null)) {
                 return true;
             }
-            return ((nxObjectComparator.Compare(value, EmptyValue, ValueType) == 0) || (AnsiString.Compare(EmptyText, string.Empty, false) == 0));
+            return ((nxObjectComparator.Compare(value, EmptyValue, ValueType) == 0) || (AnsiString.Compare(value.ToString(), EmptyText, false) == 0));
         }
 
         public virtual bool IsInteractive() {
