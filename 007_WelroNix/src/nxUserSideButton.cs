@@ -40,6 +40,7 @@ namespace WelroNix
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             InxSideButtonOwner parent = Parent as InxSideButtonOwner;
             if (parent != null)
             {
