@@ -149,7 +149,22 @@ namespace WelroNix.NextCollection
         public Control Linkedto
         {
             get { return fControl; }
-            set { fControl = value; }
+            set
+            {
+                if (fControl != null)
+                {
+                    fControl.SizeChanged -= sizeChangedHandler;
+                    fControl.LocationChanged -= locationChangedHandler;
+                }
+                fControl = value;
+                sizeChangedHandler = value != null ? new EventHandler(Control_SizeChanged) : null;
+                locationChangedHandler = value != null ? new EventHandler(Control_Move) : null;
+                if (fControl != null && !fCollapsed)
+                {
+                    fControl.SizeChanged += sizeChangedHandler;
+                    fControl.LocationChanged += locationChangedHandler;
+                }
+            }
         }
 
         /// <summary>
