@@ -834,20 +834,18 @@ namespace WelroNix
             Row.Cells[5].Style.BackColor2 = Color.Transparent;
             Row.Cells[5].Style.IsFilled = false;
 
-            Row.Cells[6].Value = XColumn.DefaultValue;
             // A large column span lets the Content cell extend over every column to its right.
             Row.Cells[6].Columnspan = 100;
 
             XCheckBoxTextBoxColumn = XColumn as nxCheckBoxTextBoxColumn;
 
-            // Columns that are checkbox-text columns without a text column show "Null" in Content
-            // on a white background.
+            // Columns that are checkbox-text columns without a text column show Content on a white
+            // background.
             if (XColumn == null || (XCheckBoxTextBoxColumn != null && XCheckBoxTextBoxColumn.TextColumn == null))
             {
                 XStyle1.BackColor1 = Color.White;
                 XStyle1.BackColor2 = Color.White;
                 XStyle1.ForeColor = Color.Black;
-                Row.Cells[6].Value = "Null";
             }
             else
             {
@@ -897,6 +895,7 @@ namespace WelroNix
                 // Loaded XML replaces all rows of the designed grid at once, and the list is then
                 // rebuilt from it.
                 fGrid.Rows.Xml = sr.ReadToEnd();
+                fXml = fGrid.Xml;
                 fGrid.Refresh();
                 RenderRows();
 
