@@ -133,13 +133,13 @@ namespace WelroNix
 		protected override void DropDownControl_Close(object sender, EventArgs e)
 		{
 			base.DropDownControl_Close(sender, e);
-			// Picks up the drop-down's value unless this picker holds the placeholder text.
-			if (this.Value != "Select File Path")
+			// Picks up the drop-down's value unless it holds the placeholder text.
+			if (this.pickerControl != null)
 			{
 				nxFilePickerControl filePickerControl = this.pickerControl as nxFilePickerControl;
 				// An empty or missing drop-down value leaves Value unchanged.
 				string tkn = filePickerControl != null ? filePickerControl.Value : "";
-				if (!string.IsNullOrEmpty(tkn)) this.Value = tkn;
+				if (!string.IsNullOrEmpty(tkn) && tkn != "Select File Path") this.Value = tkn;
 			}
 		}
 	}
