@@ -347,8 +347,21 @@ namespace WelroNix
 		{
       // Tag holds a row's full path. The placeholder row has no Tag, so Traverse returns at once
       // for it.
-      this.Traverse(e.FocusRow.Tag as string,0);
-      this.Value = e.FocusRow.Tag as string;
+      string path = e.FocusRow.Tag as string;
+      this.Value = path;
+      this.Traverse(path,0);
+    }
+
+    private static bool HasSubdirectories(string path)
+    {
+      try
+      {
+        return Directory.GetDirectories(path).Length > 0;
+      }
+      catch (UnauthorizedAccessException)
+      {
+        return false;
+      }
     }
 
     void Traverse(string dir, int ndx)
@@ -383,7 +396,7 @@ namespace WelroNix
                           ,Text = eI
                           ,nodeImage = null
                           ,Nodes = new List<nxTreeNode>()
-                          ,Expandable = Directory.GetDirectories(eI).Length > 0
+                          ,Expandable = HasSubdirectories(eI)
                         };
           li.AddRange(dirs);
           // Files are filtered by wildCard, not searchPattern. System files are dropped only after
