@@ -211,7 +211,7 @@ namespace WelroNix
 			}
 			// Compares the font rebuilt by the list-box handlers with the value passed in;
 			// AllowScriptChange ends up true only when they differ.
-			this.AllowScriptChange = !this.DoGetFont().Equals(value);
+			this.AllowScriptChange = !value.Equals(this.DoGetFont());
 		}
 		private void DoUpdateFont()
 		{
@@ -661,8 +661,15 @@ namespace WelroNix
 				{
 					return Guid.Empty;
 				}
-				// Text that is not a valid GUID makes the Guid constructor throw here.
-				return new Guid(this.textBox1.Text);
+				// Text that is not yet a valid GUID reads as Guid.Empty.
+				try
+				{
+					return new Guid(this.textBox1.Text);
+				}
+				catch (FormatException)
+				{
+					return Guid.Empty;
+				}
 			}
 			set
 			{
