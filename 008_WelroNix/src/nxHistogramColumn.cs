@@ -335,12 +335,13 @@ namespace WelroNix
                     double lowerBounds = min + binsize * j;
                     double upperBounds = min + binsize * (j + 1);
 
-                    // Both bounds are inclusive, so a value lying exactly on a shared edge (such
-                    // as 2 above) is counted in both neighbouring bins. Values outside [min, max]
+                    // Both bounds are inclusive, but a value lying exactly on a shared edge (such
+                    // as 2 above) is counted only in the lower of the two bins. Values outside [min, max]
                     // are not counted at all.
                     if (val >= lowerBounds && val <= upperBounds)
                     {
                         result[j] += 1;
+                        break;
                     }
                 }
             }
@@ -371,6 +372,7 @@ namespace WelroNix
                     if (val >= lowerBounds && val <= upperBounds)
                     {
                         result[j] += 1;
+                        break;
                     }
                 }
             }
