@@ -34,7 +34,7 @@ namespace WelroNix
 
         /// <summary>
         /// Gives -1 when Value is not a non-empty double[]; otherwise the result is the bucket
-        /// index, and only values up to 1 replace the -1.
+        /// index under the given position, limited to the last bucket.
         /// </summary>
         protected double GetValueAtPos(Point location)
         {
@@ -85,12 +85,11 @@ namespace WelroNix
             double UnitWidth = AvailableWidth / (max - min);
 
             binsize = AvailableWidth / (noofbins);
-            Xpos = (Int32)(location.X / UnitWidth);
-            // The pixel position is first turned into units and then divided by the bin count, so
-            // larger histograms map to smaller indices.
-            Xpos = Xpos / (noofbins);
+            Xpos = (Int32)(location.X / binsize);
+            // The pixel position is turned into a bin index and limited to the last bin.
+            Xpos = Math.Min(Xpos, noofbins - 1);
 
-            if (Xpos <= 1)
+            if (Xpos >= 0)
             {
                 val = Xpos;
             }
@@ -178,9 +177,8 @@ namespace WelroNix
                 }
                 int textHeight = TextRenderer.MeasureText("A", GetCellFont()).Height;
 
-                // Bars are also capped to the clip height so they stay within the repainted region
-                // during partial paints.
-                height1 = Math.Min(ContentRectangle.Height - textHeight, Graphics.ClipBounds.Height) / height;
+                // Bars are scaled to the content height less one text line.
+                height1 = (double)(ContentRectangle.Height - textHeight) / height;
                 width = (Int32)(ContentRectangle.Width);
                 YPos1 = (Int32)(ContentRectangle.Y + ContentRectangle.Height - 1 - TextRenderer.MeasureText("A", GetCellFont()).Height);
             }
