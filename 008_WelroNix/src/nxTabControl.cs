@@ -110,7 +110,10 @@ namespace WelroNix
 						// not hosted on a Form, and the catch below then turns that into a false
 						// result.
 						bool pause_value = ((Form)TopLevelControl).Visible;
-						((Form)TopLevelControl).Visible = false;
+						if (!((Form)TopLevelControl).Modal)
+						{
+							((Form)TopLevelControl).Visible = false;
+						}
 						// The page control is made invisible before removal so it is in the hidden
 						// state when ShowPage adds it back.
 						GetControl(i).Visible = false;
@@ -164,12 +167,8 @@ namespace WelroNix
 			{
 				if (!ShowTabs)
 				{
-					RECT rc = new RECT();
-
-					// LParam is read as packed 16-bit coordinates, with left in the low word and
-					// top in the high word.
-					rc.left = m.LParam.ToInt32() & 0xffff;
-					rc.top = m.LParam.ToInt32() >> 16;
+					// LParam points to the rectangle; its left and top are taken as given.
+					RECT rc = (RECT)System.Runtime.InteropServices.Marshal.PtrToStructure(m.LParam, typeof(RECT));
 					rc.right = rc.left + (this.Width - this.Margin.Horizontal);
 					rc.bottom = rc.top + (this.Height - this.Margin.Vertical);
 
