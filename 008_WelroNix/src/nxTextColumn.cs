@@ -125,7 +125,7 @@ namespace WelroNix {
     /// </summary>
     public override void ReadXmlAsElement(XmlReader reader) {
       base.ReadXmlAsElement(reader);
-      MultiLine = reader.ReadElementContentAsBoolean();
+      MultiLine = System.Convert.ToBoolean(reader.ReadElementContentAsString());
       TextAfter = reader.ReadElementContentAsString();
       TextBefore = reader.ReadElementContentAsString();
     }
