@@ -94,8 +94,8 @@ namespace WelroNix
             BtnRect.Width = btnwidth;
             BtnRect.Offset(Workback.Right - BtnRect.Width, 0);
 
-            // Right padding is raised by 13 (14 - 1) from its current value.
-            defpadding.Right = defpadding.Right + BtnRect.Width + tmoffset;
+            // Right padding is set to 13 (14 - 1).
+            defpadding.Right = BtnRect.Width + tmoffset;
             Padding = defpadding;
 
             FButton.Location = new Point(BtnRect.Left, BtnRect.Top);
