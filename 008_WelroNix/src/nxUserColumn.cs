@@ -515,6 +515,7 @@ namespace WelroNix {
                 if (FPosition == value) return;
                 Changed(ColumnChangeKind.DataChange);
                 //Save new position
+                FPosition = value;
                 int idx = Collection.IndexOf(this);
                 if (idx != value) {
                     //Swap
@@ -1148,7 +1149,7 @@ namespace WelroNix {
             if (FShowTextFitToolTip != true)
                 writer.WriteAttributeString(nxStrings.XmlTextFit, Convert.ToString(FShowTextFitToolTip));
 
-            if (FFormatMask != "")
+            if (!string.IsNullOrEmpty(FFormatMask))
                 writer.WriteAttributeString(nxStrings.XmlMask, Convert.ToString(FFormatMask));
 
             if (FAutoSelect != true)
@@ -1179,14 +1180,8 @@ namespace WelroNix {
             if (FColumnName!=null)
                 writer.WriteAttributeString(nxStrings.XmlColumnName, FColumnName);
 
-            if (FFormatMask != "")
-                writer.WriteAttributeString(nxStrings.XmlMask, Convert.ToString(FFormatMask));
-
             if (FPosition != 0)
                 writer.WriteAttributeString(nxStrings.XmlColumnPosition, Convert.ToString(FPosition));
-
-            if (FFormatMask != "")
-                writer.WriteAttributeString(nxStrings.XmlMask, Convert.ToString(FFormatMask));
 
             if (FResizeable != true)
                 writer.WriteAttributeString(nxStrings.XmlColumnResizeable, Convert.ToString(FResizeable));
