@@ -110,14 +110,13 @@ namespace WelroNix
 				// A null assignment is ignored and the previous list stays in place.
 				if (value != null)
 				{
-					// After replacement FItems is a separate list; entries are appended to the
-					// list box without clearing the old ones, so later edits through Items no
-					// longer reach it.
+					// After replacement FItems is a separate list; the list box is cleared and
+					// refilled from it, so later edits through Items no longer reach it.
 					FItems = value;
-					for (int i = 0; i < FItems.Count; i++)
-					{
-						listBox1.Items.Add(FItems[i]);
-					}
+					// The entries are copied first, since value may be the adapter over the list box.
+					object[] entries = FItems.ToArray();
+					listBox1.Items.Clear();
+					listBox1.Items.AddRange(entries);
 				}
 			}
 		}
