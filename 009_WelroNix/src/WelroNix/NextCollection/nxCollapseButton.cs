@@ -208,24 +208,26 @@ namespace WelroNix.NextCollection
       if (fControl.Parent == null)
         return;
 
-      // The rectangle is built from the control's location, not from the origin, so its screen
-      // position already includes that location once.
-      System.Drawing.Rectangle lR = fControl.RectangleToScreen(
+      // The rectangle is built from the control's location in its parent's client area, so its
+      // screen position includes that location once.
+      System.Drawing.Rectangle lR = fControl.Parent.RectangleToScreen(
         new System.Drawing.Rectangle(
         fControl.Location,fControl.Size));
 
-      // Parent is this button's parent, not the linked control's; this throws if the button has no
-      // parent yet.
+      // Parent is this button's parent, not the linked control's; nothing is placed until the
+      // button has a parent.
+      if (Parent == null)
+        return;
       System.Drawing.Rectangle lRa = Parent.RectangleToScreen(Parent.ClientRectangle);
       lR = new Rectangle(
         new Point(lR.Left - lRa.Left,
         lR.Top - lRa.Top),
         lR.Size);
-      // The location is added a second time here. For a control at (10,20) with offset (2,3), the
-      // button moves 10+2+10 on X plus the screen shift between the two parents.
+      // For a control at (10,20) with offset (2,3) and a shared parent, the button moves to
+      // (12,23).
       Location = new Point(
-        lR.Left + fOffset.X + fControl.Location.X,
-        lR.Top + fOffset.Y + fControl.Location.Y);
+        lR.Left + fOffset.X,
+        lR.Top + fOffset.Y);
 
     }
 
@@ -265,15 +267,14 @@ namespace WelroNix.NextCollection
         OnExpanding(EventArgs.Empty);
         if (CollapseDirection == CollapseDirections.Diagonal)
         {
-          // Tag holds a Size only after a diagonal collapse. If the direction is changed while
-          // collapsed, this cast throws on the int that was stored.
-          Linkedto.Width = Linkedto.Tag == null ? CollapsedWidth : ((Size)Linkedto.Tag).Width;
-          Linkedto.Height = Linkedto.Tag == null ? CollapsedHeight : ((Size)Linkedto.Tag).Height;
+          // Tag holds a Size only after a diagonal collapse; otherwise the collapsed size is used.
+          Linkedto.Width = !(Linkedto.Tag is Size) ? CollapsedWidth : ((Size)Linkedto.Tag).Width;
+          Linkedto.Height = !(Linkedto.Tag is Size) ? CollapsedHeight : ((Size)Linkedto.Tag).Height;
         }
         else if (CollapseDirection == CollapseDirections.Vertical)
-          Linkedto.Height = Linkedto.Tag == null ? CollapsedHeight : (int)Linkedto.Tag;
+          Linkedto.Height = !(Linkedto.Tag is int) ? CollapsedHeight : (int)Linkedto.Tag;
         else
-          Linkedto.Width = Linkedto.Tag == null ? CollapsedWidth : (int)Linkedto.Tag;
+          Linkedto.Width = !(Linkedto.Tag is int) ? CollapsedWidth : (int)Linkedto.Tag;
 
         Linkedto.Show();
         pictureBox1.Image = minus;
