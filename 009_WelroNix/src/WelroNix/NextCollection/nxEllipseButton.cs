@@ -32,6 +32,7 @@ namespace WelroNix.NextCollection {
 
       // Moving the button drags the linked control with it.
       LocationChanged += new EventHandler(EllipseButton_LocationChanged);
+      ParentChanged += new EventHandler(EllipseButton_ParentChanged);
     }
 
     #region Public properties --------------------------------------------------------------------
@@ -48,7 +49,17 @@ namespace WelroNix.NextCollection {
 
     public Control Linkedto {
       get { return fControl; } // Get / Define the Control which is linked to the Component
-      set { fControl = value; }
+      set {
+        if (fControl != null) {
+          fControl.LocationChanged -= new EventHandler(Control_LocationChanged);
+          fControl.SizeChanged -= new EventHandler(Control_SizeChanged);
+        }
+        fControl = value;
+        if (fControl != null) {
+          fControl.LocationChanged += new EventHandler(Control_LocationChanged);
+          fControl.SizeChanged += new EventHandler(Control_SizeChanged);
+        }
+      }
     }
 
     public int Spacing {
