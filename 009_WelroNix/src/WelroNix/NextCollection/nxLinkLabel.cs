@@ -105,24 +105,28 @@ namespace WelroNix.NextCollection
         /// </summary>
         protected override void OnEnter(EventArgs e)
         {
+            base.OnEnter(e);
             if (State == nxButtonState.Normal)
                 State = nxButtonState.Focused;
         }
 
         protected override void OnLeave(EventArgs e)
         {
+            base.OnLeave(e);
             if (State == nxButtonState.Focused)
                 State = nxButtonState.Normal;
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             if (State == nxButtonState.Hot)
                 State = nxButtonState.Normal;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             if (State == nxButtonState.Normal)
                 State = nxButtonState.Hot;
         }
@@ -149,7 +153,9 @@ namespace WelroNix.NextCollection
                 e.Graphics.DrawImageUnscaledAndClipped(Image, new Rectangle(0, 0, Image.Width, Image.Height));
 
             if (ps != null && ps.TextTransform == nxTextTransform.UpperCase)
-                Text = ps.TransformString(Text);
+            {
+                string text = ps.TransformString(Text);
+            }
         }
     }
 }
