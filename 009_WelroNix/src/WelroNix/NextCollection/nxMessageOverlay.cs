@@ -134,7 +134,8 @@ namespace WelroNix.NextCollection
                     SizeF g1 = g.MeasureString(Caption, new Font("Verdana", 12, FontStyle.Bold));
 
                     if (g1.Width > f.Width)
-                        f.Width = g1.Width; f.Height = g1.Height;
+                        f.Width = g1.Width;
+                    f.Height += g1.Height + fSpacing;
                 }
 
                 if (Text != String.Empty || Text != null)
@@ -142,7 +143,8 @@ namespace WelroNix.NextCollection
                     SizeF g2 = g.MeasureString(Text, MessageFont);
 
                     if (g2.Width > f.Width)
-                        f.Width = g2.Width; f.Height = g2.Height;
+                        f.Width = g2.Width;
+                    f.Height += g2.Height;
                 }
 
                 return s + f.ToSize();
@@ -222,14 +224,15 @@ namespace WelroNix.NextCollection
 
             // DrawRectangle covers Width + 1 by Height + 1 pixels, so the rectangle is shrunk to
             // keep the border's right and bottom edges inside the painted area.
-            Rectangle r = e.ClipRectangle;
+            Rectangle r = ClientRectangle;
             r.Width -= 2;
             r.Height -= 2;
 
             using (SolidBrush b = new SolidBrush(Color.FromArgb(fOverlayTransparency, fOverlayColor)))
                 e.Graphics.FillRectangle(b, r);
 
-            e.Graphics.DrawRectangle(new Pen(ForeColor), r);
+            using (Pen p = new Pen(ForeColor))
+                e.Graphics.DrawRectangle(p, r);
 
             Rectangle s = new Rectangle(fSpacing, fSpacing, r.Width - (2 * fSpacing), r.Height - (2 * fSpacing));
 
@@ -249,6 +252,7 @@ namespace WelroNix.NextCollection
                 SizeF sText = e.Graphics.MeasureString(Caption, cFont);
                 Rectangle tr = new Rectangle(s.Location, new Size((int)sText.Width + fSpacing, (int)sText.Height + fSpacing));
                 e.Graphics.DrawString(Caption, cFont, Brushes.DeepSkyBlue, tr);
+                cFont.Dispose();
                 s.Y = tr.Y + tr.Height;
             }
 
