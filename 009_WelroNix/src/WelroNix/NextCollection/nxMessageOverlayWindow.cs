@@ -163,7 +163,7 @@ namespace WelroNix.NextCollection
       // paint.
       if(lPanelRect.Bottom > Height)
       {
-        SetBounds(Bounds.X, Bounds.Y, Bounds.Width, lPanelRect.Bottom - Bounds.Y);
+        SetBounds(Bounds.X, Bounds.Y, Bounds.Width, lPanelRect.Bottom);
       }
       StringFormat lStringformat = new StringFormat();                     
       lStringformat.Alignment = StringAlignment.Center; lStringformat.LineAlignment = StringAlignment.Center;
@@ -172,15 +172,16 @@ namespace WelroNix.NextCollection
 
     protected override void OnPaintBackground(PaintEventArgs pevent)
     {
-      // A new bitmap, Graphics and brushes are created on every background paint and are not
-      // disposed here.
+      // A new bitmap is created on every background paint; the previous one is released here and
+      // the Graphics and brushes are disposed after use.
+      if (fBackBuffer != null) fBackBuffer.Dispose();
       fBackBuffer = new Bitmap(Width, Height, pevent.Graphics);
       Graphics g = Graphics.FromImage(fBackBuffer);
-      g.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+      using (SolidBrush lBackBrush = new SolidBrush(BackColor)) g.FillRectangle(lBackBrush, ClientRectangle);
       base.OnPaintBackground(new PaintEventArgs(g, ClientRectangle));
       // Tint over the drawn background. For example, alpha 64 over Control colour is about a
       // quarter-strength wash.
-      g.FillRectangle(new SolidBrush(Color.FromArgb(fOverlayTransparency, OverLayColor)), ClientRectangle);
+      using (SolidBrush lTintBrush = new SolidBrush(Color.FromArgb(fOverlayTransparency, OverLayColor))) g.FillRectangle(lTintBrush, ClientRectangle);
 
       if (ShowBorder)
       {
@@ -194,6 +195,7 @@ namespace WelroNix.NextCollection
 
         GDIOUtils.DrawBorderStyle(g, lBd);
       }
+      g.Dispose();
     }
 
     /// <summary>
@@ -215,13 +217,11 @@ namespace WelroNix.NextCollection
 
     private void InitializeOverlay()
     {
-      // Replaces any glyph assigned before the form is shown with a blank 16x16 bitmap.
-      fGlyph = new Bitmap(16, 16);
+      // Uses a blank 16x16 bitmap when no glyph was assigned before the form is shown.
+      if (fGlyph == null) fGlyph = new Bitmap(16, 16);
       ShowIcon = false;
       MinimizeBox = false;
       MaximizeBox = false;
-      // Clearing Text on Shown makes OnPaint return early until new text is assigned.
-      Text = "";
       FormBorderStyle = FormBorderStyle.None;
       ShowInTaskbar = false;
     }
@@ -285,8 +285,9 @@ namespace WelroNix.NextCollection
       //Unhook Event Handler
       if (fParent != null)
       {
-        // FindForm returns null if the parent is not on a form, and the unhook then throws.
-        fParent.FindForm().Move -= new EventHandler(fParent_Move);
+        // FindForm returns null if the parent is not on a form; the form unhook is then skipped.
+        Form lParentForm = fParent.FindForm();
+        if (lParentForm != null) lParentForm.Move -= new EventHandler(fParent_Move);
         fParent.SizeChanged -= new EventHandler(fParent_Resize);
         fParent.VisibleChanged -= new EventHandler(fParent_VisibleChanged);
       }
@@ -299,12 +300,12 @@ namespace WelroNix.NextCollection
     }
 
     /// <summary>
-    /// Callers going through IDisposable reach this method, which skips the unhooking done in the
-    /// public Dispose.
+    /// Callers going through IDisposable reach this method, which forwards to the public Dispose
+    /// so the unhooking is done.
     /// </summary>
     void System.IDisposable.Dispose()
     {
-      base.Dispose();
+      Dispose();
     }
 
     protected override void Dispose(bool disposing)
