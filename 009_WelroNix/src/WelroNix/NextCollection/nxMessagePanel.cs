@@ -23,7 +23,7 @@ namespace WelroNix.NextCollection
             // CaptionFont.
             _CaptionFont = new Font(Font, FontStyle.Bold);
 
-            SetStyle(ControlStyles.Opaque, true);
+            SetStyle(ControlStyles.Opaque, false);
             SetStyle(ControlStyles.Selectable, true);
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
         }
