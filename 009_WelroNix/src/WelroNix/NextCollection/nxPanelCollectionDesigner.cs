@@ -164,10 +164,11 @@ namespace WelroNix.NextCollection
         #region Public Methods (1) 
 
         /// <summary>
-        /// The base method is not called, so none of its setup for a newly dropped component runs.
+        /// The base method runs its setup for a newly dropped component.
         /// </summary>
         public override void InitializeNewComponent(IDictionary defaultValues)
         {
+            base.InitializeNewComponent(defaultValues);
         }
 
         #endregion Public Methods 
