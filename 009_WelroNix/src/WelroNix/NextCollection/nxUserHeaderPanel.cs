@@ -303,6 +303,12 @@ namespace WelroNix.NextCollection
     protected override void OnPaint(PaintEventArgs e) {
       // Paint Base
       base.OnPaint(e);
+      // Paint the divider in the inset strip around the content.
+      if (FDividerLine) {
+        Rectangle hr = HeaderRectangle;
+        using (Pen pen = new Pen(FDividerLineColor))
+          e.Graphics.DrawRectangle(pen, hr.X, hr.Bottom, hr.Width - 1, Height - hr.Bottom - hr.X - 1);
+      }
       // Paint Header BackColor
       OnPaintHeader(e, HeaderRectangle);
     }
@@ -795,7 +801,8 @@ namespace WelroNix.NextCollection
       if (Controls.Count > 1) {
         control.Visible = false;
         control.Enabled = false;
-      }
+      } else
+        SelectedPanel = (nxPanel)control;
       ResumeLayout();
     }
 
