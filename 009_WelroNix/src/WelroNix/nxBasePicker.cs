@@ -24,7 +24,8 @@ namespace WelroNix
 			RealignButton();
 			// Reads PickerControl while _PickerControl is still unassigned, because the picker is
 			// only created in DropDown; the base CreatePickerControl returns null.
-			PickerControl.Close += new EventHandler(this.DropDownControl_Close);
+			if (PickerControl != null)
+				PickerControl.Close += new EventHandler(this.DropDownControl_Close);
 		}
 
 		[Category("WelroNix"), DefaultValue(NxDropDownAnchor.Left)]
@@ -117,6 +118,7 @@ namespace WelroNix
             {
                 BeforeDrop();
                 _PickerControl = CreatePickerControl();
+                _PickerControl.Close += new EventHandler(this.DropDownControl_Close);
                 _PickerControl.Visible = true;
                 FDroppedDown = true;
                 _PickerControl.Ready();
