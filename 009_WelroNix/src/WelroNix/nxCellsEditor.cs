@@ -19,6 +19,7 @@ namespace WelroNix
         private NextGrid fGrid;
         private string fGridname;
         private string fXml;
+        private int fRowHeight;
         private NextGrid CellsGrid;
         private ToolStrip toolStrip1;
         private ToolStripButton AddNxRowBtn;
@@ -57,6 +58,7 @@ namespace WelroNix
             this.fGridname = fGrid.Name;
             // Snapshot of the grid's XML, reloaded in FormClosing when Tag is "NotOk".
             this.fXml = fGrid.Xml;
+            this.fRowHeight = fGrid.RowHeight;
             this.FillNxOther();
             // Starts unchecked and disabled, so RenderColumns and RenderRows return early and the
             // add, clear and delete buttons stay disabled.
@@ -375,7 +377,7 @@ namespace WelroNix
             // snapshot taken in the constructor.
             if ("NotOk" == this.Tag && this.fXml != null)
             {
-                this.fGrid.Load(fXml);
+                this.fGrid.Xml = fXml;
                 this.fGrid.Refresh();
             }
             this.DesignerHost.Activate();
@@ -480,9 +482,9 @@ namespace WelroNix
                 else
                     ColsUsed = WelroNix.Properties.Resources.GetString(29) + RowIndex.ToString(System.Globalization.CultureInfo.CurrentCulture);
             }
-            // The edited grid's row height grows by 55% on every call. For example, 22 becomes 34
-            // with int truncation.
-            this.fGrid.RowHeight = (int)(this.fGrid.RowHeight * 1.55);
+            // The edited grid's row height is set 55% above its height when the editor opened.
+            // For example, 22 becomes 34 with int truncation.
+            this.fGrid.RowHeight = (int)(this.fRowHeight * 1.55);
             this.UpdateButtons();
         }
 
@@ -520,9 +522,8 @@ namespace WelroNix
             this.DownButton.Enabled = false;
             if (CellsGrid.Columns.Count > 1 && CellsGrid.CurrentCell.PartType == nxGridPartType.Column)
             {
-                // Up is disabled at column index 1 as well as at 0 being out of range, so column 0
-                // is never swapped into.
-                this.UpButton.Enabled = (CellsGrid.CurrentCell.ColumnIndex != 1);
+                // Up is disabled at column index 0, as there is no column before it.
+                this.UpButton.Enabled = (CellsGrid.CurrentCell.ColumnIndex > 0);
                 this.DownButton.Enabled = (CellsGrid.CurrentCell.ColumnIndex < CellsGrid.Columns.Count - 1);
             }
             if (CellsGrid.Rows.Count > 1 && CellsGrid.CurrentCell.PartType == nxGridPartType.Row)
@@ -613,11 +614,11 @@ namespace WelroNix
 
         private void UpdateSelectedObject()
         {
-            // A cell selection shows the row's first cell, not the clicked one.
+            // A cell selection shows the clicked cell.
             if (this.CellsGrid.CurrentCell.PartType == nxGridPartType.Column && CellsGrid.Columns.Count > 0)
                 this.pgrCellProperties.SelectedObject = CellsGrid.Columns[CellsGrid.CurrentCell.ColumnIndex];
             else if (this.CellsGrid.CurrentCell.PartType == nxGridPartType.Cell && CellsGrid.CurrentCell.RowIndex >= 0)
-                this.pgrCellProperties.SelectedObject = CellsGrid.Rows[CellsGrid.CurrentCell.RowIndex].Cells[0];
+                this.pgrCellProperties.SelectedObject = CellsGrid.Rows[CellsGrid.CurrentCell.RowIndex].Cells[CellsGrid.CurrentCell.ColumnIndex];
             else if (this.CellsGrid.CurrentCell.PartType == nxGridPartType.Row)
                 this.pgrCellProperties.SelectedObject = CellsGrid.Rows[CellsGrid.CurrentCell.RowIndex];
             else
