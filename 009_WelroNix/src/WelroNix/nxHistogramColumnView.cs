@@ -119,7 +119,12 @@ namespace WelroNix
             for (int i = 0; i < ValueArray.Length; i++)
             {
                 double val = ValueArray[i];
-                if (double.IsNaN(val)) continue;
+                if (double.IsNaN(val))
+                {
+                    start = finish + HistogramColumn.Spacing;
+                    finish = start + step;
+                    continue;
+                }
                 // The gradient runs from the bottom-left of the cell to the top of the current
                 // bar's left edge, so each bar is shaded differently. A brush is created and
                 // disposed per bar.
@@ -131,10 +136,10 @@ namespace WelroNix
                 }
                 start = finish + HistogramColumn.Spacing;
                 finish = start + step;
-                // NaN values are left out of the sum, but the divisor is the full length. A
-                // single-value array gives 0. Values beyond decimal range make the decimal cast
+                // NaN values are left out of both the sum and the divisor. An array without any
+                // non-NaN value gives 0. Values beyond decimal range make the decimal cast
                 // throw OverflowException.
-                double avgValue = (ValueArray.Length > 1) ? (double)(Decimal.Divide((Decimal)ValueArray.Where(x => !double.IsNaN(x)).Sum(x => (Decimal)x), ValueArray.Length)) : 0;
+                double avgValue = ValueArray.Any(x => !double.IsNaN(x)) ? (double)(Decimal.Divide((Decimal)ValueArray.Where(x => !double.IsNaN(x)).Sum(x => (Decimal)x), ValueArray.Count(x => !double.IsNaN(x)))) : 0;
                 // The average line is drawn once, after the last bar, across the plot width.
                 if (this.HistogramColumn.ShowAverage && i == MaxOnAxis - 1)
                 {
@@ -163,13 +168,15 @@ namespace WelroNix
                         {
                             // Because spread equals max-min here, val_y works out to min1 itself.
                             val_y = ((min1 - min) / spread) * (max - min) + min;
-                            Graphics.DrawString(this.HistogramColumn.XAxisScaling == nxXAxisScalingValue.Percentage ? val_y.ToString(System.Globalization.CultureInfo.CurrentCulture) + "%" : val_y.ToString(System.Globalization.CultureInfo.CurrentCulture), new Font(this.Column.Grid.Font.FontFamily, nxCommonUtilities.ScaleElement(this.Column.Grid, 8), FontStyle.Regular), new SolidBrush(XAxisPen.Color), LeftIndent + 0, (int)y_ - nxCommonUtilities.ScaleElement(this.Column.Grid, 8));
+                            using (Font labelFont = new Font(this.Column.Grid.Font.FontFamily, nxCommonUtilities.ScaleElement(this.Column.Grid, 8), FontStyle.Regular))
+                            using (Brush labelBrush = new SolidBrush(XAxisPen.Color))
+                                Graphics.DrawString(this.HistogramColumn.XAxisScaling == nxXAxisScalingValue.Percentage ? val_y.ToString(System.Globalization.CultureInfo.CurrentCulture) + "%" : val_y.ToString(System.Globalization.CultureInfo.CurrentCulture), labelFont, labelBrush, LeftIndent + 0, (int)y_ - nxCommonUtilities.ScaleElement(this.Column.Grid, 8));
                         }
                     }
                     j = 1;
                     // This loop walks down from max until it passes min. With the same example it
                     // draws 8, 6, 4, 2 and roughly 0, so some levels are drawn twice.
-                    while ((max1 -= (max - min) / (MaxOnAxis + 1)) >= min)
+                    while (max > min && (max1 -= (max - min) / (MaxOnAxis + 1)) >= min)
                     {
                         j++;
                         y_ = (histHeight - histHeight * (max1 - min) / spread);
@@ -177,7 +184,9 @@ namespace WelroNix
                         if (this.HistogramColumn.XAxisScaling != nxXAxisScalingValue.None)
                         {
                             val_y = ((max1 - min) / spread) * (max - min) + min;
-                            Graphics.DrawString(this.HistogramColumn.XAxisScaling == nxXAxisScalingValue.Percentage ? val_y.ToString(System.Globalization.CultureInfo.CurrentCulture) + "%" : val_y.ToString(System.Globalization.CultureInfo.CurrentCulture), new Font(this.Column.Grid.Font.FontFamily, nxCommonUtilities.ScaleElement(this.Column.Grid, 8), FontStyle.Regular), new SolidBrush(XAxisPen.Color), LeftIndent + 0, (int)y_ - nxCommonUtilities.ScaleElement(this.Column.Grid, 8));
+                            using (Font labelFont = new Font(this.Column.Grid.Font.FontFamily, nxCommonUtilities.ScaleElement(this.Column.Grid, 8), FontStyle.Regular))
+                            using (Brush labelBrush = new SolidBrush(XAxisPen.Color))
+                                Graphics.DrawString(this.HistogramColumn.XAxisScaling == nxXAxisScalingValue.Percentage ? val_y.ToString(System.Globalization.CultureInfo.CurrentCulture) + "%" : val_y.ToString(System.Globalization.CultureInfo.CurrentCulture), labelFont, labelBrush, LeftIndent + 0, (int)y_ - nxCommonUtilities.ScaleElement(this.Column.Grid, 8));
                         }
                     }
                 }
@@ -192,11 +201,11 @@ namespace WelroNix
                     {
                         double val = ValueArray[i];
                         if (double.IsNaN(val)) continue;
-                        start = finish;
+                        start = i * (step + HistogramColumn.Spacing);
                         finish = start + step;
                         if (i < MaxOnAxis - 1)
                         {
-                            int start1 = LeftIndent + (int)(histLeft + HistogramColumn.Spacing + start), start2 = LeftIndent + (int)(histLeft + finish + HistogramColumn.Spacing);
+                            int start1 = LeftIndent + (int)(histLeft + start), start2 = LeftIndent + (int)(histLeft + finish + HistogramColumn.Spacing);
                             Graphics.DrawLine(PeakLinePen,
                                                                         start1,
                                                                         (int)(histHeight - histHeight * (val - min) / spread),
@@ -211,11 +220,11 @@ namespace WelroNix
         }
         private double FindMaxValue(double[] histogram)
         {
-            // Percentage uses Sum, so one NaN in the data makes the whole range NaN.
+            // Percentage uses the sum of the non-NaN values.
             if (this.HistogramColumn.YAxisScaling == nxYAxisScalingValue.Max)
                 return this.MaxValue(histogram);
             else if (this.HistogramColumn.YAxisScaling == nxYAxisScalingValue.Percentage)
-                return histogram.Sum();
+                return histogram.Where(x => !double.IsNaN(x)).Sum();
             // None (the column's default) and Always scale the bars to the largest value too.
             return this.MaxValue(histogram);
         }
