@@ -451,14 +451,14 @@ namespace WelroNix
 																			  0});
 			this.edtMilliseconds.Location = new System.Drawing.Point(20, 96);
 			this.edtMilliseconds.Maximum = new System.Decimal(new int[] {
-																			99,
+																			999,
 																			0,
 																			0,
 																			0});
 			this.edtMilliseconds.Name = "edtMilliseconds";
 			this.edtMilliseconds.Size = new System.Drawing.Size(81, 20);
 			this.edtMilliseconds.TabIndex = 2;
-			this.tooltips.SetToolTip(this.edtMilliseconds, "value between 0 and 99");
+			this.tooltips.SetToolTip(this.edtMilliseconds, "value between 0 and 999");
 			this.edtMilliseconds.TextChanged += new System.EventHandler(this.edt_TextChanged);
 			// 
 			// edtMinutes
@@ -532,14 +532,14 @@ namespace WelroNix
 		#region Private
 		/// <summary>
 		/// Hours, minutes and seconds come from the TimeSpan's components, so any days are dropped;
-		/// Milliseconds is at most 999, and dividing by 10000 always gives 0 here.
+		/// Milliseconds is at most 999 and fills the millisecond box one unit per millisecond.
 		/// </summary>
 		private void TimeSpanToFields(TimeSpan timeSpan)
 		{
 			edtHours.Value =timeSpan.Hours;
 			edtMinutes.Value = timeSpan.Minutes;
 			edtSeconds.Value = timeSpan.Seconds;
-			edtMilliseconds.Value= timeSpan.Milliseconds/10000;
+			edtMilliseconds.Value= timeSpan.Milliseconds;
 		}
 		#endregion
 
