@@ -555,9 +555,8 @@ namespace WelroNix
                     FoundColumn = firstColumn;
                     while (FoundColumn != null) {
                         // Returns the first column, scanning from the start, whose span covers
-                        // this column's index. It also matches columns that come after this one,
-                        // because the test has no lower bound on Index.
-                        if (FoundColumn.Span > 1 & FoundColumn.Index < Index + FoundColumn.Span) {
+                        // this column's index. Only columns before this one can match.
+                        if (FoundColumn.Span > 1 & FoundColumn.Index < Index & Index < FoundColumn.Index + FoundColumn.Span) {
                             return FoundColumn;
                         }
                         FoundColumn = (nxUserColumn)FoundColumn.Next;
@@ -785,11 +784,12 @@ namespace WelroNix
             set {
                 if (FVisible != value) {
                     FVisible = value;
-                    // Unlike the other setters, this goes straight to Grid without a null check,
-                    // so it expects the column to already belong to a grid.
-                    Grid.RefreshData(true);
-                    if (CanAutoFitWidth()) {
-                        Grid.SetCellY(null);
+                    // The grid is refreshed only once the column belongs to one.
+                    if (Grid != null) {
+                        Grid.RefreshData(true);
+                        if (CanAutoFitWidth()) {
+                            Grid.SetCellY(null);
+                        }
                     }
                     DoVisibleChanged();
                 }
@@ -929,8 +929,8 @@ namespace WelroNix
         internal string GetName() {
             string Result = Header.Text;
             nxUserColumn column = FirstSpanned;
-            while (column != null) {
-                // Names from the first spanned column onward go in front, separated by CRLF, so
+            while (column != null & column != this) {
+                // Names from the first spanned column up to this one go in front, separated by CRLF, so
                 // the outermost header comes first. For example, headers "A" and "B" ahead of "C"
                 // give "B\r\nA\r\nC".
                 Result = (column.Header.Text + ("\r\n" + Result));
@@ -1024,10 +1024,10 @@ namespace WelroNix
 
         public virtual object GetColumnValue(InxCell cell) {
             nxCellEventArgs CellVal;
-            // Builds a row request: row and column both -1 when the cell is not the empty cell.
+            // Builds a row request: row and column both -1 when the cell is the empty cell.
             // The row-changed handlers are expected to fill in Value, and null comes back if none
             // does.
-            if (nxCellEventArgs.Empty.Equals(cell)) {
+            if (!nxCellEventArgs.Empty.Equals(cell)) {
                 if (cell.ColIndex == -1) {
                     CellVal = new nxCellEventArgs(cell.RowIndex, -1, null);
                 }
@@ -1050,13 +1050,13 @@ namespace WelroNix
             else {
                 // A mask with no "{0" or "{index" placeholder is treated as a format string for
                 // argument 0. For example, "N2" becomes "{0N2}", and ":N2" becomes "{0:N2}". A
-                // mask that already holds a placeholder is passed on unchanged. The test is
-                // case-sensitive.
+                // mask that already holds a placeholder is passed on with "{index" turned into
+                // "{0". The test is case-sensitive.
                 if ((mask.IndexOf("{index") == -1) & (mask.IndexOf("{0") == -1)) {
                     return ("{0" + mask) + "}";
                 }
                 else {
-                    return mask;
+                    return mask.Replace("{index", "{0");
                 }
             }
         }
@@ -1144,16 +1144,17 @@ namespace WelroNix
         }
 
         public virtual void ReadXmlAsElement(XmlReader reader) {
-            // The element order here is header, column, footer, while WriteXmlAsElement writes
-            // header, footer, column. The reader has to be at the right node for each step.
+            // The element order here is header, footer, column, the same as WriteXmlAsElement
+            // writes. The reader has to be at the right node for each step.
             DoElementHeader(reader);
-            DoElementColumn(reader);
             DoElementFooter(reader);
+            DoElementColumn(reader);
             if (SimpleProperties != null) {
                 DoCustomProperties(reader);
             }
-            // Only the one child element the reader is on after the properties is handled. Any
+            // Each child element after the properties is handled in turn. Any
             // unknown element is skipped, so the closing ReadEndElement still lines up.
+            while (reader.NodeType != XmlNodeType.EndElement & !reader.EOF) {
             switch (reader.Name) {
                 case "Items":
                     ReadItems(reader, View.Items);
@@ -1171,6 +1172,7 @@ namespace WelroNix
                 default:
                     reader.Skip();
                     break;
+            }
             }
             reader.ReadEndElement();
         }
