@@ -117,15 +117,15 @@ namespace StockDemo
 
             nxSparkLine mySpark = new nxSparkLine() { MinimumValue = 0, MaximumValue = 75, Entry = sparkval };
 
-            // Assumes at least three rows were added. Columns 1 and 2 get the same value
-            // instances.
-            nextGrid1.Rows[0].Cells[1].Value = mySpark;
-            nextGrid1.Rows[1].Cells[1].Value = sparkval;
-            nextGrid1.Rows[2].Cells[1].Value = sparkval;
+            // Only the first three added rows, where present, are filled. Columns 1 and 2 get
+            // the same value instances.
+            if (ls.Count > 0) nextGrid1.Rows[0].Cells[1].Value = mySpark;
+            if (ls.Count > 1) nextGrid1.Rows[1].Cells[1].Value = sparkval;
+            if (ls.Count > 2) nextGrid1.Rows[2].Cells[1].Value = sparkval;
 
-            nextGrid1.Rows[0].Cells[2].Value = mySpark;
-            nextGrid1.Rows[1].Cells[2].Value = sparkval;
-            nextGrid1.Rows[2].Cells[2].Value = sparkval;
+            if (ls.Count > 0) nextGrid1.Rows[0].Cells[2].Value = mySpark;
+            if (ls.Count > 1) nextGrid1.Rows[1].Cells[2].Value = sparkval;
+            if (ls.Count > 2) nextGrid1.Rows[2].Cells[2].Value = sparkval;
         }
 
         private void button2_Click(object sender, EventArgs e)
