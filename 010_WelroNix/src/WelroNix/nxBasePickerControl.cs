@@ -188,9 +188,12 @@ namespace WelroNix
             FReasonOfClosing = nxClosingReason.UnDefined;
             FMultiline = false;
             FTrigger = 0;
-            // This reads base.Parent, so a parent must already be set when this method is called.
-            Left = base.Parent.Left;
-            Top = base.Parent.Top;
+            // The position is copied from base.Parent only when a parent is already set.
+            if (base.Parent != null)
+            {
+                Left = base.Parent.Left;
+                Top = base.Parent.Top;
+            }
             if (ExtraControls == null)
             {
                 FExtraControls = new Control[0];
