@@ -148,8 +148,9 @@ namespace WelroNix
 
             int num = Width - SystemInformation.BorderSize.Width - SystemInformation.VerticalScrollBarWidth;
             listBox1.ColumnWidth = num;
-            // The new size is four times BestSize in each dimension.
-            Size = new Size(4 * BestSize.Width, 4 * BestSize.Height);
+            // The new size is BestSize less the border width it adds, so the width does not
+            // creep on each popup.
+            Size = new Size(BestSize.Width - SystemInformation.BorderSize.Width, BestSize.Height);
         }
 
         private void InitializeComponent()
