@@ -112,8 +112,8 @@ namespace WelroNix
         public override void OnPaintFooter(PaintEventArgs e)
         {
             Rectangle footer = ClientRectangle;
-            footer.Y = BorderRectangle.Y;
-            footer.Height = footer.Top - BorderRectangle.Top;
+            footer.Y = footer.Bottom;
+            footer.Height = BorderRectangle.Bottom - footer.Top;
             if (((!ShowFooter) || (footer.Height < 4)) || (!ColorGrid))
                 return;
             Color col = Color.FromArgb(0xa8, 0xc6, 0xee);
