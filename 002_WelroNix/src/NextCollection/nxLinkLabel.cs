@@ -149,32 +149,35 @@ namespace WelroNix.NextCollection
 		}
 
 		/// <summary>
-		/// Focus changes only repaint, because OnPaint checks Focused directly; the base Enter
-		/// event is not raised.
+		/// Focus changes only repaint, because OnPaint checks Focused directly.
 		/// </summary>
 		protected override void OnEnter(EventArgs e)
 		{
+            base.OnEnter(e);
             this.State = nxButtonState.Normal;
             this.Invalidate();
 		}
 
 		protected override void OnLeave(EventArgs e)
 		{
+            base.OnLeave(e);
             this.State = nxButtonState.Normal;
             this.Invalidate();
 		}
 
 		protected override void OnMouseLeave(EventArgs e)
 		{
+			base.OnMouseLeave(e);
 			State = nxButtonState.Normal;
 			Invalidate();
 		}
 
 		/// <summary>
-		/// Each mouse move repaints in full; base MouseMove handlers never run.
+		/// Each mouse move repaints in full.
 		/// </summary>
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
+            base.OnMouseMove(e);
             this.State = nxButtonState.Hot;
             this.Invalidate();
 		}
