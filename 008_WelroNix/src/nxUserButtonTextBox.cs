@@ -122,9 +122,10 @@ namespace WelroNix
 			: base()
 		{
 			RealignButton();
-			// Reading PickerControl calls CreatePickerControl. The base version returns null, so a
-			// subclass must override it or this subscription fails.
-			PickerControl.Close += new EventHandler(DropDownControl_Close);
+			// Reading PickerControl calls CreatePickerControl. The base version returns null, and a
+			// picker without a drop-down, as nxUserPicker, has no Close to hook.
+			if (PickerControl != null)
+				PickerControl.Close += new EventHandler(DropDownControl_Close);
 		}
 		#endregion
 		
