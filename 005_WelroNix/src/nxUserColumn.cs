@@ -275,7 +275,7 @@ namespace WelroNix
         }
         bool FSearch = false;
 
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool Selectable {
             get { return FSelectable; }
             set { if (FSelectable != value) { FSelectable = value; OnChanged(nxChangeKind.Behavior); } }
