@@ -26,6 +26,7 @@ namespace WelroNix.NextCollection
             : base()
         {
             _LineStyle = new nxLineStyle();
+            _LineStyle.Change += new EventHandler(OnLineStyleChange);
         }
 
         #endregion Constructors 
