@@ -398,8 +398,15 @@ namespace WelroNix.Tests
             var column = new nxHistogramColumn("Hist") { StartColor = Color.Red, EndColor = Color.Red, ShowXAxis = false, ShowMaxLine = false };
             var values = new double[] { 3, 7, 5, 9 };
             using (NextGrid grid = Grid(column, values))
-            using (Bitmap bitmap = Paint(grid, 0, 0, values))
-                Assert.True(CountPixels(bitmap, c => c.R > 200 && c.G < 60 && c.B < 60) > 100);
+            {
+                using (Bitmap bitmap = Paint(grid, 0, 0, values))
+                    Assert.True(CountPixels(bitmap, c => c.R > 200 && c.G < 60 && c.B < 60) > 100);
+                // A row of zeros, with the axis shown, is painted and the paint returns.
+                column.ShowXAxis = true;
+                var paint = new System.Threading.Thread(() => Paint(grid, 0, 0, new double[] { 0, 0, 0 }).Dispose()) { IsBackground = true };
+                paint.Start();
+                Assert.True(paint.Join(5000));
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -391,6 +392,19 @@ namespace WelroNix.Tests
                 Ui.Raise(box, "OnMouseMove", Mouse(MouseButtons.Left, 0, 0));
                 Assert.True(box.Visible);
                 Assert.InRange(Cursor.Position.X, box.Left, box.Right);
+                // The arrow over the drop place points down at it, the one under it up.
+                Func<string, int, int> red = (field, y) =>
+                {
+                    var arrow = (Control)typeof(nxColumnDragBox).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    using (var shot = new Bitmap(arrow.Width, arrow.Height))
+                    {
+                        using (Graphics g = Graphics.FromImage(shot))
+                            Ui.Raise(arrow, "OnPaint", new PaintEventArgs(g, arrow.ClientRectangle));
+                        return Enumerable.Range(0, shot.Width).Count(x => shot.GetPixel(x, y).R > 200 && shot.GetPixel(x, y).G < 60);
+                    }
+                };
+                Assert.True(red("fDownArrow", 1) > red("fDownArrow", 6));
+                Assert.True(red("fUpArrow", 7) > red("fUpArrow", 2));
                 Ui.Raise(box, "OnMouseUp", Mouse(MouseButtons.Left, 0, 0));
                 Assert.Equal("Amount", grid.Columns[0].Header.Text);
                 Assert.Equal(9.0, grid.Cells[0, 1].Value);

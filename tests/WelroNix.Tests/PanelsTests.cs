@@ -178,6 +178,9 @@ namespace WelroNix.Tests
                 int captionBox = 8 + (int)panel.CaptionFont.GetHeight();
 
                 Assert.True(DarkPixels(panel, new Rectangle(Defaults.Images.Internet256.Width, captionBox, 300, 48 - captionBox)) > 0);
+                // A panel lower than its text still paints its caption.
+                panel.Height = 12;
+                Assert.True(DarkPixels(panel, new Rectangle(Defaults.Images.Internet256.Width, 0, 300, 12)) > 0);
             }
         }
 

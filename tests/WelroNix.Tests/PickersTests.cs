@@ -66,6 +66,10 @@ namespace WelroNix.Tests
                 Raise(box, "OnKeyUp", new KeyEventArgs(Keys.D0));
                 Assert.True(last.ValidatingFailed);
                 Assert.Equal("Invalid Value", last.ValidatingMsg);
+                // Leaving the box with the value out of range is refused.
+                var leaving = new System.ComponentModel.CancelEventArgs();
+                Raise(box, "OnValidating", leaving);
+                Assert.True(leaving.Cancel);
                 box.Text = "42";
                 Raise(box, "OnKeyUp", new KeyEventArgs(Keys.D2));
                 Assert.False(last.ValidatingFailed);
@@ -274,6 +278,19 @@ namespace WelroNix.Tests
                     if (c is Label && prompt == null)
                         prompt = (Label)c;
                 Assert.Equal("Name (kg): ", prompt.Text);
+            }
+        }
+
+        [Fact]
+        public void UpDownBackspaceAtTheEndTakesTheLastDigit()
+        {
+            var box = new nxNumericUpDown();
+            using (Form form = Host(box))
+            {
+                box.Text = "12";
+                box.SelectionStart = 2;
+                Raise(box, "OnKeyPress", new KeyPressEventArgs('\b'));
+                Assert.Equal("1", box.Text);
             }
         }
 
