@@ -187,11 +187,7 @@ namespace WelroNix.NextCollection
 			e.Graphics.DrawImage(bitmap, rect);
 			size = e.Graphics.MeasureString(this.Text, this.Font).ToSize();
 			
-			// Text taller than the height left above the separator is clipped to that height.
-			if(size.Height > this.Height - ((_Separator == true) ? 2 : 0))
-			{
-				size.Height = this.Height - ((_Separator == true) ? 2 : 0);
-			}
+			// Text taller than the height left above the separator is clipped by the rectangle it is drawn in.
 			
 			rect.X = Math.Max(left, bitmap.Width);
 			rect.Y = (_Caption != null) ? (_VertSpacing * 2) + (int)_CaptionFont.GetHeight() : 0;

@@ -211,8 +211,6 @@ namespace WelroNix
                                                                         (int)(histHeight - histHeight * (val - min) / spread),
                                                                         start2,
                                                                         (int)(histHeight - histHeight * (ValueArray[i + 1] - min) / spread));
-                            start = finish;
-                            finish = start + step;
                         }
                     }
                 }
