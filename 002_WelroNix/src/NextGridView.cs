@@ -204,8 +204,8 @@ namespace WelroNix
         }
     }
     /// <summary>
-    /// Modal editor opened for the grid's views. It edits grid.DesignerViews, yet sets the same
-    /// filter, title and column categories that the columns editor uses.
+    /// Modal editor opened for the grid's views. It edits grid.DesignerViews under its own filter
+    /// and title; nxCategory has no view categories, so it keeps the columns editor's.
     /// </summary>
     public class nxViewsUITypeEditor : UITypeEditor
     {
@@ -228,8 +228,8 @@ namespace WelroNix
 
                 using (CustomFormDesignerForm wd = new CustomFormDesignerForm(grid, grid.DesignerViews))
                 {
-                    wd.Filter = "Columns";
-                    wd.Title = "Columns Editor";
+                    wd.Filter = "Views";
+                    wd.Title = "Views Editor";
                     wd.FilterAnyCell = false;
                     wd.FilterColumn = false;
                     wd.FilterProperties = false;

@@ -175,6 +175,7 @@ namespace WelroNix.Tests
 
                 EditInPropertyGrid<nxViewsEditor>(grid, "DesignerViews", editor =>
                 {
+                    Assert.StartsWith("Views Editor", editor.Text);
                     ClickButton(editor, "AddNxSlideViewBtn");
                     ClickButton(editor, "AddNxIconViewBtn");
                     // The first item of the "Other" list.
