@@ -271,8 +271,8 @@ namespace WelroNix
             
             // Now both of them are not null
             bool hadAdded = false;
-            // Both files exist: matching entries pick the assembly through LaterVersion, and when
-            // the user entry is newer the shared list is returned as it is.
+            // Both files exist: a matching entry newer in the user file gives its assembly, and when
+            // the user entry is older the shared list is returned as it is.
             foreach( XmlElement uItem in pUItem.SelectNodes("item"))
             {
             	foreach( XmlElement sItem in pSItem.SelectNodes("item"))
@@ -285,9 +285,9 @@ namespace WelroNix
             			if (sItem.GetAttribute("Assembly") != uItem.GetAttribute("Assembly"))
             			{
             				// compare!
-            				if ( LaterVersion ( sItem.GetAttribute ( "Assembly" ),
-	                   						      uItem.GetAttribute ( "Assembly" ) ) )
-		            		colDict[sItem.GetAttribute ( "XmlClass" )] = sItem.GetAttribute ( "Assembly" );
+            				if ( LaterVersion ( uItem.GetAttribute ( "Assembly" ),
+	                   						      sItem.GetAttribute ( "Assembly" ) ) )
+		            		colDict[sItem.GetAttribute ( "XmlClass" )] = uItem.GetAttribute ( "Assembly" );
         		    		// user cfg are OLDER -> Update it
             		    	else
             		    	{
@@ -315,9 +315,10 @@ namespace WelroNix
             		else
             		{
             			//When they don't , just add items in global config into this collection
-            			if (hadAdded == false)
+            			if (hadAdded == false && !colDict.ContainsKey(sItem.GetAttribute("XmlClass")))
             			{
-	            			// Every shared entry that does not match is added.
+	            			// Every shared entry that does not match is added, once, so it does not
+	            			// take the place of a newer user entry matched before.
 	            			colDict[sItem.GetAttribute("XmlClass")] = 
     	                                                         sItem.GetAttribute("Assembly");
     	            		hadAdded = true;

@@ -599,6 +599,20 @@ namespace WelroNix.Tests
 
                 Assert.Equal(new[] { "WelroNix.nxCheckBoxColumn", "WelroNix.nxNumberColumn", "WelroNix.nxProgressColumn" },
                     nxColumnRegistration.ListRegisteredColumns().Keys.OrderBy(k => k).ToArray());
+
+                // A newer assembly in the user file, before another user entry, is listed.
+                string user = Path.Combine(data, "WelroNix.Columns.Column.config");
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(user);
+                var progress = (System.Xml.XmlElement)doc.DocumentElement.SelectSingleNode("item");
+                string newer = asm.ToString().Replace("Version=" + asm.GetName().Version, "Version=99.0.0.0");
+                progress.SetAttribute("Assembly", newer);
+                var number = (System.Xml.XmlElement)progress.CloneNode(true);
+                number.SetAttribute("XmlClass", "WelroNix.nxNumberColumn");
+                number.SetAttribute("Assembly", asm.ToString());
+                doc.DocumentElement.AppendChild(number);
+                doc.Save(user);
+                Assert.Equal(newer, nxColumnRegistration.ListRegisteredColumns()["WelroNix.nxProgressColumn"]);
             }
             finally
             {
