@@ -218,7 +218,8 @@ namespace WelroNix
 			{
 				TextAfter = reader.GetAttribute("TextAfter");
 			}
-			// All attributes must be read before Read moves off the footer element.
+			// All attributes must be read before Read moves off the footer element; an empty
+			// element is then wholly read.
 			reader.Read();
 			if (!empty)
 			{
@@ -235,8 +236,6 @@ namespace WelroNix
 				}
 				reader.ReadEndElement();
 			}
-			else
-				reader.Skip();
 		}
 
 

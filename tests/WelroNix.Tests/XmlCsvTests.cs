@@ -179,5 +179,16 @@ namespace WelroNix.Tests
             Assert.Equal(new[] { "a", "b" }, setup.DecodeCsvRecord(reader));
             Assert.Equal(new[] { "c", "d" }, setup.DecodeCsvRecord(reader));
         }
+
+        [Fact]
+        public void AnEmptyFooterElementIsReadWithoutTheElementAfterIt()
+        {
+            var reader = System.Xml.XmlReader.Create(new StringReader("<c><Footer FormulaKind=\"1\"/><Next/></c>"));
+            reader.ReadToDescendant("Footer");
+            var footer = new nxColumnFooter();
+            footer.ReadXml(reader);
+            Assert.Equal(nxFormulaKind.Average, footer.FormulaKind);
+            Assert.Equal("Next", reader.Name);
+        }
     }
 }
