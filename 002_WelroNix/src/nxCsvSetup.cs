@@ -103,11 +103,13 @@ namespace WelroNix
                 var ch = ((char)next).ToString();
                 if (ch == Quote)
                 {
-                    // A quote right after a consumed quote is kept as a literal one, so two quotes
-                    // in a row yield a single quote in the value.
-                    if (((char)last).ToString() == Quote)
+                    // A quote right after the quote that closed a quoted section is kept as a
+                    // literal one and the section goes on, so two quotes in a row yield a single
+                    // quote in the value.
+                    if (((char)last).ToString() == Quote && !quotePart)
                     {
                         part = part.Append(ch);
+                        quotePart = true;
                         continue;
                     }
 

@@ -178,6 +178,11 @@ namespace WelroNix.Tests
             var setup = new nxCsvSetup();
             Assert.Equal(new[] { "a", "b" }, setup.DecodeCsvRecord(reader));
             Assert.Equal(new[] { "c", "d" }, setup.DecodeCsvRecord(reader));
+            // Values holding doubled quotes, as EscapeValue writes them, keep their separators.
+            var values = new System.Collections.Generic.List<string> { "a\"b;c", "\"d\"", "e" };
+            var writer = new StringWriter();
+            setup.EncodeCsvRecord(writer, values);
+            Assert.Equal(values, setup.DecodeCsvRecord(new StringReader(writer.ToString())));
         }
 
         [Fact]
