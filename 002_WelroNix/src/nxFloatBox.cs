@@ -168,8 +168,8 @@ namespace WelroNix
         [Category("WelroNix")]
         public double Value
         {
-            // Text that does not parse reads as 0.
-            get { return FixParse(Fix(Text)); }
+            // The text is unscaled; text that does not parse reads as 0 before that.
+            get { return UnScaleIt(FixParse(Fix(Text))); }
             // The text shows the scaled value with Decimals places. Scaling 2, Offset 1, Decimals
             // 2 and value 3 give "7.00" with the culture's separator.
             set { Text = ScaleIt(value).ToString("F" + Decimals.ToString()); }

@@ -266,6 +266,16 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void FloatBoxShowsItsValueScaledAndGivesItBack()
+        {
+            var box = new nxFloatBox();
+            box.ChangeUnits(2, 1, 2, "x");
+            box.Value = 3;
+            Assert.Equal(7.0, double.Parse(box.Text));
+            Assert.Equal(3.0, box.Value);
+        }
+
+        [Fact]
         public void EditBoxGivesItsPromptAndUnitsBeforeItStandsOnAForm()
         {
             var box = new nxEditBox { Prompt = "Name", Units = "kg", Left = 80 };
