@@ -114,10 +114,8 @@ namespace WelroNix
         //Add/remove event handlers that enable ourr component to call subscribed code that is ussed for color theme change
         public event nxColorSchemeChangedDelegate nxColorSchemeChanged
         {
-            // The handler is wrapped in a new delegate of the same type before it is combined or
-            // removed.
-            add { nxColorSchemeChangedEvent += new nxColorSchemeChangedDelegate(value); }
-            remove { nxColorSchemeChangedEvent -= new nxColorSchemeChangedDelegate(value); }
+            add { nxColorSchemeChangedEvent += value; }
+            remove { nxColorSchemeChangedEvent -= value; }
         }
         //Make the ColorScheme component available to the outer world while ensuring only a single instance exists
         public static nxColorScheme Instance { get { return _instance; } }

@@ -128,6 +128,10 @@ namespace WelroNix.Tests
                 nxColorScheme.Instance.ActiveScheme = nxColorScheme.nxColorSchemes.Outlook;
                 Assert.Equal(Color.Aquamarine, button.BackColor);
                 Assert.Equal(2, changes);
+                // A handler is taken off by a new delegate for the same method.
+                nxColorScheme.Instance.nxColorSchemeChanged -= (nxColorScheme.nxColorSchemeChangedDelegate)Delegate.CreateDelegate(typeof(nxColorScheme.nxColorSchemeChangedDelegate), changed.Target, changed.Method);
+                nxColorScheme.Instance.ActiveScheme = nxColorScheme.nxColorSchemes.Excel;
+                Assert.Equal(2, changes);
             }
             finally
             {
