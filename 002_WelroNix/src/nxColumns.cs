@@ -12,8 +12,8 @@ using System.Collections.Generic;
 	{
     private InxColumn FSearchingColumn;
     /// <summary>
-    /// Must hold the same columns as the base list. Add, Clear and OnRemoveComplete keep it in
-    /// step, but Insert does not add to it.
+    /// Must hold the same columns as the base list. Add, Insert, Clear and OnRemoveComplete keep
+    /// it in step.
     /// </summary>
     private List<nxUserColumn> PositionList;
 		
