@@ -68,8 +68,7 @@ namespace WelroNix
 
         public override void Refresh()
         {
-            // Opens the drop-down on every Refresh, then repaints.
-            DropDown();
+            // Repaints only; the drop-down opens when the user asks for it.
             base.Refresh();
         }
 
