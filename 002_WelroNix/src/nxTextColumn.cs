@@ -92,7 +92,7 @@ namespace WelroNix
 
         public override InxColumnView CreateView()
         {
-            return new nxColumnView();
+            return new nxTextColumnView();
         }
 
         /// <summary>
