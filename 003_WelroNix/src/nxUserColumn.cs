@@ -648,7 +648,7 @@ namespace WelroNix
         [Browsable(false)]
         public nxUserColumn PrevColumn
         {
-            get => Columns.GetNextColumn(Index);
+            get => Columns.GetPrevColumn(Index);
         }
 
         [DefaultValue(true)]
