@@ -100,15 +100,11 @@ namespace WelroNix
                 {
                     foreach (TabPage item in this.TabPages)
                     {
-                        // A known page is shown again whatever the new value is; an unknown one is
-                        // recorded and then hidden.
-                        if (PageVisibility.ContainsKey(item))
+                        // Each page is shown or hidden as the new value says.
+                        if (value)
                             ShowPage(item);
                         else
-                        {
-                            PageVisibility.Add(item, true);
                             HidePage(item);
-                        }
                     }
                 }
             }
@@ -131,9 +127,7 @@ namespace WelroNix
             RECT rect = new RECT();
             // The rectangle read here is not used afterwards.
             IntPtr ptr1 = UnsafeNotNativeMethods.SendMessage(new HandleRef(this, base.Handle), TCM_GETITEMRECT, new IntPtr(index), ref rect);
-            // The native tab item goes first, at the index taken before removal, because removing
-            // the page from Controls changes the indexes.
-            UnsafeNotNativeMethods.SendMessage(new HandleRef(this, base.Handle), TCM_DELETEITEM, new IntPtr(index), IntPtr.Zero);
+            // Removing the page from Controls deletes its native tab item.
             if (Controls.Contains(page))
                 Controls.Remove(page);
             return true;
