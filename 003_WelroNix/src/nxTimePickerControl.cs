@@ -436,7 +436,7 @@ namespace WelroNix
             this.nxPromptLabel5.Text = "&Minutes";
             //// trackHours
             this.trackHours.LargeChange = 1;
-            this.trackHours.Location = new System.Drawing.Point(8, -48);
+            this.trackHours.Location = new System.Drawing.Point(8, 16);
             this.trackHours.Size = new System.Drawing.Size(192, 45);
             this.trackHours.TabIndex = 11;
             //// nxTimePickerControl
