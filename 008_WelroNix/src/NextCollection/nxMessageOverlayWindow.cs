@@ -390,13 +390,14 @@ namespace WelroNix.NextCollection
                 {
                     this.Height = ctlContainer.Height;
                     this.Width = ctlContainer.Width;
-                    this.Left = parent.Left + 10;
+                    this.Left = 10;
                 }
             }
 
-            // Final bounds: the left edge is 10 pixels right of the parent's Left, the top is left
-            // unchanged, and the size is whatever was set above. A parent at Left 50 gives X 60.
-            this.Bounds = new Rectangle(new Point(parent.Left + 10, this.Top), this.Size);
+            // Final bounds, in the parent's client area the overlay is set into: the left edge is
+            // 10 pixels in from the parent's, the top is left unchanged, and the size is whatever
+            // was set above.
+            this.Bounds = new Rectangle(new Point(10, this.Top), this.Size);
         }
 
         private void InitializeComponent()
