@@ -65,12 +65,10 @@ namespace WelroNix {
     }
 
     /// <summary>
-    /// The base class has already written MultiLine, so this call writes a second MultiLine
-    /// attribute with the fixed text "False".
+    /// The base class has already written MultiLine, which the readers above set anyway.
     /// </summary>
     public override void WriteXmlAsAttribute(XmlWriter writer) {
       base.WriteXmlAsAttribute(writer);
-      writer.WriteAttributeString("MultiLine", "False");
     }
 
     /// <summary>
