@@ -100,7 +100,8 @@ namespace WelroNix
                 {
                     foreach (TabPage item in this.TabPages)
                     {
-                        // Each page is shown or hidden as the new value says.
+                        // Each page still in TabPages is shown or hidden as the new value says; a
+                        // page hidden before is no longer there, so true does not bring it back.
                         if (value)
                             ShowPage(item);
                         else
