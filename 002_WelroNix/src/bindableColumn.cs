@@ -42,14 +42,13 @@ namespace WelroNix {
                 if (dataBindings != null && dataBindings.Count > 0) {
                     Binding bd = dataBindings[0];
                     if (bd.IsBinding) {
-                        object bindableComponent = bd.DataSource;
+                        object bindableComponent = bd.BindingManagerBase.Current;
                         string property = bd.BindingMemberInfo.BindingField;
-                        // The bound property is found by reflection, using the binding field name
-                        // on the runtime type of the DataSource. GetProperty takes one simple
-                        // name, so the field must name a public property directly on that object.
-                        // If no such property exists, pi is null and the next line throws.
-                        PropertyInfo pi = bindableComponent.GetType().GetProperty(property);
-                        pi.SetValue(bindableComponent, value, null);
+                        // The bound property is the binding field among the binding manager's item
+                        // properties, set on its current item, so a list source or a nested path
+                        // is written the same way as a plain object.
+                        PropertyDescriptor pi = bd.BindingManagerBase.GetItemProperties().Find(property, true);
+                        pi.SetValue(bindableComponent, value);
                     }
                 }
             }
@@ -79,7 +78,7 @@ namespace WelroNix {
         /// </summary>
         [Category("Data"), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public ControlBindingsCollection DataBindings {
-            get { return dataBindings; }
+            get { if (dataBindings == null) dataBindings = new ControlBindingsCollection(this); return dataBindings; }
             set { dataBindings = value; }
         }
         ControlBindingsCollection dataBindings;
@@ -141,7 +140,7 @@ namespace WelroNix {
             if (dataBindings != null && dataBindings.Count > 0) {
                 Binding bd = dataBindings[0];
                 if (bd.IsBinding) {
-                    return bd.DataSource.GetType().GetProperty(bd.BindingMemberInfo.BindingField).GetValue(bd.DataSource, null);
+                    return bd.BindingManagerBase.GetItemProperties().Find(bd.BindingMemberInfo.BindingField, true).GetValue(bd.BindingManagerBase.Current);
                 }
             }
             return unboundValue;
