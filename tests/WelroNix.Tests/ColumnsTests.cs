@@ -588,6 +588,23 @@ namespace WelroNix.Tests
             }
         }
 
+        public class Named
+        {
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void ABindableColumnTakesABindingAndReadsAndWritesTheCurrentItemOfAList()
+        {
+            var column = new nxBindableColumn("Bound") { BindingContext = new BindingContext() };
+            var names = new System.Collections.Generic.List<Named> { new Named { Name = "first" }, new Named { Name = "second" } };
+            column.DataBindings.Add("BindableValue", names, "Name");
+            column.BindingContext[names].Position = 1;
+            Assert.Equal("second", column.GetColumnValue(null));
+            column.BindableValue = "changed";
+            Assert.Equal("changed", names[1].Name);
+        }
+
         [Fact]
         public void CurrencyColumnShowsDecimalAndIntAmountsInTheCurrencyFormat()
         {
