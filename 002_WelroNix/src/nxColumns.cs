@@ -385,9 +385,10 @@ using System.Collections.Generic;
 			{
 				try
 				{
-          // Setting does not clear Search on the previous column. SetSearch does clear it.
+          // Setting clears Search on the previous column, as SetSearch does.
           if (value != SearchColumn)
           {
+            if (SearchColumn != null) SearchColumn.Search = false;
             SearchingColumn = value;
             if (value != null)
             {
@@ -541,7 +542,7 @@ using System.Collections.Generic;
 
     /// <summary>
     /// Slave columns, which have a ParentID, are judged by the column just before them. A top-level
-    /// column stops the scan at itself, so its own index stands.
+    /// column stops the scan at itself, so its own index stands, and index 0 is the first.
     /// </summary>
     public nxColumnLocation LocationOf(nxUserColumn Column)
     {
@@ -592,7 +593,7 @@ using System.Collections.Generic;
 							}
 						}
 					}
-					if (Index == -1)
+					if (Index <= 0)
 					{
 						return nxColumnLocation.Left;
 					}
