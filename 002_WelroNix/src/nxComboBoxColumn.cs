@@ -46,9 +46,9 @@ namespace WelroNix {
 			// Items are stored as a single string split on ';', so an item containing ';' becomes
 			// several items when read back.
 			if(reader.MoveToAttribute("Items")) {
-				// Items read here replace the list.
+				// Items read here replace the list; an empty attribute is a column with no items.
 				FItems.Clear();
-				FItems.AddRange(reader.Value.Split(new char[] {';'}));
+				if(reader.Value.Length > 0) FItems.AddRange(reader.Value.Split(new char[] {';'}));
 			}
 		}
 		

@@ -87,6 +87,25 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void AComboColumnWithNoItemsWrittenAsAttributesReadsBackWithNoItems()
+        {
+            StringWriter text = new StringWriter();
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+            {
+                writer.WriteStartElement("Column");
+                new nxComboBoxColumn("Combo").WriteXmlAsAttribute(writer);
+                writer.WriteEndElement();
+            }
+            nxComboBoxColumn column = new nxComboBoxColumn("Combo");
+            using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new StringReader(text.ToString())))
+            {
+                reader.MoveToContent();
+                column.ReadXmlAsAttribute(reader);
+            }
+            Assert.Empty(column.Items);
+        }
+
+        [Fact]
         public void AGridsXmlGivesBackChildRowsArraysColoursToolbarButtonsImageListsAndUnselectableColumns()
         {
             using (NextGrid grid = new NextGrid())
