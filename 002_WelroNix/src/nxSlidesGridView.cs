@@ -170,7 +170,7 @@ namespace WelroNix
         }
         public override void RefreshRow(int index, bool includeGrid)
         {
-            Rectangle itemRect = GetCellRectangle(0, index);
+            Rectangle itemRect = GetRowRectangle(index);
             itemRect.Inflate(2, 2);
             if (!includeGrid)
                 RefreshClient(itemRect);
@@ -179,9 +179,9 @@ namespace WelroNix
         }
         public override void RefreshRow(int index)
         {
-            // The rectangle is placed from row 0, not from FirstRowInPage, unlike
-            // GetRowRectangle.
-            Rectangle itemRect = new Rectangle(0, index * SlidesHeight, Width, SlidesHeight);
+            // The rectangle spans the view's width at the slide's place, as GetRowRectangle
+            // places it from FirstRowInPage.
+            Rectangle itemRect = new Rectangle(0, GetRowRectangle(index).Y, Width, SlidesHeight);
             RefreshView(itemRect, MouseTimer.MouseOnHeader);
         }
         public virtual void RefreshSlide(int index, bool includeGrid)
