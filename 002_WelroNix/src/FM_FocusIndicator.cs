@@ -193,16 +193,11 @@ namespace WelroNix
             };
             // The frame surrounds the control with a margin of twice the line width plus the
             // spacing on each side. With a line width of 1 and spacing 3, it sits 5 pixels out and
-            // is 10 pixels wider and taller.
+            // is 10 pixels wider and taller. The control's place already holds the container's
+            // scroll and padding.
             var location = new Point(this.Linkedto.Left - (this.LineWidth * 2) - this.fSpacing,
                 this.Linkedto.Top - (this.LineWidth * 2) - this.fSpacing);
             var size = new Size(this.Linkedto.Width + (this.LineWidth * 4) + (this.fSpacing * 2), this.Linkedto.Height + (this.LineWidth * 4) + (this.fSpacing * 2));
-            // Positions are offset by the container's display rectangle so they line up in its
-            // client coordinates.
-            if (this.Container is object)
-            {
-                location.Offset(this.Container.DisplayRectangle.Left, this.Container.DisplayRectangle.Top);
-            };
             // The control is only moved or shown when something changed, which avoids repaint
             // loops caused by its own LocationChanged.
             if (this.Location != location || this.Size != size || !this.Visible)

@@ -86,6 +86,11 @@ namespace WelroNix.Tests
                     Application.FilterMessage(ref move);
                     Assert.Same(second, indicator.Linkedto);
                     Assert.True(indicator.Bounds.Contains(second.Bounds));
+
+                    // The control's place already holds the container's padding.
+                    form.Padding = new Padding(20);
+                    indicator.DoUpdatePosition();
+                    Assert.Equal(new Point(second.Left - 5, second.Top - 5), indicator.Location);
                 }
                 finally
                 {
