@@ -243,8 +243,9 @@ namespace WelroNix
             RenderViews();
         }
         /// <summary>
-        /// Each pass removes the row of the first selected cell, re-reading SelectedCells[0] after
-        /// every removal. The loop count is the number of selected cells, not the number of rows.
+        /// Each pass removes the row of the first selected cell and its view, re-reading
+        /// SelectedCells[0] after every removal. The loop count is the number of selected cells,
+        /// not the number of rows.
         /// </summary>
         private void DelViewBtn_Click(object sender, EventArgs e)
         {
@@ -256,6 +257,7 @@ namespace WelroNix
             for (int i = 0; i < selected; i++)
             {
                 int ix = ViewsGrid.SelectedCells[0].Row.Index;
+                fViews.Remove((nxGridView)ViewsGrid.Rows[ix].Tag);
                 ViewsGrid.RemoveAt(ix);
             }
             ViewsGrid.EndUpdate();

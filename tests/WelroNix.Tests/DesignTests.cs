@@ -180,6 +180,10 @@ namespace WelroNix.Tests
                     ClickButton(editor, "AddNxIconViewBtn");
                     // The first item of the "Other" list.
                     Controls<ToolStrip>(editor).SelectMany(s => s.Items.OfType<ToolStripDropDownButton>()).Single(i => i.Name == "AddNxOther").DropDownItems[0].PerformClick();
+                    // Delete takes the selected view out of the grid, not only out of the list.
+                    ClickButton(editor, "AddNxReportViewBtn");
+                    Ui.Field<NextGrid>(editor, "ViewsGrid").SelectCell(0, views + 3, Keys.None);
+                    ClickButton(editor, "DelViewBtn");
                 });
 
                 Assert.Equal(views + 3, grid.Views.Count);
