@@ -202,6 +202,45 @@ namespace WelroNix.Tests
         }
 
         [Fact]
+        public void TheFirstColumnIsFirstTheLastIsLastAndANewSearchColumnTakesSearchFromTheOld()
+        {
+            using (TestGrid grid = MakeGrid(1))
+            {
+                AddWideColumns(grid);
+                Assert.Equal(nxColumnLocation.Left, grid.Columns.LocationOf(grid.Columns[0]));
+                Assert.Equal(nxColumnLocation.Middle, grid.Columns.LocationOf(grid.Columns[1]));
+                Assert.Equal(nxColumnLocation.Right, grid.Columns.LocationOf(grid.Columns[4]));
+                grid.Columns.SearchColumn = grid.Columns[0];
+                grid.Columns.SearchColumn = grid.Columns[1];
+                Assert.Same(grid.Columns[1], grid.Columns.SearchColumn);
+                Assert.False(grid.Columns[0].Search);
+            }
+        }
+
+        [Fact]
+        public void ARefreshedSlideRepaintsTheWholeSlideWhereItStandsAfterAScroll()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            using (TestGrid grid = MakeGrid(10))
+            {
+                grid.Slides.Add(new nxSlide());
+                nxSlidesGridView slides = new nxSlidesGridView();
+                grid.View = slides;
+                form.Controls.Add(grid);
+                form.Show();
+                grid.SelectCell(0, 6, Keys.None);
+                Assert.True(slides.FirstRowInPage > 0);
+                var invalidated = new System.Collections.Generic.List<Rectangle>();
+                grid.Invalidated += (sender, e) => invalidated.Add(e.InvalidRect);
+                slides.RefreshRow(6);
+                slides.RefreshRow(6, false);
+                Rectangle slide = slides.GetRowRectangle(6);
+                slide.Width -= slides.CellsRectangle.Left;
+                Assert.Equal(2, invalidated.Count(r => r.Contains(slide)));
+            }
+        }
+
+        [Fact]
         public void ScrollBarPositionStaysWithinTheRangeThatShowsAWholePage()
         {
             using (TestGrid grid = MakeGrid(40))
