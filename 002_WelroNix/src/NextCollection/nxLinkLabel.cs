@@ -188,7 +188,7 @@ namespace WelroNix.NextCollection
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{	
-			e.Graphics.FillRectangle(new SolidBrush(this.BackColor), ClientRectangle);
+			using (Brush back = new SolidBrush(this.BackColor)) e.Graphics.FillRectangle(back, ClientRectangle);
 			Point r1 = this.ContentLocation;
 			Size s = this.ContentSize;
 			Rectangle rectangle = new Rectangle(r1, s);
@@ -203,9 +203,7 @@ namespace WelroNix.NextCollection
 					switch (Font.Style)
 					{
 						case FontStyle.Regular:
-						// Each call creates a new Font that is never disposed, so every repaint
-						// holds more GDI handles until collection.
-						e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+						using (Font font = new Font(Font, FontStyle.Underline)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 						break;
                         case FontStyle.Bold:
                         case FontStyle.Italic:
@@ -214,7 +212,7 @@ namespace WelroNix.NextCollection
                         {
                             // Bold, italic, strikeout or a combination is drawn as bold underlined,
                             // whatever the base style.
-                            e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                            using (Font font = new Font(Font, FontStyle.Bold | FontStyle.Underline)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
                             break;
                         }
 						case FontStyle.Underline:
@@ -231,13 +229,13 @@ namespace WelroNix.NextCollection
                                 switch (Font.Style)
                                 {
                                     case FontStyle.Regular:
-                                        e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                                        using (Font font = new Font(Font, FontStyle.Underline)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
                                         break;
                                     case FontStyle.Bold:
                                     case FontStyle.Italic:
                                     case FontStyle.Strikeout:
                                     default:
-                                        e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                                        using (Font font = new Font(Font, FontStyle.Bold | FontStyle.Underline)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
                                         break;
                                     case FontStyle.Underline:
                                         e.Graphics.DrawString(_FocusedStyle.TransformString(Text), Font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
@@ -249,17 +247,17 @@ namespace WelroNix.NextCollection
 						switch (Font.Style)
 						{
 							case FontStyle.Regular:
-								e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Regular), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+								using (Font font = new Font(Font, FontStyle.Regular)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 								break;
                             case FontStyle.Bold:
-							e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Bold), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Bold)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Italic:
-							e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, FontStyle.Italic), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Italic)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Underline:
                             default:
-							e.Graphics.DrawString(_FocusedStyle.TransformString(Text), new Font(Font, Font.Style & ~FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, Font.Style & ~FontStyle.Underline)) e.Graphics.DrawString(_FocusedStyle.TransformString(Text), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
 						}
 						break;
@@ -278,13 +276,13 @@ namespace WelroNix.NextCollection
 					switch (Font.Style)
 					{
                         case FontStyle.Regular:
-						e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+						using (Font font = new Font(Font, FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 						break;
                         case FontStyle.Bold:
                         case FontStyle.Italic:
                         case FontStyle.Strikeout:
                         default:
-                        e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                        using (Font font = new Font(Font, FontStyle.Bold | FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 				        break;
 						case FontStyle.Underline:
 						e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), Font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
@@ -297,23 +295,23 @@ namespace WelroNix.NextCollection
 						case nxTextDecoration.Underline:
 						// An explicit Underline decoration here underlines without looking at
 						// Font.Style.
-						e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+						using (Font font = new Font(Font, FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 						break;
 						case nxTextDecoration.None:
 						switch (Font.Style)
 						{
                             case FontStyle.Regular:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Regular), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Regular)) e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Bold:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Bold), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Bold)) e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Italic:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, FontStyle.Italic), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Italic)) e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Underline:
                             default:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), new Font(Font, Font.Style & ~FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, Font.Style & ~FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_FocusedStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
 						}
 						break;
@@ -331,13 +329,13 @@ namespace WelroNix.NextCollection
 					switch (Font.Style)
 					{
                         case FontStyle.Regular:
-						e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+						using (Font font = new Font(Font, FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 						break;
                         case FontStyle.Bold:
                         case FontStyle.Italic:
                         case FontStyle.Strikeout:
                         default:
-                        e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Bold | FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+                        using (Font font = new Font(Font, FontStyle.Bold | FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 						break;
 						case FontStyle.Underline:
 						e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), Font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
@@ -349,23 +347,23 @@ namespace WelroNix.NextCollection
 					switch (_HotStyle.TextDecoration)
 					{
 						case nxTextDecoration.Underline:
-						e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+						using (Font font = new Font(Font, FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 						break;
 						case nxTextDecoration.None:
 						switch (Font.Style)
 						{
                             case FontStyle.Regular:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Regular), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Regular)) e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Bold:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Bold), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Bold)) e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Italic:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, FontStyle.Italic), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, FontStyle.Italic)) e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
                             case FontStyle.Underline:
                             default:
-							e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), new Font(Font, Font.Style & ~FontStyle.Underline), brush, r1.X + rectangle.Width + Padding.Left, 2f);
+							using (Font font = new Font(Font, Font.Style & ~FontStyle.Underline)) e.Graphics.DrawString(TextUtility.ToCapwords(_HotStyle.TransformString(Text)), font, brush, r1.X + rectangle.Width + Padding.Left, 2f);
 							break;
 						}
 						break;
