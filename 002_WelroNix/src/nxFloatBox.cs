@@ -224,7 +224,7 @@ namespace WelroNix
 
         protected virtual void DrawTextPrompt()
         {
-            Graphics g = Graphics.FromHwnd(Handle); DrawTextPrompt(g);
+            using (Graphics g = Graphics.FromHwnd(Handle)) DrawTextPrompt(g);
         }
 
         protected virtual void DrawTextPrompt(Graphics g)
@@ -232,7 +232,7 @@ namespace WelroNix
             // The prompt label's text is set before the early returns, so it follows Prompt and
             // Units even when nothing is drawn. The prompt stands in the box only while the box
             // is empty, as a cue. It is centred vertically: Height 20 with text 14 high gives y 3.
-            Rectangle rc = new Rectangle(2, 1, Width, Height); string prompt = fPrompt; if (fShowUnits) prompt += " (" + fUnits + ")"; if (fPromptLabel != null) fPromptLabel.Text = prompt; if (!fDrawPrompt || Text != "") return; if ((g == null) | (fPrompt == "")) return; SizeF sf = g.MeasureString(prompt + " ", Font); Color color = Color.FromKnownColor(KnownColor.Window); g.FillRectangle(new SolidBrush(color), rc); color = Color.FromKnownColor(KnownColor.GrayText); Pen pen = new Pen(color); g.DrawString(prompt, Font, pen.Brush, rc.X, (Height - sf.Height) / 2);
+            Rectangle rc = new Rectangle(2, 1, Width, Height); string prompt = fPrompt; if (fShowUnits) prompt += " (" + fUnits + ")"; if (fPromptLabel != null) fPromptLabel.Text = prompt; if (!fDrawPrompt || Text != "") return; if ((g == null) | (fPrompt == "")) return; SizeF sf = g.MeasureString(prompt + " ", Font); Color color = Color.FromKnownColor(KnownColor.Window); using (Brush back = new SolidBrush(color)) g.FillRectangle(back, rc); color = Color.FromKnownColor(KnownColor.GrayText); using (Pen pen = new Pen(color)) g.DrawString(prompt, Font, pen.Brush, rc.X, (Height - sf.Height) / 2);
         }
 
         protected override void WndProc(ref Message m)
