@@ -88,6 +88,8 @@ namespace WelroNix.NextCollection
             // width = 200 - (20 + 8) = 172.
             Rectangle r = new Rectangle(VertSpacing + ((Glyph != null) ? Glyph.Width + VertSpacing : 0), VertSpacing, ClientRectangle.Width - (((Glyph != null) ? Glyph.Width + VertSpacing : 0) + (VertSpacing * 2)), (int)f.Height);
             e.Graphics.DrawString(Caption, CaptionFont, new SolidBrush(ForeColor), r);
+            // The message text goes under the caption box and its separator line.
+            e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), new Rectangle(r.X, r.Bottom + VertSpacing, r.Width, ClientRectangle.Height - (r.Bottom + (VertSpacing * 2))));
 
             if (Glyph != null)
             {
