@@ -71,7 +71,6 @@ using System.Windows.Forms;
 
 				nxPanel panelNr = (nxPanel) Controls[value];
 				panelNr.Visible = true;
-				panelNr.BringToFront();
 				panelNr.Refresh();
 
 				bool changed = fSelectedPanel != panelNr;
