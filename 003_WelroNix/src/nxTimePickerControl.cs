@@ -426,7 +426,7 @@ namespace WelroNix
             this.nxPromptLabel6.Text = "&Hours";
             //// trackMinutes
             this.trackMinutes.LargeChange = 1;
-            this.trackMinutes.Location = new System.Drawing.Point(8, 680);
+            this.trackMinutes.Location = new System.Drawing.Point(8, 40);
             this.trackMinutes.Size = new System.Drawing.Size(192, 45);
             this.trackMinutes.TabIndex = 13;
             //// nxPromptLabel5
