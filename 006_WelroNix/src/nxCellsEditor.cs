@@ -428,17 +428,18 @@ namespace WelroNix
                         PropertyDescriptor prop = eventBindingService.GetEventProperty(eventDescriptor);
 
                         // A null value means no handler is bound yet, so a unique method name is
-                        // generated. That name is not assigned back to the property here.
+                        // generated and bound to the selected row or column.
                         string value = (string)prop.GetValue(CellsGrid.CellObjectSelected);
 
                         if (value == null)
                         {
                             value = eventBindingService.CreateUniqueMethodName(this.fGrid, eventDescriptor);
+                            prop.SetValue(CellsGrid.CellObjectSelected, value);
                         }
 
                         if (CellsGrid.GridSite != null)
                         {
-                            CellsGrid.GridSite.ShowCode(this.fGrid, eventDescriptor);
+                            CellsGrid.GridSite.ShowCode((IComponent)CellsGrid.CellObjectSelected, eventDescriptor);
                         }
                     }
                 }
