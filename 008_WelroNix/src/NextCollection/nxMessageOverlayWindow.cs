@@ -283,11 +283,12 @@ namespace WelroNix.NextCollection
         }
 
         /// <summary>
-        /// Applies the overlay color.
+        /// Applies the overlay color and transparency.
         /// </summary>
         private void InitializeOverlay()
         {
             this.BackColor = this.fOverlayColor;
+            this.Opacity = this.fOverlayTransparency / 255.0;
         }
 
         private void nxMessageOverlayWindow_Shown(object sender, EventArgs e)
