@@ -72,12 +72,10 @@ namespace WelroNix {
     }
 
     /// <summary>
-    /// This adds a second MultiLine element after the base class ones, which ReadXmlAsElement in
-    /// the base class does not consume.
+    /// The base class has already written the MultiLine element, which ReadXmlAsElement consumes.
     /// </summary>
     public override void WriteXmlAsElement(XmlWriter writer) {
       base.WriteXmlAsElement(writer);
-      writer.WriteElementString("MultiLine", "False");
     }
   }
 }
