@@ -607,13 +607,6 @@ namespace WelroNix
           SlideControl.SlideControl.Click += new EventHandler(this.slideControl_Click);
           nxSlide2.Controls.Add(SlideControl.SlideControl);
         }
-        for (int j = 0; j < slide.SlideControls.Count; j++)
-        {
-          nxEditSlideControl SlideControl = (nxEditSlideControl)slide.SlideControls[j];
-          slide.SlideControls.Remove(SlideControl);
-          SlideControl.SlideControl.Click -= new EventHandler(this.slideControl_Click);
-        }
-        components.Dispose();
         if (slide.BackImage != null)
           ControlPaint.DrawImageDisabled(panel1.CreateGraphics(), slide.BackImage, 0, 0, panel1.BackColor);
         // Images go to a Slides folder under the application base directory, one file per slide
@@ -624,6 +617,13 @@ namespace WelroNix
         this.panel1.DrawToBitmap(bitmap, this.panel1.ClientRectangle);
         bitmap.Save(path);
         bitmap.Dispose();
+        for (int j = 0; j < slide.SlideControls.Count; j++)
+        {
+          nxEditSlideControl SlideControl = (nxEditSlideControl)slide.SlideControls[j];
+          slide.SlideControls.Remove(SlideControl);
+          SlideControl.SlideControl.Click -= new EventHandler(this.slideControl_Click);
+        }
+        components.Dispose();
         panel1.Controls.Clear();
       }
       // Afterwards the editor is back on an empty slide.
