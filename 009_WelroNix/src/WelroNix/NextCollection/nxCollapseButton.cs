@@ -199,9 +199,10 @@ namespace WelroNix.NextCollection
     /// </summary>
     private void CollapseButton_UpdatePosition()
     {
-      // Runs before the null checks, so the bounds refresh even when no control is linked.
+      // Runs before the null checks, so the bounds refresh even when no control is linked or
+      // Auto is off; with Auto off the button stays where it is put.
       UpdateBounds();
-      if (fControl == null)
+      if (fControl == null || !fAuto)
         return;
 
       //ensure it has been added to its parent control
@@ -223,11 +224,22 @@ namespace WelroNix.NextCollection
         new Point(lR.Left - lRa.Left,
         lR.Top - lRa.Top),
         lR.Size);
-      // For a control at (10,20) with offset (2,3) and a shared parent, the button moves to
+      // Alignment picks the point on the linked control and the offset is added to it. For a
+      // control at (10,20) with offset (2,3), TopLeft and a shared parent, the button moves to
       // (12,23).
+      int lX = lR.Left;
+      int lY = lR.Top;
+      if ((fAlignment & (ContentAlignment.TopCenter | ContentAlignment.MiddleCenter | ContentAlignment.BottomCenter)) != 0)
+        lX += (lR.Width - Width) / 2;
+      else if ((fAlignment & (ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight)) != 0)
+        lX = lR.Right - Width;
+      if ((fAlignment & (ContentAlignment.MiddleLeft | ContentAlignment.MiddleCenter | ContentAlignment.MiddleRight)) != 0)
+        lY += (lR.Height - Height) / 2;
+      else if ((fAlignment & (ContentAlignment.BottomLeft | ContentAlignment.BottomCenter | ContentAlignment.BottomRight)) != 0)
+        lY = lR.Bottom - Height;
       Location = new Point(
-        lR.Left + fOffset.X,
-        lR.Top + fOffset.Y);
+        lX + fOffset.X,
+        lY + fOffset.Y);
 
     }
 
