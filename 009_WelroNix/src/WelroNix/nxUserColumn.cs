@@ -1049,11 +1049,12 @@ namespace WelroNix
             }
             else {
                 // A mask with no "{0" or "{index" placeholder is treated as a format string for
-                // argument 0. For example, "N2" becomes "{0N2}", and ":N2" becomes "{0:N2}". A
-                // mask that already holds a placeholder is passed on with "{index" turned into
-                // "{0". The test is case-sensitive.
+                // argument 0, with a ':' put in front unless it starts with ':' or ','. For
+                // example, "N2" and ":N2" both become "{0:N2}". A mask that already holds a
+                // placeholder is passed on with "{index" turned into "{0". The test is
+                // case-sensitive.
                 if ((mask.IndexOf("{index") == -1) & (mask.IndexOf("{0") == -1)) {
-                    return ("{0" + mask) + "}";
+                    return ("{0" + (((mask.Length == 0) || (mask[0] == ':') || (mask[0] == ',')) ? "" : ":") + mask) + "}";
                 }
                 else {
                     return mask.Replace("{index", "{0");
