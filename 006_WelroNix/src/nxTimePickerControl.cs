@@ -555,10 +555,15 @@ namespace WelroNix
         }
 
         /// <summary>
-        /// Any slider or number-field change clears textBox1.
+        /// Any slider or number-field change clears textBox1. A moved slider is copied into its
+        /// number field, which Value reads.
         /// </summary>
         private void track_ValueChanged(object sender, EventArgs e)
         {
+            if (sender == trackHours) edtHours.Value = trackHours.Value;
+            else if (sender == trackMinutes) edtMinutes.Value = trackMinutes.Value;
+            else if (sender == trackSeconds) edtSeconds.Value = trackSeconds.Value;
+            else if (sender == trackMilliseconds) edtMilliseconds.Value = trackMilliseconds.Value;
             textBox1.Text = "";
         }
 
