@@ -589,9 +589,10 @@ namespace WelroNix {
             set {
                 if (FSorted == value) return;
 
-                // Setting Sorted either way resets SortKind to None, so turning sorting on does
-                // not bring back the previous direction.
-                FSortKind = nxSortKind.None;
+                // Setting Sorted resets SortKind, as the SortKind setter couples them: on starts
+                // Ascending and off gives None, so turning sorting on does not bring back the
+                // previous direction.
+                FSortKind = value ? nxSortKind.Ascending : nxSortKind.None;
                 FSorted = value;
 
                 // Unlike most setters here, the fields are updated before the grid is notified, so
