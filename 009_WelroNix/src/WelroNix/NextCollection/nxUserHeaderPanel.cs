@@ -734,9 +734,9 @@ namespace WelroNix.NextCollection
         return -1;
       }
       set {
-        // An index outside 0..Count-1 throws from the collection indexer; a child that is not an
-        // nxPanel yields null.
-        SelectedPanel = Controls[value] as nxPanel;
+        // -1 clears the selection, as the getter reports it. Any other index outside 0..Count-1
+        // throws from the collection indexer; a child that is not an nxPanel yields null.
+        SelectedPanel = (value == -1) ? null : Controls[value] as nxPanel;
       }
     }
     #endregion
