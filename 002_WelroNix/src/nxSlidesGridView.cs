@@ -170,12 +170,7 @@ namespace WelroNix
         }
         public override void RefreshRow(int index, bool includeGrid)
         {
-            Rectangle itemRect = GetRowRectangle(index);
-            itemRect.Inflate(2, 2);
-            if (!includeGrid)
-                RefreshClient(itemRect);
-            else
-                RefreshView(itemRect, MouseTimer.MouseOnHeader);
+            RefreshSlide(index, includeGrid);
         }
         public override void RefreshRow(int index)
         {
