@@ -169,6 +169,8 @@ namespace WelroNix.Tests
                 Assert.Equal(300, Run(kinetics.KineticScrollLeft, () => horz.Value));
                 Assert.Equal(500, Run(kinetics.KineticScrollRight, () => horz.Value));
                 Assert.Equal(500, vert.Value);
+                nxKinetics.nxScrollBarData up = new nxKinetics.nxScrollBarData(target, "VertScrollBar", "Maximum", "Value", nxKinetics.ScrollDirection.UpWards);
+                Assert.Equal(300, Run(() => kinetics.KineticScroll(up), () => vert.Value));
             }
         }
 

@@ -98,9 +98,9 @@ namespace WelroNix.NorsaLia
         public void KineticScroll(nxScrollBarData descr)
         {
             // Travel is (step + sign) * velocity * scale, truncated toward zero. With step 0,
-            // UpWards and the defaults: (0 - 1) * 0.5 * 400 = -200, so targetpos = current value +
-            // 200.
-            kineticTravel = (int)((descr.step + (descr.Direction == ScrollDirection.UpWards ? -1 : 1)) * InitialVelocity * ScaleFactor);
+            // UpWards and the defaults: (0 + 1) * 0.5 * 400 = 200, so targetpos = current value -
+            // 200, as KineticScrollUp gives.
+            kineticTravel = (int)((descr.step + (descr.Direction == ScrollDirection.UpWards ? 1 : -1)) * InitialVelocity * ScaleFactor);
             //Calculate the position
             kineticBar = descr.ScrollBar;
             kineticValue = descr.ValuePropertyInfo;
