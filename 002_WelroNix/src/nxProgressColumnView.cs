@@ -146,7 +146,7 @@ namespace WelroNix {
 							format.Alignment = StringAlignment.Center;
 							format.LineAlignment = StringAlignment.Center;
 							// A transparent bar gets its text centred over the bar area.
-							g.DrawString(display, Font, brush, new Rectangle((this.ClientRectangle.X + (this.ClientRectangle.Width - ProgressColumn.Margin - 2 - 4) / 2) + 4, this.ClientRectangle.Y, this.ClientRectangle.Width - ProgressColumn.Margin - 8, this.ClientRectangle.Height), format);
+							g.DrawString(display, Font, brush, new Rectangle(this.ClientRectangle.X + 4, this.ClientRectangle.Y, this.ClientRectangle.Width - ProgressColumn.Margin - 8, this.ClientRectangle.Height), format);
 						}
 					}else{
 						using(StringFormat format = new StringFormat()) {

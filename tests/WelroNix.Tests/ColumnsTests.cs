@@ -573,6 +573,10 @@ namespace WelroNix.Tests
                 column.Minimum = 0;
                 column.Maximum = 3;
                 Assert.Equal("1 33%", column.GetDisplayText(1.0));
+                column.Transparent = true;
+                using (Bitmap bitmap = Paint(grid, 0, 0, 1.0))
+                using (Bitmap left = bitmap.Clone(new Rectangle(0, 0, 100, 24), bitmap.PixelFormat))
+                    Assert.True(CountPixels(left, Dark) > 10);
             }
         }
 
