@@ -392,9 +392,9 @@ namespace WelroNix
                         // then turns it into "2.5".
                         S += D.ToString( "F" + FDecimals.ToString() );
                     	if (HideTrailingZeros == true){
-	                        // The search runs over the whole string, TextBefore included, so a
-	                        // separator inside TextBefore moves the start position.
-	                        int i = S.IndexOf(DecimalSeparator);
+	                        // The search starts after TextBefore, so a separator inside it is
+	                        // not taken for the number's.
+	                        int i = S.IndexOf(DecimalSeparator, (TextBefore ?? "").Length);
 	                        // if no decimal separator then skip
 	                        if ( i > 0) {
 	                        	i ++;

@@ -235,6 +235,9 @@ namespace WelroNix.Tests
                 {
                     Assert.Equal("2.5 EUR", column.GetDisplayText(2.5));
                     Assert.Equal("3 EUR", column.GetDisplayText(3.0));
+                    column.Decimals = 0;
+                    column.TextBefore = "Rs. ";
+                    Assert.Equal("Rs. 100 EUR", column.GetDisplayText(100.0));
                     column.Format = "0.00";
                     Assert.Equal("2.50", column.GetDisplayText(2.5));
 
