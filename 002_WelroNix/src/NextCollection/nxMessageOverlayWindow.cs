@@ -282,6 +282,7 @@ namespace WelroNix.NextCollection
         #region Private Methods
         private void InitializeOverlay()
         {
+            Opacity = fOverlayTransparency / 255.0;
             OnPaint(new PaintEventArgs(CreateGraphics(), base.ClientRectangle));
         }        
 
