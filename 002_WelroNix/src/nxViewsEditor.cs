@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Windows.Forms;
@@ -244,12 +245,12 @@ namespace WelroNix
         }
         /// <summary>
         /// Each pass removes the row of the first selected cell and its view, re-reading
-        /// SelectedCells[0] after every removal. The loop count is the number of selected cells,
-        /// not the number of rows.
+        /// SelectedCells[0] after every removal. The loop count is the number of rows that hold a
+        /// selected cell, so several cells of one row remove that row once.
         /// </summary>
         private void DelViewBtn_Click(object sender, EventArgs e)
         {
-            int selected = ViewsGrid.SelectedCells.Count;
+            int selected = ViewsGrid.SelectedCells.Select(c => c.Row).Distinct().Count();
             if (selected == 0)
                 return;
 
