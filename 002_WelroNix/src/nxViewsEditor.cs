@@ -169,8 +169,8 @@ namespace WelroNix
             return -1;
         }
         /// <summary>
-        /// The status bar is refreshed on each property-grid selection change, so the view count
-        /// also updates after adds and moves, which otherwise don't touch it.
+        /// The status bar is refreshed on each property-grid selection change, as it is each time
+        /// RenderViews lists the views after an add, move or load.
         /// </summary>
         protected void OnPropertyGridSelectedObjectChanged(object sender, EventArgs e)
         {
@@ -378,6 +378,7 @@ namespace WelroNix
             ViewsGrid.Columns[2].Visible = !fCheckBox.Checked;
             ViewsGrid.AutoGenerateColumns = false;
             ViewsGrid.EndUpdate();
+            UpdateStatusBar();
         }
         /// <summary>
         /// Nothing is saved when the collection is empty, so an empty file is never written.

@@ -398,6 +398,7 @@ namespace WelroNix.Tests
                     ClickButton(editor, "AddNxSlideViewBtn");
                     ClickButton(editor, "AddNxListViewBtn");
                     Assert.Equal(3, list.Rows.Count);
+                    Assert.Equal("Total View(s): 3", Controls<StatusStrip>(editor).Single().Items[0].Text);
                     list.SelectCell(0, 2, Keys.None);
                     ClickButton(editor, "UpButton");
                     ClickButton(editor, "UpButton");
