@@ -112,12 +112,12 @@ namespace WelroNix
             {
                 return null;
             }
-            // The size is in world units, not points. For example, "Arial", "10.5", Bold and
-            // charset 0 give a 10.5 world-unit bold Arial.
+            // The size is in points, the unit of a font set into the control. For example,
+            // "Arial", "10.5", Bold and charset 0 give a 10.5-point bold Arial.
             Font f = new Font(this.listBox1.SelectedItem.ToString(),
                               float.Parse(this.listBox3.SelectedItem.ToString()),
                               (FontStyle)this.listBox2.SelectedItem,
-                              GraphicsUnit.World,
+                              GraphicsUnit.Point,
                               (byte)((nxEnumItem)this.comboBox1.SelectedItem).Value);
             return f;
         }
