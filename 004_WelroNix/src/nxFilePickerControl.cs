@@ -357,7 +357,9 @@ using System;
        { 
 		NextGrid ng = nextGrid1;
         ng.SelectedRows.Clear();
-        ng.Rows[value].Selected = true;
+        // -1, what the getter gives for none, only clears the selection.
+        if (value >= 0)
+          ng.Rows[value].Selected = true;
        }
     }
 
