@@ -337,10 +337,12 @@ namespace WelroNix
                     MessageBox.Show(WelroNix.Properties.Resources.GetString(27), WelroNix.Properties.Resources.GetString(28));
                     CellsGrid.Text = "";
                 }
-                // Needs at least one row with one cell after loading, including after a failed
-                // load.
-                this.CellsGrid.CurrentCell = this.CellsGrid.Rows[0].Cells[0];
-                this.CellsGrid_SelectionChanged(this, new nxCellEventArgs(this.CellsGrid.CurrentCell));
+                // The first cell becomes current; a load that fails or gives no rows leaves none.
+                if (this.CellsGrid.Rows.Count > 0)
+                {
+                    this.CellsGrid.CurrentCell = this.CellsGrid.Rows[0].Cells[0];
+                    this.CellsGrid_SelectionChanged(this, new nxCellEventArgs(this.CellsGrid.CurrentCell));
+                }
                 this.RenderColumns();
                 this.RenderRows();
                 this.UpdatePropertyGridSite();
@@ -399,9 +401,12 @@ namespace WelroNix
         {
             this.RenderColumns();
             this.RenderRows();
-            // Same requirement as after loading: row 0 must have a cell 0.
-            this.CellsGrid.CurrentCell = this.CellsGrid.Rows[0].Cells[0];
-            this.CellsGrid_SelectionChanged(sender, new nxCellEventArgs(CellsGrid.CurrentCell));
+            // As after loading, the first cell becomes current; a grid with no rows leaves none.
+            if (this.CellsGrid.Rows.Count > 0)
+            {
+                this.CellsGrid.CurrentCell = this.CellsGrid.Rows[0].Cells[0];
+                this.CellsGrid_SelectionChanged(sender, new nxCellEventArgs(CellsGrid.CurrentCell));
+            }
         }
 
         private void pgrCellProperties_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
