@@ -261,8 +261,8 @@ namespace WelroNix
 
         /// <summary>
         /// Unlike the int overload, this divides the range by noofbins + 1. Example: min 0, max 10,
-        /// noofbins 4 gives binsize 2, so 9.9 goes to slot 4, and max itself computes 5 and is
-        /// skipped by the check below.
+        /// noofbins 4 gives binsize 2, so 9.9 goes to slot 4, and max itself, which would compute
+        /// 5, counts in slot 4 too.
         /// </summary>
         public static double[] Populate(double[] values, double min, double max, int noofbins)
         {
@@ -274,7 +274,7 @@ namespace WelroNix
                 if ((value < min) || (value > max)) continue;
                 // Truncation toward zero picks the slot, so a value equal to a slot boundary
                 // counts in the upper slot.
-                int id = (int)((value - min) / binsize);
+                int id = value == max ? noofbins : (int)((value - min) / binsize);
                 if (id > noofbins) continue;
                 res[id]++;
             }
