@@ -66,18 +66,20 @@ namespace WelroNix.NextCollection
         }
 
         /// <summary>
-        /// The base is never called here, so SizeChanged and the base size handling are suppressed.
+        /// The base lays out the panel's own children again when its size changes.
         /// </summary>
         protected override void OnSizeChanged(System.EventArgs e)
         {
+            base.OnSizeChanged(e);
         }
 
         /// <summary>
-        /// Every bounds request that goes through this path is dropped. The control's position and
-        /// size are never changed here.
+        /// Bounds requests, docking layout among them, go to the base, so the panel fills its
+        /// parent.
         /// </summary>
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
+            base.SetBoundsCore(x, y, width, height, specified);
         }
     }
 
