@@ -375,8 +375,8 @@ namespace WelroNix.NextCollection
 				//If we're performing automatic adjustments, adjust the Height accordingly
 				if ((CollapseDirection == CollapseDirections.Vertical) && this.Auto == true)
 				{
-					// Only the limits are cleared here, so after vertical expansion the height can
-					// be changed freely, while horizontal expansion below pins the width again.
+					// Only the limits are cleared here, so after expansion the height, and below the
+					// width, can be changed freely.
 					Linkedto.MinimumSize = new Size(0,0);
 					Linkedto.MaximumSize = new Size( int.MaxValue,int.MaxValue);
 					Linkedto.Height = fControlHeight;
@@ -387,8 +387,6 @@ namespace WelroNix.NextCollection
 					Linkedto.MinimumSize = new Size(0,0);
 					Linkedto.MaximumSize = new Size( int.MaxValue,int.MaxValue);
 					Linkedto.Width = fControlWidth;
-					Linkedto.MinimumSize = new Size(fControlWidth,Linkedto.Height);
-					Linkedto.MaximumSize = new Size(fControlWidth,Linkedto.Height);
 				}
 
 				CollapseButton_UpdatePosition();
