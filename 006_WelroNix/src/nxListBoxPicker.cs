@@ -26,8 +26,8 @@ namespace WelroNix
         {
             // Every list property casts PickerControl. If a picker of another type is assigned
             // through PickerControl, these throw InvalidCastException.
-            get { return ((nxListBoxPickerControl)PickerControl).Values; }
-            set { ((nxListBoxPickerControl)PickerControl).Values = value; }
+            get { return ((nxListBoxPickerControl)PickerControl).Items; }
+            set { ((nxListBoxPickerControl)PickerControl).Items = value; }
         }
 
         [DefaultValue(8)]
