@@ -178,8 +178,8 @@ namespace WelroNix.NextCollection
 
         protected void UpdateOverlayBounds(Control parent)
         {
-            // Additional Styling Elements
-            this.Opacity = 0.75;
+            // The transparency given is the window's opacity: 192, the text-only default, is 0.75.
+            this.Opacity = fOverlayTransparency / 255.0;
 
             if (parent != null)
             {
