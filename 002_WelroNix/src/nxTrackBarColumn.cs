@@ -109,8 +109,8 @@ namespace WelroNix
                 && Math.Abs (D - Math.Round ( D ))  > 3*Double.Epsilon)
                 D = 100 * (D - Minimum) / (Maximum - Minimum);
             
-            // This trimming follows nxNumberColumn.GetDisplayText, except that i already points
-            // past the separator and becomes 0 when no separator is found.
+            // This trimming follows nxNumberColumn.GetDisplayText, searching after TextBefore,
+            // except that i already points past the separator and becomes 0 when none is found.
             string S = TextBefore;
 
             // decimals
@@ -118,7 +118,7 @@ namespace WelroNix
             {
                 S += D.ToString ( "F" + Decimals.ToString () );
                 if (HideTrailingZeros == true){
-                    int i = S.IndexOf(DecimalSeparator)+1;
+                    int i = S.IndexOf(DecimalSeparator, (TextBefore ?? "").Length)+1;
                     
                     // if no decimal separator then skip
                     if ( i > 0 )

@@ -376,6 +376,9 @@ namespace WelroNix.Tests
                 Assert.Equal("30%", column.GetDisplayText(30.0));
                 // The percent is drawn in the text area at the right of the cell.
                 Assert.True(CountPixels(bitmap.Clone(new Rectangle(160, 0, 40, 24), bitmap.PixelFormat), Dark) > 10);
+                column.Decimals = 0;
+                column.TextBefore = "v. ";
+                InvariantCulture(() => Assert.Equal("v. 100%", column.GetDisplayText(100.0)));
             }
         }
 
