@@ -180,11 +180,12 @@ namespace WelroNix.Tests
                     ClickButton(editor, "AddNxIconViewBtn");
                     // The first item of the "Other" list.
                     Controls<ToolStrip>(editor).SelectMany(s => s.Items.OfType<ToolStripDropDownButton>()).Single(i => i.Name == "AddNxOther").DropDownItems[0].PerformClick();
-                    // Delete takes the selected view out of the grid, not only out of the list, and takes it
-                    // once when two cells of its row are selected.
+                    // Delete takes the selected view out of the grid, not only out of the list,
+                    // and takes it once when two cells of its row are selected.
                     ClickButton(editor, "AddNxReportViewBtn");
-                    Ui.Field<NextGrid>(editor, "ViewsGrid").SelectCell(0, views + 3, Keys.None);
-                    Ui.Field<NextGrid>(editor, "ViewsGrid").Cells[1, views + 3].Selected = true;
+                    NextGrid list = Ui.Field<NextGrid>(editor, "ViewsGrid");
+                    list.SelectCell(0, views + 3, Keys.None);
+                    list.Cells[1, views + 3].Selected = true;
                     ClickButton(editor, "DelViewBtn");
                 });
 
